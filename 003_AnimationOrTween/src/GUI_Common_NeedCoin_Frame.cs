@@ -1,0 +1,81 @@
+using Raldevex;
+using UnityEngine;
+
+/// <summary>
+/// Prompt shown when the player lacks coins; OK opens the coin shop and the other buttons go back
+/// to the screen that opened it.
+/// </summary>
+public class GUI_Common_NeedCoin_Frame : MonoBehaviour
+{
+    public UILabel title;
+    public UILabel desc;
+    public UILabel[] button_text;
+
+    CLOSE_ACTION m_action;
+    E_ITEM m_item;
+
+    void OnEnable()
+    {
+        Util.UpdateFonts(this);
+
+        Information.common_ui_count++;
+
+        title.text = Util.GetString(E_MESSAGE.MESSAGE_TITLE_INFORMATION);
+        desc.text = Util.GetString(E_MESSAGE.NEED_COIN_MESSAGE);
+        button_text[0].text = Util.GetString(E_MESSAGE.NEED_COIN_BUTTON_0);
+        button_text[1].text = Util.GetString(E_MESSAGE.NEED_COIN_BUTTON_1);
+    }
+
+    void OnDisable()
+    {
+        Information.common_ui_count--;
+    }
+
+    void _OnClose()
+    {
+        switch (m_action)
+        {
+            case CLOSE_ACTION.OPEN_MORE_TURN:
+                if (SceneGame.Instance != null)
+                    SceneGame.Instance.Show_MoreTurn();
+                break;
+            case CLOSE_ACTION.OPEN_PURCHASE:
+                Root.Instance.ShowPurchaseFrame(m_item);
+                break;
+        }
+    }
+
+    public void Init(CLOSE_ACTION _action, E_ITEM _item)
+    {
+        m_action = _action;
+        m_item = _item;
+    }
+
+    public void Click_OK()
+    {
+        SoundMgr.PlaySound(SOUND.UI, "ui_button_close");
+        // Destroy is deferred, so the prompt is still present when the shop opens in this frame.
+        Destroy(gameObject);
+
+        // The return action is passed on only in a game scene; elsewhere the shop opens with no
+        // action on close.
+        if (SceneGame.Instance != null)
+            Root.Instance.ShowCoinShop(m_action, m_item);
+        else
+            Root.Instance.ShowCoinShop();
+    }
+
+    public void Click_Close()
+    {
+        SoundMgr.PlaySound(SOUND.UI, "ui_button_close");
+        _OnClose();
+        Destroy(gameObject);
+    }
+
+    public void Click_Cancel()
+    {
+        SoundMgr.PlaySound(SOUND.UI, "ui_button_close");
+        _OnClose();
+        Destroy(gameObject);
+    }
+}
