@@ -8,16 +8,16 @@ namespace Raldevex
     public class DocBundleData : IBaseObejct
     {
         public int row_number = 0;
-        public E_CELL color00 = E_CELL.NONE;
-        public E_CELL color01 = E_CELL.NONE;
-        public E_CELL color02 = E_CELL.NONE;
-        public E_CELL color03 = E_CELL.NONE;
-        public E_CELL color04 = E_CELL.NONE;
-        public E_CELL color05 = E_CELL.NONE;
-        public E_CELL color06 = E_CELL.NONE;
-        public E_CELL color07 = E_CELL.NONE;
-        public E_CELL color08 = E_CELL.NONE;
-        public E_CELL color09 = E_CELL.NONE;
+        public E_CELL color00 = E_CELL.DELETED;
+        public E_CELL color01 = E_CELL.DELETED;
+        public E_CELL color02 = E_CELL.DELETED;
+        public E_CELL color03 = E_CELL.DELETED;
+        public E_CELL color04 = E_CELL.DELETED;
+        public E_CELL color05 = E_CELL.DELETED;
+        public E_CELL color06 = E_CELL.DELETED;
+        public E_CELL color07 = E_CELL.DELETED;
+        public E_CELL color08 = E_CELL.DELETED;
+        public E_CELL color09 = E_CELL.DELETED;
 
         public DocBundleData()
         {
@@ -95,7 +95,7 @@ namespace Raldevex
 
         /// <summary>
         /// Each cell is written as its quoted enum name, and row_number as a quoted number. For
-        /// example, {"row_number":"4","color00":"NONE",...} reads back through the JSON Initialize.
+        /// example, {"row_number":"4","color00":"DELETED",...} reads back through the JSON Initialize.
         /// </summary>
         override public string ToString()
         {

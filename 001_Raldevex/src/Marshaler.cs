@@ -129,7 +129,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, MESSAGE[] list)
 		{
-			msg.Write(list.Length);
+			msg.Write((short)list.Length);
 			foreach (MESSAGE temp in list)
 			{
 				Write(msg, temp.ID);
@@ -138,7 +138,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, List<MESSAGE> list)
 		{
-			msg.Write(list.Count);
+			msg.Write((short)list.Count);
 			foreach (MESSAGE temp in list)
 			{
 				Write(msg, temp.ID);
@@ -178,7 +178,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, EVENT[] list)
 		{
-			msg.Write(list.Length);
+			msg.Write((short)list.Length);
 			foreach (EVENT temp in list)
 			{
 				Write(msg, temp.ID);
@@ -187,7 +187,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, List<EVENT> list)
 		{
-			msg.Write(list.Count);
+			msg.Write((short)list.Count);
 			foreach (EVENT temp in list)
 			{
 				Write(msg, temp.ID);
@@ -227,7 +227,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, ITEM[] list)
 		{
-			msg.Write(list.Length);
+			msg.Write((short)list.Length);
 			foreach (ITEM temp in list)
 			{
 				Write(msg, temp.ID);
@@ -236,7 +236,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, List<ITEM> list)
 		{
-			msg.Write(list.Count);
+			msg.Write((short)list.Count);
 			foreach (ITEM temp in list)
 			{
 				Write(msg, temp.ID);
@@ -465,7 +465,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, DocBundleInfo[] list)
 		{
-			msg.Write(list.Length);
+			msg.Write((short)list.Length);
 			foreach (DocBundleInfo temp in list)
 			{
 				Write(msg, temp.bundle_name);
@@ -501,7 +501,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, List<DocBundleInfo> list)
 		{
-			msg.Write(list.Count);
+			msg.Write((short)list.Count);
 			foreach (DocBundleInfo temp in list)
 			{
 				Write(msg, temp.bundle_name);
@@ -595,7 +595,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, DocBundleData[] list)
 		{
-			msg.Write(list.Length);
+			msg.Write((short)list.Length);
 			foreach (DocBundleData temp in list)
 			{
 				Write(msg, temp.row_number);
@@ -613,7 +613,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, List<DocBundleData> list)
 		{
-			msg.Write(list.Count);
+			msg.Write((short)list.Count);
 			foreach (DocBundleData temp in list)
 			{
 				Write(msg, temp.row_number);
@@ -662,7 +662,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, BOSS_SKILL[] list)
 		{
-			msg.Write(list.Length);
+			msg.Write((short)list.Length);
 			foreach (BOSS_SKILL temp in list)
 			{
 				Write(msg, temp.ID);
@@ -671,7 +671,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, List<BOSS_SKILL> list)
 		{
-			msg.Write(list.Count);
+			msg.Write((short)list.Count);
 			foreach (BOSS_SKILL temp in list)
 			{
 				Write(msg, temp.ID);
@@ -711,7 +711,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, CELL[] list)
 		{
-			msg.Write(list.Length);
+			msg.Write((short)list.Length);
 			foreach (CELL temp in list)
 			{
 				Write(msg, temp.ID);
@@ -720,7 +720,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, List<CELL> list)
 		{
-			msg.Write(list.Count);
+			msg.Write((short)list.Count);
 			foreach (CELL temp in list)
 			{
 				Write(msg, temp.ID);
@@ -760,7 +760,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, GROUP[] list)
 		{
-			msg.Write(list.Length);
+			msg.Write((short)list.Length);
 			foreach (GROUP temp in list)
 			{
 				Write(msg, temp.ID);
@@ -769,7 +769,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, List<GROUP> list)
 		{
-			msg.Write(list.Count);
+			msg.Write((short)list.Count);
 			foreach (GROUP temp in list)
 			{
 				Write(msg, temp.ID);
@@ -809,7 +809,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, TUTORIAL[] list)
 		{
-			msg.Write(list.Length);
+			msg.Write((short)list.Length);
 			foreach (TUTORIAL temp in list)
 			{
 				Write(msg, temp.ID);
@@ -818,7 +818,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, List<TUTORIAL> list)
 		{
-			msg.Write(list.Count);
+			msg.Write((short)list.Count);
 			foreach (TUTORIAL temp in list)
 			{
 				Write(msg, temp.ID);
@@ -1287,7 +1287,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, DocMapInfo[] list)
 		{
-			msg.Write(list.Length);
+			msg.Write((short)list.Length);
 			foreach (DocMapInfo temp in list)
 			{
 				Write(msg, temp.install_version);
@@ -1308,7 +1308,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, List<DocMapInfo> list)
 		{
-			msg.Write(list.Count);
+			msg.Write((short)list.Count);
 			foreach (DocMapInfo temp in list)
 			{
 				Write(msg, temp.install_version);
@@ -1363,7 +1363,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, DocIslandInfo[] list)
 		{
-			msg.Write(list.Length);
+			msg.Write((short)list.Length);
 			foreach (DocIslandInfo temp in list)
 			{
 				Write(msg, temp.episode);
@@ -1373,7 +1373,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, List<DocIslandInfo> list)
 		{
-			msg.Write(list.Count);
+			msg.Write((short)list.Count);
 			foreach (DocIslandInfo temp in list)
 			{
 				Write(msg, temp.episode);
@@ -1414,7 +1414,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, SNS[] list)
 		{
-			msg.Write(list.Length);
+			msg.Write((short)list.Length);
 			foreach (SNS temp in list)
 			{
 				Write(msg, temp.ID);
@@ -1423,7 +1423,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, List<SNS> list)
 		{
-			msg.Write(list.Count);
+			msg.Write((short)list.Count);
 			foreach (SNS temp in list)
 			{
 				Write(msg, temp.ID);
@@ -1472,7 +1472,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, DocAccountInfo[] list)
 		{
-			msg.Write(list.Length);
+			msg.Write((short)list.Length);
 			foreach (DocAccountInfo temp in list)
 			{
 				Write(msg, temp.sns_type);
@@ -1484,7 +1484,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, List<DocAccountInfo> list)
 		{
-			msg.Write(list.Count);
+			msg.Write((short)list.Count);
 			foreach (DocAccountInfo temp in list)
 			{
 				Write(msg, temp.sns_type);
@@ -1533,7 +1533,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, DocSaveStageData[] list)
 		{
-			msg.Write(list.Length);
+			msg.Write((short)list.Length);
 			foreach (DocSaveStageData temp in list)
 			{
 				Write(msg, temp.score);
@@ -1544,7 +1544,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, List<DocSaveStageData> list)
 		{
-			msg.Write(list.Count);
+			msg.Write((short)list.Count);
 			foreach (DocSaveStageData temp in list)
 			{
 				Write(msg, temp.score);
@@ -1610,7 +1610,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, DocUserData[] list)
 		{
-			msg.Write(list.Length);
+			msg.Write((short)list.Length);
 			foreach (DocUserData temp in list)
 			{
 				Write(msg, temp.sns_id);
@@ -1627,7 +1627,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, List<DocUserData> list)
 		{
-			msg.Write(list.Count);
+			msg.Write((short)list.Count);
 			foreach (DocUserData temp in list)
 			{
 				Write(msg, temp.sns_id);
@@ -1675,7 +1675,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, STORE[] list)
 		{
-			msg.Write(list.Length);
+			msg.Write((short)list.Length);
 			foreach (STORE temp in list)
 			{
 				Write(msg, temp.ID);
@@ -1684,7 +1684,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, List<STORE> list)
 		{
-			msg.Write(list.Count);
+			msg.Write((short)list.Count);
 			foreach (STORE temp in list)
 			{
 				Write(msg, temp.ID);
@@ -1733,7 +1733,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, DocStoreData[] list)
 		{
-			msg.Write(list.Length);
+			msg.Write((short)list.Length);
 			foreach (DocStoreData temp in list)
 			{
 				Write(msg, temp.type_id);
@@ -1745,7 +1745,7 @@ namespace Raldevex
 		}
 		public static void Write(NetBuffer msg, List<DocStoreData> list)
 		{
-			msg.Write(list.Count);
+			msg.Write((short)list.Count);
 			foreach (DocStoreData temp in list)
 			{
 				Write(msg, temp.type_id);

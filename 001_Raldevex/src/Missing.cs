@@ -167,6 +167,7 @@ namespace Raldevex
                     if (method.Name.StartsWith("WriteFile_"))
                         ret = ret && (bool)method.Invoke(this, new object[]{ table });
                 }
+                if (m_Callback != null) ret = ret && m_Callback(GetType(), table);
                 return ret;
             }
         }

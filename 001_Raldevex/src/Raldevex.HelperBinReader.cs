@@ -39,6 +39,7 @@ namespace Raldevex
                     ret = ret && (bool)method.Invoke(this, new object[] { table });
                 }
             }
+            if (m_Callback != null) ret = ret && m_Callback(GetType(), table);
             return ret;
         }
     }

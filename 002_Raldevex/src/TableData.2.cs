@@ -18,666 +18,663 @@ namespace Raldevex
 			// to ID are always the same enum member. Keep both in step when adding or renaming a
 			// row. The using statement calls Dispose on the row when the block ends, so every
 			// field must be assigned inside the braces.
-			using (T_BOSS_SKILL o = T_BOSS_SKILL.LIST.Alloc(E_BOSS_SKILL.NORMAL_ATTACK))
+			using (T_BOSS_SKILL o = T_BOSS_SKILL.LIST.Alloc(E_BOSS_SKILL.NONE))
 			{
 				// ID repeats the Alloc key. A row whose ID differs from the key it was allocated
 				// under would disagree with lookups by that key.
-				o.ID = E_BOSS_SKILL.NORMAL_ATTACK;
+				o.ID = E_BOSS_SKILL.NONE;
 				// All three language fields are written for every row, so each row carries a
 				// non-null value for KOR, ENG and CHN.
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_BOSS_SKILL o = T_BOSS_SKILL.LIST.Alloc(E_BOSS_SKILL.CHARGE_SHOT))
+			using (T_BOSS_SKILL o = T_BOSS_SKILL.LIST.Alloc(E_BOSS_SKILL.BUBBLE))
 			{
-				o.ID = E_BOSS_SKILL.CHARGE_SHOT;
+				o.ID = E_BOSS_SKILL.BUBBLE;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_BOSS_SKILL o = T_BOSS_SKILL.LIST.Alloc(E_BOSS_SKILL.CHARGE_STRIKE))
+			using (T_BOSS_SKILL o = T_BOSS_SKILL.LIST.Alloc(E_BOSS_SKILL.FIRE))
 			{
-				o.ID = E_BOSS_SKILL.CHARGE_STRIKE;
+				o.ID = E_BOSS_SKILL.FIRE;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_BOSS_SKILL o = T_BOSS_SKILL.LIST.Alloc(E_BOSS_SKILL.REFLECTING_SHOT))
+			using (T_BOSS_SKILL o = T_BOSS_SKILL.LIST.Alloc(E_BOSS_SKILL.FOG))
 			{
-				o.ID = E_BOSS_SKILL.REFLECTING_SHOT;
+				o.ID = E_BOSS_SKILL.FOG;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_BOSS_SKILL o = T_BOSS_SKILL.LIST.Alloc(E_BOSS_SKILL.TOGETHER))
+			using (T_BOSS_SKILL o = T_BOSS_SKILL.LIST.Alloc(E_BOSS_SKILL.ICE))
 			{
-				o.ID = E_BOSS_SKILL.TOGETHER;
+				o.ID = E_BOSS_SKILL.ICE;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_BOSS_SKILL o = T_BOSS_SKILL.LIST.Alloc(E_BOSS_SKILL.SPIN))
+			using (T_BOSS_SKILL o = T_BOSS_SKILL.LIST.Alloc(E_BOSS_SKILL.JAM))
 			{
-				o.ID = E_BOSS_SKILL.SPIN;
+				o.ID = E_BOSS_SKILL.JAM;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_BOSS_SKILL o = T_BOSS_SKILL.LIST.Alloc(E_BOSS_SKILL.TRACE))
+			using (T_BOSS_SKILL o = T_BOSS_SKILL.LIST.Alloc(E_BOSS_SKILL.SKULL))
 			{
-				o.ID = E_BOSS_SKILL.TRACE;
+				o.ID = E_BOSS_SKILL.SKULL;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_BOSS_SKILL o = T_BOSS_SKILL.LIST.Alloc(E_BOSS_SKILL.TRACE_STRIKE))
+			using (T_BOSS_SKILL o = T_BOSS_SKILL.LIST.Alloc(E_BOSS_SKILL.STONE))
 			{
-				o.ID = E_BOSS_SKILL.TRACE_STRIKE;
+				o.ID = E_BOSS_SKILL.STONE;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_BOSS_SKILL o = T_BOSS_SKILL.LIST.Alloc(E_BOSS_SKILL.HIDE))
+			using (T_BOSS_SKILL o = T_BOSS_SKILL.LIST.Alloc(E_BOSS_SKILL.THORN))
 			{
-				o.ID = E_BOSS_SKILL.HIDE;
+				o.ID = E_BOSS_SKILL.THORN;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_BOSS_SKILL o = T_BOSS_SKILL.LIST.Alloc(E_BOSS_SKILL.TRANSFORM))
+			using (T_BOSS_SKILL o = T_BOSS_SKILL.LIST.Alloc(E_BOSS_SKILL.WOOD1))
 			{
-				o.ID = E_BOSS_SKILL.TRANSFORM;
+				o.ID = E_BOSS_SKILL.WOOD1;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_BOSS_SKILL o = T_BOSS_SKILL.LIST.Alloc(E_BOSS_SKILL.SPAWN))
+			using (T_BOSS_SKILL o = T_BOSS_SKILL.LIST.Alloc(E_BOSS_SKILL.WOOD2))
 			{
-				o.ID = E_BOSS_SKILL.SPAWN;
+				o.ID = E_BOSS_SKILL.WOOD2;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
 
-			// Cell rows start with NONE, followed by PLAYER_0 through PLAYER_74 in ascending
+			// Cell rows start with MAX_COUNT, followed by DELETED through WOOD_2 in ascending
 			// order, 76 rows in all. Adding a cell member means adding a matching block here.
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.NONE))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.MAX_COUNT))
 			{
-				o.ID = E_CELL.NONE;
+				o.ID = E_CELL.MAX_COUNT;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
 			// The numbered cell rows run without gaps from 0 to 74. Each block's number must match
 			// in both the Alloc key and the ID.
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_0))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.DELETED))
 			{
-				o.ID = E_CELL.PLAYER_0;
+				o.ID = E_CELL.DELETED;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_1))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.EMPTY))
 			{
-				o.ID = E_CELL.PLAYER_1;
+				o.ID = E_CELL.EMPTY;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_2))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.RED_ANIMAL))
 			{
-				o.ID = E_CELL.PLAYER_2;
+				o.ID = E_CELL.RED_ANIMAL;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_3))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.RED_BEE))
 			{
-				o.ID = E_CELL.PLAYER_3;
+				o.ID = E_CELL.RED_BEE;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_4))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.RED_COIN))
 			{
-				o.ID = E_CELL.PLAYER_4;
+				o.ID = E_CELL.RED_COIN;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_5))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.RED_EMPTY))
 			{
-				o.ID = E_CELL.PLAYER_5;
+				o.ID = E_CELL.RED_EMPTY;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_6))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.RED_MINUS))
 			{
-				o.ID = E_CELL.PLAYER_6;
+				o.ID = E_CELL.RED_MINUS;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_7))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.RED_PLUS))
 			{
-				o.ID = E_CELL.PLAYER_7;
+				o.ID = E_CELL.RED_PLUS;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_8))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.INK_RED))
 			{
-				o.ID = E_CELL.PLAYER_8;
+				o.ID = E_CELL.INK_RED;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_9))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.YELLOW_ANIMAL))
 			{
-				o.ID = E_CELL.PLAYER_9;
+				o.ID = E_CELL.YELLOW_ANIMAL;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_10))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.YELLOW_BEE))
 			{
-				o.ID = E_CELL.PLAYER_10;
+				o.ID = E_CELL.YELLOW_BEE;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_11))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.YELLOW_COIN))
 			{
-				o.ID = E_CELL.PLAYER_11;
+				o.ID = E_CELL.YELLOW_COIN;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_12))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.YELLOW_EMPTY))
 			{
-				o.ID = E_CELL.PLAYER_12;
+				o.ID = E_CELL.YELLOW_EMPTY;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_13))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.YELLOW_MINUS))
 			{
-				o.ID = E_CELL.PLAYER_13;
+				o.ID = E_CELL.YELLOW_MINUS;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_14))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.YELLOW_PLUS))
 			{
-				o.ID = E_CELL.PLAYER_14;
+				o.ID = E_CELL.YELLOW_PLUS;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_15))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.INK_YELLOW))
 			{
-				o.ID = E_CELL.PLAYER_15;
+				o.ID = E_CELL.INK_YELLOW;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_16))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.BLUE_ANIMAL))
 			{
-				o.ID = E_CELL.PLAYER_16;
+				o.ID = E_CELL.BLUE_ANIMAL;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_17))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.BLUE_BEE))
 			{
-				o.ID = E_CELL.PLAYER_17;
+				o.ID = E_CELL.BLUE_BEE;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_18))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.BLUE_COIN))
 			{
-				o.ID = E_CELL.PLAYER_18;
+				o.ID = E_CELL.BLUE_COIN;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_19))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.BLUE_EMPTY))
 			{
-				o.ID = E_CELL.PLAYER_19;
+				o.ID = E_CELL.BLUE_EMPTY;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_20))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.BLUE_MINUS))
 			{
-				o.ID = E_CELL.PLAYER_20;
+				o.ID = E_CELL.BLUE_MINUS;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_21))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.BLUE_PLUS))
 			{
-				o.ID = E_CELL.PLAYER_21;
+				o.ID = E_CELL.BLUE_PLUS;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_22))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.INK_BLUE))
 			{
-				o.ID = E_CELL.PLAYER_22;
+				o.ID = E_CELL.INK_BLUE;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_23))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.BROWN_ANIMAL))
 			{
-				o.ID = E_CELL.PLAYER_23;
+				o.ID = E_CELL.BROWN_ANIMAL;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_24))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.BROWN_BEE))
 			{
-				o.ID = E_CELL.PLAYER_24;
+				o.ID = E_CELL.BROWN_BEE;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_25))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.BROWN_COIN))
 			{
-				o.ID = E_CELL.PLAYER_25;
+				o.ID = E_CELL.BROWN_COIN;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_26))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.BROWN_EMPTY))
 			{
-				o.ID = E_CELL.PLAYER_26;
+				o.ID = E_CELL.BROWN_EMPTY;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_27))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.BROWN_MINUS))
 			{
-				o.ID = E_CELL.PLAYER_27;
+				o.ID = E_CELL.BROWN_MINUS;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_28))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.BROWN_PLUS))
 			{
-				o.ID = E_CELL.PLAYER_28;
+				o.ID = E_CELL.BROWN_PLUS;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_29))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.INK_BROWN))
 			{
-				o.ID = E_CELL.PLAYER_29;
+				o.ID = E_CELL.INK_BROWN;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_30))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.GREEN_ANIMAL))
 			{
-				o.ID = E_CELL.PLAYER_30;
+				o.ID = E_CELL.GREEN_ANIMAL;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_31))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.GREEN_BEE))
 			{
-				o.ID = E_CELL.PLAYER_31;
+				o.ID = E_CELL.GREEN_BEE;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_32))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.GREEN_COIN))
 			{
-				o.ID = E_CELL.PLAYER_32;
+				o.ID = E_CELL.GREEN_COIN;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_33))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.GREEN_EMPTY))
 			{
-				o.ID = E_CELL.PLAYER_33;
+				o.ID = E_CELL.GREEN_EMPTY;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_34))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.GREEN_MINUS))
 			{
-				o.ID = E_CELL.PLAYER_34;
+				o.ID = E_CELL.GREEN_MINUS;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_35))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.GREEN_PLUS))
 			{
-				o.ID = E_CELL.PLAYER_35;
+				o.ID = E_CELL.GREEN_PLUS;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_36))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.INK_GREEN))
 			{
-				o.ID = E_CELL.PLAYER_36;
+				o.ID = E_CELL.INK_GREEN;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_37))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PURPLE_ANIMAL))
 			{
-				o.ID = E_CELL.PLAYER_37;
+				o.ID = E_CELL.PURPLE_ANIMAL;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_38))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PURPLE_BEE))
 			{
-				o.ID = E_CELL.PLAYER_38;
+				o.ID = E_CELL.PURPLE_BEE;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_39))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PURPLE_COIN))
 			{
-				o.ID = E_CELL.PLAYER_39;
+				o.ID = E_CELL.PURPLE_COIN;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_40))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PURPLE_EMPTY))
 			{
-				o.ID = E_CELL.PLAYER_40;
+				o.ID = E_CELL.PURPLE_EMPTY;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_41))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PURPLE_MINUS))
 			{
-				o.ID = E_CELL.PLAYER_41;
+				o.ID = E_CELL.PURPLE_MINUS;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_42))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PURPLE_PLUS))
 			{
-				o.ID = E_CELL.PLAYER_42;
+				o.ID = E_CELL.PURPLE_PLUS;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_43))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.INK_PURPLE))
 			{
-				o.ID = E_CELL.PLAYER_43;
+				o.ID = E_CELL.INK_PURPLE;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_44))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PINK_ANIMAL))
 			{
-				o.ID = E_CELL.PLAYER_44;
+				o.ID = E_CELL.PINK_ANIMAL;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_45))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PINK_BEE))
 			{
-				o.ID = E_CELL.PLAYER_45;
+				o.ID = E_CELL.PINK_BEE;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_46))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PINK_COIN))
 			{
-				o.ID = E_CELL.PLAYER_46;
+				o.ID = E_CELL.PINK_COIN;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_47))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PINK_EMPTY))
 			{
-				o.ID = E_CELL.PLAYER_47;
+				o.ID = E_CELL.PINK_EMPTY;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_48))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PINK_MINUS))
 			{
-				o.ID = E_CELL.PLAYER_48;
+				o.ID = E_CELL.PINK_MINUS;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_49))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PINK_PLUS))
 			{
-				o.ID = E_CELL.PLAYER_49;
+				o.ID = E_CELL.PINK_PLUS;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_50))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.INK_PINK))
 			{
-				o.ID = E_CELL.PLAYER_50;
+				o.ID = E_CELL.INK_PINK;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_51))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.RAINBOW))
 			{
-				o.ID = E_CELL.PLAYER_51;
+				o.ID = E_CELL.RAINBOW;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_52))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.ARROW_DOWN))
 			{
-				o.ID = E_CELL.PLAYER_52;
+				o.ID = E_CELL.ARROW_DOWN;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_53))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.ARROW_LEFT))
 			{
-				o.ID = E_CELL.PLAYER_53;
+				o.ID = E_CELL.ARROW_LEFT;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_54))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.ARROW_LEFT_DOWN))
 			{
-				o.ID = E_CELL.PLAYER_54;
+				o.ID = E_CELL.ARROW_LEFT_DOWN;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_55))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.ARROW_LEFT_UP))
 			{
-				o.ID = E_CELL.PLAYER_55;
+				o.ID = E_CELL.ARROW_LEFT_UP;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_56))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.ARROW_RIGHT))
 			{
-				o.ID = E_CELL.PLAYER_56;
+				o.ID = E_CELL.ARROW_RIGHT;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_57))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.ARROW_RIGHT_DOWN))
 			{
-				o.ID = E_CELL.PLAYER_57;
+				o.ID = E_CELL.ARROW_RIGHT_DOWN;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_58))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.ARROW_RIGHT_UP))
 			{
-				o.ID = E_CELL.PLAYER_58;
+				o.ID = E_CELL.ARROW_RIGHT_UP;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_59))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.BOMB))
 			{
-				o.ID = E_CELL.PLAYER_59;
+				o.ID = E_CELL.BOMB;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_60))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.BURN))
 			{
-				o.ID = E_CELL.PLAYER_60;
+				o.ID = E_CELL.BURN;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_61))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.COIN))
 			{
-				o.ID = E_CELL.PLAYER_61;
+				o.ID = E_CELL.COIN;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_62))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.FIRE))
 			{
-				o.ID = E_CELL.PLAYER_62;
+				o.ID = E_CELL.FIRE;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_63))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.FOG))
 			{
-				o.ID = E_CELL.PLAYER_63;
+				o.ID = E_CELL.FOG;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_64))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.ICE_1))
 			{
-				o.ID = E_CELL.PLAYER_64;
+				o.ID = E_CELL.ICE_1;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_65))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.JAM))
 			{
-				o.ID = E_CELL.PLAYER_65;
+				o.ID = E_CELL.JAM;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_66))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.LIGHTNING))
 			{
-				o.ID = E_CELL.PLAYER_66;
+				o.ID = E_CELL.LIGHTNING;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_67))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.SKELETON))
 			{
-				o.ID = E_CELL.PLAYER_67;
+				o.ID = E_CELL.SKELETON;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_68))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.STAR))
 			{
-				o.ID = E_CELL.PLAYER_68;
+				o.ID = E_CELL.STAR;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_69))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.STEEL))
 			{
-				o.ID = E_CELL.PLAYER_69;
+				o.ID = E_CELL.STEEL;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_70))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.STONE))
 			{
-				o.ID = E_CELL.PLAYER_70;
+				o.ID = E_CELL.STONE;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_71))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.STONE_2))
 			{
-				o.ID = E_CELL.PLAYER_71;
+				o.ID = E_CELL.STONE_2;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_72))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.THORN))
 			{
-				o.ID = E_CELL.PLAYER_72;
+				o.ID = E_CELL.THORN;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_73))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.WOOD))
 			{
-				o.ID = E_CELL.PLAYER_73;
+				o.ID = E_CELL.WOOD;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.PLAYER_74))
+			using (T_CELL o = T_CELL.LIST.Alloc(E_CELL.WOOD_2))
 			{
-				o.ID = E_CELL.PLAYER_74;
+				o.ID = E_CELL.WOOD_2;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
 
-			// Group rows are NONE plus PLAYER_G1 to PLAYER_G4. Numbering here starts at 1, unlike
-			// the cell rows, which start at 0.
-			using (T_GROUP o = T_GROUP.LIST.Alloc(E_GROUP.NONE))
+			// Group rows are every E_GROUP member in order, ALL_CLEAR to SCORE.
+			using (T_GROUP o = T_GROUP.LIST.Alloc(E_GROUP.ALL_CLEAR))
 			{
-				o.ID = E_GROUP.NONE;
+				o.ID = E_GROUP.ALL_CLEAR;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_GROUP o = T_GROUP.LIST.Alloc(E_GROUP.PLAYER_G1))
+			using (T_GROUP o = T_GROUP.LIST.Alloc(E_GROUP.COLLECT))
 			{
-				o.ID = E_GROUP.PLAYER_G1;
+				o.ID = E_GROUP.COLLECT;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_GROUP o = T_GROUP.LIST.Alloc(E_GROUP.PLAYER_G2))
+			using (T_GROUP o = T_GROUP.LIST.Alloc(E_GROUP.DROP))
 			{
-				o.ID = E_GROUP.PLAYER_G2;
+				o.ID = E_GROUP.DROP;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_GROUP o = T_GROUP.LIST.Alloc(E_GROUP.PLAYER_G3))
+			using (T_GROUP o = T_GROUP.LIST.Alloc(E_GROUP.RESCUE))
 			{
-				o.ID = E_GROUP.PLAYER_G3;
+				o.ID = E_GROUP.RESCUE;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_GROUP o = T_GROUP.LIST.Alloc(E_GROUP.PLAYER_G4))
+			using (T_GROUP o = T_GROUP.LIST.Alloc(E_GROUP.SCORE))
 			{
-				o.ID = E_GROUP.PLAYER_G4;
+				o.ID = E_GROUP.SCORE;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
 
-			// Tutorial rows are NONE, then CAM_DIR_DESC, then the MOVE, FOLLOW and ARK series,
-			// then CAM_CRASH_1. Each numbered series is allocated in the order 1 through 9 and
-			// then 0.
+			// Tutorial rows are every E_TUTORIAL member in order, NONE to WOOD2.
 			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.NONE))
 			{
 				o.ID = E_TUTORIAL.NONE;
@@ -685,231 +682,226 @@ namespace Raldevex
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_DIR_DESC))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.BOSS))
 			{
-				o.ID = E_TUTORIAL.CAM_DIR_DESC;
+				o.ID = E_TUTORIAL.BOSS;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_MOVE_1))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.SHOOTING))
 			{
-				o.ID = E_TUTORIAL.CAM_MOVE_1;
+				o.ID = E_TUTORIAL.SHOOTING;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_MOVE_2))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.ITEM_BOMB))
 			{
-				o.ID = E_TUTORIAL.CAM_MOVE_2;
+				o.ID = E_TUTORIAL.ITEM_BOMB;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_MOVE_3))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.ITEM_GUIDE))
 			{
-				o.ID = E_TUTORIAL.CAM_MOVE_3;
+				o.ID = E_TUTORIAL.ITEM_GUIDE;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_MOVE_4))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.ITEM_RAINBOW))
 			{
-				o.ID = E_TUTORIAL.CAM_MOVE_4;
+				o.ID = E_TUTORIAL.ITEM_RAINBOW;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_MOVE_5))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.ITEM_SHIELD))
 			{
-				o.ID = E_TUTORIAL.CAM_MOVE_5;
+				o.ID = E_TUTORIAL.ITEM_SHIELD;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_MOVE_6))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.ITEM_TELESCOPE))
 			{
-				o.ID = E_TUTORIAL.CAM_MOVE_6;
+				o.ID = E_TUTORIAL.ITEM_TELESCOPE;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_MOVE_7))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.ITEM_006))
 			{
-				o.ID = E_TUTORIAL.CAM_MOVE_7;
+				o.ID = E_TUTORIAL.ITEM_006;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_MOVE_8))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.ITEM_007))
 			{
-				o.ID = E_TUTORIAL.CAM_MOVE_8;
+				o.ID = E_TUTORIAL.ITEM_007;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_MOVE_9))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.ITEM_008))
 			{
-				o.ID = E_TUTORIAL.CAM_MOVE_9;
+				o.ID = E_TUTORIAL.ITEM_008;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			// CAM_MOVE_0 is allocated after CAM_MOVE_9, not before CAM_MOVE_1. Rows are added in
-			// the order written, not in numeric order.
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_MOVE_0))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.SKILL_FOG))
 			{
-				o.ID = E_TUTORIAL.CAM_MOVE_0;
+				o.ID = E_TUTORIAL.SKILL_FOG;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_FOLLOW_1))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.SKILL_002))
 			{
-				o.ID = E_TUTORIAL.CAM_FOLLOW_1;
+				o.ID = E_TUTORIAL.SKILL_002;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_FOLLOW_2))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.SKILL_003))
 			{
-				o.ID = E_TUTORIAL.CAM_FOLLOW_2;
+				o.ID = E_TUTORIAL.SKILL_003;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_FOLLOW_3))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.SKILL_004))
 			{
-				o.ID = E_TUTORIAL.CAM_FOLLOW_3;
+				o.ID = E_TUTORIAL.SKILL_004;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_FOLLOW_4))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.ANIMAL))
 			{
-				o.ID = E_TUTORIAL.CAM_FOLLOW_4;
+				o.ID = E_TUTORIAL.ANIMAL;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_FOLLOW_5))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.ARROW))
 			{
-				o.ID = E_TUTORIAL.CAM_FOLLOW_5;
+				o.ID = E_TUTORIAL.ARROW;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_FOLLOW_6))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.COIN))
 			{
-				o.ID = E_TUTORIAL.CAM_FOLLOW_6;
+				o.ID = E_TUTORIAL.COIN;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_FOLLOW_7))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.EMPTY))
 			{
-				o.ID = E_TUTORIAL.CAM_FOLLOW_7;
+				o.ID = E_TUTORIAL.EMPTY;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_FOLLOW_8))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.FIRE))
 			{
-				o.ID = E_TUTORIAL.CAM_FOLLOW_8;
+				o.ID = E_TUTORIAL.FIRE;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_FOLLOW_9))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.ICE))
 			{
-				o.ID = E_TUTORIAL.CAM_FOLLOW_9;
+				o.ID = E_TUTORIAL.ICE;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			// CAM_FOLLOW_0 comes last in its series, matching the MOVE series.
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_FOLLOW_0))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.INK))
 			{
-				o.ID = E_TUTORIAL.CAM_FOLLOW_0;
+				o.ID = E_TUTORIAL.INK;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_ARK_1))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.JAM))
 			{
-				o.ID = E_TUTORIAL.CAM_ARK_1;
+				o.ID = E_TUTORIAL.JAM;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_ARK_2))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.LIGHTNING))
 			{
-				o.ID = E_TUTORIAL.CAM_ARK_2;
+				o.ID = E_TUTORIAL.LIGHTNING;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_ARK_3))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.PLUS))
 			{
-				o.ID = E_TUTORIAL.CAM_ARK_3;
+				o.ID = E_TUTORIAL.PLUS;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_ARK_4))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.MINUS))
 			{
-				o.ID = E_TUTORIAL.CAM_ARK_4;
+				o.ID = E_TUTORIAL.MINUS;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_ARK_5))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.SKULL))
 			{
-				o.ID = E_TUTORIAL.CAM_ARK_5;
+				o.ID = E_TUTORIAL.SKULL;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_ARK_6))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.STAR))
 			{
-				o.ID = E_TUTORIAL.CAM_ARK_6;
+				o.ID = E_TUTORIAL.STAR;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_ARK_7))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.STONE))
 			{
-				o.ID = E_TUTORIAL.CAM_ARK_7;
+				o.ID = E_TUTORIAL.STONE;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_ARK_8))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.STEEL))
 			{
-				o.ID = E_TUTORIAL.CAM_ARK_8;
+				o.ID = E_TUTORIAL.STEEL;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_ARK_9))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.THORN))
 			{
-				o.ID = E_TUTORIAL.CAM_ARK_9;
+				o.ID = E_TUTORIAL.THORN;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			// CAM_ARK_0 also closes its series after CAM_ARK_9.
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_ARK_0))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.WOOD1))
 			{
-				o.ID = E_TUTORIAL.CAM_ARK_0;
+				o.ID = E_TUTORIAL.WOOD1;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";
 			}
-			// CAM_CRASH_1 is the only CRASH row allocated. It is the last row this method adds.
-			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.CAM_CRASH_1))
+			using (T_TUTORIAL o = T_TUTORIAL.LIST.Alloc(E_TUTORIAL.WOOD2))
 			{
-				o.ID = E_TUTORIAL.CAM_CRASH_1;
+				o.ID = E_TUTORIAL.WOOD2;
 				o.Desc.KOR = @"";
 				o.Desc.ENG = @"";
 				o.Desc.CHN = @"";

@@ -2,7 +2,7 @@ using Raldevex;
 
 namespace Raldevex
 {
-	public class TableData
+	public partial class TableData
 	{
 		#region LOAD
 		private static bool m_isLoad_Message     = false;

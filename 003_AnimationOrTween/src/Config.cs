@@ -3,16 +3,18 @@ using UnityEngine;
 public static class Config
 {
 	public static int res_index = 0;
+	// The game server's address: GAME_SERVER, else this machine.
+	public static string server = System.Environment.GetEnvironmentVariable("GAME_SERVER") ?? "http://127.0.0.1:11150/";
 	public static string[] res_aos_list = new string[]
 	{
-		"http://game-server.example:11140/map_aos/"
-		,"http://resource-mirror.example/map_aos/"
+		server + "map_aos/"
+		,server + "map_aos/"
 	};
 	
 	public static string[] res_ios_list = new string[]
         {
-            "http://game-server.example:11140/map_ios/"
-		    ,"http://resource-mirror.example/map_ios/"
+            server + "map_ios/"
+		    ,server + "map_ios/"
         };
 	
     public static string url_agreement_privacy  = "http://game-server.example:11140/agreement/privacy_policy_kr.htm";
@@ -75,7 +77,7 @@ public static class Config
     /// </summary>
     public const string url_facebook_like       = "http://event-server.example/event/event7.php?uidx={0}";
 
-    public const string url_server = "http://203.0.113.2:11150/protocol.php";
+    public static string url_server = server + "protocol.php";
     public const int ERR_CONNECTION = -100;
     public const int ERR_PROTOCOL = -101;
 

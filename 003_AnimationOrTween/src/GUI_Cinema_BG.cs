@@ -241,13 +241,13 @@ public class GUI_Cinema_BG : MonoBehaviour
 
     void SetText_0()
     {
-        E_MESSAGE msg = E_MESSAGE.ERROR;
+        E_MESSAGE msg = E_MESSAGE.ERR_UNKNOWN;
 
         switch (index)
         {
-            case 0: msg = E_MESSAGE.CINEMA_1_BG_0; break;
-            case 1: msg = E_MESSAGE.CINEMA_2_BG_0; break;
-            case 2: msg = E_MESSAGE.CINEMA_3_BG_0; break;
+            case 0: msg = E_MESSAGE.UI_CINEMA_00; break;
+            case 1: msg = E_MESSAGE.UI_CINEMA_10; break;
+            case 2: msg = E_MESSAGE.UI_CINEMA_20; break;
         }
 
         // Reassigns the label only when the message changes, because SetText_1 is called on every
@@ -261,13 +261,13 @@ public class GUI_Cinema_BG : MonoBehaviour
 
     void SetText_1()
     {
-        E_MESSAGE msg = E_MESSAGE.ERROR;
+        E_MESSAGE msg = E_MESSAGE.ERR_UNKNOWN;
 
         switch (index)
         {
-            case 0: msg = E_MESSAGE.CINEMA_1_BG_1; break;
-            case 1: msg = E_MESSAGE.CINEMA_2_BG_1; break;
-            case 2: msg = E_MESSAGE.CINEMA_3_BG_1; break;
+            case 0: msg = E_MESSAGE.UI_CINEMA_01; break;
+            case 1: msg = E_MESSAGE.UI_CINEMA_11; break;
+            case 2: msg = E_MESSAGE.UI_CINEMA_21; break;
         }
 
         if (m_msg != msg)

@@ -25,7 +25,7 @@ public class GUI_Common_CoinShop : MonoBehaviour
         // tracks how many are open.
         Information.common_ui_count++;
 
-        title.text = Util.GetString(E_MESSAGE.COINSHOP_TITLE);
+        title.text = Util.GetString(E_MESSAGE.UI_PURCHASE_TITLE_COIN);
     }
 
     private void OnDisable()

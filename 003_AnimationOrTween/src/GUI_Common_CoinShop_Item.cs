@@ -19,16 +19,16 @@ public class GUI_Common_CoinShop_Item : MonoBehaviour
 
         var doc = Information.Instance.GetStoreItem(product_id);
 
-        event_bonus.text = Util.GetString(E_MESSAGE.COINSHOP_EVENT_BONUS, doc.coin);
+        event_bonus.text = Util.GetString(E_MESSAGE.UI_PURCHASE_BONUS_EVENT, doc.coin);
 
         foreach (var label in text_coin)
             label.text = string.Format("{0:N0}", doc.coin);
 
         text_price.text = doc.currency_text;
 
-        // roots[0] is shown once the BUY_5_FIVE_TIMES event is complete, and the bonus label is
+        // roots[0] is shown once the FIRST_PURCHASE event is complete, and the bonus label is
         // hidden; until then roots[1] is shown.
-        if (Information.Instance.event_complete.Contains(E_EVENT.BUY_5_FIVE_TIMES))
+        if (Information.Instance.event_complete.Contains(E_EVENT.FIRST_PURCHASE))
         {
             event_bonus.enabled = false;
             roots[0].SetActive(true);

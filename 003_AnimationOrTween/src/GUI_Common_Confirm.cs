@@ -28,14 +28,14 @@ public class GUI_Common_Confirm : MonoBehaviour
     public void Init(E_MESSAGE _msg_id, params object[] _param)
     {
         m_msg_id = _msg_id;
-        title.text = Util.GetString(E_MESSAGE.MESSAGE_TITLE_INFORMATION);
+        title.text = Util.GetString(E_MESSAGE.APP_TITLE);
         desc.text = Util.GetString(_msg_id, _param);
-        button_texts[0].text = Util.GetString(E_MESSAGE.WIDGET_CONFIRM);
-        button_texts[1].text = Util.GetString(E_MESSAGE.WIDGET_CANCEL);
+        button_texts[0].text = Util.GetString(E_MESSAGE.UI_COMMON_CONFIRM);
+        button_texts[1].text = Util.GetString(E_MESSAGE.UI_COMMON_CANCEL);
 
         switch (m_msg_id)
         {
-            case E_MESSAGE.FB_MESSAGE_MINIGAME_REWARD:
+            case E_MESSAGE.UI_GAME_RESULT_SHARE_FACEBOOK_N:
                 SoundMgr.PlaySound(SOUND.UI, "ball_explode_star");
                 break;
             default:
@@ -45,7 +45,7 @@ public class GUI_Common_Confirm : MonoBehaviour
     }
 
     /// <summary>
-    /// Used only by MESSAGE_RECV_YESNO, as the argument for the mail receive request.
+    /// Used only by UI_MAIL_DELETE_ASK, as the argument for the mail receive request.
     /// </summary>
     public void SetParam(int _param)
     {
@@ -56,10 +56,10 @@ public class GUI_Common_Confirm : MonoBehaviour
     {
         switch (m_msg_id)
         {
-            case E_MESSAGE.MESSAGE_RECV_YESNO: WebManager.Instance.Request_Mail_Receive(m_param); break;
-            case E_MESSAGE.MESSAGE_SERVICE_POLICY: MobileManager.Instance.webview_show(Config.url_agreement_service); break;
-            case E_MESSAGE.MESSAGE_PRIVACY_POLICY: MobileManager.Instance.webview_show(Config.url_agreement_privacy); break;
-            case E_MESSAGE.FB_MESSAGE_MINIGAME_REWARD: MobileManager.Instance.fb_feed(Information.Instance.playing_episode); break;
+            case E_MESSAGE.UI_MAIL_DELETE_ASK: WebManager.Instance.Request_Mail_Receive(m_param); break;
+            case E_MESSAGE.UI_INTRO_ASK_TERMS_SERVICE: MobileManager.Instance.webview_show(Config.url_agreement_service); break;
+            case E_MESSAGE.UI_INTRO_ASK_USER_AGREEMENT: MobileManager.Instance.webview_show(Config.url_agreement_privacy); break;
+            case E_MESSAGE.UI_GAME_RESULT_SHARE_FACEBOOK_N: MobileManager.Instance.fb_feed(Information.Instance.playing_episode); break;
         }
         Destroy(gameObject);
     }
@@ -69,7 +69,7 @@ public class GUI_Common_Confirm : MonoBehaviour
         switch (m_msg_id)
         {
             // Declining the share still saves the stage result from the current game state.
-            case E_MESSAGE.FB_MESSAGE_MINIGAME_REWARD: WebManager.Instance.Request_SaveResult(Information.Instance.game_is_high_score,
+            case E_MESSAGE.UI_GAME_RESULT_SHARE_FACEBOOK_N: WebManager.Instance.Request_SaveResult(Information.Instance.game_is_high_score,
                 Information.Instance.playing_episode, Information.Instance.playing_stage, Information.Instance.game_score, Information.Instance.game_stars);
                 break;
         }

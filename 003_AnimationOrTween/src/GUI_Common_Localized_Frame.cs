@@ -11,7 +11,7 @@ public class GUI_Common_Localized_Frame : MonoBehaviour
 
     public void UpdateData()
     {
-        int value = Information.Instance.GetConfigValue(E_MESSAGE.CONFIG_LANGUAGE_LIST);
+        int value = Information.Instance.GetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_LANGUAGE);
 
         // A language index past the end of the array falls back to EN_US.
         if (value >= textures.Length)

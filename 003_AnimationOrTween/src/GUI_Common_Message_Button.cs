@@ -87,7 +87,7 @@ public class GUI_Common_Message_Button : GUIBase
                 break;
             default:
                 Install(240.0f, 100.0f, Util.GetManualHeight());
-                txt.text = Util.GetString(E_MESSAGE.WIDGET_OK);
+                txt.text = Util.GetString(E_MESSAGE.UI_COMMON_OK);
                 break;
         }
     }

@@ -27,7 +27,7 @@ public class GUI_Common_Message_Frame : MonoBehaviour
         {
             // For this message the market page opens on any close; outside the intro the game
             // returns to loading.
-            case E_MESSAGE.MESSAGE_NONE_MARKET:
+            case E_MESSAGE.ERR_VERSION_INSTALL:
                 MobileManager.Instance.webview_show_2(Config.url_market);
                 switch (Root.Instance.State)
                 {
@@ -42,16 +42,16 @@ public class GUI_Common_Message_Frame : MonoBehaviour
                         break;
                 }
                 break;
-            case E_MESSAGE.MESSAGE_POST_SUCCESS:
+            case E_MESSAGE.MSG_FACEBOOK_CLEAR_EPISODE_N_N:
                 Information.Instance.mail_updated = true;
-				Information.Instance.event_complete.Add(E_EVENT.FACEBOOK_SHARING_COMPLETE);
+				Information.Instance.event_complete.Add(E_EVENT.FACEBOOK_SCRAP);
                 // Opens a new message box while this one is being destroyed.
-                Root.Instance.ShowMessageBox(E_MESSAGE.FB_MESSAGE_TODAY);
+                Root.Instance.ShowMessageBox(E_MESSAGE.UI_EVENT_RECEIVED);
                 break;
-            case E_MESSAGE.MESSAGE_FORCE_UPDATE:
+            case E_MESSAGE.ERR_VERSION_DATA:
                 if (_ok)
                 {
-                    WebManager.Instance.Request_Version();
+                    WebManager.Instance.Request_Version(Information.Instance.save_info.sns_type);
                 }
                 else
                 {
@@ -74,14 +74,14 @@ public class GUI_Common_Message_Frame : MonoBehaviour
     public void Show(E_MESSAGE _msg, params object[] _param)
     {
         m_msg_id = _msg;
-        title.text = Util.GetString(E_MESSAGE.MESSAGE_TITLE_INFORMATION);
+        title.text = Util.GetString(E_MESSAGE.APP_TITLE);
         msg.text = Util.GetString(_msg, _param);
     }
 
     public void Show(string _msg, params object[] _param)
     {
         // A raw format string carries no message id, so none of the close actions apply.
-        m_msg_id = E_MESSAGE.ERROR;
+        m_msg_id = E_MESSAGE.ERR_UNKNOWN;
         msg.text = string.Format(_msg, _param);
     }
 

@@ -20,10 +20,10 @@ public class GUI_Common_NeedCoin_Frame : MonoBehaviour
 
         Information.common_ui_count++;
 
-        title.text = Util.GetString(E_MESSAGE.MESSAGE_TITLE_INFORMATION);
-        desc.text = Util.GetString(E_MESSAGE.NEED_COIN_MESSAGE);
-        button_text[0].text = Util.GetString(E_MESSAGE.NEED_COIN_BUTTON_0);
-        button_text[1].text = Util.GetString(E_MESSAGE.NEED_COIN_BUTTON_1);
+        title.text = Util.GetString(E_MESSAGE.APP_TITLE);
+        desc.text = Util.GetString(E_MESSAGE.UI_COMMON_NEED_MORE_COIN);
+        button_text[0].text = Util.GetString(E_MESSAGE.UI_COMMON_OK);
+        button_text[1].text = Util.GetString(E_MESSAGE.UI_COMMON_CANCEL);
     }
 
     void OnDisable()

@@ -41,7 +41,7 @@ public class GUI_Common_Purchase_Frame : MonoBehaviour
             root_coin.gameObject.SetActive(false);
         }
         
-        button_text.text = Util.GetString(E_MESSAGE.PURCHASE_BUTTON);
+        button_text.text = Util.GetString(E_MESSAGE.UI_PURCHASE_BUTTON_TEXT);
         price_info price_info = Information.Instance.GetItemPrice(_item);
         // Items without price data leave the icons, counts and titles unset, but the button text
         // is already filled in.
@@ -64,25 +64,25 @@ public class GUI_Common_Purchase_Frame : MonoBehaviour
 
         switch (_item)
         {
-            // LIFE always shows the game layout; the other items use the town layout only when
+            // BANANA always shows the game layout; the other items use the town layout only when
             // bonus is set.
-            case E_ITEM.LIFE:
-                title.text = Util.GetString(E_MESSAGE.PURCHASE_TITLE_LIFE);
+            case E_ITEM.BANANA:
+                title.text = Util.GetString(E_MESSAGE.UI_PURCHASE_TITLE_ENERGY);
                 foreach (var label in count_base)
                     label.text = string.Format("x{0}", price_info.count_base);
                 foreach (var label in prices)
                     label.text = string.Format("{0:N0}", price_info.price);
-                message.text = Util.GetString(E_MESSAGE.PURCHASE_MESSAGE_LIFE);
+                message.text = Util.GetString(E_MESSAGE.UI_PURCHASE_DESC_ENERGY);
                 root_game.gameObject.SetActive(true);
                 root_town.gameObject.SetActive(false);
                 break;
-            case E_ITEM.SUGAR:
-                title.text = Util.GetString(E_MESSAGE.PURCHASE_TITLE_SUGAR);
+            case E_ITEM.SHIELD:
+                title.text = Util.GetString(E_MESSAGE.UI_PURCHASE_TITLE_SHIELD);
                 foreach (var label in count_base)
                     label.text = string.Format("x{0}", price_info.count_base);
                 foreach (var label in prices)
                     label.text = string.Format("{0:N0}", price_info.price);
-                message.text = Util.GetString(E_MESSAGE.PURCHASE_MESSAGE_SUGAR);
+                message.text = Util.GetString(E_MESSAGE.UI_PURCHASE_DESC_SHIELD);
                 if (_bonus)
                 {
                     root_game.gameObject.SetActive(false);
@@ -94,13 +94,13 @@ public class GUI_Common_Purchase_Frame : MonoBehaviour
                     root_town.gameObject.SetActive(false);
                 }
                 break;
-            case E_ITEM.HAMMER:
-                title.text = Util.GetString(E_MESSAGE.PURCHASE_TITLE_HAMMER);
+            case E_ITEM.GUIDE:
+                title.text = Util.GetString(E_MESSAGE.UI_PURCHASE_TITLE_GUIDE);
                 foreach (var label in count_base)
                     label.text = string.Format("x{0}", price_info.count_base);
                 foreach (var label in prices)
                     label.text = string.Format("{0:N0}", price_info.price);
-                message.text = Util.GetString(E_MESSAGE.PURCHASE_MESSAGE_HAMMER);
+                message.text = Util.GetString(E_MESSAGE.UI_PURCHASE_DESC_GUIDE);
                 if (_bonus)
                 {
                     root_game.gameObject.SetActive(false);
@@ -112,13 +112,13 @@ public class GUI_Common_Purchase_Frame : MonoBehaviour
                     root_town.gameObject.SetActive(false);
                 }
                 break;
-            case E_ITEM.FIRECRACKER:
-                title.text = Util.GetString(E_MESSAGE.PURCHASE_TITLE_FIRECRACKER);
+            case E_ITEM.RAINBOW:
+                title.text = Util.GetString(E_MESSAGE.UI_PURCHASE_TITLE_RAINBOW);
                 foreach (var label in count_base)
                     label.text = string.Format("x{0}", price_info.count_base);
                 foreach (var label in prices)
                     label.text = string.Format("{0:N0}", price_info.price);
-                message.text = Util.GetString(E_MESSAGE.PURCHASE_MESSAGE_FIRECRACKER);
+                message.text = Util.GetString(E_MESSAGE.UI_PURCHASE_DESC_RAINBOW);
                 if (_bonus)
                 {
                     root_game.gameObject.SetActive(false);
@@ -130,13 +130,13 @@ public class GUI_Common_Purchase_Frame : MonoBehaviour
                     root_town.gameObject.SetActive(false);
                 }
                 break;
-            case E_ITEM.BLENDER:
-                title.text = Util.GetString(E_MESSAGE.PURCHASE_TITLE_BLENDER);
+            case E_ITEM.TELESCOPE:
+                title.text = Util.GetString(E_MESSAGE.UI_PURCHASE_TITLE_TELESCOPE);
                 foreach (var label in count_base)
                     label.text = string.Format("x{0}", price_info.count_base);
                 foreach (var label in prices)
                     label.text = string.Format("{0:N0}", price_info.price);
-                message.text = Util.GetString(E_MESSAGE.PURCHASE_MESSAGE_BLENDER);
+                message.text = Util.GetString(E_MESSAGE.UI_PURCHASE_DESC_TELESCOPE);
                 if (_bonus)
                 {
                     root_game.gameObject.SetActive(false);
@@ -149,12 +149,12 @@ public class GUI_Common_Purchase_Frame : MonoBehaviour
                 }
                 break;
             case E_ITEM.BOMB:
-                title.text = Util.GetString(E_MESSAGE.PURCHASE_TITLE_BOMB);
+                title.text = Util.GetString(E_MESSAGE.UI_PURCHASE_TITLE_BOMB);
                 foreach (var label in count_base)
                     label.text = string.Format("x{0}", price_info.count_base);
                 foreach (var label in prices)
                     label.text = string.Format("{0:N0}", price_info.price);
-                message.text = Util.GetString(E_MESSAGE.PURCHASE_MESSAGE_BOMB);
+                message.text = Util.GetString(E_MESSAGE.UI_PURCHASE_DESC_BOMB);
                 if (_bonus)
                 {
                     root_game.gameObject.SetActive(false);

@@ -77,7 +77,7 @@ public class GUI_Common_Ranking_Item : MonoBehaviour {
 		// m_error.
 		if (user == null) {
 			m_error	= true;
-			nickname.text	= Util.GetString(E_MESSAGE._57);
+			nickname.text	= Util.GetString(E_MESSAGE.UI_COMMON_UNKNOWN);
 			return;
 		} else {
 			m_error			= false;

@@ -17,7 +17,7 @@ public class GUI_Game_Bottom_Button : GUIBase {
 			switch (item_id) {
 			case	E_ITEM.GUIDE:				return Information.Instance.use_guide;
 			case	E_ITEM.BOMB:					return Information.Instance.use_bomb;
-			case	E_ITEM.RAIN:				return Information.Instance.use_rainbow;
+			case	E_ITEM.RAINBOW:				return Information.Instance.use_rainbow;
 			case	E_ITEM.SHIELD:					return Information.Instance.use_shield;
 			case	E_ITEM.TELESCOPE:					return Information.Instance.use_telescope;
 			default:					return	false;
@@ -103,14 +103,14 @@ public class GUI_Game_Bottom_Button : GUIBase {
 				// Colour is saved before switching so turning the item off can restore the
 				// original bullet.
 				SceneGame.Instance.back_up_color	= SceneGame.Instance.bullets[1].color;
-				SceneGame.Instance.bullets[1].InitColor(E_CELL.E_CELL_ITEM_BOMB);
+				SceneGame.Instance.bullets[1].InitColor(E_CELL.BOMB);
 			} else {
 				SceneGame.Instance.bullets[1].InitColor(SceneGame.Instance.back_up_color);
 			}
 			GUI_Game_Bottom_Frame.Instance.UpdateData();
 		}
 		break;
-		case	E_ITEM.RAIN:
+		case	E_ITEM.RAINBOW:
 		{
 			if (Information.Instance.use_bomb) {
 				Information.Instance.use_bomb	= false;
@@ -120,7 +120,7 @@ public class GUI_Game_Bottom_Button : GUIBase {
 			Information.Instance.use_rainbow	= ! Information.Instance.use_rainbow;
 			if (Information.Instance.use_rainbow) {
 				SceneGame.Instance.back_up_color	= SceneGame.Instance.bullets[1].color;
-				SceneGame.Instance.bullets[1].InitColor(E_CELL.E_CELL_ITEM_RAINBOW);
+				SceneGame.Instance.bullets[1].InitColor(E_CELL.RAINBOW);
 			} else {
 				SceneGame.Instance.bullets[1].InitColor(SceneGame.Instance.back_up_color);
 			}
@@ -139,10 +139,10 @@ public class GUI_Game_Bottom_Button : GUIBase {
 					if (ball.is_shield) continue;
 					if (! ball.is_hanging) continue;
 					switch (ball.color) {
-					case E_CELL.E_CELL_BUBBLE_35:
-					case E_CELL.E_CELL_BUBBLE_38:
-					case E_CELL.E_CELL_BUBBLE_40:
-					case E_CELL.E_CELL_BUBBLE_45:
+					case E_CELL.GREEN_PLUS:
+					case E_CELL.PURPLE_BEE:
+					case E_CELL.PURPLE_EMPTY:
+					case E_CELL.PINK_BEE:
 						if (GUI_Game_BG.Instance.colid.OverlapPoint(ball.transform.position)) {
 							found_danger_hanging_piece	= true;
 						}

@@ -30,7 +30,7 @@ public class GUI_Game_Config_Frame : MonoBehaviour
     {
         SoundMgr.PlaySound(SOUND.UI, "ui_button_open");
 
-        Information.Instance.SetConfigValue(Raldevex.E_MESSAGE.GS_SCENE_CONFIG_CHECK_MUSIC, 1);
+        Information.Instance.SetConfigValue(Raldevex.E_MESSAGE.UI_CONFIG_TITLE_BGM, 1);
 
         // UpdateData both refreshes the toggle buttons and applies the setting to SoundMgr, so
         // skipping it would leave audio unchanged.
@@ -40,7 +40,7 @@ public class GUI_Game_Config_Frame : MonoBehaviour
     {
         SoundMgr.PlaySound(SOUND.UI, "ui_button_open");
 
-        Information.Instance.SetConfigValue(Raldevex.E_MESSAGE.GS_SCENE_CONFIG_CHECK_MUSIC, 0);
+        Information.Instance.SetConfigValue(Raldevex.E_MESSAGE.UI_CONFIG_TITLE_BGM, 0);
 
         UpdateData();
     }
@@ -48,7 +48,7 @@ public class GUI_Game_Config_Frame : MonoBehaviour
     {
         SoundMgr.PlaySound(SOUND.UI, "ui_button_open");
 
-        Information.Instance.SetConfigValue(Raldevex.E_MESSAGE.GS_SCENE_CONFIG_CHECK_SOUND, 1);
+        Information.Instance.SetConfigValue(Raldevex.E_MESSAGE.UI_CONFIG_TITLE_SOUND, 1);
 
         UpdateData();
     }
@@ -56,7 +56,7 @@ public class GUI_Game_Config_Frame : MonoBehaviour
     {
         SoundMgr.PlaySound(SOUND.UI, "ui_button_open");
 
-        Information.Instance.SetConfigValue(Raldevex.E_MESSAGE.GS_SCENE_CONFIG_CHECK_SOUND, 0);
+        Information.Instance.SetConfigValue(Raldevex.E_MESSAGE.UI_CONFIG_TITLE_SOUND, 0);
 
         UpdateData();
     }
@@ -122,23 +122,23 @@ public class GUI_Game_Config_Frame : MonoBehaviour
     }
     void UpdateData()
     {
-        text_continue.text = Util.GetString(E_MESSAGE.GS_SCENE_CONFIG_RESUME);
-        text_quit.text = Util.GetString(E_MESSAGE.GS_SCENE_CONFIG_EXIT);
-        text_retry.text = Util.GetString(E_MESSAGE.GS_SCENE_CONFIG_RETRY);
-        text_title.text = Util.GetString(E_MESSAGE.GS_SCENE_CONFIG_TITLE);
+        text_continue.text = Util.GetString(E_MESSAGE.UI_GAME_CONTINUE);
+        text_quit.text = Util.GetString(E_MESSAGE.UI_GAME_QUIT);
+        text_retry.text = Util.GetString(E_MESSAGE.UI_GAME_RETRY);
+        text_title.text = Util.GetString(E_MESSAGE.UI_GAME_CONFIG_TITLE);
 
-        title_bgm.text = Util.GetString(E_MESSAGE.GS_SCENE_CONFIG_CHECK_MUSIC);
-        title_snd.text = Util.GetString(E_MESSAGE.GS_SCENE_CONFIG_CHECK_SOUND);
+        title_bgm.text = Util.GetString(E_MESSAGE.UI_CONFIG_TITLE_BGM);
+        title_snd.text = Util.GetString(E_MESSAGE.UI_CONFIG_TITLE_SOUND);
 
-        text_bgm[0].text= Util.GetString(E_MESSAGE.GS_SCENE_CONFIG_CHECK_ON);
-        text_bgm[1].text = Util.GetString(E_MESSAGE.GS_SCENE_CONFIG_CHECK_OFF);
+        text_bgm[0].text= Util.GetString(E_MESSAGE.UI_CONFIG_BUTTON_ON);
+        text_bgm[1].text = Util.GetString(E_MESSAGE.UI_CONFIG_BUTTON_OFF);
 
-        text_snd[0].text = Util.GetString(E_MESSAGE.GS_SCENE_CONFIG_CHECK_ON);
-        text_snd[1].text = Util.GetString(E_MESSAGE.GS_SCENE_CONFIG_CHECK_OFF);
+        text_snd[0].text = Util.GetString(E_MESSAGE.UI_CONFIG_BUTTON_ON);
+        text_snd[1].text = Util.GetString(E_MESSAGE.UI_CONFIG_BUTTON_OFF);
 
         // Index 0 of each button pair is shown when the option is on (value 0), index 1 when it is
         // off.
-        if (0 == Information.Instance.GetConfigValue(E_MESSAGE.GS_SCENE_CONFIG_CHECK_SOUND))
+        if (0 == Information.Instance.GetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_SOUND))
         {
             button_snd[0].gameObject.SetActive(true);
             button_snd[1].gameObject.SetActive(false);
@@ -151,7 +151,7 @@ public class GUI_Game_Config_Frame : MonoBehaviour
             SoundMgr.Instance.EnableSound(false);
         }
 
-        if (0 == Information.Instance.GetConfigValue(E_MESSAGE.GS_SCENE_CONFIG_CHECK_MUSIC))
+        if (0 == Information.Instance.GetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_BGM))
         {
             button_bgm[0].gameObject.SetActive(true);
             button_bgm[1].gameObject.SetActive(false);

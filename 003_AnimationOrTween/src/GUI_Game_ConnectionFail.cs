@@ -11,9 +11,9 @@ public class GUI_Game_ConnectionFail : MonoBehaviour
     {
         Util.UpdateFonts(this);
 
-        title.text  = Util.GetString(E_MESSAGE.DS_TEXT_SYSTEM_DISCONNECTED_TITLE);
-        desc.text   = Util.GetString(E_MESSAGE.DS_TEXT_SYSTEM_DISCONNECTED_INFO);
-        button_text.text = Util.GetString(E_MESSAGE.GS_BUTTON_MAIN_TITLE);
+        title.text  = Util.GetString(E_MESSAGE.UI_CONNECTION_FAIL_TITLE);
+        desc.text   = Util.GetString(E_MESSAGE.UI_CONNECTION_FAIL_DESC);
+        button_text.text = Util.GetString(E_MESSAGE.UI_COMMON_BACK);
     }
     public void Close()
     {

@@ -38,7 +38,7 @@ public class GUI_Game_Failure_Frame : MonoBehaviour
             bg_boss.SetActive(false);
             bg_normal.SetActive(true);
         }
-        title_fail.text = Util.GetString(E_MESSAGE.GS_BUTTON_GAMEOVER_PERFECT_FAIL);
+        title_fail.text = Util.GetString(E_MESSAGE.ADDITIONAL_MISSION_FAIL);
     }
     void OnDisable()
     {
@@ -63,48 +63,48 @@ public class GUI_Game_Failure_Frame : MonoBehaviour
             // show "BOSS" in place of the stage number.
             if (Information.Instance.playing_stage == 0)
             {
-                t.text = Util.GetString(E_MESSAGE.DS_TEXT_WEEKEVENT_DAILY_TITLE);
+                t.text = Util.GetString(E_MESSAGE.UI_RANK_TITLE);
             }
             else if (Object_Ball_List.Instance.game.info.boss_enable)
             {
                 t.text = string.Format("{0}-{1}",
-                    Util.GetString(E_MESSAGE.GS_SELECT_STAGE_EPISODE_NO, episode),
+                    Util.GetString(E_MESSAGE.EPISODE_N, episode),
                     "BOSS");
             }
             else
             {
                 t.text = string.Format("{0}-{1}",
-                    Util.GetString(E_MESSAGE.GS_SELECT_STAGE_EPISODE_NO, episode),
+                    Util.GetString(E_MESSAGE.EPISODE_N, episode),
                     stage);
             }
         }
-        title_best_score.text = Util.GetString(E_MESSAGE.GS_GAMEOVER_HIGHSCORE);
-        title_rewards.text = Util.GetString(E_MESSAGE.GS_GAMEOVER_REWARD_BONUS);
+        title_best_score.text = Util.GetString(E_MESSAGE.UI_GAME_RESULT_BEST_SCORE);
+        title_rewards.text = Util.GetString(E_MESSAGE.UI_GAME_RESULT_REWARDS);
 
-        retry_text.text = Util.GetString(E_MESSAGE.GS_SCENE_CONFIG_RETRY);
+        retry_text.text = Util.GetString(E_MESSAGE.UI_GAME_RETRY);
 
         // Trap failures always get the skull message, even on boss stages. Any other reason is
         // explained by the boss flag first and then by the mission group.
         switch (SceneGame.Instance.reason)
         {
             case GAME_RESULT.FAIL_TRAP_BEE:
-            case GAME_RESULT.FAIL_TRAP_SKULL: desc.text = Util.GetString(E_MESSAGE.GS_GAMEOVER_PERFECT_SKULL); break;
+            case GAME_RESULT.FAIL_TRAP_SKULL: desc.text = Util.GetString(E_MESSAGE.UI_MISSION_FAIL_TRAP); break;
             default:
                 if(Object_Ball_List.Instance.game.info.boss_enable)
                 {
-                    desc.text = Util.GetString(E_MESSAGE.GS_GAMEOVER_MISSION_BOSS);
+                    desc.text = Util.GetString(E_MESSAGE.UI_MISSION_FAIL_BOSS);
                 }
                 else
                 {
                     switch (Object_Ball_List.Instance.game.info.bundle_group)
                     {
-                        case E_GROUP.COLLECT_LIMIT: desc.text = Util.GetString(E_MESSAGE.GS_GAMEOVER_MISSION_COLLECT_LIMIT); break;
-                        case E_GROUP.COLLECT_SCORE: desc.text = Util.GetString(E_MESSAGE.GS_GAMEOVER_MISSION_COLLECT_SCORE); break;
-                        case E_GROUP.COLLECT_PET_1: desc.text = Util.GetString(E_MESSAGE.GS_GAMEOVER_MISSION_RESCUE); break;
-                        case E_GROUP.COLLECT_NEW_LIMIT: desc.text = Util.GetString(E_MESSAGE.GS_GAMEOVER_PERFECT_BEE); break;
-                        // COLLECT_NEW_SCORE intentionally shares the default message.
-                        case E_GROUP.COLLECT_NEW_SCORE:
-                        default: desc.text = Util.GetString(E_MESSAGE.GS_GAMEOVER_PERFECT_DEFAULT); break;
+                        case E_GROUP.ALL_CLEAR: desc.text = Util.GetString(E_MESSAGE.UI_MISSION_FAIL_CLEAR); break;
+                        case E_GROUP.COLLECT: desc.text = Util.GetString(E_MESSAGE.UI_MISSION_FAIL_COLLECT); break;
+                        case E_GROUP.DROP: desc.text = Util.GetString(E_MESSAGE.UI_MISSION_FAIL_DROP); break;
+                        case E_GROUP.RESCUE: desc.text = Util.GetString(E_MESSAGE.UI_MISSION_FAIL_RESCUE); break;
+                        // SCORE intentionally shares the default message.
+                        case E_GROUP.SCORE:
+                        default: desc.text = Util.GetString(E_MESSAGE.UI_MISSION_FAIL_SCORE); break;
                     }
                 }
                 break;

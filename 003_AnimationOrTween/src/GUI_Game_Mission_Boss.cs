@@ -18,7 +18,7 @@ public class GUI_Game_Mission_Boss : MonoBehaviour
         Util.UpdateFonts(this);
         ms_Instance = this;
 
-        desc.text = Util.GetString(E_MESSAGE.DS_TEXT_LOCALNOTI_LEVELPLAY_BOSS_HP);
+        desc.text = Util.GetString(E_MESSAGE.UI_MISSION_DESC_DROP);
     }
     void OnDisable()
     {

@@ -2,8 +2,8 @@ using UnityEngine;
 using Raldevex;
 
 /// <summary>
-/// Mission-complete banner. Its text is chosen by mission group, and only COLLECT_LIMIT and
-/// COLLECT_PET_1 set a description.
+/// Mission-complete banner. Its text is chosen by mission group, and only ALL_CLEAR and
+/// DROP set a description.
 /// </summary>
 public class GUI_Game_Mission_Clear : MonoBehaviour
 {
@@ -29,12 +29,12 @@ public class GUI_Game_Mission_Clear : MonoBehaviour
         // Other groups keep whatever text the label already had.
         switch (Object_Ball_List.Instance.game.info.bundle_group)
         {
-            case E_GROUP.COLLECT_LIMIT:
-                desc.text = Util.GetString(E_MESSAGE.DS_TEXT_LEVELPLAY_LABLE_IN_COLLECT_BOX);
+            case E_GROUP.ALL_CLEAR:
+                desc.text = Util.GetString(E_MESSAGE.UI_MISSION_DESC_CLEAR);
                 break;
 
-            case E_GROUP.COLLECT_PET_1:
-                desc.text = Util.GetString(E_MESSAGE.DS_TEXT_LOCALNOTI_LEVELPLAY_BOSS_HP);
+            case E_GROUP.DROP:
+                desc.text = Util.GetString(E_MESSAGE.UI_MISSION_DESC_DROP);
                 break;
         }
     }

@@ -43,7 +43,7 @@ public class GUI_Game_Mission_Collect : MonoBehaviour
     {
         m_is_show = true;
         root.SetActive(true);
-        desc.text = Util.GetString(E_MESSAGE.DS_TEXT_LEVELPLAY_LABLE_COLLECT_ITEM);
+        desc.text = Util.GetString(E_MESSAGE.UI_MISSION_DESC_COLLECT);
         UpdateData();
     }
     public void Hide()

@@ -26,7 +26,7 @@ public class GUI_Game_Mission_Rescue : MonoBehaviour
         marks[1].enabled = false;
         marks[2].enabled = false;
         // The description is also set again in Show, so the text is correct whichever runs last.
-        desc.text = Util.GetString(E_MESSAGE.DS_TEXT_LEVELPLAY_LABLE_RESCUE);
+        desc.text = Util.GetString(E_MESSAGE.UI_MISSION_DESC_RESCUE);
     }
     void OnDisable()
     {
@@ -36,7 +36,7 @@ public class GUI_Game_Mission_Rescue : MonoBehaviour
     {
         m_is_show = true;
         root.SetActive(true);
-        desc.text = Util.GetString(E_MESSAGE.DS_TEXT_LEVELPLAY_LABLE_RESCUE);
+        desc.text = Util.GetString(E_MESSAGE.UI_MISSION_DESC_RESCUE);
         UpdateData();
     }
     public void Hide()

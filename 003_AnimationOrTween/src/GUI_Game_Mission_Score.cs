@@ -2,8 +2,8 @@ using UnityEngine;
 using Raldevex;
 
 /// <summary>
-/// Score-mission panel. It shows score_show against the target for COLLECT_NEW_SCORE, and against
-/// collect_count_1 for COLLECT_PET_1.
+/// Score-mission panel. It shows score_show against the target for SCORE, and against
+/// collect_count_1 for DROP.
 /// </summary>
 public class GUI_Game_Mission_Score : MonoBehaviour
 {
@@ -34,11 +34,11 @@ public class GUI_Game_Mission_Score : MonoBehaviour
 
         switch (Object_Ball_List.Instance.game.info.bundle_group)
         {
-            case E_GROUP.COLLECT_NEW_SCORE:
-                desc.text = Util.GetString(E_MESSAGE.DS_TEXT_LEVELPLAY_LABLE_SCORE);
+            case E_GROUP.SCORE:
+                desc.text = Util.GetString(E_MESSAGE.UI_MISSION_DESC_SCORE);
                 break;
-            case E_GROUP.COLLECT_PET_1:
-                desc.text = Util.GetString(E_MESSAGE.DS_TEXT_LOCALNOTI_LEVELPLAY_BOSS_HP);
+            case E_GROUP.DROP:
+                desc.text = Util.GetString(E_MESSAGE.UI_MISSION_DESC_DROP);
                 break;
         }
         UpdateData();
@@ -51,7 +51,7 @@ public class GUI_Game_Mission_Score : MonoBehaviour
     {
         switch(Object_Ball_List.Instance.game.info.bundle_group)
         {
-            case E_GROUP.COLLECT_NEW_SCORE:
+            case E_GROUP.SCORE:
                 int score_limit = Object_Ball_List.Instance.game.info.score_limit;
                 score.text = string.Format("{0}/{1}", score_show, score_limit);
                 // A target of zero or less would divide by zero, so the bar is either full or
@@ -74,7 +74,7 @@ public class GUI_Game_Mission_Score : MonoBehaviour
                     progress.value = (float)score_show / (float)score_limit;
                 }
                 break;
-            case E_GROUP.COLLECT_PET_1:
+            case E_GROUP.DROP:
                 int count = Object_Ball_List.Instance.game.info.collect_count_1;
                 score.text = string.Format("{0}/{1}", score_show, count);
                 // The value is capped at 1. A count of 0 with a positive score gives infinity,

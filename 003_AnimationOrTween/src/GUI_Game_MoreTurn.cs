@@ -60,7 +60,7 @@ public class GUI_Game_MoreTurn : MonoBehaviour
     {
         SoundMgr.PlaySound(SOUND.UI, "ui_button_open");
 
-        if (Information.Instance.HasEnoughCoin(E_ITEM.OPERATION_SPECIAL_SHOP_ITEM_2))
+        if (Information.Instance.HasEnoughCoin(E_ITEM.MORE_TURN))
         {
             if (m_busy == false)
             {
@@ -89,23 +89,23 @@ public class GUI_Game_MoreTurn : MonoBehaviour
     {
         m_busy = false;
         SoundMgr.PlaySound(SOUND.UI, "ui_button_close");
-        Root.Instance.ShowMessageBox(E_MESSAGE.SS_USE_ITEM_OPERATION_FAIL);
+        Root.Instance.ShowMessageBox(E_MESSAGE.UI_PURCHASE_RESULT_FAIL_COIN);
     }
     public void PurchaseTurn_Disconnected()
     {
         m_busy = false;
-        Root.Instance.ShowMessageBox(E_MESSAGE.SS_NOT_CONNECTED);
+        Root.Instance.ShowMessageBox(E_MESSAGE.UI_PURCHASE_RESULT_FAIL_TIMEOUT);
     }
     public void UpdateData()
     {
-        price_info info = Information.Instance.GetItemPrice(E_ITEM.OPERATION_SPECIAL_SHOP_ITEM_2);
+        price_info info = Information.Instance.GetItemPrice(E_ITEM.MORE_TURN);
         if (info != null)
         {
             price.text = string.Format("{0:N0}", info.price);
         }
         coin.text = string.Format("{0:N0}", Information.Instance.coin_value);
-        title.text = Util.GetString(E_MESSAGE.GS_PRACTICE_GETTURN);
-        message.text = Util.GetString(E_MESSAGE.GS_PRACTICE_GETTURN_DESC);
-        button_text.text = Util.GetString(E_MESSAGE.GS_PRACTICE_GETTURN_BUYTURN);
+        title.text = Util.GetString(E_MESSAGE.UI_MORETURN_TITLE);
+        message.text = Util.GetString(E_MESSAGE.UI_MORETURN_DESC);
+        button_text.text = Util.GetString(E_MESSAGE.UI_MORETURN_BUTTON_TEXT);
     }
 }

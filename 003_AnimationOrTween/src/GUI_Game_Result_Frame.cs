@@ -79,20 +79,20 @@ public class GUI_Game_Result_Frame : MonoBehaviour
 		{
 			foreach ( UILabel label in text_next )
 			{
-				label.text = Util.GetString( E_MESSAGE.RETRY ) ;
+				label.text = Util.GetString( E_MESSAGE.UI_GAME_RETRY ) ;
 			}
 		}
 		else
 		{
 			foreach ( UILabel label in text_next )
 			{
-				label.text = Util.GetString( E_MESSAGE.NEXT_ON_MAP ) ;
+				label.text = Util.GetString( E_MESSAGE.UI_GAME_NEXT ) ;
 			}
 		}
-		title_best_score.text = Util.GetString( E_MESSAGE.CURRENT_BEST_SCORE ) ;
-		title_rewards.text = Util.GetString( E_MESSAGE.REWARDS ) ;
-		score_title.text = Util.GetString( E_MESSAGE.FINAL_SCORE ) ;
-		text_retry.text = Util.GetString( E_MESSAGE.RETRY ) ;
+		title_best_score.text = Util.GetString( E_MESSAGE.UI_GAME_RESULT_BEST_SCORE ) ;
+		title_rewards.text = Util.GetString( E_MESSAGE.UI_GAME_RESULT_REWARDS ) ;
+		score_title.text = Util.GetString( E_MESSAGE.ADDITIONAL_MISSION_SCORE ) ;
+		text_retry.text = Util.GetString( E_MESSAGE.UI_GAME_RETRY ) ;
 		new_records.UpdateData() ;
 	}
 
@@ -132,14 +132,14 @@ public class GUI_Game_Result_Frame : MonoBehaviour
 		{
 			if ( Information.Instance.playing_stage == 0 )
 			{	// 금주 이벤트 입니다. 
-				label.text = Util.GetString( E_MESSAGE.WEEK_EVENT ) ;
+				label.text = Util.GetString( E_MESSAGE.UI_RANK_TITLE ) ;
 			}
 			else
 			{
 				if ( Object_Ball_List.Instance.game.info.boss_enable )
-					label.text = string.Format( "{0}-{1}", Util.GetString( E_MESSAGE.STAGE, episode ), "BOSS" ) ;
+					label.text = string.Format( "{0}-{1}", Util.GetString( E_MESSAGE.EPISODE_N, episode ), "BOSS" ) ;
 				else
-					label.text = string.Format( "{0}-{1}", Util.GetString( E_MESSAGE.STAGE, episode ), stage ) ;
+					label.text = string.Format( "{0}-{1}", Util.GetString( E_MESSAGE.EPISODE_N, episode ), stage ) ;
 			}
 		}
 

@@ -13,8 +13,8 @@ public class GUI_Game_Reward_Frame : MonoBehaviour
 	void OnEnable()
 	{
 		Util.UpdateFonts( this ) ;
-		title.text = Util.GetString( E_MESSAGE.TUTORIAL_REWARD_TITLE ) ;
-		desc.text = Util.GetString( E_MESSAGE.TUTORIAL_REWARD_DESC ) ;
+		title.text = Util.GetString( E_MESSAGE.UI_PRIZE_TITLE ) ;
+		desc.text = Util.GetString( E_MESSAGE.ITEM_DESC_COMMON ) ;
 		SoundMgr.PlaySound( SOUND.UI, "ball_explode_star" ) ;
 	}
 	void OnDisable() { }

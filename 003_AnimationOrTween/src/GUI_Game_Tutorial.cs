@@ -38,72 +38,72 @@ public class GUI_Game_Tutorial : MonoBehaviour
 		switch ( tutorial_id )
 		{
 		// Steps past the last numbered case all show the final text.
-		case E_TUTORIAL.BALL_ENERGY_BALL : switch ( m_index )
+		case E_TUTORIAL.BOSS : switch ( m_index )
 			{
-			case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_ENBALL_1 ) ; break ;
+			case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BOSS_0 ) ; break ;
 			case 1 : 
 				// Step 1 sets the NPC ready to attack and a later step puts it back to waiting, so
 				// skipping steps would leave it in the ready pose.
 				SoundMgr.PlaySound( SOUND.BGS_NPC, "halmang_skill_ready" ) ;
 				Object_Halmang.Instance.AttackReady() ;	
-				desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_ENBALL_2 ) ; break ;
-			case 2 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_ENBALL_3 ) ; break ;
+				desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BOSS_1 ) ; break ;
+			case 2 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BOSS_2 ) ; break ;
 			case 3 : 
 				Object_Halmang.Instance.Wait() ;
-				desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_ENBALL_4 ) ; break ;
-			default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_ENBALL_5 ) ; break ;
+				desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BOSS_3 ) ; break ;
+			default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BOSS_4 ) ; break ;
 			} break ;
-		case E_TUTORIAL.BALL_SUPER_BALL : switch ( m_index )
+		case E_TUTORIAL.SKILL_FOG : switch ( m_index )
 			{
-			case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_SUBALL_1 ) ; break ;
+			case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BOSS_FOG_0 ) ; break ;
 			case 1 : 
 				SoundMgr.PlaySound( SOUND.BGS_NPC, "halmang_skill_ready" ) ;
 				Object_Halmang.Instance.AttackReady() ;	
-				desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_SUBALL_2 ) ; break ;
-			case 2 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_SUBALL_3 ) ; break ;
+				desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BOSS_FOG_1 ) ; break ;
+			case 2 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BOSS_FOG_2 ) ; break ;
 			default : 
 				Object_Halmang.Instance.Wait() ;
-				desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_SUBALL_4 ) ; break ;
+				desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BOSS_FOG_3 ) ; break ;
 			} break ;
-		case E_TUTORIAL.BALL_MIX_ENBALL_SUBALL : switch ( m_index )
+		case E_TUTORIAL.SHOOTING : switch ( m_index )
 			{
-			case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_MIX_9_1 ) ; break ;
-			case 1 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_MIX_9_2 ) ; break ;
-			case 2 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_MIX_9_3 ) ; break ;
-			case 3 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_MIX_9_4 ) ; break ;
-			case 4 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_MIX_9_5 ) ; break ;
-			case 5 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_MIX_9_6 ) ; break ;
-			default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_MIX_9_7 ) ; break ;
+			case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_SHOOTING_0 ) ; break ;
+			case 1 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_SHOOTING_1 ) ; break ;
+			case 2 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_SHOOTING_2 ) ; break ;
+			case 3 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_SHOOTING_3 ) ; break ;
+			case 4 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_SHOOTING_4 ) ; break ;
+			case 5 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_SHOOTING_5 ) ; break ;
+			default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_SHOOTING_6 ) ; break ;
 			} break ;
-		case E_TUTORIAL.BALL_MIX_FROZENBALL_ENBALL : switch ( m_index )
+		case E_TUTORIAL.ITEM_BOMB : switch ( m_index )
 			{
-			case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_MIX_6_1 ) ; break ;
-			case 1 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_MIX_6_2 ) ; break ;
-			default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_MIX_6_3 ) ; break ;
+			case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_ITEM_BOMB_0 ) ; break ;
+			case 1 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_ITEM_BOMB_1 ) ; break ;
+			default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_ITEM_BOMB_2 ) ; break ;
 			} break ;
-		case E_TUTORIAL.BALL_MIX_FROZENBALL_FIREBALL : switch ( m_index )
+		case E_TUTORIAL.ITEM_GUIDE : switch ( m_index )
 			{
-			case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_MIX_7_1 ) ; break ;
-			case 1 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_MIX_7_2 ) ; break ;
-			default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_MIX_7_3 ) ; break ;
+			case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_ITEM_GUIDE_0 ) ; break ;
+			case 1 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_ITEM_GUIDE_1 ) ; break ;
+			default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_ITEM_GUIDE_2 ) ; break ;
 			} break ;
-		case E_TUTORIAL.BALL_MIX_ENBALL_FIREBALL : switch ( m_index )
+		case E_TUTORIAL.ITEM_RAINBOW : switch ( m_index )
 			{
-			case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_MIX_4_1 ) ; break ;
-			case 1 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_MIX_4_2 ) ; break ;
-			default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_MIX_4_3 ) ; break ;
+			case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_ITEM_RAINBOW_0 ) ; break ;
+			case 1 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_ITEM_RAINBOW_1 ) ; break ;
+			default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_ITEM_RAINBOW_2 ) ; break ;
 			} break ;
-		case E_TUTORIAL.BALL_MIX_ENBALL_BOU : switch ( m_index )
+		case E_TUTORIAL.ITEM_SHIELD : switch ( m_index )
 			{
-			case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_MIX_5_1 ) ; break ;
-			case 1 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_MIX_5_2 ) ; break ;
-			default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_MIX_5_3 ) ; break ;
+			case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_ITEM_SHIELD_0 ) ; break ;
+			case 1 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_ITEM_SHIELD_1 ) ; break ;
+			default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_ITEM_SHIELD_2 ) ; break ;
 			} break ;
-		case E_TUTORIAL.BALL_BADBALL : switch ( m_index )
+		case E_TUTORIAL.ITEM_TELESCOPE : switch ( m_index )
 			{
-			case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_PUZZLE_1_1 ) ; break ;
-			case 1 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_PUZZLE_1_2 ) ; break ;
-			default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_PUZZLE_1_3 ) ; break ;
+			case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_ITEM_TELESCOPE_0 ) ; break ;
+			case 1 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_ITEM_TELESCOPE_1 ) ; break ;
+			default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_ITEM_TELESCOPE_2 ) ; break ;
 			} break ;
 		default :
 			// A hint set to anything other than NONE takes the passed tutorial here; NONE falls
@@ -113,113 +113,113 @@ public class GUI_Game_Tutorial : MonoBehaviour
 				tutorial_id = _tutorial ;
 				switch ( _tutorial )
 				{
-				case E_TUTORIAL.HALMANG_2 :
+				case E_TUTORIAL.ANIMAL :
 					switch ( m_index )
 					{
-					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_HALMANG_1 ) ; break ;
-					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_HALMANG_2 ) ; break ;
+					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_ANIMAL_0 ) ; break ;
+					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_ANIMAL_1 ) ; break ;
 					} break ;
-				case E_TUTORIAL.HALMANG_3 :
+				case E_TUTORIAL.ARROW :
 					switch ( m_index )
 					{
-					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_HALMANG_3 ) ; break ;
-					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_HALMANG_4 ) ; break ;
+					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_ARROW_0 ) ; break ;
+					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_ARROW_1 ) ; break ;
 					} break ;
-				case E_TUTORIAL.HALMANG_4 :
+				case E_TUTORIAL.COIN :
 					switch ( m_index )
 					{
-					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_HALMANG_5 ) ; break ;
-					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_HALMANG_6 ) ; break ;
+					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_COIN_0 ) ; break ;
+					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_COIN_1 ) ; break ;
 					} break ;
-				case E_TUTORIAL.HALMANG_5 :
+				case E_TUTORIAL.EMPTY :
 					switch ( m_index )
 					{
-					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_HALMANG_7 ) ; break ;
-					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_HALMANG_8 ) ; break ;
+					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_EMPTY_0 ) ; break ;
+					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_EMPTY_1 ) ; break ;
 					} break ;
-				case E_TUTORIAL.WIND :
+				case E_TUTORIAL.FIRE :
 					switch ( m_index )
 					{
-					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_WIND_1 ) ; break ;
-					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_WIND_2 ) ; break ;
+					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_FIRE_0 ) ; break ;
+					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_FIRE_1 ) ; break ;
 					} break;
-				case E_TUTORIAL.UNCHANGEABLE :
+				case E_TUTORIAL.ICE :
 					switch ( m_index )
 					{
-					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_UNCHANGEABLE_1 ) ; break ;
-					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_UNCHANGEABLE_2 ) ; break ;
+					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_ICE_0 ) ; break ;
+					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_ICE_1 ) ; break ;
 					} break;
-				case E_TUTORIAL.FIXED_BALL :
+				case E_TUTORIAL.INK :
 					switch ( m_index )
 					{
-					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_1_1 ) ; break ;
-					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_1_2 ) ; break ;
+					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_INK_0 ) ; break ;
+					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_INK_1 ) ; break ;
 					} break;
-				case E_TUTORIAL.HORIZ_CANNON :
+				case E_TUTORIAL.JAM :
 					switch ( m_index )
 					{
-					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_2_1 ) ; break ;
-					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_2_2 ) ; break ;
+					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_JAM_0 ) ; break ;
+					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_JAM_1 ) ; break ;
 					} break;
-				case E_TUTORIAL.DOCK_LEFT :
+				case E_TUTORIAL.LIGHTNING :
 					switch ( m_index )
 					{
-					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_3_1 ) ; break ;
-					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_3_2 ) ; break ;
+					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_LIGHTNING_0 ) ; break ;
+					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_LIGHTNING_1 ) ; break ;
 					} break;
-				case E_TUTORIAL.DOCK_RIGHT :
+				case E_TUTORIAL.PLUS :
 					switch ( m_index )
 					{
-					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_4_1 ) ; break ;
-					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_4_2 ) ; break ;
+					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_PLUS_0 ) ; break ;
+					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_PLUS_1 ) ; break ;
 					} break;
-				case E_TUTORIAL.GHOST_ONE_ROAD :
+				case E_TUTORIAL.MINUS :
 					switch ( m_index )
 					{
-					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_5_1 ) ; break ;
-					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_5_2 ) ; break ;
+					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_MINUS_0 ) ; break ;
+					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_MINUS_1 ) ; break ;
 					} break;
-				case E_TUTORIAL.GHOST_TWO_ROAD :
+				case E_TUTORIAL.SKULL :
 					switch ( m_index )
 					{
-					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_56_1 ) ; break ;
-					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_56_2 ) ; break ;
+					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_SKULL_0 ) ; break ;
+					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_SKULL_1 ) ; break ;
 					} break;
-				case E_TUTORIAL.WARP :
+				case E_TUTORIAL.STAR :
 					switch ( m_index )
 					{
-					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_7_1 ) ; break ;
-					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_7_2 ) ; break ;
+					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_STAR_0 ) ; break ;
+					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_STAR_1 ) ; break ;
 					} break;
-				case E_TUTORIAL.SHIFT_LEFT_STRAIGHT :
+				case E_TUTORIAL.STONE :
 					switch ( m_index )
 					{
-					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_8_1 ) ; break ;
-					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_8_2 ) ; break ;
+					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_STONE_0 ) ; break ;
+					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_STONE_1 ) ; break ;
 					} break;
-				case E_TUTORIAL.SHIFT_RIGHT_STRAIGHT :
+				case E_TUTORIAL.STEEL :
 					switch ( m_index )
 					{
-					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_9_1 ) ; break ;
-					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_9_2 ) ; break ;
+					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_STEEL_0 ) ; break ;
+					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_STEEL_1 ) ; break ;
 					} break;
-				case E_TUTORIAL.SHIFT_LEFT_CROSS :
+				case E_TUTORIAL.THORN :
 					switch ( m_index )
 					{
-					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_10_1 ) ; break ;
-					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_10_2 ) ; break ;
+					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_THORN_0 ) ; break ;
+					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_THORN_1 ) ; break ;
 					} break;
-				case E_TUTORIAL.SHIFT_RIGHT_CROSS :
+				case E_TUTORIAL.WOOD1 :
 					switch ( m_index )
 					{
-					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_11_1 ) ; break ;
-					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_11_2 ) ; break ;
+					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_WOOD1_0 ) ; break ;
+					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_WOOD1_1 ) ; break ;
 					} break;
-				case E_TUTORIAL.REFLECTOR :
+				case E_TUTORIAL.WOOD2 :
 					switch ( m_index )
 					{
-					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_12_1 ) ; break ;
-					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BALL_12_2 ) ; break ;
+					case 0 : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_WOOD2_0 ) ; break ;
+					default : desc.text = Util.GetString( E_MESSAGE.TUTORIAL_BUBBLE_WOOD2_1 ) ; break ;
 					} break;
 				default :
 					break ;
@@ -227,18 +227,18 @@ public class GUI_Game_Tutorial : MonoBehaviour
 			}
 			else if ( Object_Ball_List.Instance.game.info.boss_enable )
 			{
-				desc.text = Util.GetString( E_MESSAGE.GAME_START_TEXT_BOSSSTAGE ) ;
+				desc.text = Util.GetString( E_MESSAGE.TUTORIAL_COMMON_BOSS ) ;
 			}
 			else
 			{
 				// Groups not listed here leave the description text unchanged.
 				switch ( Object_Ball_List.Instance.game.info.bundle_group )
 				{
-				case E_GROUP.NONE :					desc.text = Util.GetString( E_MESSAGE.GAME_START_TEXT_01 ) ;	break ;
-				case E_GROUP.ENBALL_MIX_ENBALL :	desc.text = Util.GetString( E_MESSAGE.GAME_START_TEXT_02 ) ;	break ;
-				case E_GROUP.ENBALL_MIX_SUBALL :	desc.text = Util.GetString( E_MESSAGE.GAME_START_TEXT_03 ) ;	break ;
-				case E_GROUP.ENBALL_MIX_PICKBALL :	desc.text = Util.GetString( E_MESSAGE.GAME_START_TEXT_04 ) ;	break ;
-				case E_GROUP.SUBALL_MIX_FROZENBALL :desc.text = Util.GetString( E_MESSAGE.GAME_START_TEXT_05 ) ;	break ;
+				case E_GROUP.ALL_CLEAR :					desc.text = Util.GetString( E_MESSAGE.TUTORIAL_COMMON_NORMAL_ALL_CLEAR ) ;	break ;
+				case E_GROUP.COLLECT :	desc.text = Util.GetString( E_MESSAGE.TUTORIAL_COMMON_NORMAL_COLLECT ) ;	break ;
+				case E_GROUP.DROP :	desc.text = Util.GetString( E_MESSAGE.TUTORIAL_COMMON_NORMAL_DROP ) ;	break ;
+				case E_GROUP.RESCUE :	desc.text = Util.GetString( E_MESSAGE.TUTORIAL_COMMON_NORMAL_RESCUE ) ;	break ;
+				case E_GROUP.SCORE :desc.text = Util.GetString( E_MESSAGE.TUTORIAL_COMMON_NORMAL_SCORE ) ;	break ;
 				default : break ;
 				}
 			}

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// One intro button whose index picks its action: 0 starts with no account, 1 quits, 2 logs in with
-/// an account.
+/// One intro button whose index picks its action: 0 signs in with Kakao, 1 quits, 2 starts as a
+/// guest.
 /// </summary>
 public class GUI_Intro_Button : GUIBase
 {
@@ -23,7 +23,7 @@ public class GUI_Intro_Button : GUIBase
         switch (index)
         {
             case 1:
-                button_text.text = Util.GetString(MessageID.MID_BASE_EXIT_GAME_BUTTON);
+                button_text.text = Util.GetString(Raldevex.E_MESSAGE.UI_GAME_QUIT);
                 break;
         }
 
@@ -74,16 +74,16 @@ public class GUI_Intro_Button : GUIBase
         switch (index)
         {
             case 0:
-                GUI_Intro_BG.Instance.desc.text = Util.GetString(MessageID.MID_BASE_FRAME_CHECK_VERSION);
-                WebManager.Instance.Request_Version(Raldevex.E_SNS.NONE);
+                GUI_Intro_BG.Instance.desc.text = Util.GetString(Raldevex.E_MESSAGE.MSG_WAIT_NEXT_VERSION);
+                WebManager.Instance.Request_Version(Raldevex.E_SNS.KAKAO);
                 break;
             case 1:
-                GUI_Intro_BG.Instance.desc.text = Util.GetString(MessageID.MID_BASE_EXIT);
-                Root.Instance.ShowMessageBox(MessageID.MID_BASE_EXIT_GAME);
+                GUI_Intro_BG.Instance.desc.text = Util.GetString(Raldevex.E_MESSAGE.UI_GAME_QUIT);
+                Root.Instance.ShowMessageBox(Raldevex.E_MESSAGE.UI_ASK_EXIT);
                 break;
             case 2:
-                GUI_Intro_BG.Instance.desc.text = Util.GetString(MessageID.MID_BASE_FRAME_CHECK_VERSION);
-                WebManager.Instance.Request_Version(Raldevex.E_SNS.RALDEVEX);
+                GUI_Intro_BG.Instance.desc.text = Util.GetString(Raldevex.E_MESSAGE.MSG_WAIT_NEXT_VERSION);
+                WebManager.Instance.Request_Version(Raldevex.E_SNS.GUEST);
                 break;
         }
 

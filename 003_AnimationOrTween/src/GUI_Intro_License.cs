@@ -25,7 +25,7 @@ public class GUI_Intro_License : MonoBehaviour
 
         SoundMgr.PlaySound(SOUND.UI, "ui_button_open");
 
-        Root.Instance.ShowConfirm(MessageID.MID_MESSAGE_INFO_PERSONAL);
+        Root.Instance.ShowConfirm(Raldevex.E_MESSAGE.UI_INTRO_ASK_USER_AGREEMENT);
     }
 
 
@@ -35,7 +35,7 @@ public class GUI_Intro_License : MonoBehaviour
 
         SoundMgr.PlaySound(SOUND.UI, "ui_button_open");
 
-        Root.Instance.ShowConfirm(MessageID.MID_MESSAGE_INFO_QUALITY);
+        Root.Instance.ShowConfirm(Raldevex.E_MESSAGE.UI_INTRO_ASK_TERMS_SERVICE);
     }
 
     public void OnCheck_0()

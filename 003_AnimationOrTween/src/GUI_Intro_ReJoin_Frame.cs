@@ -17,8 +17,8 @@ public class GUI_Intro_ReJoin_Frame : MonoBehaviour
         Util.UpdateFonts(this);
         Information.common_ui_count++;
 
-        title.text = Util.GetString(MessageID.MID_MESSAGE_INFO_DUP_DELETE_TITLE);
-        desc.text = Util.GetString(MessageID.MID_MESSAGE_INFO_DUP_DELETE_DESC);
+        title.text = Util.GetString(Raldevex.E_MESSAGE.UI_INTRO_RE_ENTERANCE_TITLE);
+        desc.text = Util.GetString(Raldevex.E_MESSAGE.UI_INTRO_RE_ENTERANCE_DESC);
     }
     void OnDisable() { Information.common_ui_count--; }
     #endregion
@@ -43,7 +43,7 @@ public class GUI_Intro_ReJoin_Frame : MonoBehaviour
             case Raldevex.E_SNS.GUEST:
                 MobileManager.Instance.guest_unregister();
                 break;
-            case Raldevex.E_SNS.NONE:
+            case Raldevex.E_SNS.KAKAO:
 #if UNITY_IPHONE
                 MobileManager.Instance.kakao_unregister();
 #elif UNITY_ANDROID
@@ -57,7 +57,7 @@ public class GUI_Intro_ReJoin_Frame : MonoBehaviour
     {
         SoundMgr.PlaySound(SOUND.UI, "ui_button_open");
         Destroy(gameObject);
-        GUI_Intro_BG.Instance.desc.text = Util.GetString(MessageID.MID_BASE_FRAME_CHECK_VERSION);
+        GUI_Intro_BG.Instance.desc.text = Util.GetString(Raldevex.E_MESSAGE.MSG_WAIT_NEXT_VERSION);
         WebManager.Instance.Request_ReJoin(m_sns_type, m_sns_id, m_nickname);
     }
 

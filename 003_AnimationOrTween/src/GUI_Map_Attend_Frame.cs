@@ -17,7 +17,7 @@ public class GUI_Map_Attend_Frame : MonoBehaviour
     public UISprite item_highlight;
     public UILabel item_count;
 
-    E_ITEM m_item_id = E_ITEM.SP;
+    E_ITEM m_item_id = E_ITEM.COIN;
     int m_count;
 
     enum STATE { ZOOM, EFFECT, SHOW }
@@ -34,8 +34,8 @@ public class GUI_Map_Attend_Frame : MonoBehaviour
         // undoes it.
         Information.common_ui_count++;
 
-        title.text = Util.GetString(MessageID.MID_SIDE_BAR_ETC_13);
-        button_text.text = Util.GetString(MessageID.MID_MAIL_TITLE);
+        title.text = Util.GetString(E_MESSAGE.UI_ATTEND_TITLE);
+        button_text.text = Util.GetString(E_MESSAGE.UI_MAIL_TITLE);
 
         // Item parts stay hidden until the SHOW state reveals them.
         item_image.enabled = false;
@@ -107,14 +107,14 @@ public class GUI_Map_Attend_Frame : MonoBehaviour
         m_item_id = _item_id;
         m_count = _count;
 
-        // SP uses a message without the item name; every other item adds its name.
+        // COIN uses a message without the item name; every other item adds its name.
         switch(m_item_id)
         {
-            case E_ITEM.SP:
-                desc.text = Util.GetString(MessageID.MID_SIDE_BAR_ETC_15, Util.GetString(E_EVENT.RED_PRESENT_EVENT), m_count);
+            case E_ITEM.COIN:
+                desc.text = Util.GetString(E_MESSAGE.UI_MAIL_ARRIVE_COIN_N_N, Util.GetString(E_EVENT.LOGIN), m_count);
                 break;
             default:
-                desc.text = Util.GetString(MessageID.MID_SIDE_BAR_ETC_14, Util.GetString(E_EVENT.RED_PRESENT_EVENT), Util.GetString(m_item_id), m_count);
+                desc.text = Util.GetString(E_MESSAGE.UI_MAIL_ARRIVE_ITEM_N_N_N, Util.GetString(E_EVENT.LOGIN), Util.GetString(m_item_id), m_count);
                 break;
         }
         

@@ -47,12 +47,12 @@ public class GUI_Map_Bottom_Frame : MonoBehaviour
 	{
 		bool is_tutorial = false;
 
-		// On iPhone, an active IOS_TUTORIAL_1 event keeps the event button (index 0) hidden.
+		// On iPhone, an active APPLE_REVIEW event keeps the event button (index 0) hidden.
 		if (Application.platform == RuntimePlatform.IPhonePlayer)
 		{
 			foreach (InfoEvent info in Information.Instance.event_list)
 			{
-				if (info.event_id == E_EVENT.IOS_TUTORIAL_1)
+				if (info.event_id == E_EVENT.APPLE_REVIEW)
 					is_tutorial = true;
 			}
 		}

@@ -50,7 +50,7 @@ public class GUI_Map_Coin_Frame : MonoBehaviour
 			GUI_Map_Mail_Frame.Instance.Close();
 
 		SoundMgr.PlaySound(SOUND.UI, "ui_button_open");
-		Root.Instance.ShowCoinShop(CLOSE_ACTION.NONE, E_ITEM.GOLD_10);
+		Root.Instance.ShowCoinShop(CLOSE_ACTION.NONE, E_ITEM.COIN);
 	}
 
 	public void Close()

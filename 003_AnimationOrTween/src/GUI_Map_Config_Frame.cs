@@ -162,41 +162,41 @@ public class GUI_Map_Config_Frame : MonoBehaviour
 	    // Applies the stored settings first, so the language change is in effect before the texts
 	    // below are fetched.
 	    Information.Instance.ApplyConfigData();
-		title.text = Util.GetString ( E_MESSAGE.TITLE_CONFIG );
+		title.text = Util.GetString ( E_MESSAGE.UI_CONFIG );
 		//-------------------------------------------------------------------------------------------------
-		text_credit.text = Util.GetString ( E_MESSAGE.CONFIG_DESC_TEAM_CREDIT );
+		text_credit.text = Util.GetString ( E_MESSAGE.UI_CONFIG_BUTTON_CREDIT );
 		foreach ( UILabel label in text_logout )
-			label.text = Util.GetString ( E_MESSAGE.BTN_LOGOUT );
+			label.text = Util.GetString ( E_MESSAGE.UI_CONFIG_BUTTON_LOGOUT );
 		//-------------------------------------------------------------------------------------------------
 		switch ( Information.Instance.save_info.sns_type )
 		{
 		case E_SNS.GUEST:
 			logout_facebook.SetActive ( false );
 			logout_kakao.SetActive ( false );
-			text_kakao_id.text = Util.GetString ( E_MESSAGE.ENTER_ID_DEVICE_ID, Information.Instance.save_info.sns_id );
+			text_kakao_id.text = Util.GetString ( E_MESSAGE.UI_CONFIG_TEXT_GUEST_NUMBER_N, Information.Instance.save_info.sns_id );
 			break;
 		case E_SNS.KAKAO:
 			logout_facebook.SetActive ( false );
 			logout_guest.SetActive ( false );
 			// This value is read but never used in this branch.
-			int	localized_idx = Information.Instance.GetConfigValue ( E_MESSAGE.CONFIG_OPTION_LOCALIZED );
+			int	localized_idx = Information.Instance.GetConfigValue ( E_MESSAGE.UI_CONFIG_TITLE_LANGUAGE );
 			logout_kakao.SetActive ( true);
-			text_kakao_id.text = Util.GetString ( E_MESSAGE.ENTER_ID_KAKAO_ID, Information.Instance.save_info.sns_id );
+			text_kakao_id.text = Util.GetString ( E_MESSAGE.UI_CONFIG_TEXT_KAKAO_NUMBER_N, Information.Instance.save_info.sns_id );
 			break;
 		case E_SNS.FACEBOOK:
 			logout_facebook.SetActive ( true);
 			logout_guest.SetActive ( false );
 			logout_kakao.SetActive ( false);
-			text_kakao_id.text = Util.GetString ( E_MESSAGE.ENTER_ID_FACEBOOK_ID, Information.Instance.save_info.sns_id );
+			text_kakao_id.text = Util.GetString ( E_MESSAGE.UI_CONFIG_TEXT_FACEBOOK_NUMBER_N, Information.Instance.save_info.sns_id );
 			break;
 		default:	break;
 		}
-		text_service.text = Util.GetString ( E_MESSAGE.ENTER_CENTER );
-		text_unregister.text = Util.GetString ( E_MESSAGE.ENTER_UNREGISTER );
+		text_service.text = Util.GetString ( E_MESSAGE.UI_CONFIG_BUTTON_SERVICE );
+		text_unregister.text = Util.GetString ( E_MESSAGE.UI_CONFIG_BUTTON_UNREGISTER );
 		//-------------------------------------------------------------------------------------------------
 		
 		//-------------------------------------------------------------------------------------------------
-		text_game_version.text = Util.GetString ( E_MESSAGE.ENTER_VERSION, 
+		text_game_version.text = Util.GetString ( E_MESSAGE.UI_CONFIG_TEXT_GAME_VERSION_N_N_N_N, 
 														12,
 														Information.Instance.map_info.version,
 														Information.Instance.map_info.version_tile,

@@ -30,14 +30,14 @@ public class GUI_Map_Config_Item : MonoBehaviour
 			return;
 		switch ( option )
 		{
-		case OPTION.SOUND:			title_id = E_MESSAGE.CONFIG_OPTION_SOUND;			break;
-		case OPTION.BGM:			title_id = E_MESSAGE.CONFIG_OPTION_BGM;				break;
-		case OPTION.COLOR:			title_id = E_MESSAGE.CONFIG_OPTION_COLOR;			break;
-		case OPTION.LANGUAGE:		title_id = E_MESSAGE.CONFIG_OPTION_LOCALIZED;		break;
-		case OPTION.KAKAO_ALARM:	title_id = E_MESSAGE.CONFIG_OPTION_KAKAO_MESSAGE;	break;
-		case OPTION.GAME_ALARM:		title_id = E_MESSAGE.CONFIG_OPTION_GAME_MESSAGE;	break;
-		case OPTION.TUTORIAL:		title_id = E_MESSAGE.CONFIG_OPTION_TUTORIAL;		break;
-		case OPTION.PROFILE:		title_id = E_MESSAGE.CONFIG_OPTION_PROFILE_IMAGE;	break;
+		case OPTION.SOUND:			title_id = E_MESSAGE.UI_CONFIG_TITLE_SOUND;			break;
+		case OPTION.BGM:			title_id = E_MESSAGE.UI_CONFIG_TITLE_BGM;				break;
+		case OPTION.COLOR:			title_id = E_MESSAGE.UI_CONFIG_TITLE_BLIND;			break;
+		case OPTION.LANGUAGE:		title_id = E_MESSAGE.UI_CONFIG_TITLE_LANGUAGE;		break;
+		case OPTION.KAKAO_ALARM:	title_id = E_MESSAGE.UI_CONFIG_TITLE_KAKAO_ALARM;	break;
+		case OPTION.GAME_ALARM:		title_id = E_MESSAGE.UI_CONFIG_TITLE_GAME_ALARM;	break;
+		case OPTION.TUTORIAL:		title_id = E_MESSAGE.UI_CONFIG_TITLE_TUTORIAL;		break;
+		case OPTION.PROFILE:		title_id = E_MESSAGE.UI_CONFIG_TITLE_PROFILE;	break;
 		default:	break;
 		}
 		UpdateData ();
@@ -101,7 +101,7 @@ public class GUI_Map_Config_Item : MonoBehaviour
 			// repeat request.
 			if ( Information.Instance.user_list_all.TryGetValue ( Information.Instance.save_info.sns_id, out me ) && me.message_blocked == true )
 			{
-				Root.Instance.ShowMessageBox ( E_MESSAGE.ERROR_ALREADY_BLOCK_KAKAO_MESSAGE );
+				Root.Instance.ShowMessageBox ( E_MESSAGE.UI_CONFIG_KAKAO_BLOCKED );
 			}
 			else
 			{
@@ -131,8 +131,8 @@ public class GUI_Map_Config_Item : MonoBehaviour
 		case E_SNS.GUEST:
 			switch ( title_id )
 			{
-			case	E_MESSAGE.CONFIG_OPTION_KAKAO_MESSAGE:
-			case	E_MESSAGE.CONFIG_OPTION_PROFILE_IMAGE:
+			case	E_MESSAGE.UI_CONFIG_TITLE_KAKAO_ALARM:
+			case	E_MESSAGE.UI_CONFIG_TITLE_PROFILE:
 				this.gameObject.SetActive ( false );
 				break;
 			default:	break;
@@ -141,8 +141,8 @@ public class GUI_Map_Config_Item : MonoBehaviour
 		case E_SNS.FACEBOOK:
 			switch ( title_id )
 			{
-			case	E_MESSAGE.CONFIG_OPTION_KAKAO_MESSAGE:
-			case	E_MESSAGE.CONFIG_OPTION_PROFILE_IMAGE:
+			case	E_MESSAGE.UI_CONFIG_TITLE_KAKAO_ALARM:
+			case	E_MESSAGE.UI_CONFIG_TITLE_PROFILE:
 				this.gameObject.SetActive ( false );
 				break;
 			default:	break;
@@ -182,45 +182,45 @@ public class GUI_Map_Config_Item : MonoBehaviour
 				MobileManager.Instance.app_alarm_enable ();
 			else
 				MobileManager.Instance.app_alarm_disable ();
-			buttons_text[0].text = Util.GetString ( E_MESSAGE.BTN_ON );
-			buttons_text[1].text = Util.GetString ( E_MESSAGE.BTN_OFF );
+			buttons_text[0].text = Util.GetString ( E_MESSAGE.UI_CONFIG_BUTTON_ON );
+			buttons_text[1].text = Util.GetString ( E_MESSAGE.UI_CONFIG_BUTTON_OFF );
 			break;
 
 		case OPTION.LANGUAGE:
 			switch ( value )
 			{
 			case 0:		
-				buttons_text[0].text = Util.GetString ( E_MESSAGE.BTN_LANGUAGE_KOREAN );
+				buttons_text[0].text = Util.GetString ( E_MESSAGE.UI_CONFIG_BUTTON_KOR );
 				break;
 			case 1:		
-				buttons_text[0].text = Util.GetString ( E_MESSAGE.BTN_LANGUAGE_ENGLISH );
+				buttons_text[0].text = Util.GetString ( E_MESSAGE.UI_CONFIG_BUTTON_ENG );
 				break;
 			case 2:		
-				buttons_text[0].text = Util.GetString ( E_MESSAGE.BTN_LANGUAGE_JAPANESE );
+				buttons_text[0].text = Util.GetString ( E_MESSAGE.UI_CONFIG_BUTTON_JPN );
 				break;
 			case 3:		
-				buttons_text[0].text = Util.GetString ( E_MESSAGE.BTN_LANGUAGE_CHINESE );
+				buttons_text[0].text = Util.GetString ( E_MESSAGE.UI_CONFIG_BUTTON_CHN );
 				break;
 			case 4:		
-				buttons_text[0].text = Util.GetString ( E_MESSAGE.BTN_LANGUAGE_TRANDITIONAL_CHINESE );
+				buttons_text[0].text = Util.GetString ( E_MESSAGE.ADDITIONAL_CONFIG_PORTUGAL );
 				break;
 			case 5:		
-				buttons_text[0].text = Util.GetString ( E_MESSAGE.BTN_LANGUAGE_SEMIPLIFIED_CHINESE );
+				buttons_text[0].text = Util.GetString ( E_MESSAGE.ADDITIONAL_CONFIG_SPAIN );
 				break;
             // Values outside 0 to 5 are labelled as the first language.
             default:
-                buttons_text[0].text = Util.GetString(E_MESSAGE.BTN_LANGUAGE_KOREAN);
+                buttons_text[0].text = Util.GetString(E_MESSAGE.UI_CONFIG_BUTTON_KOR);
                 break;
 			}
 			break;
 		case OPTION.PROFILE:
-			buttons_text[0].text = Util.GetString ( E_MESSAGE.BTN_CHANGE );
-			buttons_text[1].text = Util.GetString ( E_MESSAGE.FRIENDS_NICKNAME_PRIVATE );
+			buttons_text[0].text = Util.GetString ( E_MESSAGE.UI_CONFIG_BUTTON_PUBLIC );
+			buttons_text[1].text = Util.GetString ( E_MESSAGE.UI_CONFIG_BUTTON_PRIVATE );
 			break;
 			
 		default:
-			buttons_text[0].text = Util.GetString ( E_MESSAGE.BTN_ON );
-			buttons_text[1].text = Util.GetString ( E_MESSAGE.BTN_OFF );
+			buttons_text[0].text = Util.GetString ( E_MESSAGE.UI_CONFIG_BUTTON_ON );
+			buttons_text[1].text = Util.GetString ( E_MESSAGE.UI_CONFIG_BUTTON_OFF );
 			break;
 		}
 		

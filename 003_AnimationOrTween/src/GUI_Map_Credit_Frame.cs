@@ -16,7 +16,7 @@ public class GUI_Map_Credit_Frame : MonoBehaviour
 		// lower it again to keep the count balanced.
 		Information.common_ui_count ++;
 		
-		title.text = Util.GetString(E_MESSAGE.ES0074);
+		title.text = Util.GetString(E_MESSAGE.UI_CONFIG_BUTTON_CREDIT);
 		
 		TextAsset txt = Resources.Load("Credit/credit_kr") as TextAsset;
 		if (txt != null)

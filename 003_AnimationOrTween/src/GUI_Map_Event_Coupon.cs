@@ -30,11 +30,11 @@ public class GUI_Map_Event_Coupon : MonoBehaviour
 		ms_Instance = this;
 		// Must be matched by the decrement in OnDisable.
 		Information.common_ui_count ++;
-		title_text.text = Util.GetString ( E_MESSAGE.TITLE_EVENT_COUPON );
-		message_text.text = Util.GetString ( E_MESSAGE.EVENT_COUPON_MEASNGE );
+		title_text.text = Util.GetString ( E_MESSAGE.UI_EVENT_TITLE );
+		message_text.text = Util.GetString ( E_MESSAGE.UI_EVENT_INPUT_DESC );
 		// The field starts with a hint text. Confirm sends whatever the field holds, even if that
 		// is still the hint.
-		input_text.text = Util.GetString ( E_MESSAGE.EVENT_COUPON_DEFAULT_TEXT_FIELD);
+		input_text.text = Util.GetString ( E_MESSAGE.UI_EVENT_INPUT_HERE);
 		//=================================================================================================
 	}
 	//=================================================================================================

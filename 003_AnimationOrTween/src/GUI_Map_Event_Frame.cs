@@ -67,7 +67,7 @@ public class GUI_Map_Event_Frame : GUIBase
 			switch ( item.event_id )
 			{
 			// This event is always listed. Other events are dropped once they are completed.
-			case E_EVENT.FOURTH_ANNUIVERSARY_COLLABO_QUEST:
+			case E_EVENT.WEEKLY:
 				events.Add ( item );
 				break;
 			default:					
@@ -162,7 +162,7 @@ public class GUI_Map_Event_Frame : GUIBase
 		Install ( 2000, 2000, SceneMap.Instance.ui_root.manualHeight);
 		m_items = root_item.GetComponentsInChildren<GUI_Map_Event_Item>();
 
-		title.text = Util.GetString ( E_MESSAGE.MESSAGE_EVENT_COMING_SOON );
+		title.text = Util.GetString ( E_MESSAGE.UI_EVENT_TITLE );
 		
 		Show ();
 		

@@ -30,8 +30,8 @@ public class GUI_Map_Event_Full : MonoBehaviour
         Information.common_ui_count++;
 
         if (button_text != null)
-            button_text.text = Util.GetString(E_MESSAGE.COMMON_TEXT_87);
-        checkbox_text.text = Util.GetString(E_MESSAGE.COMMON_TEXT_86);
+            button_text.text = Util.GetString(E_MESSAGE.UI_EVENT_GO_TO_LINK);
+        checkbox_text.text = Util.GetString(E_MESSAGE.UI_EVENT_DO_NOT_SHOW);
 
         // The check mark reflects whether this event is already in the hidden set, so reopening
         // keeps the saved choice.
@@ -40,7 +40,7 @@ public class GUI_Map_Event_Full : MonoBehaviour
         Texture2D texture1;
         Sprite sprite1;
 
-        string image_name = Util.ToEventImageName(event_type);
+        string image_name = Util.ToEventImageName(event_type, false);
 
         string path1 = string.Format("{0}{1}{2}", Application.persistentDataPath, "/import/event_page/", image_name);
         texture1 = Information.Instance.LoadImage(path1, 600, 900);
@@ -129,13 +129,13 @@ public class GUI_Map_Event_Full : MonoBehaviour
                     MobileManager.Instance.webview_show("http://event.example/event/event7.php?uidx=" + Information.Instance.save_info.uidx);
                 }
                 break;
-            case E_EVENT.EFSTART:
+            case E_EVENT.EPISODE:
                 {
                     Information.Instance.mail_updated = true;
                     MobileManager.Instance.webview_show("http://event.example/event/event3.html");
                 }
                 break;
-            case E_EVENT.INVITE_INFO:
+            case E_EVENT.ONE_PLUS_ONE:
                 {
                     if (GUI_Map_Event_Frame.Instance != null)
                         GUI_Map_Event_Frame.Instance.Close();
@@ -150,7 +150,7 @@ public class GUI_Map_Event_Full : MonoBehaviour
                         WebManager.Instance.Request_Event_Review();
                 }
                 break;
-            case E_EVENT.PREMIUM_INFO:
+            case E_EVENT.FIRST_PURCHASE:
                 {
                     if (GUI_Map_Event_Frame.Instance != null)
                         GUI_Map_Event_Frame.Instance.Close();

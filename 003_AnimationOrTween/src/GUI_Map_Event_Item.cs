@@ -66,14 +66,14 @@ public class GUI_Map_Event_Item : MonoBehaviour
         {
             switch (m_evt_type)
             {
-                case E_EVENT.CHARGE_COUPON:
-                case E_EVENT.EXPRESS_COUPON:
-                case E_EVENT.NORMAL_COUPON:
+                case E_EVENT.COUPON_JCG:
+                case E_EVENT.COUPON_YTOP10:
+                case E_EVENT.COUPON_HUNGRY:
                     {
                         SceneMap.Instance.Show_Event_Coupon();
                     }
                     break;
-                case E_EVENT.CHARGE:
+                case E_EVENT.LINK_YTOP10:
                     {
                         MobileManager.Instance.webview_show("http://event.example/html/event3_sub.html");
                     }

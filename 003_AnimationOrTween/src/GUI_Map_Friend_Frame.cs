@@ -20,10 +20,10 @@ public class GUI_Map_Friend_Frame : GUIBase
 
     protected override void OnShowing()
     {
-        // When a REDUCE_RIDING event is running, the invite button is hidden.
+        // When an INVITE event is running, the invite button is hidden.
         foreach (InfoEvent evt in Information.Instance.event_list)
         {
-            if (evt.event_id == E_EVENT.REDUCE_RIDING)
+            if (evt.event_id == E_EVENT.INVITE)
             {
                 invite_button.SetActive(false);
                 break;
@@ -63,8 +63,8 @@ public class GUI_Map_Friend_Frame : GUIBase
 
         m_items = root_item.GetComponentsInChildren<GUI_Map_Friend_Item>();
 
-        title.text = Util.GetString(E_MESSAGE.COMMON_TEXT_130);
-        button_text.text = Util.GetString(E_MESSAGE.COMMON_TEXT_129);
+        title.text = Util.GetString(E_MESSAGE.UI_FRIEND_TITLE);
+        button_text.text = Util.GetString(E_MESSAGE.UI_FRIEND_INVITE);
 
         Install(600f, 800f, Util.GetManualHeight());
 

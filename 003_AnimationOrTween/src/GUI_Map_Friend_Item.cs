@@ -36,7 +36,7 @@ public class GUI_Map_Friend_Item : MonoBehaviour
             Material newMat = new Material(myShader);
             icon.material = newMat;
         }
-        button_text.text = Util.GetString(E_MESSAGE.COMMON_TEXT_128);
+        button_text.text = Util.GetString(E_MESSAGE.UI_FRIEND_GIFT);
     }
 
     void Update()

@@ -60,7 +60,7 @@ public class GUI_Map_Invite_Frame : GUIBase
         ms_Instance = this;
 
         //카톡초대
-        title.text = Util.GetString(E_MESSAGE.COMMON_TEXT_109);
+        title.text = Util.GetString(E_MESSAGE.UI_INVITE_TITLE);
 
         Install(600f, 800f, Util.GetManualHeight());
 
@@ -122,12 +122,12 @@ public class GUI_Map_Invite_Frame : GUIBase
     public void UpdateData()
     {
         invite_count.text = Information.Instance.invite_value.ToString();
-        invite_title.text = Util.GetString(E_MESSAGE.COMMON_TEXT_108);
-        invite_times[0].text = Util.GetString(E_MESSAGE.COMMON_TEXT_291, 10);
-        invite_times[1].text = Util.GetString(E_MESSAGE.COMMON_TEXT_291, 20);
-        invite_times[2].text = Util.GetString(E_MESSAGE.COMMON_TEXT_291, 30);
-        invite_times[3].text = Util.GetString(E_MESSAGE.COMMON_TEXT_291, 40);
-        button_text.text = Util.GetString(E_MESSAGE.COMMON_TEXT_130);
+        invite_title.text = Util.GetString(E_MESSAGE.UI_INVITE_INVITATION);
+        invite_times[0].text = Util.GetString(E_MESSAGE.ADDITIONAL_INVITE_PERSONS_N, 10);
+        invite_times[1].text = Util.GetString(E_MESSAGE.ADDITIONAL_INVITE_PERSONS_N, 20);
+        invite_times[2].text = Util.GetString(E_MESSAGE.ADDITIONAL_INVITE_PERSONS_N, 30);
+        invite_times[3].text = Util.GetString(E_MESSAGE.ADDITIONAL_INVITE_PERSONS_N, 40);
+        button_text.text = Util.GetString(E_MESSAGE.UI_FRIEND_TITLE);
 
         // A tier's cover stays on only once invite_value has reached that tier. For example, 25
         // invites hide covers 2 and 3 and show covers 0 and 1.

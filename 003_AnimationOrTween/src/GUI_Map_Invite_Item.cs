@@ -59,7 +59,7 @@ public class GUI_Map_Invite_Item : MonoBehaviour
             icon.mainTexture = texture;
         }
 
-        button_text.text = Util.GetString(E_MESSAGE.COMMON_TEXT_107);
+        button_text.text = Util.GetString(E_MESSAGE.UI_INVITE_BUTTON);
 
         UpdateData();
     }
@@ -83,7 +83,7 @@ public class GUI_Map_Invite_Item : MonoBehaviour
                 if (user.blocked)
                 {
                     SoundMgr.PlaySound(SOUND.UI, "ui_button_close");
-                    Root.Instance.ShowMessageBox(E_MESSAGE.COMMON_TEXT_111);
+                    Root.Instance.ShowMessageBox(E_MESSAGE.UI_INVITE_MESSAGE_BLOCKED);
                 }
                 else
                 {

@@ -37,10 +37,10 @@ public class GUI_Map_Invite_Send : MonoBehaviour
     {
         m_target_id = _target_id;
         m_target_name = _target_name;
-        desc.text = Util.GetString(E_MESSAGE.COMMON_TEXT_113, m_target_name);
-        text_title.text = Util.GetString(E_MESSAGE.COMMON_TEXT_109);
-        text_ok.text = Util.GetString(E_MESSAGE.COMMON_TEXT_49);
-        text_cancel.text = Util.GetString(E_MESSAGE.COMMON_TEXT_48);
+        desc.text = Util.GetString(E_MESSAGE.UI_INVITE_MESSAGE_N, m_target_name);
+        text_title.text = Util.GetString(E_MESSAGE.UI_INVITE_TITLE);
+        text_ok.text = Util.GetString(E_MESSAGE.UI_COMMON_CONFIRM);
+        text_cancel.text = Util.GetString(E_MESSAGE.UI_COMMON_CANCEL);
     }
 
     public void Close()
@@ -60,7 +60,7 @@ public class GUI_Map_Invite_Send : MonoBehaviour
         {
             if (user.blocked)
             {
-                Root.Instance.ShowMessageBox(E_MESSAGE.COMMON_TEXT_111);
+                Root.Instance.ShowMessageBox(E_MESSAGE.UI_INVITE_MESSAGE_BLOCKED);
             }
             else
             {

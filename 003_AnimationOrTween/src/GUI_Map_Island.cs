@@ -55,7 +55,7 @@ public class GUI_Map_Island : MonoBehaviour
 
 		// The current-island effect is created only once, on the current episode, and only in the
 		// default map mode.
-		if (m_effect == null && episode_number == Information.Instance.current_episode && SceneMap.Instance.export_map_info == MAP_INFO.DEFAULT)
+		if (m_effect == null && episode_number == Information.Instance.current_episode && SceneMap.Instance.export_map_info == SceneMap.EXPORT.NONE)
 		{
 			Transform tr = (Transform)Instantiate(effect_current);
 			tr.parent = transform;
@@ -211,7 +211,7 @@ public class GUI_Map_Island : MonoBehaviour
 	{
 		foreach (UILabel label in title)
 		{
-			label.text = Util.GetString(E_MESSAGE.ES0002, new object[]{episode_number});
+			label.text = Util.GetString(E_MESSAGE.EPISODE_N, new object[]{episode_number});
 		}
 	}
 

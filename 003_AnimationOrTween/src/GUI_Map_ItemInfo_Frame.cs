@@ -15,7 +15,7 @@ public class GUI_Map_ItemInfo_Frame : MonoBehaviour
         Information.common_ui_count++;
 
         SoundMgr.PlaySound(SOUND.UI, "ui_button_open");
-        title.text = Util.GetString(E_MESSAGE.COMMON_TEXT_122);
+        title.text = Util.GetString(E_MESSAGE.UI_ITEM_INFO_TITLE);
     }
 
     void OnDisable()

@@ -15,22 +15,20 @@ public class GUI_Map_ItemInfo_Item : MonoBehaviour
 
         switch (item_id)
         {
-            case E_ITEM.COIN_BAG:
-                desc.text = Util.GetString(E_MESSAGE.COMMON_TEXT_123);
+            case E_ITEM.GUIDE:
+                desc.text = Util.GetString(E_MESSAGE.UI_ITEM_INFO_DESC_GUIDE);
                 break;
-            case E_ITEM.STAR:
-                desc.text = Util.GetString(E_MESSAGE.COMMON_TEXT_124);
+            case E_ITEM.BOMB:
+                desc.text = Util.GetString(E_MESSAGE.UI_ITEM_INFO_DESC_BOMB);
                 break;
-            // NONE has its own description text, so it is a real entry here rather than an empty
-            // value.
-            case E_ITEM.NONE:
-                desc.text = Util.GetString(E_MESSAGE.COMMON_TEXT_125);
+            case E_ITEM.RAINBOW:
+                desc.text = Util.GetString(E_MESSAGE.UI_ITEM_INFO_DESC_RAINBOW);
                 break;
-            case E_ITEM.EXP:
-                desc.text = Util.GetString(E_MESSAGE.COMMON_TEXT_126);
+            case E_ITEM.SHIELD:
+                desc.text = Util.GetString(E_MESSAGE.UI_ITEM_INFO_DESC_SHIELD);
                 break;
-            case E_ITEM.RIDING:
-                desc.text = Util.GetString(E_MESSAGE.COMMON_TEXT_127);
+            case E_ITEM.TELESCOPE:
+                desc.text = Util.GetString(E_MESSAGE.UI_ITEM_INFO_DESC_TELESCOPE);
                 break;
         }
     }

@@ -12,10 +12,10 @@ public class GUI_Map_Mail_Ask_Receive_All : MonoBehaviour
     {
         Util.UpdateFonts(this);
 
-        title.text = Util.GetString(E_MESSAGE.COMMON_TEXT_1);
-        desc.text = Util.GetString(E_MESSAGE.COMMON_TEXT_143);
-        text_ok.text = Util.GetString(E_MESSAGE.COMMON_TEXT_49);
-        text_cancel.text = Util.GetString(E_MESSAGE.COMMON_TEXT_48);
+        title.text = Util.GetString(E_MESSAGE.APP_TITLE);
+        desc.text = Util.GetString(E_MESSAGE.UI_MAIL_RECEIVE_ALL_ASK);
+        text_ok.text = Util.GetString(E_MESSAGE.UI_COMMON_CONFIRM);
+        text_cancel.text = Util.GetString(E_MESSAGE.UI_COMMON_CANCEL);
     }
 
     public void Confirm()

@@ -38,8 +38,8 @@ public class GUI_Map_Mail_Frame : MonoBehaviour
 		// list scrolls.
 		m_items = root_item.GetComponentsInChildren<GUI_Map_Mail_Item>();
 
-		title.text = Util.GetString(E_MESSAGE.M0137);
-		receive_all.text = Util.GetString(E_MESSAGE.M0142);
+		title.text = Util.GetString(E_MESSAGE.UI_MAIL_TITLE);
+		receive_all.text = Util.GetString(E_MESSAGE.UI_MAIL_RECEIVE_ALL);
 
 		UpdateData();
 
@@ -89,7 +89,7 @@ public class GUI_Map_Mail_Frame : MonoBehaviour
 		if (0 == Information.Instance.mail_recv.Count)
 		{
 			empty.SetActive(true);
-			empty_text.text = Util.GetString(E_MESSAGE.M0139);
+			empty_text.text = Util.GetString(E_MESSAGE.UI_MAIL_EMPTY);
 		}
 		else
 		{

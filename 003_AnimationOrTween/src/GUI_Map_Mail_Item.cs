@@ -27,9 +27,9 @@ public class GUI_Map_Mail_Item : MonoBehaviour
 	{
 		Util.UpdateFonts(this);
 
-		button_text[0].text = Util.GetString(E_MESSAGE.M0141);
-		button_text[1].text = Util.GetString(E_MESSAGE.M0051);
-		button_text[2].text = Util.GetString(E_MESSAGE.M0050);
+		button_text[0].text = Util.GetString(E_MESSAGE.UI_MAIL_RECEIVE_ONE);
+		button_text[1].text = Util.GetString(E_MESSAGE.UI_COMMON_LINK);
+		button_text[2].text = Util.GetString(E_MESSAGE.UI_COMMON_DELETE);
 	}
 
 	public void Link()
@@ -66,7 +66,7 @@ public class GUI_Map_Mail_Item : MonoBehaviour
 			// Type 7 asks for confirmation, carrying this mail number as the confirm parameter.
 			case 7:
 			{
-				GUI_Common_Confirm confirm = Root.Instance.ShowConfirm(E_MESSAGE.M0138);
+				GUI_Common_Confirm confirm = Root.Instance.ShowConfirm(E_MESSAGE.UI_MAIL_DELETE_ASK);
 				confirm.SetParam(m_mail_no);
 			}
 			break;
@@ -76,7 +76,7 @@ public class GUI_Map_Mail_Item : MonoBehaviour
 				// A single banana is refused when the banana value is already at the cap of 7.
 				if (m_mail.item_id == E_ITEM.BANANA && Information.Instance.banana_value == 7)
 				{
-					Root.Instance.ShowMessageBox(E_MESSAGE.M0140);
+					Root.Instance.ShowMessageBox(E_MESSAGE.UI_MAIL_PRIZE_BANANA_FULL);
 				}
 				else
 				{
@@ -153,22 +153,22 @@ public class GUI_Map_Mail_Item : MonoBehaviour
 					DocUserData user = Information.Instance.User_Get(_data.sender_id);
 					if (user != null)
 					{
-						desc.text = Util.GetString(E_MESSAGE.M0146, user.nickname);
+						desc.text = Util.GetString(E_MESSAGE.UI_MAIL_ARRIVE_BANANA_N, user.nickname);
 					}
 					else if (_data.type_id == 0)
 					{
-						desc.text = Util.GetString(E_MESSAGE.M0146, Util.GetString(E_MESSAGE.M0057));
+						desc.text = Util.GetString(E_MESSAGE.UI_MAIL_ARRIVE_BANANA_N, Util.GetString(E_MESSAGE.UI_COMMON_UNKNOWN));
 					}
 					else
 					{
-						desc.text = Util.GetString(E_MESSAGE.M0147, Util.GetEventName(m_mail.type_id, m_mail.event_name), Util.GetString(_data.item_id), _data.count);
+						desc.text = Util.GetString(E_MESSAGE.UI_MAIL_ARRIVE_ITEM_N_N_N, Util.GetEventName(m_mail.type_id, m_mail.event_name), Util.GetString(_data.item_id), _data.count);
 					}
 				}
 				break;
 
-				case E_ITEM.SILVER:
+				case E_ITEM.COIN:
 				{
-					desc.text = Util.GetString(E_MESSAGE.M0148, Util.GetEventName(m_mail.type_id, m_mail.event_name), _data.coin);
+					desc.text = Util.GetString(E_MESSAGE.UI_MAIL_ARRIVE_COIN_N_N, Util.GetEventName(m_mail.type_id, m_mail.event_name), _data.coin);
 				}
 				break;
 
@@ -178,13 +178,13 @@ public class GUI_Map_Mail_Item : MonoBehaviour
 					{
 						case 7:
 						{
-							desc.text = Util.GetString(E_MESSAGE.M0149, Util.GetEventName(m_mail.type_id, m_mail.event_name));
+							desc.text = Util.GetString(E_MESSAGE.UI_MAIL_ARRIVE_GIFT_N, Util.GetEventName(m_mail.type_id, m_mail.event_name));
 						}
 						break;
 
 						default:
 						{
-							desc.text = Util.GetString(E_MESSAGE.M0147, Util.GetEventName(m_mail.type_id, m_mail.event_name), Util.GetString(_data.item_id), _data.count);
+							desc.text = Util.GetString(E_MESSAGE.UI_MAIL_ARRIVE_ITEM_N_N_N, Util.GetEventName(m_mail.type_id, m_mail.event_name), Util.GetString(_data.item_id), _data.count);
 						}
 						break;
 					}

@@ -17,7 +17,7 @@ public class GUI_Map_Mail_Reward : MonoBehaviour
 		Util.UpdateFonts(this);
 
 		Information.common_ui_count++;
-		title.text = Util.GetString(E_MESSAGE.M0001);
+		title.text = Util.GetString(E_MESSAGE.APP_TITLE);
 	}
 
 	void OnDisable()

@@ -67,7 +67,7 @@ public class GUI_Map_Prepare_Button : GUIBase
 
 			case 1:
 				Install(340f, 90f, Util.GetManualHeight());
-				button_text.text = Util.GetString(E_MESSAGE.M0171);
+				button_text.text = Util.GetString(E_MESSAGE.UI_PREPARE_START);
 				break;
 		}
 	}

@@ -43,7 +43,7 @@ public class GUI_Map_Prepare_Frame : MonoBehaviour
 		foreach (GUI_Map_Prepare_Button btn in buttons)
 			btn.Show();
 
-		quest_title.text = Util.GetString(E_MESSAGE.M0172);
+		quest_title.text = Util.GetString(E_MESSAGE.UI_PREPARE_QUEST);
 
 		int iSelectedEpisode = Information.Instance.selected_episode;
 		int iStage = Information.Instance.selected_stage;
@@ -56,20 +56,20 @@ public class GUI_Map_Prepare_Frame : MonoBehaviour
 			// 스테이지 설명
 			switch (doc.bundle_group)
 			{
-				case E_GROUP.GROUP_101:
-					quest_desc.text = Util.GetString(E_MESSAGE.M0151);
+				case E_GROUP.ALL_CLEAR:
+					quest_desc.text = Util.GetString(E_MESSAGE.UI_MISSION_DESC_CLEAR_2);
 					break;
-				case E_GROUP.GROUP_102:
-					quest_desc.text = Util.GetString(E_MESSAGE.M0153);
+				case E_GROUP.COLLECT:
+					quest_desc.text = Util.GetString(E_MESSAGE.UI_MISSION_DESC_COLLECT_2);
 					break;
-				case E_GROUP.GROUP_103:
-					quest_desc.text = Util.GetString(E_MESSAGE.M0155);
+				case E_GROUP.DROP:
+					quest_desc.text = Util.GetString(E_MESSAGE.UI_MISSION_DESC_DROP_2);
 					break;
-				case E_GROUP.GROUP_104:
-					quest_desc.text = Util.GetString(E_MESSAGE.M0157);
+				case E_GROUP.RESCUE:
+					quest_desc.text = Util.GetString(E_MESSAGE.UI_MISSION_DESC_RESCUE_2);
 					break;
-				case E_GROUP.GROUP_105:
-					quest_desc.text = Util.GetString(E_MESSAGE.M0159);
+				case E_GROUP.SCORE:
+					quest_desc.text = Util.GetString(E_MESSAGE.UI_MISSION_DESC_SCORE_2);
 					break;
 			}
 			
@@ -129,11 +129,11 @@ public class GUI_Map_Prepare_Frame : MonoBehaviour
 
 			if (doc.boss_enable)
 			{
-				title.text = string.Format("{0}-{1}", Util.GetString(E_MESSAGE.M0002, iSelectedEpisode), "BOSS");
+				title.text = string.Format("{0}-{1}", Util.GetString(E_MESSAGE.EPISODE_N, iSelectedEpisode), "BOSS");
 			}
 			else
 			{
-				title.text = string.Format("{0}-{1}", Util.GetString(E_MESSAGE.M0002, iSelectedEpisode), iStage);
+				title.text = string.Format("{0}-{1}", Util.GetString(E_MESSAGE.EPISODE_N, iSelectedEpisode), iStage);
 			}
 		}
 		else

@@ -41,10 +41,10 @@ public class GUI_Map_Prize_Send : MonoBehaviour
 		m_target_id = _target_id;
 		m_target_name = _target_name;
 
-		desc.text = Util.GetString(E_MESSAGE.ES0175, new object[]{ m_target_name});
-		text_title.text = Util.GetString(E_MESSAGE.ES0174);
-		text_ok.text = Util.GetString(E_MESSAGE.ES0049);
-		text_cancel.text = Util.GetString(E_MESSAGE.ES0048);
+		desc.text = Util.GetString(E_MESSAGE.UI_PRIZE_MESSAGE_N, new object[]{ m_target_name});
+		text_title.text = Util.GetString(E_MESSAGE.UI_PRIZE_TITLE);
+		text_ok.text = Util.GetString(E_MESSAGE.UI_COMMON_CONFIRM);
+		text_cancel.text = Util.GetString(E_MESSAGE.UI_COMMON_CANCEL);
 	}
 
 	public void Close()

@@ -21,10 +21,10 @@ public class GUI_Map_Unregister_Frame : MonoBehaviour {
 		// must balance it.
 		Information.common_ui_count++;
 
-        desc.text = Util.GetString(Raldevex.E_MESSAGE.delete_user_popup_1);
-        text_title.text = Util.GetString(Raldevex.E_MESSAGE.delete_user_popup_title);
-        text_ok.text = Util.GetString(Raldevex.E_MESSAGE.popup_ok);
-        text_cancel.text = Util.GetString(Raldevex.E_MESSAGE.cancel);
+        desc.text = Util.GetString(Raldevex.E_MESSAGE.UI_UNREGISTER_DESC);
+        text_title.text = Util.GetString(Raldevex.E_MESSAGE.UI_UNREGISTER_TITLE);
+        text_ok.text = Util.GetString(Raldevex.E_MESSAGE.UI_COMMON_OK);
+        text_cancel.text = Util.GetString(Raldevex.E_MESSAGE.UI_COMMON_CANCEL);
     }
 	void OnDisable() {
 

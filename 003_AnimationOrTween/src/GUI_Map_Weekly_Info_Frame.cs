@@ -15,8 +15,8 @@ public class GUI_Map_Weekly_Info_Frame : MonoBehaviour {
 		// Counts as an open popup until disabled.
 		Information.common_ui_count++;
 
-		title.text = Util.GetString (Raldevex.E_MESSAGE.ranking_infomation_2);
-		desc.text = Util.GetString (Raldevex.E_MESSAGE.ranking_infomation_3);
+		title.text = Util.GetString (Raldevex.E_MESSAGE.UI_RANK_TITLE_REWARD);
+		desc.text = Util.GetString (Raldevex.E_MESSAGE.UI_RANK_DESC_REWARD_TIME);
     }
 	void OnDisable() {
 

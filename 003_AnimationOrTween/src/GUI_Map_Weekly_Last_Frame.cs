@@ -35,11 +35,11 @@ public class GUI_Map_Weekly_Last_Frame : MonoBehaviour {
 		ms_Instance = this;
 		Information.common_ui_count++;
 
-		title.text = Util.GetString (Raldevex.E_MESSAGE.complete_ranking);
-		desc_texts [0].text = Util.GetString (Raldevex.E_MESSAGE.ranking_popup_1);
-		desc_texts [1].text = Util.GetString (Raldevex.E_MESSAGE.ranking_popup_2);
-		button_text [0].text = Util.GetString (Raldevex.E_MESSAGE.ranking_look_window);
-		button_text [1].text = Util.GetString (Raldevex.E_MESSAGE.ranking_my_popup);
+		title.text = Util.GetString (Raldevex.E_MESSAGE.UI_RANK_TITLE_LAST);
+		desc_texts [0].text = Util.GetString (Raldevex.E_MESSAGE.UI_RANK_LABEL_RANK);
+		desc_texts [1].text = Util.GetString (Raldevex.E_MESSAGE.UI_RANK_LABEL_SCORE);
+		button_text [0].text = Util.GetString (Raldevex.E_MESSAGE.UI_RANK_VIEW_TOP);
+		button_text [1].text = Util.GetString (Raldevex.E_MESSAGE.UI_RANK_VIEW_MINE);
 
 		m_items = root_item.GetComponentsInChildren<GUI_Map_Weekly_Last_Item> ();
 
@@ -102,7 +102,7 @@ public class GUI_Map_Weekly_Last_Frame : MonoBehaviour {
 		// The summary line changes only if the player appears in the list.
 		if (Information.Instance.rank_past_list_id.TryGetValue (Information.Instance.save_info.sns_id, out my_info)) {
 			text_rank.text = string.Format ("{0:N0} / {1:N0}", Information.Instance.rank_past_mine, Information.Instance.rank_past_total);
-			text_point.text = Util.GetString(Raldevex.E_MESSAGE.weekly_rank_point, my_info.score);
+			text_point.text = Util.GetString(Raldevex.E_MESSAGE.UI_RANK_POINT_N, my_info.score);
 		}
     }
 

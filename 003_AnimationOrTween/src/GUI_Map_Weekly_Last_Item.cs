@@ -40,7 +40,7 @@ public class GUI_Map_Weekly_Last_Item : MonoBehaviour {
 
         m_sns_id = _data.sns_id;
 		nickname.text = string.Format("{0}: {1}", _rank, _data.nickname);
-		score.text = Util.GetString(Raldevex.E_MESSAGE.weekly_rank_point, _data.score);
+		score.text = Util.GetString(Raldevex.E_MESSAGE.UI_RANK_POINT_N, _data.score);
 
         // The player's own row always shows its picture, no matter what the agree flag says.
         if (Information.Instance.save_info.sns_id.Equals(_data.sns_id)) {

@@ -71,14 +71,14 @@ public class GUI_Map_Weekly_Rank_Frame : MonoBehaviour
 		//=================================================================================================
 		ms_Instance = this;
 		Information.common_ui_count ++;
-		title.text = Util.GetString ( E_MESSAGE.TITLE_WEEKLY_RANK );
-		desc_texts[0].text = Util.GetString ( E_MESSAGE.COMMON_TIME_REMAIN );
-		desc_texts[1].text = Util.GetString ( E_MESSAGE.COMMON_NUMBER_RETRYABLE );
+		title.text = Util.GetString ( E_MESSAGE.UI_RANK_TITLE );
+		desc_texts[0].text = Util.GetString ( E_MESSAGE.UI_RANK_DESC_REWARD_TIME );
+		desc_texts[1].text = Util.GetString ( E_MESSAGE.UI_COMMON_RETRY );
 		
-		button_texts[0].text = Util.GetString ( E_MESSAGE.BTN_PLAY_WEEKLY );
-		button_texts[1].text = Util.GetString ( E_MESSAGE.BTN_PLAY );
-		button_texts[2].text = Util.GetString ( E_MESSAGE.BTN_MY_POSITION_ON_RANKING);
-		button_texts[3].text = Util.GetString ( E_MESSAGE.BTN_RANKING_FROM_TOP );
+		button_texts[0].text = Util.GetString ( E_MESSAGE.UI_RANK_SHOW_CURRENT );
+		button_texts[1].text = Util.GetString ( E_MESSAGE.UI_PREPARE_START );
+		button_texts[2].text = Util.GetString ( E_MESSAGE.UI_RANK_VIEW_MINE);
+		button_texts[3].text = Util.GetString ( E_MESSAGE.UI_RANK_VIEW_TOP );
 		
 		// Items are gathered once per enable. They are pooled rows that Update repositions as the
 		// list scrolls, not one object per rank.
@@ -264,7 +264,7 @@ public class GUI_Map_Weekly_Rank_Frame : MonoBehaviour
 		if ( Information.Instance.rank_cur_list_id.TryGetValue ( Information.Instance.save_info.sns_id, out myranking ) )
 		{
 			text_rank.text = string.Format( "{0:N0} / {1:N0}", Information.Instance.rank_cur_mine, Information.Instance.rank_cur_total);
-			text_point.text = Util.GetString ( E_MESSAGE.WEEKLY_RANK_POINT_VALUE, myranking.score);
+			text_point.text = Util.GetString ( E_MESSAGE.UI_RANK_POINT_N, myranking.score);
 		}
 	}
 

@@ -45,7 +45,7 @@ public class GUI_Map_Weekly_Rank_Item : MonoBehaviour
 		Util.UpdateFonts ( this );		
 		
 		m_sns_id = _data.sns_id;
-		score.text = Util.GetString ( E_MESSAGE.WEEKLY_RANK_POINT_VALUE, _data.score );
+		score.text = Util.GetString ( E_MESSAGE.UI_RANK_POINT_N, _data.score );
 		// The player's own row always shows the name and image, highlighted in green, whatever the
 		// agree flag says.
 		if ( Information.Instance.save_info.sns_id.Equals( _data.sns_id))
@@ -64,7 +64,7 @@ public class GUI_Map_Weekly_Rank_Item : MonoBehaviour
 			if ( _data.agree )
 				nickname.text = string.Format( "{0}: {1}", _rank, _data.nickname );
 			else
-				nickname.text = string.Format( "{0}: {1}", _rank, Util.GetString ( E_MESSAGE.FRIENDS_NICKNAME_PRIVATE ));
+				nickname.text = string.Format( "{0}: {1}", _rank, Util.GetString ( E_MESSAGE.UI_CONFIG_BUTTON_PRIVATE ));
 			icon_frame.spriteName = "item_player_back_003";
 			nickname.color = new Color ( 178.0f/255.0f, 145.0f/255.0f, 91.0f/255.0f );
 			score.color = new Color ( 231/255.0f, 138.0f/255.0f, 0.0f/255.0f );

@@ -2,7 +2,7 @@ using System;
 using Raldevex;
 
 /// <summary>
-/// A received mail. When item_id is SILVER the amount comes from coin; for other items it comes
+/// A received mail. When item_id is COIN the amount comes from coin; for other items it comes
 /// from count.
 /// </summary>
 public class InfoMail_Recv

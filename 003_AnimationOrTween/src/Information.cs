@@ -217,7 +217,7 @@ public class Information : MonoBehaviour
 			// The two fields are written together by the setter so that m_game_coin always equals
 			// ~m_game_coin_xor; if they disagree the value was changed outside the setter, a
 			// message box is shown and the complement copy is returned instead.
-			if (m_game_coin != ~m_game_coin_xor) { Root.Instance.ShowMessageBox(E_MESSAGE.EX_CODE_6); return ~m_game_coin_xor; }
+			if (m_game_coin != ~m_game_coin_xor) { Root.Instance.ShowMessageBox(E_MESSAGE.ERR_MEM_HACK); return ~m_game_coin_xor; }
 			return m_game_coin; 
 		}
 		set 
@@ -244,7 +244,7 @@ public class Information : MonoBehaviour
 		{ 
 			// Same paired-field check as game_coin: a mismatch shows a message box and falls back
 			// to the complemented copy.
-			if (m_game_bullet_remain != ~m_game_bullet_remain_xor) { Root.Instance.ShowMessageBox(E_MESSAGE.EX_CODE_6); return ~m_game_bullet_remain_xor; }
+			if (m_game_bullet_remain != ~m_game_bullet_remain_xor) { Root.Instance.ShowMessageBox(E_MESSAGE.ERR_MEM_HACK); return ~m_game_bullet_remain_xor; }
 			return m_game_bullet_remain; 
 		}
 		set 
@@ -590,19 +590,19 @@ public class Information : MonoBehaviour
 		// can later replace them with store prices.
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			_InitStoreItem(E_STORE.COIN_1000, "₩ 1,100");
-			_InitStoreItem(E_STORE.COIN_5000, "₩ 5,500");
-			_InitStoreItem(E_STORE.COIN_10000, "₩ 11,000");
-			_InitStoreItem(E_STORE.COIN_20000, "₩ 22,000");
-			_InitStoreItem(E_STORE.COIN_50000, "₩ 55,000");
+			_InitStoreItem(E_STORE.COIN_001000, "₩ 1,100");
+			_InitStoreItem(E_STORE.COIN_005000, "₩ 5,500");
+			_InitStoreItem(E_STORE.COIN_010000, "₩ 11,000");
+			_InitStoreItem(E_STORE.COIN_020000, "₩ 22,000");
+			_InitStoreItem(E_STORE.COIN_050000, "₩ 55,000");
 		}
 		else
 		{
-			_InitStoreItem(E_STORE.COIN_1000, "$0.99");
-			_InitStoreItem(E_STORE.COIN_5000, "$4.99");
-			_InitStoreItem(E_STORE.COIN_10000, "$9.99");
-			_InitStoreItem(E_STORE.COIN_20000, "$19.99");
-			_InitStoreItem(E_STORE.COIN_50000, "$49.99");
+			_InitStoreItem(E_STORE.COIN_001000, "$0.99");
+			_InitStoreItem(E_STORE.COIN_005000, "$4.99");
+			_InitStoreItem(E_STORE.COIN_010000, "$9.99");
+			_InitStoreItem(E_STORE.COIN_020000, "$19.99");
+			_InitStoreItem(E_STORE.COIN_050000, "$49.99");
 		}
 		
 		bool reset = false;
@@ -839,13 +839,13 @@ public class Information : MonoBehaviour
 		
 		string pref_path;
 		// The file path depends on the sign-in type: guest and Facebook each have their own
-		// folder, and NONE uses the save root. Any other type gives an empty path, so File.Exists
+		// folder, and KAKAO uses the save root. Any other type gives an empty path, so File.Exists
 		// fails and the method returns false.
 		switch (Information.Instance.save_info.sns_type)
 		{
 		case E_SNS.GUEST: pref_path = string.Format("{0}/save/guest/stage_{1}_{2}.txt", Application.persistentDataPath, _episode, _stage); break;
 		case E_SNS.FACEBOOK: pref_path = string.Format("{0}/save/facebook/stage_{1}_{2}.txt", Application.persistentDataPath, _episode, _stage); break;
-		case E_SNS.NONE: pref_path = string.Format("{0}/save/stage_{1}_{2}.txt", Application.persistentDataPath, _episode, _stage); break;
+		case E_SNS.KAKAO: pref_path = string.Format("{0}/save/stage_{1}_{2}.txt", Application.persistentDataPath, _episode, _stage); break;
 		default: pref_path = string.Empty; break;
 		}
 
@@ -879,7 +879,7 @@ public class Information : MonoBehaviour
 		{
 		case E_SNS.GUEST: pref_path = string.Format("{0}/save/guest/stage_{1}_{2}.txt", Application.persistentDataPath, _episode, _stage); break;
 		case E_SNS.FACEBOOK: pref_path = string.Format("{0}/save/facebook/stage_{1}_{2}.txt", Application.persistentDataPath, _episode, _stage); break;
-		case E_SNS.NONE: pref_path = string.Format("{0}/save/stage_{1}_{2}.txt", Application.persistentDataPath, _episode, _stage); break;
+		case E_SNS.KAKAO: pref_path = string.Format("{0}/save/stage_{1}_{2}.txt", Application.persistentDataPath, _episode, _stage); break;
 		default: pref_path = string.Empty; break;
 		}
 		
@@ -933,7 +933,7 @@ public class Information : MonoBehaviour
 		{
 		case E_SNS.GUEST: pref_path = string.Format("{0}/save/guest/stage_{1}_{2}.txt", Application.persistentDataPath, _episode, _stage); break;
 		case E_SNS.FACEBOOK: pref_path = string.Format("{0}/save/facebook/stage_{1}_{2}.txt", Application.persistentDataPath, _episode, _stage); break;
-		case E_SNS.NONE: pref_path = string.Format("{0}/save/stage_{1}_{2}.txt", Application.persistentDataPath, _episode, _stage); break;
+		case E_SNS.KAKAO: pref_path = string.Format("{0}/save/stage_{1}_{2}.txt", Application.persistentDataPath, _episode, _stage); break;
 		default: pref_path = string.Empty; break;
 		}
 		
@@ -1236,7 +1236,7 @@ public class Information : MonoBehaviour
 		// wins.
 		if (_item_name.Contains("guide_line"))
 		{
-			item_id = E_ITEM.GUIDE_LINE;
+			item_id = E_ITEM.GUIDE;
 		}
 		else if (_item_name.Contains("bomb"))
 		{
@@ -1386,7 +1386,7 @@ public class Information : MonoBehaviour
 
 		switch (_item_id)
 		{
-		case E_ITEM.GUIDE_LINE:
+		case E_ITEM.GUIDE:
 			Information.Instance.use_guide = true;
 			break;
 		case E_ITEM.SHIELD:
@@ -1414,8 +1414,8 @@ public class Information : MonoBehaviour
 	/** @brief 초기화 */
 	public void ResetData()
 	{
-		Information.Instance.SetConfigValue(E_MESSAGE.NOTIFICATION_LANGUAGE, MobileManager.Instance.get_locale_number());
-		Information.Instance.SetConfigValue(E_MESSAGE.CBOX_EFFECT, 1);
+		Information.Instance.SetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_LANGUAGE, MobileManager.Instance.get_locale_number());
+		Information.Instance.SetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_BLIND, 1);
 
 
 		Instance.cleared_episode = 1;
@@ -1427,7 +1427,7 @@ public class Information : MonoBehaviour
 	{
 		// A stored 0 means enabled, so a missing setting, which GetConfigValue reads as 0, leaves
 		// sound, BGM and push on.
-		if (Information.Instance.GetConfigValue(E_MESSAGE.NOTIFICATION_SOUND) == 0)
+		if (Information.Instance.GetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_SOUND) == 0)
 		{
 			SoundMgr.Instance.EnableSound(true);
 		}
@@ -1436,7 +1436,7 @@ public class Information : MonoBehaviour
 			SoundMgr.Instance.EnableSound(false);
 		}
 		
-		if (Information.Instance.GetConfigValue(E_MESSAGE.NOTIFICATION_BGM) == 0)
+		if (Information.Instance.GetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_BGM) == 0)
 		{
 			SoundMgr.Instance.EnableBGM(true);
 		}
@@ -1445,7 +1445,7 @@ public class Information : MonoBehaviour
 			SoundMgr.Instance.EnableBGM(false);
 		}
 		
-		if (Information.Instance.GetConfigValue(E_MESSAGE.NOTIFICATION_PUSH) == 0)
+		if (Information.Instance.GetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_GAME_ALARM) == 0)
 		{
 			MobileManager.Instance.app_alarm_enable();
 			MobileManager.Instance.app_alarm_update();
@@ -1482,14 +1482,14 @@ public class Information : MonoBehaviour
 			int _coin = 0;
 			
 			// These coin amounts are what the player receives, which can be more than the
-			// product's name: COIN_5000 gives 5500 and COIN_50000 gives 75000.
+			// product's name: COIN_005000 gives 5500 and COIN_050000 gives 75000.
 			switch (_type_id)
 			{
-			case E_STORE.COIN_1000: _coin = 1000; break;
-			case E_STORE.COIN_5000: _coin = 5500; break;
-			case E_STORE.COIN_10000: _coin = 12000; break;
-			case E_STORE.COIN_20000: _coin = 26000; break;
-			case E_STORE.COIN_50000: _coin = 75000; break;
+			case E_STORE.COIN_001000: _coin = 1000; break;
+			case E_STORE.COIN_005000: _coin = 5500; break;
+			case E_STORE.COIN_010000: _coin = 12000; break;
+			case E_STORE.COIN_020000: _coin = 26000; break;
+			case E_STORE.COIN_050000: _coin = 75000; break;
 			}
 			
 			_value = new DocStoreData();

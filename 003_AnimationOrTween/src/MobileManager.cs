@@ -50,7 +50,7 @@ public class MobileManager : MonoBehaviour {
 				} else {
 					AndroidJavaClass unity_class = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 					AndroidJavaObject unity_activity = unity_class.GetStatic<AndroidJavaObject>("currentActivity");
-					unity_activity.Call("app_quit", Util.GetString(E_MESSAGE.UI_135));
+					unity_activity.Call("app_quit", Util.GetString(E_MESSAGE.UI_GAME_RESULT_REWARDS));
 				}
 			}
 		}
@@ -141,7 +141,7 @@ public class MobileManager : MonoBehaviour {
 	}
 	
 	public void app_alarm_update() {
-		string message = Util.GetString(E_MESSAGE.UI_127);
+		string message = Util.GetString(E_MESSAGE.UI_ITEM_INFO_DESC_TELESCOPE);
 		// The value is the seconds until the reminder fires, reckoned against a cap of 7. The
 		// first step finishes at banana_update_time, and each further step adds 900 s. For
 		// example, with banana_value 3 and 600 s left: more = 3, so 600 + 2700 + 1 = 3301 s. If
@@ -220,7 +220,7 @@ public class MobileManager : MonoBehaviour {
 	/// </summary>
 	public void guest_login(string _nick_name) {
 		if (GUI_Intro_BG.Instance != null)
-			GUI_Intro_BG.Instance.desc.text = Util.GetString(E_MESSAGE.UI_30);
+			GUI_Intro_BG.Instance.desc.text = Util.GetString(E_MESSAGE.MSG_GUEST_LOGIN);
 		
 		DocUserData user = null;
 		// An existing local entry only has its nickname replaced. A new entry becomes the current
@@ -356,7 +356,7 @@ public class MobileManager : MonoBehaviour {
 		if (SceneIntro.Instance != null)
 			SceneIntro.Instance.locked = false;
 		if (GUI_Intro_BG.Instance != null)
-			GUI_Intro_BG.Instance.desc.text = Util.GetString(E_MESSAGE.UI_26);
+			GUI_Intro_BG.Instance.desc.text = Util.GetString(E_MESSAGE.MSG_KAKAO_LOGIN);
 		if (Application.platform == RuntimePlatform.Android) {
 			AndroidJavaClass unity_class = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject unity_activity = unity_class.GetStatic<AndroidJavaObject>("currentActivity");
@@ -379,7 +379,7 @@ public class MobileManager : MonoBehaviour {
 	}
 	
 	private void kakao_login_fail(string msg) {
-		Root.Instance.ShowMessageBox(E_MESSAGE.UI_14);
+		Root.Instance.ShowMessageBox(E_MESSAGE.ERR_KAKAO_LOGIN);
 		switch (Root.Instance.State) {
 		case ROOT_STATE.INTRO_PLAY:
 			SceneIntro.Instance.locked = false;
@@ -438,7 +438,7 @@ public class MobileManager : MonoBehaviour {
 			Root.Instance.SetState(ROOT_STATE.INTRO_LOAD, 0.5f);
 			break;
 		}
-		Root.Instance.ShowMessageBox(E_MESSAGE.UI_10);
+		Root.Instance.ShowMessageBox(E_MESSAGE.ERR_UNKNOWN);
 	}
 	
 	public void kakao_unregister() {
@@ -479,7 +479,7 @@ public class MobileManager : MonoBehaviour {
 		Information.Instance.map_action = MAP_ACTION.NONE;
 		Information.Instance.Clear();
 		Information.Instance.SaveLocalData();
-		Root.Instance.ShowMessageBox(E_MESSAGE.UI_10);
+		Root.Instance.ShowMessageBox(E_MESSAGE.ERR_UNKNOWN);
 		switch (Root.Instance.State) {
 		case ROOT_STATE.INTRO_PLAY:
 			SceneIntro.Instance.locked = false;
@@ -494,7 +494,7 @@ public class MobileManager : MonoBehaviour {
 	
 	public void kakao_user_info() {
 		if (GUI_Intro_BG.Instance != null)
-			GUI_Intro_BG.Instance.desc.text = Util.GetString(E_MESSAGE.UI_26);
+			GUI_Intro_BG.Instance.desc.text = Util.GetString(E_MESSAGE.MSG_KAKAO_LOGIN);
 		if (Application.platform == RuntimePlatform.Android) {
 			AndroidJavaClass unity_class = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject unity_activity = unity_class.GetStatic<AndroidJavaObject>("currentActivity");
@@ -526,7 +526,7 @@ public class MobileManager : MonoBehaviour {
 	private void kakao_user_info_fail(string json) {
 		switch (Root.Instance.State) {
 		case ROOT_STATE.INTRO_PLAY:
-			Root.Instance.ShowMessageBox(E_MESSAGE.UI_16);
+			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_KAKAO_USER_INFO);
 			SceneIntro.Instance.locked = false;
 			GUI_Intro_BG.Instance.desc.text = string.Empty;
 			break;
@@ -541,7 +541,7 @@ public class MobileManager : MonoBehaviour {
 	public void kakao_friend_info() {
 		switch (Root.Instance.State) {
 		case ROOT_STATE.INTRO_PLAY:
-			GUI_Intro_BG.Instance.desc.text = Util.GetString(E_MESSAGE.UI_26);
+			GUI_Intro_BG.Instance.desc.text = Util.GetString(E_MESSAGE.MSG_KAKAO_LOGIN);
 			break;
 		case ROOT_STATE.MAP_PLAY:
 			break;
@@ -622,7 +622,7 @@ public class MobileManager : MonoBehaviour {
 	/// </summary>
 	public void kakao_friend_info_end(string json) {
 		if (GUI_Intro_BG.Instance != null)
-			GUI_Intro_BG.Instance.desc.text = Util.GetString(E_MESSAGE.UI_27);
+			GUI_Intro_BG.Instance.desc.text = Util.GetString(E_MESSAGE.MSG_SERVER_LOGIN);
 		if (Information.Instance.save_info.rndkey == 0) {
 			// 신규 접속자 (시작화면)
 			string sns_id = Information.Instance.save_info.sns_id;
@@ -637,7 +637,7 @@ public class MobileManager : MonoBehaviour {
 			if (!Information.Instance.user_list_all.TryGetValue(Information.Instance.save_info.sns_id, out user)) {
 				switch (Root.Instance.State) {
 				case ROOT_STATE.INTRO_PLAY:
-					Root.Instance.ShowMessageBox(E_MESSAGE.UI_16);
+					Root.Instance.ShowMessageBox(E_MESSAGE.ERR_KAKAO_USER_INFO);
 					SceneIntro.Instance.locked = false;
 					GUI_Intro_BG.Instance.desc.text = string.Empty;
 					break;
@@ -652,10 +652,10 @@ public class MobileManager : MonoBehaviour {
 	}
 	
 	public void kakao_friend_info_fail(string json) {
-		Root.Instance.ShowMessageBox(E_MESSAGE.UI_17);
+		Root.Instance.ShowMessageBox(E_MESSAGE.ERR_KAKAO_FRIENDS);
 		switch (Root.Instance.State) {
 		case ROOT_STATE.INTRO_PLAY:
-			Root.Instance.ShowMessageBox(E_MESSAGE.UI_16);
+			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_KAKAO_USER_INFO);
 			SceneIntro.Instance.locked = false;
 			GUI_Intro_BG.Instance.desc.text = string.Empty;
 			break;
@@ -712,20 +712,20 @@ public class MobileManager : MonoBehaviour {
 		// A message that does not parse, or a status with no case of its own, shows the generic
 		// error.
 		if (jsonNode == null)
-			Root.Instance.ShowMessageBox(E_MESSAGE.UI_24);
+			Root.Instance.ShowMessageBox(E_MESSAGE.MSG_ALARM);
 		else {
 			switch (jsonNode["status"].AsInt) {
 			case -17:
-				Root.Instance.ShowMessageBox(E_MESSAGE.UI_23);
+				Root.Instance.ShowMessageBox(E_MESSAGE.ERR_SERVER_RECORDS_STAGE);
 				break;
 			case -31:
-				Root.Instance.ShowMessageBox(E_MESSAGE.UI_22);
+				Root.Instance.ShowMessageBox(E_MESSAGE.ERR_SERVER_RECORDS_MINE);
 				break;
 			case -32:
-				Root.Instance.ShowMessageBox(E_MESSAGE.UI_21);
+				Root.Instance.ShowMessageBox(E_MESSAGE.ERR_SERVER_MANAGEMENT);
 				break;
 			default:
-				Root.Instance.ShowMessageBox(E_MESSAGE.UI_24);
+				Root.Instance.ShowMessageBox(E_MESSAGE.MSG_ALARM);
 				break;
 			}
 		}
@@ -770,7 +770,7 @@ public class MobileManager : MonoBehaviour {
 				// fourth argument is empty.
 				WebManager.Instance.Request_Purchase_InAppStoreItem(productId, receipt, signature, string.Empty, 0);
 			}
-			else Root.Instance.ShowMessageBox(E_MESSAGE.UI_10);
+			else Root.Instance.ShowMessageBox(E_MESSAGE.ERR_UNKNOWN);
 			break;
 		case RuntimePlatform.IPhonePlayer:
 			string[] split2 = _msg.Split("|"[0]);
@@ -783,7 +783,7 @@ public class MobileManager : MonoBehaviour {
 				string base64receipt = Util.Base64Encode(split2[2]);
 				WebManager.Instance.Request_Purchase_InAppStoreItem(productId, base64receipt, productId, receipt, 1);
 			}
-			else Root.Instance.ShowMessageBox(E_MESSAGE.UI_10);
+			else Root.Instance.ShowMessageBox(E_MESSAGE.ERR_UNKNOWN);
 			break;
 		}
 	}
@@ -810,7 +810,7 @@ public class MobileManager : MonoBehaviour {
 				string originalReceipt = split[2];
 				WebManager.Instance.Request_Purchase_InAppStoreItem(storeProductId, Util.Base64Encode(originalReceipt), storeProductId, receipt, 1);
 			}
-			else Root.Instance.ShowMessageBox(E_MESSAGE.UI_10);
+			else Root.Instance.ShowMessageBox(E_MESSAGE.ERR_UNKNOWN);
 			break;
 		}
 	}
@@ -819,7 +819,7 @@ public class MobileManager : MonoBehaviour {
 		// Any cancel or failure path must hide the overlay, or every later purchase call is
 		// blocked by the guard in purchase.
 		GUI_Common_Web_Loading.Instance.Hide();
-		Root.Instance.ShowMessageBox(E_MESSAGE.UI_94);
+		Root.Instance.ShowMessageBox(E_MESSAGE.UI_GAME_CONTINUE);
 	}
 	
 	/// <summary>

@@ -12,25 +12,25 @@ public class Object_Animal : MonoBehaviour {
 		// Unlisted cell types start no new animation but still fly.
 		switch( _color )
 		{
-		case Raldevex.E_CELL.MINI_BIRD:
+		case Raldevex.E_CELL.RED_ANIMAL:
 			anim.Play( "Bird" );
 			break;
-		case Raldevex.E_CELL.MINI_BEAR:
+		case Raldevex.E_CELL.YELLOW_ANIMAL:
 			anim.Play( "Bear" );
 			break;
-		case Raldevex.E_CELL.MINI_ELEPHANT:
+		case Raldevex.E_CELL.BLUE_ANIMAL:
 			anim.Play( "Elephant" );
 			break;
-		case Raldevex.E_CELL.MINI_MONKEY:
+		case Raldevex.E_CELL.BROWN_ANIMAL:
 			anim.Play( "Monkey" );
 			break;
-		case Raldevex.E_CELL.MINI_CROCODILE:
+		case Raldevex.E_CELL.GREEN_ANIMAL:
 			anim.Play( "Crocodile" );
 			break;
-		case Raldevex.E_CELL.MINI_SQUIRREL:
+		case Raldevex.E_CELL.PURPLE_ANIMAL:
 			anim.Play( "Squirrel" );
 			break;
-		case Raldevex.E_CELL.MINI_PIG:
+		case Raldevex.E_CELL.PINK_ANIMAL:
 			anim.Play( "Pig" );
 			break;
 		default:

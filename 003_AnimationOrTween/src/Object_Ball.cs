@@ -114,14 +114,14 @@ public class Object_Ball : MonoBehaviour
 
 		switch( _color )
 		{
-		case E_CELL.BUBBLE_UP:
-		case E_CELL.BUBBLE_LEFT:
-		case E_CELL.BUBBLE_CROSS_SOUTH_WEST:
-		case E_CELL.BUBBLE_CROSS_NORTH_WEST:
-		case E_CELL.BUBBLE_RIGHT:
-		case E_CELL.BUBBLE_CROSS_SOUTH_EAST:
-		case E_CELL.BUBBLE_CROSS_NORTH_EAST:
-		case E_CELL.BUBBLE_HOLE:
+		case E_CELL.ARROW_DOWN:
+		case E_CELL.ARROW_LEFT:
+		case E_CELL.ARROW_LEFT_DOWN:
+		case E_CELL.ARROW_LEFT_UP:
+		case E_CELL.ARROW_RIGHT:
+		case E_CELL.ARROW_RIGHT_DOWN:
+		case E_CELL.ARROW_RIGHT_UP:
+		case E_CELL.STAR:
 		case E_CELL.EMPTY:
 			number.enabled = false;
 			if( col % 2 == 0 )
@@ -133,8 +133,8 @@ public class Object_Ball : MonoBehaviour
 				sprite.animation.Play( "anim_object_ball_empty_2" );
 			}
 			break;
-		case E_CELL.BUBBLE_FIRE:
-		case E_CELL.BUBBLE_JAM:
+		case E_CELL.FIRE:
+		case E_CELL.JAM:
 			number.enabled = true;
 			remain_count = 5;
 			number.text = remain_count.ToString();
@@ -218,13 +218,13 @@ public class Object_Ball : MonoBehaviour
 
 					switch( color )
 					{
-					case E_CELL.BUBBLE_FIRE: 
+					case E_CELL.FIRE: 
 						Object_Ball_List.Instance.PushMessage( MSG.GENERATE_FIRE, key );
 						// A fire bubble turns into a meteo bubble in place once its count runs
 						// out; Init sets remain_count back to 0, so it does not count again.
-						Init( row, col, E_CELL.BUBBLE_METEO );
+						Init( row, col, E_CELL.BURN );
 						return 1f;
-					case E_CELL.BUBBLE_JAM:
+					case E_CELL.JAM:
 						Object_Ball_List.Instance.PushMessage( MSG.GENERATE_JAM, key );
 						return 1f;
 					default:
@@ -283,7 +283,7 @@ public class Object_Ball : MonoBehaviour
 			return 0f;
 		}
 
-		if( color == E_CELL.BLOCK )
+		if( color == E_CELL.STEEL )
 		{
 			return 0f;
 		}
@@ -369,7 +369,7 @@ public class Object_Ball : MonoBehaviour
 
 		switch( info.bundle_group )
 		{
-		case E_GROUP.MISSION_DROP:
+		case E_GROUP.DROP:
 			if( _is_drop )
 			{
 				if( info.boss_enable )
@@ -382,7 +382,7 @@ public class Object_Ball : MonoBehaviour
 				}
 			}
 			break;
-		case E_GROUP.MISSION_COLLECT:
+		case E_GROUP.RESCUE:
 			for( int i = 0; i < Information.Instance.game_collect_color.Length; i++ )
 			{
 				if( Information.Instance.game_collect_color[i] == color )
@@ -392,7 +392,7 @@ public class Object_Ball : MonoBehaviour
 				}
 			}
 			break;
-		case E_GROUP.MISSION_BIRD:
+		case E_GROUP.SCORE:
 			break;
 		default:
 			break;
@@ -425,16 +425,16 @@ public class Object_Ball : MonoBehaviour
 		{
 			switch( color )
 			{
-			case E_CELL.BUBBLE_BOMB:
+			case E_CELL.BOMB:
 				SoundMgr.PlaySound( SOUND.BGS_ITEM, "ball_bomb" );
 				break;
-			case E_CELL.BUBBLE_STAR:
+			case E_CELL.RAINBOW:
 				SoundMgr.PlaySound( SOUND.BGS_ITEM, "ball_explode_star" );
 				break;
-			case E_CELL.BUBBLE_HOLE:
+			case E_CELL.STAR:
 				SoundMgr.PlaySound( SOUND.BGS_ITEM, "ball_explode_star" );
 				break;
-			case E_CELL.BUBBLE_UP:
+			case E_CELL.ARROW_DOWN:
 				SoundMgr.PlaySound( SOUND.BGS_2, "ball_explode_arrow" );
 
 				// The upward sweep starts at this ball's own row, but this ball is no longer
@@ -451,17 +451,17 @@ public class Object_Ball : MonoBehaviour
 
 						switch( obj.color )
 						{
-						case E_CELL.BLOCK:
+						case E_CELL.STEEL:
 							break;
-						case E_CELL.WOOD_1:
+						case E_CELL.WOOD:
 							_OnColorChange();
 							SceneGame.Instance.CreateEffect( obj.color, obj.pos );
 							obj.Init( obj.row, obj.col, E_CELL.WOOD_2 );
 							break;
-						case E_CELL.WATER_1:
+						case E_CELL.STONE:
 							_OnColorChange();
 							SceneGame.Instance.CreateEffect( obj.color, obj.pos );
-							obj.Init( obj.row, obj.col, E_CELL.WATER_2 );
+							obj.Init( obj.row, obj.col, E_CELL.STONE_2 );
 							break;
 						default:
 							exp_delay = Mathf.Max( exp_delay, obj.Explode( false, false ) );
@@ -470,7 +470,7 @@ public class Object_Ball : MonoBehaviour
 					}
 				}
 				break;
-			case E_CELL.BUBBLE_LEFT:
+			case E_CELL.ARROW_LEFT:
 				SoundMgr.PlaySound( SOUND.BGS_2, "ball_explode_arrow" );
 
 				for( int c = 0; c <= col; c++ )
@@ -485,17 +485,17 @@ public class Object_Ball : MonoBehaviour
 
 						switch( obj.color )
 						{
-						case E_CELL.BLOCK:
+						case E_CELL.STEEL:
 							break;
-						case E_CELL.WOOD_1:
+						case E_CELL.WOOD:
 							_OnColorChange();
 							SceneGame.Instance.CreateEffect( obj.color, obj.pos );
 							obj.Init( obj.row, obj.col, E_CELL.WOOD_2 );
 							break;
-						case E_CELL.WATER_1:
+						case E_CELL.STONE:
 							_OnColorChange();
 							SceneGame.Instance.CreateEffect( obj.color, obj.pos, obj.is_shield );
-							obj.Init( obj.row, obj.col, E_CELL.WATER_2 );
+							obj.Init( obj.row, obj.col, E_CELL.STONE_2 );
 							break;
 						default:
 							exp_delay = Mathf.Max( exp_delay, obj.Explode( false, false ) );
@@ -504,7 +504,7 @@ public class Object_Ball : MonoBehaviour
 					}
 				}
 				break;
-			case E_CELL.BUBBLE_RIGHT: 
+			case E_CELL.ARROW_RIGHT: 
 				SoundMgr.PlaySound( SOUND.BGS_2, "ball_explode_arrow" );
 
 				// The board is assumed to be 10 columns wide, 0 to 9.
@@ -520,17 +520,17 @@ public class Object_Ball : MonoBehaviour
 
 						switch( obj.color )
 						{
-						case E_CELL.BLOCK:
+						case E_CELL.STEEL:
 							break;
-						case E_CELL.WOOD_1:
+						case E_CELL.WOOD:
 							_OnColorChange();
 							SceneGame.Instance.CreateEffect( obj.color, obj.pos );
 							obj.Init( obj.row, obj.col, E_CELL.WOOD_2 );
 							break;
-						case E_CELL.WATER_1:
+						case E_CELL.STONE:
 							_OnColorChange();
 							SceneGame.Instance.CreateEffect( obj.color, obj.pos );
-							obj.Init( obj.row, obj.col, E_CELL.WATER_2 );
+							obj.Init( obj.row, obj.col, E_CELL.STONE_2 );
 							break;
 						default:
 							exp_delay = Mathf.Max( exp_delay, obj.Explode( false, false ) );
@@ -539,7 +539,7 @@ public class Object_Ball : MonoBehaviour
 					}
 				}
 				break;
-			case E_CELL.BUBBLE_CROSS_SOUTH_WEST: 
+			case E_CELL.ARROW_LEFT_DOWN: 
 				SoundMgr.PlaySound( SOUND.BGS_2, "ball_explode_arrow" );
 
 				{
@@ -573,17 +573,17 @@ public class Object_Ball : MonoBehaviour
 
 							switch( obj.color )
 							{
-							case E_CELL.BLOCK:
+							case E_CELL.STEEL:
 								break;
-							case E_CELL.WOOD_1:
+							case E_CELL.WOOD:
 								_OnColorChange();
 								SceneGame.Instance.CreateEffect( obj.color, obj.pos );
 								obj.Init( obj.row, obj.col, E_CELL.WOOD_2 );
 								break;
-							case E_CELL.WATER_1:
+							case E_CELL.STONE:
 								_OnColorChange();
 								SceneGame.Instance.CreateEffect( obj.color, obj.pos );
-								obj.Init( obj.row, obj.col, E_CELL.WATER_2 );
+								obj.Init( obj.row, obj.col, E_CELL.STONE_2 );
 								break;
 							default:
 								exp_delay = Mathf.Max( exp_delay, obj.Explode( false, false ) );
@@ -593,7 +593,7 @@ public class Object_Ball : MonoBehaviour
 					}
 				}
 				break;
-			case E_CELL.BUBBLE_CROSS_SOUTH_EAST: 
+			case E_CELL.ARROW_RIGHT_DOWN: 
 				SoundMgr.PlaySound( SOUND.BGS_2, "ball_explode_arrow" );
 
 				{
@@ -623,17 +623,17 @@ public class Object_Ball : MonoBehaviour
 
 							switch( obj.color )
 							{
-							case E_CELL.BLOCK:
+							case E_CELL.STEEL:
 								break;
-							case E_CELL.WOOD_1:
+							case E_CELL.WOOD:
 								_OnColorChange();
 								SceneGame.Instance.CreateEffect( obj.color, obj.pos );
 								obj.Init( obj.row, obj.col, E_CELL.WOOD_2 );
 								break;
-							case E_CELL.WATER_1:
+							case E_CELL.STONE:
 								_OnColorChange();
 								SceneGame.Instance.CreateEffect( obj.color, obj.pos );
-								obj.Init( obj.row, obj.col, E_CELL.WATER_2 );
+								obj.Init( obj.row, obj.col, E_CELL.STONE_2 );
 								break;
 							default:
 								exp_delay = Mathf.Max( exp_delay, obj.Explode( false, false ) );
@@ -643,7 +643,7 @@ public class Object_Ball : MonoBehaviour
 					}
 				}
 				break;
-			case E_CELL.BUBBLE_CROSS_NORTH_WEST:
+			case E_CELL.ARROW_LEFT_UP:
 				SoundMgr.PlaySound( SOUND.BGS_2, "ball_explode_arrow" );
 
 				{
@@ -673,17 +673,17 @@ public class Object_Ball : MonoBehaviour
 
 							switch( obj.color )
 							{
-							case E_CELL.BLOCK:
+							case E_CELL.STEEL:
 								break;
-							case E_CELL.WOOD_1:
+							case E_CELL.WOOD:
 								_OnColorChange();
 								SceneGame.Instance.CreateEffect( obj.color, obj.pos );
 								obj.Init( obj.row, obj.col, E_CELL.WOOD_2 );
 								break;
-							case E_CELL.WATER_1:
+							case E_CELL.STONE:
 								_OnColorChange();
 								SceneGame.Instance.CreateEffect( obj.color, obj.pos );
-								obj.Init( obj.row, obj.col, E_CELL.WATER_2 );
+								obj.Init( obj.row, obj.col, E_CELL.STONE_2 );
 								break;
 							default:
 								exp_delay = Mathf.Max( exp_delay, obj.Explode( false, false ) );
@@ -693,7 +693,7 @@ public class Object_Ball : MonoBehaviour
 					}
 				}
 				break;
-			case E_CELL.BUBBLE_CROSS_NORTH_EAST: 
+			case E_CELL.ARROW_RIGHT_UP: 
 				SoundMgr.PlaySound( SOUND.BGS_2, "ball_explode_arrow" );
 
 				{
@@ -723,17 +723,17 @@ public class Object_Ball : MonoBehaviour
 
 							switch( obj.color )
 							{
-							case E_CELL.BLOCK:
+							case E_CELL.STEEL:
 								break;
-							case E_CELL.WOOD_1:
+							case E_CELL.WOOD:
 								_OnColorChange();
 								SceneGame.Instance.CreateEffect( obj.color, obj.pos );
 								obj.Init( obj.row, obj.col, E_CELL.WOOD_2 );
 								break;
-							case E_CELL.WATER_1:
+							case E_CELL.STONE:
 								_OnColorChange();
 								SceneGame.Instance.CreateEffect( obj.color, obj.pos );
-								obj.Init( obj.row, obj.col, E_CELL.WATER_2 );
+								obj.Init( obj.row, obj.col, E_CELL.STONE_2 );
 								break;
 							default:
 								exp_delay = Mathf.Max( exp_delay, obj.Explode( false, false ) );
@@ -743,7 +743,7 @@ public class Object_Ball : MonoBehaviour
 					}
 				}
 				break;
-			case E_CELL.BUBBLE_LINE: 
+			case E_CELL.LIGHTNING: 
 				SoundMgr.PlaySound( SOUND.BGS_2, "ball_explode_lit" );
 
 				for( int c = 0; c < 10; c ++ )
@@ -757,7 +757,7 @@ public class Object_Ball : MonoBehaviour
 							continue;
 						}
 
-						if( obj.color == E_CELL.BLOCK )
+						if( obj.color == E_CELL.STEEL )
 						{
 							continue;
 						}
@@ -814,7 +814,7 @@ public class Object_Ball : MonoBehaviour
 						if( item == null ) { break; }
 						switch( item.color )
 						{
-						case E_CELL.EMPTY_ICE:
+						case E_CELL.ICE_1:
 							SoundMgr.PlaySound( SOUND.BGS_ADJANCY, "ball_explode_ice" );
 							SceneGame.Instance.CreateEffect( item.color, item.pos, item.is_shield );
 							item._OnColorChange();
@@ -838,7 +838,7 @@ public class Object_Ball : MonoBehaviour
 
 		switch( info.bundle_group )
 		{
-		case E_GROUP.MISSION_DROP:
+		case E_GROUP.DROP:
 			if( _is_drop )
 			{
 				if( info.boss_enable )
@@ -853,7 +853,7 @@ public class Object_Ball : MonoBehaviour
 				}
 			}
 			break;
-		case E_GROUP.MISSION_TWINS:
+		case E_GROUP.COLLECT:
 			if( ! _is_drop )
 			{
 				if( ( Util.IsSameColor( color, Object_Ball_List.Instance.game.info.collect_type_1 ) )
@@ -902,8 +902,8 @@ public class Object_Ball : MonoBehaviour
 			{
 				m_exploding_wait_time = Mathf.Max( m_exploding_wait_time, Util.GetBubbleExplodingTime( color ) );
 
-				E_CELL explode_max_color = E_CELL.NONE;
-				E_CELL hanging_max_color = E_CELL.NONE;
+				E_CELL explode_max_color = E_CELL.DELETED;
+				E_CELL hanging_max_color = E_CELL.DELETED;
 
 				Dictionary<int, Object_Ball> explode_list;
 				Dictionary<int, Object_Ball> hanging_list;
@@ -913,14 +913,14 @@ public class Object_Ball : MonoBehaviour
 
 				// A ball already flagged to explode skips match checking, so explode_list and
 				// hanging_list are only read inside this block; the combo test below still reads
-				// explode_max_color, which stays NONE.
+				// explode_max_color, which stays DELETED.
 				if( ! m_will_explode )
 				{
 					explode_max_color = Object_Ball_List.Instance.CheckExplosion( row, col, out explode_list, out hanging_list );
 
 					foreach( var item in explode_list.Values )
 					{
-						if( color == E_CELL.BUBBLE_BOMB )
+						if( color == E_CELL.BOMB )
 						{
 							m_exploding_wait_time = Mathf.Max( m_exploding_wait_time, item.Explode( false, false ) );
 						}
@@ -943,10 +943,10 @@ public class Object_Ball : MonoBehaviour
 
 						switch( color )
 						{
-						case E_CELL.WATER_2:
-						case E_CELL.WATER_1:
-						case E_CELL.BUBBLE_BOMB:
-						case E_CELL.EMPTY_ICE:
+						case E_CELL.STONE_2:
+						case E_CELL.STONE:
+						case E_CELL.BOMB:
+						case E_CELL.ICE_1:
 							break;
 						default:
 							item._OnAdjancyExploded( color );
@@ -955,9 +955,9 @@ public class Object_Ball : MonoBehaviour
 
 						switch( item.color )
 						{
-						case E_CELL.WATER_2:
-						case E_CELL.WATER_1:
-						case E_CELL.EMPTY_ICE:
+						case E_CELL.STONE_2:
+						case E_CELL.STONE:
+						case E_CELL.ICE_1:
 							// This takes the priority of explode_max_color against the item, not
 							// the running hanging_max_color, so with several neighbours only the
 							// last one visited decides the value.
@@ -1003,8 +1003,8 @@ public class Object_Ball : MonoBehaviour
 
 				switch( hanging_max_color )
 				{
-				case E_CELL.WATER_2:
-				case E_CELL.WATER_1:
+				case E_CELL.STONE_2:
+				case E_CELL.STONE:
 					SoundMgr.PlaySound( SOUND.BGS_ADJANCY, "ball_explode_wood" );
 					break;
 				default:
@@ -1013,31 +1013,31 @@ public class Object_Ball : MonoBehaviour
 
 				switch( explode_max_color )
 				{
-				case E_CELL.NONE: 
+				case E_CELL.DELETED: 
 					break;
-				case E_CELL.BUBBLE_PLUS_1:
-				case E_CELL.BUBBLE_PLUS_2:
-				case E_CELL.BUBBLE_PLUS_3:
-				case E_CELL.BUBBLE_PLUS_4:
-				case E_CELL.BUBBLE_PLUS_5:
-				case E_CELL.BUBBLE_PLUS_6:
-				case E_CELL.BUBBLE_PLUS_7:
+				case E_CELL.RED_PLUS:
+				case E_CELL.YELLOW_PLUS:
+				case E_CELL.BLUE_PLUS:
+				case E_CELL.BROWN_PLUS:
+				case E_CELL.GREEN_PLUS:
+				case E_CELL.PURPLE_PLUS:
+				case E_CELL.PINK_PLUS:
 					SoundMgr.PlaySound( SOUND.BGS_1, "ball_explode_plus" );
 					break;
-				case E_CELL.BUBBLE_MINUS_1:
-				case E_CELL.BUBBLE_MINUS_2:
-				case E_CELL.BUBBLE_MINUS_3:
-				case E_CELL.BUBBLE_MINUS_4:
-				case E_CELL.BUBBLE_MINUS_5:
-				case E_CELL.BUBBLE_MINUS_6:
-				case E_CELL.BUBBLE_MINUS_7:
+				case E_CELL.RED_MINUS:
+				case E_CELL.YELLOW_MINUS:
+				case E_CELL.BLUE_MINUS:
+				case E_CELL.BROWN_MINUS:
+				case E_CELL.GREEN_MINUS:
+				case E_CELL.PURPLE_MINUS:
+				case E_CELL.PINK_MINUS:
 					SoundMgr.PlaySound( SOUND.BGS_1, "ball_explode_minus" );
 					break;
 				case E_CELL.THORN:
 					SoundMgr.PlaySound( SOUND.BGS_1, "ball_thorn" );
 					break;
-				case E_CELL.WATER_2:
-				case E_CELL.WATER_1:
+				case E_CELL.STONE_2:
+				case E_CELL.STONE:
 					SoundMgr.PlaySound( SOUND.BGS_ADJANCY, "ball_explode_wood" );
 					break;
 				default:
@@ -1063,7 +1063,7 @@ public class Object_Ball : MonoBehaviour
 			{
 				m_exploding_wait_time = Util.GetBubbleExplodingTime( color );
 
-                E_CELL first = E_CELL.NONE;
+                E_CELL first = E_CELL.DELETED;
 
 				Object_Ball[] items = new Object_Ball[7];
 				Object_Ball_List.Instance.GetAdjancy( this, items );
@@ -1084,12 +1084,12 @@ public class Object_Ball : MonoBehaviour
 
 						switch( item.color )
 						{
-						case E_CELL.GATE_SKELETON:
+						case E_CELL.SKELETON:
 							// Switching to READY here runs the whole ATTACHING-to-READY resolution
 							// above before the trap ends the game; the return then skips the item
 							// loops below.
 							SetState( STATE.READY );
-							first = E_CELL.GATE_SKELETON;
+							first = E_CELL.SKELETON;
 
 							{
 								Transform t = (Transform)Instantiate( SceneGame.Instance.prefab_Object_Skelecton );
@@ -1120,11 +1120,11 @@ public class Object_Ball : MonoBehaviour
 
 					switch( item.color )
 					{
-                    case E_CELL.BUBBLE_UP:
+                    case E_CELL.ARROW_DOWN:
                         first = item.color;
                         m_exploding_wait_time = Mathf.Max( m_exploding_wait_time, item.Explode() );
                         break;
-                    case E_CELL.BUBBLE_LEFT:
+                    case E_CELL.ARROW_LEFT:
 						first = item.color;
 
                         // For an arrow neighbour the attached ball pops too only when it sits in
@@ -1138,7 +1138,7 @@ public class Object_Ball : MonoBehaviour
 
                         m_exploding_wait_time = Mathf.Max( m_exploding_wait_time, item.Explode() );
                         break;
-                    case E_CELL.BUBBLE_RIGHT:
+                    case E_CELL.ARROW_RIGHT:
 						first = item.color;
 
                         if( row == item.row
@@ -1149,7 +1149,7 @@ public class Object_Ball : MonoBehaviour
 
                         m_exploding_wait_time = Mathf.Max( m_exploding_wait_time, item.Explode() );
                         break;
-                    case E_CELL.BUBBLE_CROSS_SOUTH_WEST: // <
+                    case E_CELL.ARROW_LEFT_DOWN: // <
 						first = item.color;
 
                         if( Util.IsCrossLeftDown( row, col, item.row, item.col ) )
@@ -1159,7 +1159,7 @@ public class Object_Ball : MonoBehaviour
 
                         m_exploding_wait_time = Mathf.Max( m_exploding_wait_time, item.Explode() );
                         break;
-                    case E_CELL.BUBBLE_CROSS_SOUTH_EAST: // >
+                    case E_CELL.ARROW_RIGHT_DOWN: // >
 						first = item.color;
 
                         if( Util.IsCrossRightDown( row, col, item.row, item.col ) )
@@ -1169,7 +1169,7 @@ public class Object_Ball : MonoBehaviour
 
                         m_exploding_wait_time = Mathf.Max( m_exploding_wait_time, item.Explode() );
                         break;
-                    case E_CELL.BUBBLE_CROSS_NORTH_WEST: // <
+                    case E_CELL.ARROW_LEFT_UP: // <
 						first = item.color;
 
                         if( Util.IsCrossLeftUp( row, col, item.row, item.col ) )
@@ -1179,7 +1179,7 @@ public class Object_Ball : MonoBehaviour
 
 						m_exploding_wait_time = Mathf.Max( m_exploding_wait_time, item.Explode() );
                         break;
-                    case E_CELL.BUBBLE_CROSS_NORTH_EAST: // >
+                    case E_CELL.ARROW_RIGHT_UP: // >
 						first = item.color;
 
                         if( Util.IsCrossRightUp( row, col, item.row, item.col ) )
@@ -1189,7 +1189,7 @@ public class Object_Ball : MonoBehaviour
 
 						m_exploding_wait_time = Mathf.Max( m_exploding_wait_time, item.Explode() );
                         break;
-                    case E_CELL.BUBBLE_LINE:
+                    case E_CELL.LIGHTNING:
 						first = item.color;
 
                         if( row == item.row )
@@ -1199,7 +1199,7 @@ public class Object_Ball : MonoBehaviour
 
 						m_exploding_wait_time = Mathf.Max( m_exploding_wait_time, item.Explode() );
 						break;
-					case E_CELL.BUBBLE_HOLE:
+					case E_CELL.STAR:
 						Stack<Object_Ball> nearby = new Stack<Object_Ball>();
 
 						// A hole pulls in every hanging ball of the shot colour that lies inside
@@ -1312,8 +1312,8 @@ public class Object_Ball : MonoBehaviour
 
 			// drop_count is shared by every ball: it rises when a ball enters DROP and falls when
 			// it enters DROP_EXPLODING, so the ending check runs only once the last falling ball
-			// in a bird mission has burst.
-			if (drop_count == 0 && Object_Ball_List.Instance.game.info.bundle_group == E_GROUP.MISSION_BIRD)
+			// in a score mission has burst.
+			if (drop_count == 0 && Object_Ball_List.Instance.game.info.bundle_group == E_GROUP.SCORE)
 			{
 				GAME_RESULT result = Object_Ball_List.Instance.CheckEnding();
 
@@ -1330,8 +1330,8 @@ public class Object_Ball : MonoBehaviour
 					{
 						switch (Object_Ball_List.Instance.game.info.bundle_group)
 						{
-						case E_GROUP.FIXED_COUNT:
-						case E_GROUP.MISSION_COLLECT:
+						case E_GROUP.ALL_CLEAR:
+						case E_GROUP.RESCUE:
 							SceneGame.Instance.End_Success();
 							break;
 						default:
@@ -1491,22 +1491,22 @@ public class Object_Ball : MonoBehaviour
 
 	#region adjancy.
 	/// <summary>
-	/// Wood adjacency reaction: WATER_1 changes to WATER_2 while still hanging, and WATER_2 pops.
+	/// Stone adjacency reaction: STONE changes to STONE_2 while still hanging, and STONE_2 pops.
 	/// </summary>
 	public void _OnAdjancyExploded( E_CELL _color )
 	{
 		switch( color )
 		{
-		case E_CELL.WATER_2:
+		case E_CELL.STONE_2:
 			SceneGame.Instance.CreateEffect( color, pos, is_shield );
 			Explode();
 			break;
-		case E_CELL.WATER_1:
+		case E_CELL.STONE:
 			_OnColorChange();
 			SceneGame.Instance.CreateEffect( color, pos, is_shield );
 			if( is_hanging )
 			{
-				Init( row, col, E_CELL.WATER_2 );
+				Init( row, col, E_CELL.STONE_2 );
 			}
 			break;
 		}

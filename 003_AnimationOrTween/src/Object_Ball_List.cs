@@ -109,22 +109,22 @@ public class Object_Ball_List : MonoBehaviour
 
 		Information.Instance.bonus_item.Clear();
 		switch(game.info.tutorial) {
-		case E_TUTORIAL.none: break;
-		case E_TUTORIAL.complete: break;
-		case E_TUTORIAL.visible:
-			Information.Instance.bonus_item.Add(E_ITEM.shield, 3);
+		case E_TUTORIAL.NONE: break;
+		case E_TUTORIAL.SHOOTING: break;
+		case E_TUTORIAL.ITEM_SHIELD:
+			Information.Instance.bonus_item.Add(E_ITEM.SHIELD, 3);
 			break;
-		case E_TUTORIAL.shield:
-			Information.Instance.bonus_item.Add(E_ITEM.eraser, 1);
+		case E_TUTORIAL.ITEM_GUIDE:
+			Information.Instance.bonus_item.Add(E_ITEM.GUIDE, 1);
 			break;
-		case E_TUTORIAL.telescope:
-			Information.Instance.bonus_item.Add(E_ITEM.rainbow, 2);
+		case E_TUTORIAL.ITEM_RAINBOW:
+			Information.Instance.bonus_item.Add(E_ITEM.RAINBOW, 2);
 			break;
-		case E_TUTORIAL.rainbow:
-			Information.Instance.bonus_item.Add(E_ITEM.bomb, 1);
+		case E_TUTORIAL.ITEM_BOMB:
+			Information.Instance.bonus_item.Add(E_ITEM.BOMB, 1);
 			break;
-		case E_TUTORIAL.bomb:
-			Information.Instance.bonus_item.Add(E_ITEM.telescope, 1);
+		case E_TUTORIAL.ITEM_TELESCOPE:
+			Information.Instance.bonus_item.Add(E_ITEM.TELESCOPE, 1);
 			break;
 		}
 
@@ -217,7 +217,7 @@ public class Object_Ball_List : MonoBehaviour
 
 		// 미션.
 		switch(game.info.bundle_group) {
-		case E_GROUP.Collect: {	
+		case E_GROUP.COLLECT: {	
 			Raldevex.E_CELL[] types = { game.info.collect_type_1, game.info.collect_type_2 };
 			int[] counts = { game.info.collect_count_1, game.info.collect_count_2 };
 
@@ -240,20 +240,20 @@ public class Object_Ball_List : MonoBehaviour
 			}
 		} break;
 
-		case E_GROUP.Clear: {
+		case E_GROUP.DROP: {
 			Information.Instance.game_collect_remain[0] = game.info.collect_count_1;
 			Information.Instance.game_collect_remain[1] = 0;
 		} break;
 
-		case E_GROUP.Rescue: {
+		case E_GROUP.RESCUE: {
 			Raldevex.E_CELL[] rescue_types = {
-				E_CELL.Animal_Fish, 
-				E_CELL.Animal_Egg, 
-				E_CELL.Animal_Peanut, 
-				E_CELL.Animal_Avocado, 
-				E_CELL.Animal_Carrot, 
-				E_CELL.Animal_Banana,
-				E_CELL.Animal_Chestnut,
+				E_CELL.RED_ANIMAL, 
+				E_CELL.YELLOW_ANIMAL, 
+				E_CELL.GREEN_ANIMAL, 
+				E_CELL.BLUE_ANIMAL, 
+				E_CELL.BROWN_ANIMAL, 
+				E_CELL.PINK_ANIMAL,
+				E_CELL.PURPLE_ANIMAL,
 			};
 
 			for(int i = 0; i < Information.Instance.game_collect_color.Length; i++) {
@@ -287,17 +287,17 @@ public class Object_Ball_List : MonoBehaviour
 		else {
 			Object_Halmang.Instance.Hide();
 			switch(game.info.bundle_group) {
-			case E_GROUP.Normal: GUI_Game_Mission_Clear.Instance.Show(); break;
-			case E_GROUP.Collect: 
+			case E_GROUP.ALL_CLEAR: GUI_Game_Mission_Clear.Instance.Show(); break;
+			case E_GROUP.COLLECT: 
 				GUI_Game_Mission_Collect.Instance.remain_color[0] = Information.Instance.game_collect_color[0]; 
 				GUI_Game_Mission_Collect.Instance.remain_color[1] = Information.Instance.game_collect_color[1]; 
 				GUI_Game_Mission_Collect.Instance.remain_count[0] = Information.Instance.game_collect_remain[0]; 
 				GUI_Game_Mission_Collect.Instance.remain_count[1] = Information.Instance.game_collect_remain[1]; 
 				GUI_Game_Mission_Collect.Instance.Show();
 				break;
-			case E_GROUP.Rescue: GUI_Game_Mission_Rescue.Instance.Show(); break;
-			case E_GROUP.Clear:
-			case E_GROUP.Score: GUI_Game_Mission_Score.Instance.Show(); break;
+			case E_GROUP.RESCUE: GUI_Game_Mission_Rescue.Instance.Show(); break;
+			case E_GROUP.DROP:
+			case E_GROUP.SCORE: GUI_Game_Mission_Score.Instance.Show(); break;
 			}
 		}
 	}
@@ -339,10 +339,10 @@ public class Object_Ball_List : MonoBehaviour
 						continue;
 					}
 					switch(ball.color) {
-					case E_CELL.Jam:
-					case E_CELL.Venom:
-					case E_CELL.Fire:
-					case E_CELL.Key:
+					case E_CELL.JAM:
+					case E_CELL.THORN:
+					case E_CELL.FIRE:
+					case E_CELL.SKELETON:
 						use_shield = true;
 						break;
 
@@ -370,7 +370,7 @@ public class Object_Ball_List : MonoBehaviour
 			}
 
 			if(Information.Instance.use_telescope) {
-				Information.Instance.OnUseItem(E_ITEM.telescope);
+				Information.Instance.OnUseItem(E_ITEM.TELESCOPE);
 				GUI_Game_Bottom_Frame.Instance.UpdateData();
 
 				SetState(STATE.TELESCOPE_0);
@@ -472,7 +472,7 @@ public class Object_Ball_List : MonoBehaviour
 					m_fog_active = true;
 					foreach(Object_Ball ball in Balls.Values) {
 						if(Util.IsBubbleNormal(ball.color)) {
-							ball.SetColor(E_CELL.Unknown, false);
+							ball.SetColor(E_CELL.FOG, false);
 						}
 					}
 				}
@@ -1375,7 +1375,7 @@ public class Object_Ball_List : MonoBehaviour
 		}
 		else {
 			switch(game.info.bundle_group) {
-			case E_GROUP.Score:
+			case E_GROUP.SCORE:
 				if(game.info.score_limit <= Information.Instance.game_score) {
 					return GAME_RESULT.SUCCESS;
 				}
@@ -1404,7 +1404,7 @@ public class Object_Ball_List : MonoBehaviour
 				}
 				return GAME_RESULT.NONE;
 
-			case E_GROUP.Collect:
+			case E_GROUP.COLLECT:
 				is_mission = true;
 				for(int i = 0; i < Information.Instance.game_collect_remain.Length; i++) {
 					if(Information.Instance.game_collect_remain[i] > 0) {
@@ -1426,7 +1426,7 @@ public class Object_Ball_List : MonoBehaviour
 				}
 				break;
 
-			case E_GROUP.Clear:
+			case E_GROUP.DROP:
 				for(int i = 0; i < m_color_count.Length; i++) {
 					if(m_color_count[i] > 0) {
 						is_clear = false;
@@ -1449,7 +1449,7 @@ public class Object_Ball_List : MonoBehaviour
 
 				return GAME_RESULT.NONE;
 
-			case E_GROUP.Rescue:
+			case E_GROUP.RESCUE:
 				is_mission = true;
 				for(int i = 0; i < Information.Instance.game_collect_remain.Length; i++) {
 					if(Information.Instance.game_collect_remain[i] > 0) {
@@ -1482,8 +1482,8 @@ public class Object_Ball_List : MonoBehaviour
 
 	/// <summary>
 	/// Flood-fills the same-colour cluster from (_row,_col). It returns the priority colour of the
-	/// popped set, or 0 when fewer than two neighbours match and the ball is neither Rainbow nor
-	/// Bubble; in that case both dictionaries come back empty. The start ball itself is added only
+	/// popped set, or 0 when fewer than two neighbours match and the ball is neither BOMB nor
+	/// RAINBOW; in that case both dictionaries come back empty. The start ball itself is added only
 	/// at the end, after the neighbour count qualifies.
 	/// </summary>
 	public Raldevex.E_CELL CheckExplosion(int _row, int _col, out Dictionary<int, Object_Ball> _explode_balls, out Dictionary<int, Object_Ball> _adjancy_balls)
@@ -1528,7 +1528,7 @@ public class Object_Ball_List : MonoBehaviour
 			}
 
 			switch(color) {
-			case E_CELL.Rainbow:
+			case E_CELL.BOMB:
 				rainbow_pang = true;
 				_explode_balls.Add(ball.key, ball);
 
@@ -1542,7 +1542,7 @@ public class Object_Ball_List : MonoBehaviour
 						break;
 					}
 
-					if(adj.color == E_CELL.Trap_Star) {
+					if(adj.color == E_CELL.STAR) {
 						continue;
 					}
 
@@ -1557,20 +1557,20 @@ public class Object_Ball_List : MonoBehaviour
 				}
 				break;
 
-			case E_CELL.Bubble:
+			case E_CELL.RAINBOW:
 				rainbow_pang = true;
 				_explode_balls.Add(ball.key, ball);
 
 				result_color = Util.GetPriorityColor(color, result_color);
 				
 				Raldevex.E_CELL[] colors = new Raldevex.E_CELL[] {
-					E_CELL.Avocado,
-					E_CELL.Carrot,
-					E_CELL.Peanut,
-					E_CELL.Banana,
-					E_CELL.Chestnut,
-					E_CELL.Fish,
-					E_CELL.Egg,
+					E_CELL.BLUE_EMPTY,
+					E_CELL.BROWN_EMPTY,
+					E_CELL.GREEN_EMPTY,
+					E_CELL.PINK_EMPTY,
+					E_CELL.PURPLE_EMPTY,
+					E_CELL.RED_EMPTY,
+					E_CELL.YELLOW_EMPTY,
 				};
 
 				foreach(Raldevex.E_CELL clr in colors) {
@@ -1842,13 +1842,13 @@ public class Object_Ball_List : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Returns only colours still on the board, falling back to Fish when none remain. With more
+	/// Returns only colours still on the board, falling back to RED_EMPTY when none remain. With more
 	/// than two colours, once history exceeds count*35/20 entries, the last colour missing from the
 	/// board wins. For 4 colours, that threshold is 7 entries.
 	/// </summary>
 	public Raldevex.E_CELL GetRandomColor()
 	{
-		Raldevex.E_CELL color = E_CELL.Fish;
+		Raldevex.E_CELL color = E_CELL.RED_EMPTY;
 
 		//여기에서 색을 리턴할 때는, 기존 맵에 존재하는 것만 넘겨줄 뿐 전체 컬러랜덤이 아니다.
 		//기존 컬러커브는 35값을 넘겨줄 때, 모든 컬러를 세팅하고 공급해줬다. (var max = 35f;)
@@ -1899,15 +1899,15 @@ public class Object_Ball_List : MonoBehaviour
 	Raldevex.E_CELL _Index_To_Color(int index)
 	{
 		switch(index) {
-		case 0: return E_CELL.Fish;
-		case 1: return E_CELL.Egg;
-		case 2: return E_CELL.Avocado;
-		case 3: return E_CELL.Carrot;
-		case 4: return E_CELL.Peanut;
-		case 5: return E_CELL.Chestnut;
-		case 6: return E_CELL.Banana;
+		case 0: return E_CELL.RED_EMPTY;
+		case 1: return E_CELL.YELLOW_EMPTY;
+		case 2: return E_CELL.BLUE_EMPTY;
+		case 3: return E_CELL.BROWN_EMPTY;
+		case 4: return E_CELL.GREEN_EMPTY;
+		case 5: return E_CELL.PURPLE_EMPTY;
+		case 6: return E_CELL.PINK_EMPTY;
 		}
-		return E_CELL.Fish;
+		return E_CELL.RED_EMPTY;
 	}
 
 	/// <summary>
@@ -1917,13 +1917,13 @@ public class Object_Ball_List : MonoBehaviour
 	int _Color_To_Index(Raldevex.E_CELL clr)
 	{
 		switch(Util.ToNormalizedColor(clr)) {
-		case E_CELL.Fish: return 0;
-		case E_CELL.Egg: return 1;
-		case E_CELL.Avocado: return 2;
-		case E_CELL.Carrot: return 3;
-		case E_CELL.Peanut: return 4;
-		case E_CELL.Chestnut: return 5;
-		case E_CELL.Banana: return 6;
+		case E_CELL.RED_EMPTY: return 0;
+		case E_CELL.YELLOW_EMPTY: return 1;
+		case E_CELL.BLUE_EMPTY: return 2;
+		case E_CELL.BROWN_EMPTY: return 3;
+		case E_CELL.GREEN_EMPTY: return 4;
+		case E_CELL.PURPLE_EMPTY: return 5;
+		case E_CELL.PINK_EMPTY: return 6;
 		}
 		return -1;
 	}
@@ -1964,7 +1964,7 @@ public class Object_Ball_List : MonoBehaviour
 
 	void _UpdateBlindColor(bool pressed)
 	{
-		if(Information.Instance.GetConfigValue(E_MESSAGE.ball_mark) == 0) {
+		if(Information.Instance.GetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_BLIND) == 0) {
 			foreach(var ball in Balls.Values) {
 				ball.SetColor(ball.color, pressed);
 			}
@@ -2077,8 +2077,8 @@ public class Object_Ball_List : MonoBehaviour
 						}
 						else {
 							switch(Instance.game.info.bundle_group) {
-							case E_GROUP.Normal:
-							case E_GROUP.Rescue:
+							case E_GROUP.ALL_CLEAR:
+							case E_GROUP.RESCUE:
 								SceneGame.Instance.End_Success();
 								break;
 							default:
@@ -2102,7 +2102,7 @@ public class Object_Ball_List : MonoBehaviour
                     if(Balls.TryGetValue(msg.key, out fireball)) {
 						target = Instance.FindBall_Up(fireball);
 						if(target != null) {
-							target.Init(target.row, target.col, E_CELL.Fire);
+							target.Init(target.row, target.col, E_CELL.FIRE);
 							SceneGame.Instance.CreateEffect(target.color, target.pos, target.is_shield);
 							SoundMgr.PlaySound(SOUND.BGS_2, "ball_fire");
 						}
@@ -2117,7 +2117,7 @@ public class Object_Ball_List : MonoBehaviour
                     if(Balls.TryGetValue(msg.key, out jamball)) {
 						target = Instance.FindBall_Down(jamball);
 						if(target != null) {
-							target.Init(target.row, target.col, E_CELL.Jam);
+							target.Init(target.row, target.col, E_CELL.JAM);
 							SceneGame.Instance.CreateEffect(target.color, target.pos, target.is_shield);
 							SoundMgr.PlaySound(SOUND.BGS_2, "ball_jam");
 						}
@@ -2141,7 +2141,7 @@ public class Object_Ball_List : MonoBehaviour
 					Object_Ball ball;
                     if(Balls.TryGetValue(msg.key, out ball) && ball.is_hanging) {
 						SoundMgr.PlaySound(SOUND.BGS_1, "ball_bee_end", false, 1f, 0, 0.5f);
-						SceneGame.Instance.End_Fail(GAME_RESULT.FAIL_TRAP_BEE, Util.GetBubbleExplodingTime(E_CELL.Explosion), false);
+						SceneGame.Instance.End_Fail(GAME_RESULT.FAIL_TRAP_BEE, Util.GetBubbleExplodingTime(E_CELL.BOMB), false);
                         return;
                     }
                 }

@@ -341,7 +341,7 @@ public class Object_Bullet : MonoBehaviour
 					break ;
 				}
 				// Bombs touched on the way blow up and leave the board, but the shot keeps flying.
-				if (it.color == Raldevex.E_CELL.Bomb)
+				if (it.color == Raldevex.E_CELL.BOMB)
 				{
 					explode = true;
 					it.Explode();

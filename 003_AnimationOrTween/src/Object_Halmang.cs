@@ -131,7 +131,7 @@ public class Object_Halmang : MonoBehaviour
 		m_skill_index = 0;
 		m_skill_count = 0;
 
-		if (info.boss_skill_type_1 != E_BOSS_SKILL.E_BOSS_SKILL_NONE)
+		if (info.boss_skill_type_1 != E_BOSS_SKILL.NONE)
 		{
 			m_skills[m_skill_count] = info.boss_skill_type_1;
 			m_intervals[m_skill_count] = info.boss_skill_interval_1;
@@ -139,7 +139,7 @@ public class Object_Halmang : MonoBehaviour
 			m_skill_count++;
 		}
 
-		if (info.boss_skill_type_2 != E_BOSS_SKILL.E_BOSS_SKILL_NONE)
+		if (info.boss_skill_type_2 != E_BOSS_SKILL.NONE)
 		{
 			m_skills[m_skill_count] = info.boss_skill_type_2;
 			m_intervals[m_skill_count] = info.boss_skill_interval_2;
@@ -187,34 +187,34 @@ public class Object_Halmang : MonoBehaviour
 
 		switch (m_skills[m_skill_index])
 		{
-		case E_BOSS_SKILL.E_BOSS_SKILL_BALL:
+		case E_BOSS_SKILL.BUBBLE:
 			anim.Play("AttackReady_Ball");
 			break;
-		case E_BOSS_SKILL.E_BOSS_SKILL_FIRE:
+		case E_BOSS_SKILL.FIRE:
 			anim.Play("AttackReady_Fire");
 			break;
-		case E_BOSS_SKILL.E_BOSS_SKILL_FOG:
+		case E_BOSS_SKILL.FOG:
 			anim.Play("AttackReady_Fog");
 			break;
-		case E_BOSS_SKILL.E_BOSS_SKILL_FROZEN:
+		case E_BOSS_SKILL.ICE:
 			anim.Play("AttackReady_Frozen");
 			break;
-		case E_BOSS_SKILL.E_BOSS_SKILL_JAM:
+		case E_BOSS_SKILL.JAM:
 			anim.Play("AttackReady_Jam");
 			break;
-		case E_BOSS_SKILL.E_BOSS_SKILL_SKULL:
+		case E_BOSS_SKILL.SKULL:
 			anim.Play("AttackReady_Skull");
 			break;
-		case E_BOSS_SKILL.E_BOSS_SKILL_STONE:
+		case E_BOSS_SKILL.STONE:
 			anim.Play("AttackReady_Stone");
 			break;
-		case E_BOSS_SKILL.E_BOSS_SKILL_NEEDLE:
+		case E_BOSS_SKILL.THORN:
 			anim.Play("AttackReady_Needle");
 			break;
-		case E_BOSS_SKILL.E_BOSS_SKILL_WOOD_1:
+		case E_BOSS_SKILL.WOOD1:
 			anim.Play("AttackReady_Wood01");
 			break;
-		case E_BOSS_SKILL.E_BOSS_SKILL_WOOD_2:
+		case E_BOSS_SKILL.WOOD2:
 			anim.Play("AttackReady_Wood02");
 			break;
 		default:
@@ -287,7 +287,7 @@ public class Object_Halmang : MonoBehaviour
 			E_BOSS_SKILL skill = m_skills[m_skill_index];
 			switch (skill)
 			{
-			case E_BOSS_SKILL.E_BOSS_SKILL_FOG:
+			case E_BOSS_SKILL.FOG:
 				SoundMgr.PlaySound(SOUND.BGS_NPC, "halmang_skill_fog");		// sound
 				break;
 				
@@ -317,16 +317,16 @@ public class Object_Halmang : MonoBehaviour
 		E_CELL cell_type;
 		switch (_skill)
 		{
-		case E_BOSS_SKILL.E_BOSS_SKILL_BALL:
-			cell_type = E_CELL.E_CELL_RANDOM;
+		case E_BOSS_SKILL.BUBBLE:
+			cell_type = E_CELL.EMPTY;
 			break;
 			
-		case E_BOSS_SKILL.E_BOSS_SKILL_FIRE:
-			cell_type = E_CELL.E_CELL_OBJECT_CAP_FIRE;
+		case E_BOSS_SKILL.FIRE:
+			cell_type = E_CELL.FIRE;
 			break;
 			
 		// Fog spawns no blocks; it only plays an effect and fogs the board.
-		case E_BOSS_SKILL.E_BOSS_SKILL_FOG:
+		case E_BOSS_SKILL.FOG:
 			{
 				Transform obj = (Transform)Instantiate(SceneGame.Instance.prefab_effect_fog);
 				obj.parent = SceneGame.Instance.pool;
@@ -335,27 +335,27 @@ public class Object_Halmang : MonoBehaviour
 			}
 			return;
 			
-		case E_BOSS_SKILL.E_BOSS_SKILL_FROZEN:
-			cell_type = E_CELL.E_CELL_OBJECT_FROZEN;
+		case E_BOSS_SKILL.ICE:
+			cell_type = E_CELL.ICE_1;
 			break;
 			
-		case E_BOSS_SKILL.E_BOSS_SKILL_JAM:
-			cell_type = E_CELL.E_CELL_OBJECT_TRAFFIC;
+		case E_BOSS_SKILL.JAM:
+			cell_type = E_CELL.JAM;
 			break;
-		case E_BOSS_SKILL.E_BOSS_SKILL_SKULL:
-			cell_type = E_CELL.E_CELL_OBJECT_SKULL;
+		case E_BOSS_SKILL.SKULL:
+			cell_type = E_CELL.SKELETON;
 			break;		
-		case E_BOSS_SKILL.E_BOSS_SKILL_STONE:
-			cell_type = E_CELL.E_CELL_OBJECT_STONE;
+		case E_BOSS_SKILL.STONE:
+			cell_type = E_CELL.STONE;
 			break;
-		case E_BOSS_SKILL.E_BOSS_SKILL_NEEDLE:
-			cell_type = E_CELL.E_CELL_OBJECT_THORN;
+		case E_BOSS_SKILL.THORN:
+			cell_type = E_CELL.THORN;
 			break;
-		case E_BOSS_SKILL.E_BOSS_SKILL_WOOD_1:
-			cell_type = E_CELL.E_CELL_OBJECT_WOOD1;
+		case E_BOSS_SKILL.WOOD1:
+			cell_type = E_CELL.WOOD;
 			break;
-		case E_BOSS_SKILL.E_BOSS_SKILL_WOOD_2:
-			cell_type = E_CELL.E_CELL_OBJECT_WOOD2;
+		case E_BOSS_SKILL.WOOD2:
+			cell_type = E_CELL.WOOD_2;
 			break;
 		default:
 			return;

@@ -17,7 +17,7 @@ public class Object_Missile_Block : MonoBehaviour
 	{
 		Vector3 pos = Object_Ball_List.Instance.GetBallPos(_row, _col);
 		
-		if (_color == E_CELL.E_CELL_RANDOM)
+		if (_color == E_CELL.EMPTY)
 		{
 			m_color = Object_Ball_List.Instance.GetRandomColor();
 		}

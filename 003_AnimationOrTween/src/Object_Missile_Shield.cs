@@ -99,7 +99,7 @@ public class Object_Missile_Shield : MonoBehaviour
 
 		foreach (GUI_Game_Bottom_Button button in GUI_Game_Bottom_Frame.Instance.buttons)
 		{
-			if (button.item_id == Raldevex.E_ITEM.E_ITEM_SHIELD)
+			if (button.item_id == Raldevex.E_ITEM.SHIELD)
 			{
 				m_pos[0] = button.transform.localPosition;
 				break;

@@ -116,7 +116,7 @@ public class Object_Starter : MonoBehaviour
 			// The collision list is null-terminated.
 			if (ball == null) break;
 			
-			if (ball.color == E_CELL.E_CELL_RANDOM) continue;
+			if (ball.color == E_CELL.EMPTY) continue;
 
 			if (min_dist > (ball.pos - _pos_from).sqrMagnitude)
 			{

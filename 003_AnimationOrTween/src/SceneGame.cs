@@ -278,7 +278,7 @@ public class SceneGame : MonoBehaviour {
 			{
 				// A tutorial config value of 0 shows the tutorial. Any other value goes straight
 				// to the ready/go signal.
-				if( Information.Instance.GetConfigValue(E_MESSAGE.tutorial) == 0 )
+				if( Information.Instance.GetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_TUTORIAL) == 0 )
 				{
 					SetState(STATE.TUTORIAL);
 				}
@@ -475,32 +475,32 @@ public class SceneGame : MonoBehaviour {
 			switch(Object_Ball_List.Instance.game.info.tutorial)
 			{
 			case Raldevex.E_TUTORIAL.BOSS: 			prefab = (Transform)Instantiate( Instance.prefab_GUI_Game_Tutorial_Boss); break;
-			case Raldevex.E_TUTORIAL.BOSS_FOG: 		prefab = (Transform)Instantiate( Instance.prefab_GUI_Game_Tutorial_Boss_Fog); break;
+			case Raldevex.E_TUTORIAL.SKILL_FOG: 		prefab = (Transform)Instantiate( Instance.prefab_GUI_Game_Tutorial_Boss_Fog); break;
 			case Raldevex.E_TUTORIAL.ITEM_BOMB:		prefab = (Transform)Instantiate( Instance.prefab_GUI_Game_Tutorial_Item_Bomb); break;
-			case Raldevex.E_TUTORIAL.ITEM_CUE:		prefab = (Transform)Instantiate( Instance.prefab_GUI_Game_Tutorial_Item_Guide); break;
+			case Raldevex.E_TUTORIAL.ITEM_GUIDE:		prefab = (Transform)Instantiate( Instance.prefab_GUI_Game_Tutorial_Item_Guide); break;
 			case Raldevex.E_TUTORIAL.ITEM_RAINBOW:	prefab = (Transform)Instantiate( Instance.prefab_GUI_Game_Tutorial_Item_Rainbow); break;
 			case Raldevex.E_TUTORIAL.ITEM_SHIELD:	prefab = (Transform)Instantiate( Instance.prefab_GUI_Game_Tutorial_Item_Shield); break;
-			case Raldevex.E_TUTORIAL.ITEM_GLASS:	prefab = (Transform)Instantiate( Instance.prefab_GUI_Game_Tutorial_Item_Telescope); break;
+			case Raldevex.E_TUTORIAL.ITEM_TELESCOPE:	prefab = (Transform)Instantiate( Instance.prefab_GUI_Game_Tutorial_Item_Telescope); break;
 			case Raldevex.E_TUTORIAL.SHOOTING:		prefab = (Transform)Instantiate( Instance.prefab_GUI_Game_Tutorial_Shooting); break;
 			
-			case Raldevex.E_TUTORIAL.BUBBLE_1:
-			case Raldevex.E_TUTORIAL.BUBBLE_2:
-			case Raldevex.E_TUTORIAL.BUBBLE_3:
-			case Raldevex.E_TUTORIAL.BUBBLE_4:
-			case Raldevex.E_TUTORIAL.BUBBLE_5:
-			case Raldevex.E_TUTORIAL.BUBBLE_6:
-			case Raldevex.E_TUTORIAL.BUBBLE_7:
-			case Raldevex.E_TUTORIAL.BUBBLE_8:
-			case Raldevex.E_TUTORIAL.BUBBLE_9:
-			case Raldevex.E_TUTORIAL.BUBBLE_10:
-			case Raldevex.E_TUTORIAL.BUBBLE_11:
-			case Raldevex.E_TUTORIAL.BUBBLE_12:
-			case Raldevex.E_TUTORIAL.BUBBLE_13:
-			case Raldevex.E_TUTORIAL.BUBBLE_14:
-			case Raldevex.E_TUTORIAL.BUBBLE_15:
-			case Raldevex.E_TUTORIAL.BUBBLE_16:
-			case Raldevex.E_TUTORIAL.BUBBLE_17:
-			case Raldevex.E_TUTORIAL.BUBBLE_18: prefab = (Transform)Instantiate( Instance.prefab_GUI_Game_Tutorial_Bubble); break;
+			case Raldevex.E_TUTORIAL.ANIMAL:
+			case Raldevex.E_TUTORIAL.ARROW:
+			case Raldevex.E_TUTORIAL.COIN:
+			case Raldevex.E_TUTORIAL.EMPTY:
+			case Raldevex.E_TUTORIAL.FIRE:
+			case Raldevex.E_TUTORIAL.ICE:
+			case Raldevex.E_TUTORIAL.INK:
+			case Raldevex.E_TUTORIAL.JAM:
+			case Raldevex.E_TUTORIAL.LIGHTNING:
+			case Raldevex.E_TUTORIAL.PLUS:
+			case Raldevex.E_TUTORIAL.MINUS:
+			case Raldevex.E_TUTORIAL.SKULL:
+			case Raldevex.E_TUTORIAL.STAR:
+			case Raldevex.E_TUTORIAL.STONE:
+			case Raldevex.E_TUTORIAL.STEEL:
+			case Raldevex.E_TUTORIAL.THORN:
+			case Raldevex.E_TUTORIAL.WOOD1:
+			case Raldevex.E_TUTORIAL.WOOD2: prefab = (Transform)Instantiate( Instance.prefab_GUI_Game_Tutorial_Bubble); break;
 			
 			default:
 			{
@@ -674,7 +674,7 @@ public class SceneGame : MonoBehaviour {
 
 		// A configured first bullet color goes through the shuffled replace table, so it takes the
 		// mapped color rather than the raw one.
-		if( bundle.bullet_begin_1 != E_CELL.NONE )
+		if( bundle.bullet_begin_1 != E_CELL.DELETED )
 		{
 			m_bullets[1] = Root.Instance.PopBullet();
 			m_bullets[1].InitColor( m_replace[(int)bundle.bullet_begin_1]);
@@ -971,7 +971,7 @@ public class SceneGame : MonoBehaviour {
 	{
 		// 추 이펙트에 들어있는 색갈이랑 같아야한다. 
 		// RED, YELLOW, GREEN, BLUE, PURPLE, GRAY
-		E_CELL[] color = new E_CELL[]{ E_CELL.RED, E_CELL.YELLOW, E_CELL.GREEN, E_CELL.BLUE, E_CELL.PURPLE, E_CELL.GRAY};
+		E_CELL[] color = new E_CELL[]{ E_CELL.RED_EMPTY, E_CELL.YELLOW_EMPTY, E_CELL.GREEN_EMPTY, E_CELL.BLUE_EMPTY, E_CELL.PURPLE_EMPTY, E_CELL.PINK_EMPTY};
 		
 		spray_count = cnt;
 		
@@ -987,7 +987,7 @@ public class SceneGame : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Refreshes the mission panel that matches the stage group. SCORE and TIME_ATTACK share the
+	/// Refreshes the mission panel that matches the stage group. SCORE and DROP share the
 	/// score panel, and other groups update only the top and bottom frames.
 	/// </summary>
 	public void UpdateScoreUI()
@@ -997,7 +997,7 @@ public class SceneGame : MonoBehaviour {
 		case Raldevex.E_GROUP.COLLECT:	GUI_Game_Mission_Collect.Instance.UpdateData();		break;
 		case Raldevex.E_GROUP.RESCUE:		GUI_Game_Mission_Rescue.Instance.UpdateData();		break;
 		case Raldevex.E_GROUP.SCORE:
-		case Raldevex.E_GROUP.TIME_ATTACK:	GUI_Game_Mission_Score.Instance.UpdateData();		break;
+		case Raldevex.E_GROUP.DROP:	GUI_Game_Mission_Score.Instance.UpdateData();		break;
 		}
 		
 		GUI_Game_Top_Frame.Instance.UpdateData();
@@ -1034,7 +1034,7 @@ public class SceneGame : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Adds the score immediately. The flying score blink appears only in TIME_ATTACK stages,
+	/// Adds the score immediately. The flying score blink appears only in DROP stages,
 	/// moving from the hit point (relative to the camera) toward the score mission UI.
 	/// </summary>
 	public void Score(Vector3 _pos, int _score)
@@ -1046,7 +1046,7 @@ public class SceneGame : MonoBehaviour {
 		
 		switch(info.bundle_group)
 		{
-		case Raldevex.E_GROUP.TIME_ATTACK:
+		case Raldevex.E_GROUP.DROP:
 		{
 			Object_Blink blink = Root.Instance.PopBlink(blink_pos);
 			blink.Play( Object_Blink.FUNCTION.SCORE, 
@@ -1066,75 +1066,75 @@ public class SceneGame : MonoBehaviour {
 	/// Spawns a one-off hit effect under the pool for the given cell type. Cell types not matched
 	/// here and not plus, minus or bee get no effect.
 	/// </summary>
-	public void CreateEffect(Raldevex.E_CELL _color, Vector3 _pos, bool _shield)
+	public void CreateEffect(Raldevex.E_CELL _color, Vector3 _pos, bool _shield = false)
 	{
 		Transform prefab = null;
 		
 		switch(_color)
 		{
-		case E_CELL.HORSE:
-		case E_CELL.HORSE_RED: 
-		case E_CELL.HORSE_GRAY: 
-		case E_CELL.HORSE_YELLOW: 
-		case E_CELL.HORSE_GREEN: 
-		case E_CELL.HORSE_BLUE: 
-		case E_CELL.HORSE_PURPLE: 
+		case E_CELL.BROWN_COIN:
+		case E_CELL.RED_COIN: 
+		case E_CELL.PINK_COIN: 
+		case E_CELL.YELLOW_COIN: 
+		case E_CELL.GREEN_COIN: 
+		case E_CELL.BLUE_COIN: 
+		case E_CELL.PURPLE_COIN: 
 		{
 			prefab = (Transform)Instantiate( Instance.prefab_effect_coin, _pos, Quaternion.Euler(new Vector3(-90f, 0f, 0f)));
 			prefab.parent = Instance.pool;
 			Util.InitEffectPos(prefab, _pos, Vector3.one * 0.25f);
 		}
 		break;
-		case E_CELL.BUBBLE_MINUS_DOWN:			
+		case E_CELL.ARROW_LEFT_UP:			
 		{
 			prefab = (Transform)Instantiate( Instance.prefab_effect_arrow, _pos, Quaternion.Euler(new Vector3(-120f, 90f, 0f)));
 			prefab.parent = Instance.pool;
 			Util.InitEffectPos(prefab, _pos);
 		}
 		break;
-		case E_CELL.BUBBLE_PLUS_DOWN:			
+		case E_CELL.ARROW_RIGHT_UP:			
 		{
 			prefab = (Transform)Instantiate( Instance.prefab_effect_arrow, _pos, Quaternion.Euler(new Vector3(-60f, 90f, 0f)));
 			prefab.parent = Instance.pool;
 			Util.InitEffectPos(prefab, _pos);
 		}
 		break;
-		case E_CELL.BUBBLE_PLUS_LEFT:			
+		case E_CELL.ARROW_DOWN:			
 		{
 			prefab = (Transform)Instantiate( Instance.prefab_effect_arrow, _pos, Quaternion.Euler(new Vector3(90f, 90f, 0f)));
 			prefab.parent = Instance.pool;
 			Util.InitEffectPos(prefab, _pos);
 		}
 		break;
-		case E_CELL.BUBBLE_PLUS_RIGHT:			
+		case E_CELL.ARROW_LEFT:			
 		{
 			prefab = (Transform)Instantiate( Instance.prefab_effect_arrow, _pos, Quaternion.Euler(new Vector3(0f, -90f, 0f)));
 			prefab.parent = Instance.pool;
 			Util.InitEffectPos(prefab, _pos);
 		}
 		break;
-		case E_CELL.BUBBLE_PLUS_UP:			
+		case E_CELL.ARROW_LEFT_DOWN:			
 		{
 			prefab = (Transform)Instantiate( Instance.prefab_effect_arrow, _pos, Quaternion.Euler(new Vector3(120f, 90f, 0f)));
 			prefab.parent = Instance.pool;
 			Util.InitEffectPos(prefab, _pos);
 		}
 		break;
-		case E_CELL.BUBBLE_PLUS_RIGHT_LEFT:			
+		case E_CELL.ARROW_RIGHT:			
 		{
 			prefab = (Transform)Instantiate( Instance.prefab_effect_arrow, _pos, Quaternion.Euler(new Vector3(0f, 90f, 0f)));
 			prefab.parent = Instance.pool;
 			Util.InitEffectPos(prefab, _pos);
 		}
 		break;
-		case E_CELL.BUBBLE_PLUS_UP_DOWN:			
+		case E_CELL.ARROW_RIGHT_DOWN:			
 		{
 			prefab = (Transform)Instantiate( Instance.prefab_effect_arrow, _pos, Quaternion.Euler(new Vector3(60f, 90f, 0f)));
 			prefab.parent = Instance.pool;
 			Util.InitEffectPos(prefab, _pos);
 		}
 		break;
-		case E_CELL.BUBBLE_BOOM:				
+		case E_CELL.BOMB:				
 		{
 			prefab = (Transform)Instantiate( Instance.prefab_effect_boom, _pos, Quaternion.identity);
 			prefab.parent = Instance.pool;
@@ -1143,43 +1143,43 @@ public class SceneGame : MonoBehaviour {
 			Util.InitEffectPos(prefab, _pos, new Vector3( 480,  480,  480));
 		}		
 		break;
-		case E_CELL.BUBBLE_FIRE:				
+		case E_CELL.FIRE:				
 		{
 			prefab = (Transform)Instantiate( Instance.prefab_effect_fire, _pos, Quaternion.identity);
 			prefab.parent = Instance.pool;
 			Util.InitEffectPos(prefab, _pos);
 		}		
 		break;
-		case E_CELL.BUBBLE_ICE:				
+		case E_CELL.ICE_1:				
 		{
 			prefab = (Transform)Instantiate( Instance.prefab_effect_ice, _pos, Quaternion.identity);
 			prefab.parent = Instance.pool;
 			Util.InitEffectPos(prefab, _pos);
 		}		
 		break;
-		case E_CELL.BUBBLE_JAM:				
+		case E_CELL.JAM:				
 		{
 			prefab = (Transform)Instantiate( Instance.prefab_effect_jam, _pos, Quaternion.identity);
 			prefab.parent = Instance.pool;
 			Util.InitEffectPos(prefab, _pos);
 		}
 		break;
-		case E_CELL.BUBBLE_LIGHTNING:			
+		case E_CELL.LIGHTNING:			
 		{
 			prefab = (Transform)Instantiate( Instance.prefab_effect_lightning, _pos, Quaternion.Euler(new Vector3(0f, 90f, 0f)));
 			prefab.parent = Instance.pool;
 			Util.InitEffectPos(prefab, _pos);
 		}
 		break;
-		case E_CELL.BUBBLE_WOODEN_1:			
-		case E_CELL.BUBBLE_WOODEN_2:			
+		case E_CELL.WOOD:			
+		case E_CELL.WOOD_2:			
 		{
 			prefab = (Transform)Instantiate( Instance.prefab_effect_wood, _pos, Quaternion.Euler(new Vector3(-90f, 0f, 0f)));
 			prefab.parent = Instance.pool;
 			Util.InitEffectPos(prefab, _pos);
 		}
 		break;
-		case E_CELL.BUBBLE_RAINBOW:			
+		case E_CELL.RAINBOW:			
 		{
 			prefab = (Transform)Instantiate( Instance.prefab_effect_rainbow, _pos, Quaternion.Euler(new Vector3(0f, 180f, 180f)));
 			prefab.parent = Instance.pool;
@@ -1195,13 +1195,13 @@ public class SceneGame : MonoBehaviour {
 		break;
 		// Cloud colors index prefab_effect_ink in a fixed, non-sequential order covering 0..6, so
 		// the array needs at least seven entries in that order.
-		case E_CELL.CLOUD_GRAY:				{ prefab = (Transform)Instantiate( Instance.prefab_effect_ink[5], _pos, Quaternion.identity);	prefab.parent = Instance.pool;	Util.InitEffectPos(prefab, _pos);}break;
-		case E_CELL.CLOUD_GREEN:				{ prefab = (Transform)Instantiate( Instance.prefab_effect_ink[6], _pos, Quaternion.identity);	prefab.parent = Instance.pool;	Util.InitEffectPos(prefab, _pos);}break;
-		case E_CELL.CLOUD_PURPLE:			{ prefab = (Transform)Instantiate( Instance.prefab_effect_ink[0], _pos, Quaternion.identity);	prefab.parent = Instance.pool;	Util.InitEffectPos(prefab, _pos);}break;
-		case E_CELL.CLOUD_RED:				{ prefab = (Transform)Instantiate( Instance.prefab_effect_ink[1], _pos, Quaternion.identity);	prefab.parent = Instance.pool;	Util.InitEffectPos(prefab, _pos);}break;
-		case E_CELL.CLOUD_BLUE:				{ prefab = (Transform)Instantiate( Instance.prefab_effect_ink[2], _pos, Quaternion.identity);	prefab.parent = Instance.pool;	Util.InitEffectPos(prefab, _pos);}break;
-		case E_CELL.CLOUD_YELLOW:			{ prefab = (Transform)Instantiate( Instance.prefab_effect_ink[4], _pos, Quaternion.identity);	prefab.parent = Instance.pool;	Util.InitEffectPos(prefab, _pos);}break;
-		case E_CELL.CLOUD_ORANGE:			{ prefab = (Transform)Instantiate( Instance.prefab_effect_ink[3], _pos, Quaternion.identity);	prefab.parent = Instance.pool;	Util.InitEffectPos(prefab, _pos);}break;
+		case E_CELL.INK_PINK:				{ prefab = (Transform)Instantiate( Instance.prefab_effect_ink[5], _pos, Quaternion.identity);	prefab.parent = Instance.pool;	Util.InitEffectPos(prefab, _pos);}break;
+		case E_CELL.INK_GREEN:				{ prefab = (Transform)Instantiate( Instance.prefab_effect_ink[6], _pos, Quaternion.identity);	prefab.parent = Instance.pool;	Util.InitEffectPos(prefab, _pos);}break;
+		case E_CELL.INK_PURPLE:			{ prefab = (Transform)Instantiate( Instance.prefab_effect_ink[0], _pos, Quaternion.identity);	prefab.parent = Instance.pool;	Util.InitEffectPos(prefab, _pos);}break;
+		case E_CELL.INK_RED:				{ prefab = (Transform)Instantiate( Instance.prefab_effect_ink[1], _pos, Quaternion.identity);	prefab.parent = Instance.pool;	Util.InitEffectPos(prefab, _pos);}break;
+		case E_CELL.INK_BLUE:				{ prefab = (Transform)Instantiate( Instance.prefab_effect_ink[2], _pos, Quaternion.identity);	prefab.parent = Instance.pool;	Util.InitEffectPos(prefab, _pos);}break;
+		case E_CELL.INK_YELLOW:			{ prefab = (Transform)Instantiate( Instance.prefab_effect_ink[4], _pos, Quaternion.identity);	prefab.parent = Instance.pool;	Util.InitEffectPos(prefab, _pos);}break;
+		case E_CELL.INK_BROWN:			{ prefab = (Transform)Instantiate( Instance.prefab_effect_ink[3], _pos, Quaternion.identity);	prefab.parent = Instance.pool;	Util.InitEffectPos(prefab, _pos);}break;
 		default:
 		{
 			if(Util.IsBubblePlus(_color))

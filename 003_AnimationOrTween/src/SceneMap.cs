@@ -293,10 +293,10 @@ public class SceneMap : MonoBehaviour
     {
         // 해시 쉴드 이벤트 제거
         if (Application.platform == RuntimePlatform.IPhonePlayer) {
-            // On iPhone, the presence of EVENT_15_SHIELD in the list cancels all event popups for
+            // On iPhone, the presence of APPLE_REVIEW in the list cancels all event popups for
             // this call.
             foreach (InfoEvent item in Information.Instance.event_list) {
-                if (E_EVENT.EVENT_15_SHIELD == item.event_id) {
+                if (E_EVENT.APPLE_REVIEW == item.event_id) {
                     return false;
                 }
             }
@@ -343,19 +343,19 @@ public class SceneMap : MonoBehaviour
 
     /// <summary>
     /// Maps an event type to a slot in prefab_GUI_Map_Event_Full; the array must keep that order (0
-    /// SOCIAL to 6 SURVEY). Unlisted types return false.
+    /// ONE_PLUS_ONE to 6 FACEBOOK_SCRAP). Unlisted types return false.
     /// </summary>
     public bool Show_Event(E_EVENT _event_type, bool _show_next)
     {
         int index = -1;
         switch (_event_type) {
-            case E_EVENT.EVENT_12_SOCIAL:   index = 0; break;
-            case E_EVENT.EVENT_1_OPEN:      index = 1; break;
-            case E_EVENT.EVENT_2_CLOSE:     index = 2; break;
-            case E_EVENT.EVENT_10_CAMPAIGN: index = 3; break;
-            case E_EVENT.EVENT_5_QUEST:     index = 4; break;
-            case E_EVENT.EVENT_4_ATTEND:    index = 5; break;
-            case E_EVENT.EVENT_11_SURVEY:   index = 6; break;
+            case E_EVENT.ONE_PLUS_ONE:   index = 0; break;
+            case E_EVENT.EPISODE:      index = 1; break;
+            case E_EVENT.INVITE:     index = 2; break;
+            case E_EVENT.FACEBOOK_LIKE: index = 3; break;
+            case E_EVENT.FIRST_PURCHASE:     index = 4; break;
+            case E_EVENT.REVIEW:    index = 5; break;
+            case E_EVENT.FACEBOOK_SCRAP:   index = 6; break;
             default: return false;
         }
 

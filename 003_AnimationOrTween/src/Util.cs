@@ -7,6 +7,9 @@ using Raldevex;
 
 public class Util
 {
+    // The bubble grid pitch: rows are ball_height apart, columns ball_width.
+    public const float row_height = Config.ball_height;
+    public const float row_width_full = Config.ball_width;
 #region Platform
     public static bool is_mobile
     {
@@ -41,21 +44,21 @@ public class Util
 #region Key
     public static Raldevex.E_STORE ToProductTypeID(string _product_id)
     {
-        E_STORE _type_id = E_STORE.STORE_CASH_1000;
+        E_STORE _type_id = E_STORE.COIN_001000;
         if(_product_id.EndsWith("cash_1000")){
-            _type_id = E_STORE.STORE_CASH_1000;
+            _type_id = E_STORE.COIN_001000;
         }
         else if(_product_id.EndsWith("cash_5000")){
-            _type_id = E_STORE.STORE_CASH_5000;
+            _type_id = E_STORE.COIN_005000;
         }
         else if(_product_id.EndsWith("cash_10000")){
-            _type_id = E_STORE.STORE_CASH_10000;
+            _type_id = E_STORE.COIN_010000;
         }
         else if(_product_id.EndsWith("cash_20000")){
-            _type_id = E_STORE.STORE_CASH_20000;
+            _type_id = E_STORE.COIN_020000;
         }
         else if(_product_id.EndsWith("cash_50000")){
-            _type_id = E_STORE.STORE_CASH_50000;
+            _type_id = E_STORE.COIN_050000;
         }
 
         return _type_id;
@@ -64,48 +67,48 @@ public class Util
     {
         switch(_type_id)
         {
-        case E_STORE.STORE_CASH_1000: return Application.platform == RuntimePlatform.Android ? "cash_1000" : "com.torravo.jungle.cash_1000";
-        case E_STORE.STORE_CASH_5000: return Application.platform == RuntimePlatform.Android ? "cash_5000" : "com.torravo.jungle.cash_5000";
-        case E_STORE.STORE_CASH_10000: return Application.platform == RuntimePlatform.Android ? "cash_10000" : "com.torravo.jungle.cash_10000";
-        case E_STORE.STORE_CASH_20000: return Application.platform == RuntimePlatform.Android ? "cash_20000" : "com.torravo.jungle.cash_20000";
-        case E_STORE.STORE_CASH_50000: return Application.platform == RuntimePlatform.Android ? "cash_50000" : "com.torravo.jungle.cash_50000";
+        case E_STORE.COIN_001000: return Application.platform == RuntimePlatform.Android ? "cash_1000" : "com.torravo.jungle.cash_1000";
+        case E_STORE.COIN_005000: return Application.platform == RuntimePlatform.Android ? "cash_5000" : "com.torravo.jungle.cash_5000";
+        case E_STORE.COIN_010000: return Application.platform == RuntimePlatform.Android ? "cash_10000" : "com.torravo.jungle.cash_10000";
+        case E_STORE.COIN_020000: return Application.platform == RuntimePlatform.Android ? "cash_20000" : "com.torravo.jungle.cash_20000";
+        case E_STORE.COIN_050000: return Application.platform == RuntimePlatform.Android ? "cash_50000" : "com.torravo.jungle.cash_50000";
         default: return string.Empty;
         }
     }
     public static Raldevex.E_EVENT ToEventTypeID(string _type_name)
     {
-        if(_type_name.Equals("fb_like")) return E_EVENT.E_EVENT_FACEBOOK_LIKE;
-        if(_type_name.Equals("fb_scrap")) return E_EVENT.E_EVENT_FACEBOOK_SCRAP;
-        if(_type_name.Equals("review")) return E_EVENT.E_EVENT_REVIEW;
-        if(_type_name.Equals("one_plus_one")) return E_EVENT.E_EVENT_ONE_PLUS_ONE;
-        if(_type_name.Equals("first_purchase")) return E_EVENT.E_EVENT_FIRST_PURCHASE;
-        if(_type_name.Equals("invite")) return E_EVENT.E_EVENT_INVITE;
-        if(_type_name.Equals("episode")) return E_EVENT.E_EVENT_EPISODE;
-        if(_type_name.Equals("coupon_hungry")) return E_EVENT.E_EVENT_COUPON_HUNGRY;
-        if(_type_name.Equals("coupon_jcg")) return E_EVENT.E_EVENT_COUPON_JCG;
-        if(_type_name.Equals("coupon_ytop10")) return E_EVENT.E_EVENT_COUPON_YTOP10;
-        if(_type_name.Equals("link_ytop")) return E_EVENT.E_EVENT_LINK_YTOP;
-        if(_type_name.Equals("weekly_boss")) return E_EVENT.E_EVENT_BOSS;
-        if(_type_name.Equals("welcome")) return E_EVENT.E_EVENT_WELCOME;
-        if(_type_name.Equals("apple_review")) return E_EVENT.E_EVENT_APPLE_REVIEW;
+        if(_type_name.Equals("fb_like")) return E_EVENT.FACEBOOK_LIKE;
+        if(_type_name.Equals("fb_scrap")) return E_EVENT.FACEBOOK_SCRAP;
+        if(_type_name.Equals("review")) return E_EVENT.REVIEW;
+        if(_type_name.Equals("one_plus_one")) return E_EVENT.ONE_PLUS_ONE;
+        if(_type_name.Equals("first_purchase")) return E_EVENT.FIRST_PURCHASE;
+        if(_type_name.Equals("invite")) return E_EVENT.INVITE;
+        if(_type_name.Equals("episode")) return E_EVENT.EPISODE;
+        if(_type_name.Equals("coupon_hungry")) return E_EVENT.COUPON_HUNGRY;
+        if(_type_name.Equals("coupon_jcg")) return E_EVENT.COUPON_JCG;
+        if(_type_name.Equals("coupon_ytop10")) return E_EVENT.COUPON_YTOP10;
+        if(_type_name.Equals("link_ytop")) return E_EVENT.LINK_YTOP10;
+        if(_type_name.Equals("weekly_boss")) return E_EVENT.WEEKLY;
+        if(_type_name.Equals("welcome")) return E_EVENT.WELCOME;
+        if(_type_name.Equals("apple_review")) return E_EVENT.APPLE_REVIEW;
 
-        return E_EVENT.E_EVENT_NONE;
+        return E_EVENT.NONE;
     }
     public static string ToEventImageName(Raldevex.E_EVENT _type_id, bool _is_banner)
     {
         switch(_type_id)
         {
-            case E_EVENT.E_EVENT_EPISODE: return _is_banner ? "event_banner_episode.png" : "event_page_episode.png";
-            case E_EVENT.E_EVENT_INVITE: return _is_banner ? "event_banner_inivite.png" : "event_page_invite.png";
-            case E_EVENT.E_EVENT_REVIEW: return _is_banner ? "event_banner_review.png" : "event_page_review.png";
-            case E_EVENT.E_EVENT_FIRST_PURCHASE: return _is_banner ? "event_banner_first_purchase.png" : "event_page_first_purchase.png";
-            case E_EVENT.E_EVENT_FACEBOOK_LIKE: return _is_banner ? "event_banner_fb_like.png" : "event_page_fb_like.png";
-            case E_EVENT.E_EVENT_FACEBOOK_SCRAP: return _is_banner ? "event_banner_fb_scrap.png" : "event_page_fb_scrap.png";
-            case E_EVENT.E_EVENT_ONE_PLUS_ONE: return _is_banner ? "event_banner_one_plus_one.png" : "event_page_one_plus_one.png";
-            case E_EVENT.E_EVENT_COUPON_JCG: return _is_banner ? "_coupon_jcg.png" : "";
-            case E_EVENT.E_EVENT_COUPON_YTOP10: return _is_banner ? "_coupon_ytop.png" : "";
-            case E_EVENT.E_EVENT_COUPON_HUNGRY: return _is_banner ? "_coupon_hungry.png" : "";
-            case E_EVENT.E_EVENT_LINK_YTOP: return _is_banner ? "_link_ytop.png" : "";
+            case E_EVENT.EPISODE: return _is_banner ? "event_banner_episode.png" : "event_page_episode.png";
+            case E_EVENT.INVITE: return _is_banner ? "event_banner_inivite.png" : "event_page_invite.png";
+            case E_EVENT.REVIEW: return _is_banner ? "event_banner_review.png" : "event_page_review.png";
+            case E_EVENT.FIRST_PURCHASE: return _is_banner ? "event_banner_first_purchase.png" : "event_page_first_purchase.png";
+            case E_EVENT.FACEBOOK_LIKE: return _is_banner ? "event_banner_fb_like.png" : "event_page_fb_like.png";
+            case E_EVENT.FACEBOOK_SCRAP: return _is_banner ? "event_banner_fb_scrap.png" : "event_page_fb_scrap.png";
+            case E_EVENT.ONE_PLUS_ONE: return _is_banner ? "event_banner_one_plus_one.png" : "event_page_one_plus_one.png";
+            case E_EVENT.COUPON_JCG: return _is_banner ? "_coupon_jcg.png" : "";
+            case E_EVENT.COUPON_YTOP10: return _is_banner ? "_coupon_ytop.png" : "";
+            case E_EVENT.COUPON_HUNGRY: return _is_banner ? "_coupon_hungry.png" : "";
+            case E_EVENT.LINK_YTOP10: return _is_banner ? "_link_ytop.png" : "";
         }
 
         return string.Empty;
@@ -127,7 +130,7 @@ public class Util
     }
     public static void SetColor(UISprite s, E_CELL clr, bool is_pressed)
     {
-        bool _is_cell = Information.Instance.GetConfigValue(Raldevex.E_MESSAGE.BUBBLE_NORMAL_COLOR) != 0;
+        bool _is_cell = Information.Instance.GetConfigValue(Raldevex.E_MESSAGE.UI_CONFIG_TITLE_BLIND) != 0;
         Util.SetColor(s, clr, is_pressed, _is_cell);
     }
     public static void SetColor(UISprite s, E_CELL clr, bool is_pressed, bool origin_color)
@@ -135,89 +138,89 @@ public class Util
         s.enabled = true;
         switch (clr)
         {
-        case E_CELL.PAINT_BUBBLE: s.spriteName = "bubble_empty_001_01"; break;
-        case E_CELL.MOVE_BUBBLE_BEAR: s.spriteName = is_pressed ? "bubble_color_blind_mode_bear_002" : "bubble_bear_001_01"; break;
-        case E_CELL.MOVE_BUBBLE_BEE: s.spriteName = is_pressed ? "bubble_color_blind_mode_bear_002" : "bubble_bee_002"; break;
-        case E_CELL.MOVE_BUBBLE_COIN: s.spriteName = is_pressed ? "bubble_color_blind_mode_bear_002" : "bubble_coin_bear_001"; break;
-		case E_CELL.BUBBLE_RUN_ISLAND: s.spriteName = is_pressed ? "bubble_color_blind_mode_bear_002" : "paint_bubble_bear_part_002"; break;
-		case E_CELL.BUBBLE_BASE: s.spriteName = !origin_color ? "bubble_color_blind_mode_bear_002" : "bubble_64x64_002"; break;
-        case E_CELL.MOVE_BUBBLE_MINUS: s.spriteName = is_pressed ? "bubble_color_blind_mode_bear_002" : "minus_bubble_move_bear_001"; break;
-        case E_CELL.MOVE_BUBBLE_PLUS: s.spriteName = is_pressed ? "bubble_color_blind_mode_bear_002" : "plus_bubble_move_bear_001"; break;
+        case E_CELL.EMPTY: s.spriteName = "bubble_empty_001_01"; break;
+        case E_CELL.YELLOW_ANIMAL: s.spriteName = is_pressed ? "bubble_color_blind_mode_bear_002" : "bubble_bear_001_01"; break;
+        case E_CELL.YELLOW_BEE: s.spriteName = is_pressed ? "bubble_color_blind_mode_bear_002" : "bubble_bee_002"; break;
+        case E_CELL.YELLOW_COIN: s.spriteName = is_pressed ? "bubble_color_blind_mode_bear_002" : "bubble_coin_bear_001"; break;
+		case E_CELL.INK_YELLOW: s.spriteName = is_pressed ? "bubble_color_blind_mode_bear_002" : "paint_bubble_bear_part_002"; break;
+		case E_CELL.YELLOW_EMPTY: s.spriteName = !origin_color ? "bubble_color_blind_mode_bear_002" : "bubble_64x64_002"; break;
+        case E_CELL.YELLOW_MINUS: s.spriteName = is_pressed ? "bubble_color_blind_mode_bear_002" : "minus_bubble_move_bear_001"; break;
+        case E_CELL.YELLOW_PLUS: s.spriteName = is_pressed ? "bubble_color_blind_mode_bear_002" : "plus_bubble_move_bear_001"; break;
 
-        case E_CELL.MOVE_BUBBLE_BIRD: s.spriteName = is_pressed ? "bubble_color_blind_mode_bird_002" : "bubble_bird_001_01"; break;
-        case E_CELL.MOVE_BUBBLE_BEE_BIRD: s.spriteName = is_pressed ? "bubble_color_blind_mode_bird_002" : "bubble_bee_001"; break;
-        case E_CELL.MOVE_BUBBLE_COIN_BIRD: s.spriteName = is_pressed ? "bubble_color_blind_mode_bird_002" : "bubble_coin_bird_001"; break;
-		case E_CELL.BUBBLE_RUN_ISLAND_BIRD: s.spriteName = is_pressed ? "bubble_color_blind_mode_bird_002" : "paint_bubble_bird_part_002"; break;
-		case E_CELL.BUBBLE_BASE_BIRD: s.spriteName = !origin_color ? "bubble_color_blind_mode_bird_002" : "bubble_64x64_001"; break;
-        case E_CELL.MOVE_BUBBLE_MINUS_BIRD: s.spriteName = is_pressed ? "bubble_color_blind_mode_bird_002" : "minus_bubble_move_bird_001"; break;
-        case E_CELL.MOVE_BUBBLE_PLUS_BIRD: s.spriteName = is_pressed ? "bubble_color_blind_mode_bird_002" : "plus_bubble_move_bird_001"; break;
+        case E_CELL.RED_ANIMAL: s.spriteName = is_pressed ? "bubble_color_blind_mode_bird_002" : "bubble_bird_001_01"; break;
+        case E_CELL.RED_BEE: s.spriteName = is_pressed ? "bubble_color_blind_mode_bird_002" : "bubble_bee_001"; break;
+        case E_CELL.RED_COIN: s.spriteName = is_pressed ? "bubble_color_blind_mode_bird_002" : "bubble_coin_bird_001"; break;
+		case E_CELL.INK_RED: s.spriteName = is_pressed ? "bubble_color_blind_mode_bird_002" : "paint_bubble_bird_part_002"; break;
+		case E_CELL.RED_EMPTY: s.spriteName = !origin_color ? "bubble_color_blind_mode_bird_002" : "bubble_64x64_001"; break;
+        case E_CELL.RED_MINUS: s.spriteName = is_pressed ? "bubble_color_blind_mode_bird_002" : "minus_bubble_move_bird_001"; break;
+        case E_CELL.RED_PLUS: s.spriteName = is_pressed ? "bubble_color_blind_mode_bird_002" : "plus_bubble_move_bird_001"; break;
 
-        case E_CELL.MOVE_BUBBLE_CROCODILE: s.spriteName = is_pressed ? "bubble_color_blind_mode_crocodile_002" : "bubble_crocodile_001_01"; break;
-        case E_CELL.MOVE_BUBBLE_BEE_CROCODILE: s.spriteName = is_pressed ? "bubble_color_blind_mode_crocodile_002" : "bubble_bee_006"; break;
-        case E_CELL.MOVE_BUBBLE_COIN_CROCODILE: s.spriteName = is_pressed ? "bubble_color_blind_mode_crocodile_002" : "bubble_coin_crocodile_001"; break;
-		case E_CELL.BUBBLE_RUN_ISLAND_CROCODILE: s.spriteName = is_pressed ? "bubble_color_blind_mode_crocodile_002" : "paint_bubble_crocodile_part_002"; break;
-		case E_CELL.BUBBLE_BASE_CROCODILE: s.spriteName = !origin_color ? "bubble_color_blind_mode_crocodile_002" : "bubble_64x64_006"; break;
-        case E_CELL.MOVE_BUBBLE_MINUS_CROCODILE: s.spriteName = is_pressed ? "bubble_color_blind_mode_crocodile_002" : "minus_bubble_move_crocodile_001"; break;
-        case E_CELL.MOVE_BUBBLE_PLUS_CROCODILE: s.spriteName = is_pressed ? "bubble_color_blind_mode_crocodile_002" : "plus_bubble_move_crocodile_001"; break;
+        case E_CELL.GREEN_ANIMAL: s.spriteName = is_pressed ? "bubble_color_blind_mode_crocodile_002" : "bubble_crocodile_001_01"; break;
+        case E_CELL.GREEN_BEE: s.spriteName = is_pressed ? "bubble_color_blind_mode_crocodile_002" : "bubble_bee_006"; break;
+        case E_CELL.GREEN_COIN: s.spriteName = is_pressed ? "bubble_color_blind_mode_crocodile_002" : "bubble_coin_crocodile_001"; break;
+		case E_CELL.INK_GREEN: s.spriteName = is_pressed ? "bubble_color_blind_mode_crocodile_002" : "paint_bubble_crocodile_part_002"; break;
+		case E_CELL.GREEN_EMPTY: s.spriteName = !origin_color ? "bubble_color_blind_mode_crocodile_002" : "bubble_64x64_006"; break;
+        case E_CELL.GREEN_MINUS: s.spriteName = is_pressed ? "bubble_color_blind_mode_crocodile_002" : "minus_bubble_move_crocodile_001"; break;
+        case E_CELL.GREEN_PLUS: s.spriteName = is_pressed ? "bubble_color_blind_mode_crocodile_002" : "plus_bubble_move_crocodile_001"; break;
 
-        case E_CELL.MOVE_BUBBLE_ELEPHANT: s.spriteName = is_pressed ? "bubble_color_blind_mode_elephant_002" : "bubble_elephant_001_01"; break;
-        case E_CELL.MOVE_BUBBLE_BEE_ELEPHANT: s.spriteName = is_pressed ? "bubble_color_blind_mode_elephant_002" : "bubble_bee_003"; break;
-        case E_CELL.MOVE_BUBBLE_COIN_ELEPHANT: s.spriteName = is_pressed ? "bubble_color_blind_mode_elephant_002" : "bubble_coin_elephant_001"; break;
-		case E_CELL.BUBBLE_RUN_ISLAND_ELEPHANT: s.spriteName = is_pressed ? "bubble_color_blind_mode_elephant_002" : "paint_bubble_elephant_part_002"; break;
-		case E_CELL.BUBBLE_BASE_ELEPHANT: s.spriteName = !origin_color ? "bubble_color_blind_mode_elephant_002" : "bubble_64x64_003"; break;
-        case E_CELL.MOVE_BUBBLE_MINUS_ELEPHANT: s.spriteName = is_pressed ? "bubble_color_blind_mode_elephant_002" : "minus_bubble_move_elephant_001"; break;
-        case E_CELL.MOVE_BUBBLE_PLUS_ELEPHANT: s.spriteName = is_pressed ? "bubble_color_blind_mode_elephant_002" : "plus_bubble_move_elephant_001"; break;
+        case E_CELL.BLUE_ANIMAL: s.spriteName = is_pressed ? "bubble_color_blind_mode_elephant_002" : "bubble_elephant_001_01"; break;
+        case E_CELL.BLUE_BEE: s.spriteName = is_pressed ? "bubble_color_blind_mode_elephant_002" : "bubble_bee_003"; break;
+        case E_CELL.BLUE_COIN: s.spriteName = is_pressed ? "bubble_color_blind_mode_elephant_002" : "bubble_coin_elephant_001"; break;
+		case E_CELL.INK_BLUE: s.spriteName = is_pressed ? "bubble_color_blind_mode_elephant_002" : "paint_bubble_elephant_part_002"; break;
+		case E_CELL.BLUE_EMPTY: s.spriteName = !origin_color ? "bubble_color_blind_mode_elephant_002" : "bubble_64x64_003"; break;
+        case E_CELL.BLUE_MINUS: s.spriteName = is_pressed ? "bubble_color_blind_mode_elephant_002" : "minus_bubble_move_elephant_001"; break;
+        case E_CELL.BLUE_PLUS: s.spriteName = is_pressed ? "bubble_color_blind_mode_elephant_002" : "plus_bubble_move_elephant_001"; break;
 
-        case E_CELL.MOVE_BUBBLE_MONKEY: s.spriteName = is_pressed ? "bubble_color_blind_mode_monkey_002" : "bubble_monkey_001_01"; break;
-        case E_CELL.MOVE_BUBBLE_BEE_MONKEY: s.spriteName = is_pressed ? "bubble_color_blind_mode_monkey_002" : "bubble_bee_005"; break;
-        case E_CELL.MOVE_BUBBLE_COIN_MONKEY: s.spriteName = is_pressed ? "bubble_color_blind_mode_monkey_002" : "bubble_coin_monkey_001"; break;
-		case E_CELL.BUBBLE_RUN_ISLAND_MONKEY: s.spriteName = is_pressed ? "bubble_color_blind_mode_monkey_002" : "paint_bubble_monkey_part_002"; break;
-		case E_CELL.BUBBLE_BASE_MONKEY: s.spriteName = !origin_color ? "bubble_color_blind_mode_monkey_002" : "bubble_64x64_005"; break;
-        case E_CELL.MOVE_BUBBLE_MINUS_MONKEY: s.spriteName = is_pressed ? "bubble_color_blind_mode_monkey_002" : "minus_bubble_move_monkey_001"; break;
-        case E_CELL.MOVE_BUBBLE_PLUS_MONKEY: s.spriteName = is_pressed ? "bubble_color_blind_mode_monkey_002" : "plus_bubble_move_monkey_001"; break;
+        case E_CELL.BROWN_ANIMAL: s.spriteName = is_pressed ? "bubble_color_blind_mode_monkey_002" : "bubble_monkey_001_01"; break;
+        case E_CELL.BROWN_BEE: s.spriteName = is_pressed ? "bubble_color_blind_mode_monkey_002" : "bubble_bee_005"; break;
+        case E_CELL.BROWN_COIN: s.spriteName = is_pressed ? "bubble_color_blind_mode_monkey_002" : "bubble_coin_monkey_001"; break;
+		case E_CELL.INK_BROWN: s.spriteName = is_pressed ? "bubble_color_blind_mode_monkey_002" : "paint_bubble_monkey_part_002"; break;
+		case E_CELL.BROWN_EMPTY: s.spriteName = !origin_color ? "bubble_color_blind_mode_monkey_002" : "bubble_64x64_005"; break;
+        case E_CELL.BROWN_MINUS: s.spriteName = is_pressed ? "bubble_color_blind_mode_monkey_002" : "minus_bubble_move_monkey_001"; break;
+        case E_CELL.BROWN_PLUS: s.spriteName = is_pressed ? "bubble_color_blind_mode_monkey_002" : "plus_bubble_move_monkey_001"; break;
 
-        case E_CELL.MOVE_BUBBLE_PIG: s.spriteName = is_pressed ? "bubble_color_blind_mode_pig_002" : "bubble_pig_001_01"; break;
-        case E_CELL.MOVE_BUBBLE_BEE_PIG: s.spriteName = is_pressed ? "bubble_color_blind_mode_pig_002" : "bubble_bee_007"; break;
-        case E_CELL.MOVE_BUBBLE_COIN_PIG: s.spriteName = is_pressed ? "bubble_color_blind_mode_pig_002" : "bubble_coin_pig_001"; break;
-		case E_CELL.BUBBLE_RUN_ISLAND_PIG: s.spriteName = is_pressed ? "bubble_color_blind_mode_pig_002" : "paint_bubble_pig_part_002"; break;
-		case E_CELL.BUBBLE_BASE_PIG: s.spriteName = !origin_color ? "bubble_color_blind_mode_pig_002" : "bubble_64x64_004"; break;
-        case E_CELL.MOVE_BUBBLE_MINUS_PIG: s.spriteName = is_pressed ? "bubble_color_blind_mode_pig_002" : "minus_bubble_move_pig_001"; break;
-        case E_CELL.MOVE_BUBBLE_PLUS_PIG: s.spriteName = is_pressed ? "bubble_color_blind_mode_pig_002" : "plus_bubble_move_pig_001"; break;
+        case E_CELL.PINK_ANIMAL: s.spriteName = is_pressed ? "bubble_color_blind_mode_pig_002" : "bubble_pig_001_01"; break;
+        case E_CELL.PINK_BEE: s.spriteName = is_pressed ? "bubble_color_blind_mode_pig_002" : "bubble_bee_007"; break;
+        case E_CELL.PINK_COIN: s.spriteName = is_pressed ? "bubble_color_blind_mode_pig_002" : "bubble_coin_pig_001"; break;
+		case E_CELL.INK_PINK: s.spriteName = is_pressed ? "bubble_color_blind_mode_pig_002" : "paint_bubble_pig_part_002"; break;
+		case E_CELL.PINK_EMPTY: s.spriteName = !origin_color ? "bubble_color_blind_mode_pig_002" : "bubble_64x64_004"; break;
+        case E_CELL.PINK_MINUS: s.spriteName = is_pressed ? "bubble_color_blind_mode_pig_002" : "minus_bubble_move_pig_001"; break;
+        case E_CELL.PINK_PLUS: s.spriteName = is_pressed ? "bubble_color_blind_mode_pig_002" : "plus_bubble_move_pig_001"; break;
 
-        case E_CELL.MOVE_BUBBLE_SQUIRREL: s.spriteName = is_pressed ? "bubble_color_blind_mode_squirrel_002" : "bubble_tree_squirrel_001_01"; break;
-        case E_CELL.MOVE_BUBBLE_BEE_SQUIRREL: s.spriteName = is_pressed ? "bubble_color_blind_mode_squirrel_002" : "bubble_bee_007"; break;
-        case E_CELL.MOVE_BUBBLE_COIN_SQUIRREL: s.spriteName = is_pressed ? "bubble_color_blind_mode_squirrel_002" : "bubble_coin_squrriel_001"; break;
-		case E_CELL.BUBBLE_RUN_ISLAND_SQUIRREL: s.spriteName = is_pressed ? "bubble_color_blind_mode_squirrel_002" : "paint_bubble_squirrel_part_002"; break;
-		case E_CELL.BUBBLE_BASE_SQUIRREL: s.spriteName = !origin_color ? "bubble_color_blind_mode_squirrel_002" : "bubble_64x64_007"; break;
-        case E_CELL.MOVE_BUBBLE_MINUS_SQUIRREL: s.spriteName = is_pressed ? "bubble_color_blind_mode_squirrel_002" : "minus_bubble_move_squirrel_001"; break;
-        case E_CELL.MOVE_BUBBLE_PLUS_SQUIRREL: s.spriteName = is_pressed ? "bubble_color_blind_mode_squirrel_002" : "plus_bubble_move_squirrel_001"; break;
+        case E_CELL.PURPLE_ANIMAL: s.spriteName = is_pressed ? "bubble_color_blind_mode_squirrel_002" : "bubble_tree_squirrel_001_01"; break;
+        case E_CELL.PURPLE_BEE: s.spriteName = is_pressed ? "bubble_color_blind_mode_squirrel_002" : "bubble_bee_007"; break;
+        case E_CELL.PURPLE_COIN: s.spriteName = is_pressed ? "bubble_color_blind_mode_squirrel_002" : "bubble_coin_squrriel_001"; break;
+		case E_CELL.INK_PURPLE: s.spriteName = is_pressed ? "bubble_color_blind_mode_squirrel_002" : "paint_bubble_squirrel_part_002"; break;
+		case E_CELL.PURPLE_EMPTY: s.spriteName = !origin_color ? "bubble_color_blind_mode_squirrel_002" : "bubble_64x64_007"; break;
+        case E_CELL.PURPLE_MINUS: s.spriteName = is_pressed ? "bubble_color_blind_mode_squirrel_002" : "minus_bubble_move_squirrel_001"; break;
+        case E_CELL.PURPLE_PLUS: s.spriteName = is_pressed ? "bubble_color_blind_mode_squirrel_002" : "plus_bubble_move_squirrel_001"; break;
 
-        case E_CELL.MOVE_BUBBLE_LOCK_DOWN_ARROW: s.spriteName = "bubble_down_arrow_001_01"; break;
-        case E_CELL.MOVE_BUBBLE_LOCK_LEFT_ARROW: s.spriteName = "bubble_left_arrow_001_01"; break;
-        case E_CELL.MOVE_BUBBLE_LOCK_LEFTDOWN_ARROW: s.spriteName = "bubble_left_arrow_down"; break;
-        case E_CELL.MOVE_BUBBLE_LOCK_RIGHT_ARROW: s.spriteName = "bubble_right_arrow_001_01"; break;
-        case E_CELL.MOVE_BUBBLE_LOCK_RIGHTDOWN_ARROW: s.spriteName = "bubble_right_arrow_down"; break;
-        case E_CELL.MOVE_BUBBLE_LOCK_LEFTUP_ARROW: s.spriteName = "bubble_left_arrow_up"; break;
-        case E_CELL.MOVE_BUBBLE_LOCK_RIGHTUP_ARROW: s.spriteName = "bubble_right_arrow_up"; break;
+        case E_CELL.ARROW_DOWN: s.spriteName = "bubble_down_arrow_001_01"; break;
+        case E_CELL.ARROW_LEFT: s.spriteName = "bubble_left_arrow_001_01"; break;
+        case E_CELL.ARROW_LEFT_DOWN: s.spriteName = "bubble_left_arrow_down"; break;
+        case E_CELL.ARROW_RIGHT: s.spriteName = "bubble_right_arrow_001_01"; break;
+        case E_CELL.ARROW_RIGHT_DOWN: s.spriteName = "bubble_right_arrow_down"; break;
+        case E_CELL.ARROW_LEFT_UP: s.spriteName = "bubble_left_arrow_up"; break;
+        case E_CELL.ARROW_RIGHT_UP: s.spriteName = "bubble_right_arrow_up"; break;
 
-        case E_CELL.BUBBLE_BOMB: s.spriteName = "bubble_bomb_001"; break;
-        case E_CELL.BUBBLE_BOMB_FINAL: s.spriteName = "bubble_fire_002"; break;
-        case E_CELL.BUBBLE_LIGHTNING: s.spriteName = "bubble_jam_002"; break;
-        case E_CELL.BUBBLE_LIGHTNING_BOLT: s.spriteName = "bubble_lightning_004"; break;
-        case E_CELL.BUBBLE_FIRE: s.spriteName = "bubble_fire_001"; break;
-        case E_CELL.BUBBLE_SMOG: s.spriteName = "bubble_smog_001"; break;
-        case E_CELL.BUBBLE_ICE: s.spriteName = "bubble_frozen_003"; break;
-        case E_CELL.BUBBLE_SKULL: s.spriteName = "bubble_skull_003"; break;
-        case E_CELL.BUBBLE_STAR: s.spriteName = "bubble_star_001"; break;
-        case E_CELL.BUBBLE_STONE_1: s.spriteName = "stone_001"; break;
-        case E_CELL.BUBBLE_STONE_2: s.spriteName = "stone_002"; break;
-        case E_CELL.BUBBLE_STONE: s.spriteName = "bubble_steel_64x64_001"; break;
-        case E_CELL.BUBBLE_NEEDLE: s.spriteName = "bubble_needle_003"; break;
+        case E_CELL.BOMB: s.spriteName = "bubble_bomb_001"; break;
+        case E_CELL.BURN: s.spriteName = "bubble_fire_002"; break;
+        case E_CELL.JAM: s.spriteName = "bubble_jam_002"; break;
+        case E_CELL.LIGHTNING: s.spriteName = "bubble_lightning_004"; break;
+        case E_CELL.FIRE: s.spriteName = "bubble_fire_001"; break;
+        case E_CELL.FOG: s.spriteName = "bubble_smog_001"; break;
+        case E_CELL.ICE_1: s.spriteName = "bubble_frozen_003"; break;
+        case E_CELL.SKELETON: s.spriteName = "bubble_skull_003"; break;
+        case E_CELL.STAR: s.spriteName = "bubble_star_001"; break;
+        case E_CELL.STONE: s.spriteName = "stone_001"; break;
+        case E_CELL.STONE_2: s.spriteName = "stone_002"; break;
+        case E_CELL.STEEL: s.spriteName = "bubble_steel_64x64_001"; break;
+        case E_CELL.THORN: s.spriteName = "bubble_needle_003"; break;
 
-        case E_CELL.BUBBLE_IRON_WINDOW: s.spriteName = "bubble_iron_window_002"; break;
-        case E_CELL.BUBBLE_IRON_WINDOW_SKULL: s.spriteName = "bubble_iron_window_002_02"; break;
+        case E_CELL.WOOD: s.spriteName = "bubble_iron_window_002"; break;
+        case E_CELL.WOOD_2: s.spriteName = "bubble_iron_window_002_02"; break;
 
-        case E_CELL.RANDOM_NORMAL_ANIMAL: s.spriteName = "bubble_cameleon_all_002"; break;
+        case E_CELL.RAINBOW: s.spriteName = "bubble_cameleon_all_002"; break;
         default: Debug.Log(clr); s.enabled = false; break;
         }
     }
@@ -293,13 +296,13 @@ public class Util
 	{
 		switch (_color)
 		{
-            case E_CELL.MOVE_BUBBLE_BIRD: return true;
-            case E_CELL.MOVE_BUBBLE_BEAR: return true;
-            case E_CELL.MOVE_BUBBLE_CROCODILE: return true;
-            case E_CELL.MOVE_BUBBLE_ELEPHANT: return true;
-            case E_CELL.MOVE_BUBBLE_MONKEY: return true;
-            case E_CELL.MOVE_BUBBLE_SQUIRREL: return true;
-            case E_CELL.MOVE_BUBBLE_PIG: return true;
+            case E_CELL.RED_ANIMAL: return true;
+            case E_CELL.YELLOW_ANIMAL: return true;
+            case E_CELL.GREEN_ANIMAL: return true;
+            case E_CELL.BLUE_ANIMAL: return true;
+            case E_CELL.BROWN_ANIMAL: return true;
+            case E_CELL.PURPLE_ANIMAL: return true;
+            case E_CELL.PINK_ANIMAL: return true;
         }
         
         return false;
@@ -308,13 +311,13 @@ public class Util
     {
         switch (_color)
         {
-            case E_CELL.MOVE_BUBBLE_BEE_BIRD: return true;
-            case E_CELL.MOVE_BUBBLE_BEE: return true;
-            case E_CELL.MOVE_BUBBLE_BEE_CROCODILE: return true;
-            case E_CELL.MOVE_BUBBLE_BEE_ELEPHANT: return true;
-            case E_CELL.MOVE_BUBBLE_BEE_MONKEY: return true;
-            case E_CELL.MOVE_BUBBLE_BEE_SQUIRREL: return true;
-            case E_CELL.MOVE_BUBBLE_BEE_PIG: return true;
+            case E_CELL.RED_BEE: return true;
+            case E_CELL.YELLOW_BEE: return true;
+            case E_CELL.GREEN_BEE: return true;
+            case E_CELL.BLUE_BEE: return true;
+            case E_CELL.BROWN_BEE: return true;
+            case E_CELL.PURPLE_BEE: return true;
+            case E_CELL.PINK_BEE: return true;
         }
 
         return false;
@@ -322,7 +325,7 @@ public class Util
     public static bool IsBubbleNormal(E_CELL _color)
     {
         int c = (int)_color;
-        if((int)E_CELL.MOVE_BUBBLE_BIRD <= c && c <= (int)E_CELL.MOVE_BUBBLE_PLUS_PIG)
+        if((int)E_CELL.RED_ANIMAL <= c && c <= (int)E_CELL.PINK_PLUS)
         {
             if(IsBubbleInk(_color) == true)
             {
@@ -338,8 +341,8 @@ public class Util
     {
         switch (_color)
         {
-            case E_CELL.RANDOM_NORMAL_ANIMAL: return true;
-            case E_CELL.BUBBLE_BOMB: return true;
+            case E_CELL.RAINBOW: return true;
+            case E_CELL.BOMB: return true;
         }
 
         return false;
@@ -348,13 +351,13 @@ public class Util
     {
         switch (_color)
         {
-            case E_CELL.MOVE_BUBBLE_COIN_BIRD: return true;
-            case E_CELL.MOVE_BUBBLE_COIN: return true;
-            case E_CELL.MOVE_BUBBLE_COIN_CROCODILE: return true;
-            case E_CELL.MOVE_BUBBLE_COIN_ELEPHANT: return true;
-            case E_CELL.MOVE_BUBBLE_COIN_MONKEY: return true;
-            case E_CELL.MOVE_BUBBLE_COIN_SQUIRREL: return true;
-            case E_CELL.MOVE_BUBBLE_COIN_PIG: return true;
+            case E_CELL.RED_COIN: return true;
+            case E_CELL.YELLOW_COIN: return true;
+            case E_CELL.GREEN_COIN: return true;
+            case E_CELL.BLUE_COIN: return true;
+            case E_CELL.BROWN_COIN: return true;
+            case E_CELL.PURPLE_COIN: return true;
+            case E_CELL.PINK_COIN: return true;
         }
 
         return false;
@@ -368,9 +371,9 @@ public class Util
 
         switch (_color)
         {
-            case E_CELL.BUBBLE_FIRE: return true;
-            case E_CELL.BUBBLE_LIGHTNING: return true;
-            case E_CELL.BUBBLE_STONE: return true;
+            case E_CELL.FIRE: return true;
+            case E_CELL.JAM: return true;
+            case E_CELL.STEEL: return true;
         }
 
 		return false;
@@ -384,10 +387,10 @@ public class Util
 
         switch (_color)
         {
-            case E_CELL.BUBBLE_FIRE: return true;
-            case E_CELL.BUBBLE_LIGHTNING: return true;
-            case E_CELL.BUBBLE_STONE: return true;
-            case E_CELL.BUBBLE_STONE_1: return true;
+            case E_CELL.FIRE: return true;
+            case E_CELL.JAM: return true;
+            case E_CELL.STEEL: return true;
+            case E_CELL.STONE: return true;
         }
 
         return false;
@@ -401,8 +404,8 @@ public class Util
 
         switch (_color)
         {
-            case E_CELL.BUBBLE_STAR: return true;
-            case E_CELL.BUBBLE_STONE: return true;
+            case E_CELL.STAR: return true;
+            case E_CELL.STEEL: return true;
         }
 
         if (IsBubbleInk(_color) == true)
@@ -416,13 +419,13 @@ public class Util
     {
         switch (_color)
         {
-            case E_CELL.BUBBLE_RUN_ISLAND_BIRD: return true;
-            case E_CELL.BUBBLE_RUN_ISLAND: return true;
-            case E_CELL.BUBBLE_RUN_ISLAND_ELEPHANT: return true;
-            case E_CELL.BUBBLE_RUN_ISLAND_MONKEY: return true;
-            case E_CELL.BUBBLE_RUN_ISLAND_CROCODILE: return true;
-            case E_CELL.BUBBLE_RUN_ISLAND_SQUIRREL: return true;
-            case E_CELL.BUBBLE_RUN_ISLAND_PIG: return true;
+            case E_CELL.INK_RED: return true;
+            case E_CELL.INK_YELLOW: return true;
+            case E_CELL.INK_BLUE: return true;
+            case E_CELL.INK_BROWN: return true;
+            case E_CELL.INK_GREEN: return true;
+            case E_CELL.INK_PURPLE: return true;
+            case E_CELL.INK_PINK: return true;
         }
 
         return false;
@@ -431,13 +434,13 @@ public class Util
     {
         switch (_color)
         {
-            case E_CELL.MOVE_BUBBLE_PLUS_BIRD: return true;
-            case E_CELL.MOVE_BUBBLE_PLUS: return true;
-            case E_CELL.MOVE_BUBBLE_PLUS_CROCODILE: return true;
-            case E_CELL.MOVE_BUBBLE_PLUS_ELEPHANT: return true;
-            case E_CELL.MOVE_BUBBLE_PLUS_MONKEY: return true;
-            case E_CELL.MOVE_BUBBLE_PLUS_SQUIRREL: return true;
-            case E_CELL.MOVE_BUBBLE_PLUS_PIG: return true;
+            case E_CELL.RED_PLUS: return true;
+            case E_CELL.YELLOW_PLUS: return true;
+            case E_CELL.GREEN_PLUS: return true;
+            case E_CELL.BLUE_PLUS: return true;
+            case E_CELL.BROWN_PLUS: return true;
+            case E_CELL.PURPLE_PLUS: return true;
+            case E_CELL.PINK_PLUS: return true;
         }
 
         return false;
@@ -446,13 +449,13 @@ public class Util
 	{
 		switch(_color)
 		{
-            case E_CELL.MOVE_BUBBLE_MINUS_BIRD: return true;
-            case E_CELL.MOVE_BUBBLE_MINUS: return true;
-            case E_CELL.MOVE_BUBBLE_MINUS_CROCODILE: return true;
-            case E_CELL.MOVE_BUBBLE_MINUS_ELEPHANT: return true;
-            case E_CELL.MOVE_BUBBLE_MINUS_MONKEY: return true;
-            case E_CELL.MOVE_BUBBLE_MINUS_SQUIRREL: return true;
-            case E_CELL.MOVE_BUBBLE_MINUS_PIG: return true;
+            case E_CELL.RED_MINUS: return true;
+            case E_CELL.YELLOW_MINUS: return true;
+            case E_CELL.GREEN_MINUS: return true;
+            case E_CELL.BLUE_MINUS: return true;
+            case E_CELL.BROWN_MINUS: return true;
+            case E_CELL.PURPLE_MINUS: return true;
+            case E_CELL.PINK_MINUS: return true;
         }
 
         return false;
@@ -462,70 +465,70 @@ public class Util
     {
         switch (_color)
         {
-            case E_CELL.BUBBLE_RUN_ISLAND_BIRD: return E_CELL.BUBBLE_BASE_BIRD;
-            case E_CELL.BUBBLE_RUN_ISLAND: return E_CELL.BUBBLE_BASE;
-            case E_CELL.BUBBLE_RUN_ISLAND_ELEPHANT: return E_CELL.BUBBLE_BASE_ELEPHANT;
-            case E_CELL.BUBBLE_RUN_ISLAND_MONKEY: return E_CELL.BUBBLE_BASE_MONKEY;
-            case E_CELL.BUBBLE_RUN_ISLAND_CROCODILE: return E_CELL.BUBBLE_BASE_CROCODILE;
-            case E_CELL.BUBBLE_RUN_ISLAND_SQUIRREL: return E_CELL.BUBBLE_BASE_SQUIRREL;
-            case E_CELL.BUBBLE_RUN_ISLAND_PIG: return E_CELL.BUBBLE_BASE_PIG;
+            case E_CELL.INK_RED: return E_CELL.RED_EMPTY;
+            case E_CELL.INK_YELLOW: return E_CELL.YELLOW_EMPTY;
+            case E_CELL.INK_BLUE: return E_CELL.BLUE_EMPTY;
+            case E_CELL.INK_BROWN: return E_CELL.BROWN_EMPTY;
+            case E_CELL.INK_GREEN: return E_CELL.GREEN_EMPTY;
+            case E_CELL.INK_PURPLE: return E_CELL.PURPLE_EMPTY;
+            case E_CELL.INK_PINK: return E_CELL.PINK_EMPTY;
         }
 
-        return E_CELL.NONE;
+        return E_CELL.DELETED;
     }
 
     public static E_CELL ToNormalizedColor(E_CELL color)
     {
         switch(color)
         {
-            case E_CELL.MOVE_BUBBLE_BEAR:
-            case E_CELL.MOVE_BUBBLE_BEE:
-            case E_CELL.MOVE_BUBBLE_COIN:
-            case E_CELL.MOVE_BUBBLE_MINUS:
-            case E_CELL.MOVE_BUBBLE_PLUS:
-                return E_CELL.BUBBLE_BASE;
+            case E_CELL.YELLOW_ANIMAL:
+            case E_CELL.YELLOW_BEE:
+            case E_CELL.YELLOW_COIN:
+            case E_CELL.YELLOW_MINUS:
+            case E_CELL.YELLOW_PLUS:
+                return E_CELL.YELLOW_EMPTY;
 
-            case E_CELL.MOVE_BUBBLE_BIRD:
-            case E_CELL.MOVE_BUBBLE_BEE_BIRD:
-            case E_CELL.MOVE_BUBBLE_COIN_BIRD:
-            case E_CELL.MOVE_BUBBLE_MINUS_BIRD:
-            case E_CELL.MOVE_BUBBLE_PLUS_BIRD:
-                return E_CELL.BUBBLE_BASE_BIRD;
+            case E_CELL.RED_ANIMAL:
+            case E_CELL.RED_BEE:
+            case E_CELL.RED_COIN:
+            case E_CELL.RED_MINUS:
+            case E_CELL.RED_PLUS:
+                return E_CELL.RED_EMPTY;
 
-            case E_CELL.MOVE_BUBBLE_ELEPHANT:
-            case E_CELL.MOVE_BUBBLE_BEE_ELEPHANT:
-            case E_CELL.MOVE_BUBBLE_COIN_ELEPHANT:
-            case E_CELL.MOVE_BUBBLE_MINUS_ELEPHANT:
-            case E_CELL.MOVE_BUBBLE_PLUS_ELEPHANT:
-                return E_CELL.BUBBLE_BASE_ELEPHANT;
+            case E_CELL.BLUE_ANIMAL:
+            case E_CELL.BLUE_BEE:
+            case E_CELL.BLUE_COIN:
+            case E_CELL.BLUE_MINUS:
+            case E_CELL.BLUE_PLUS:
+                return E_CELL.BLUE_EMPTY;
 
-            case E_CELL.MOVE_BUBBLE_MONKEY:
-            case E_CELL.MOVE_BUBBLE_BEE_MONKEY:
-            case E_CELL.MOVE_BUBBLE_COIN_MONKEY:
-            case E_CELL.MOVE_BUBBLE_MINUS_MONKEY:
-            case E_CELL.MOVE_BUBBLE_PLUS_MONKEY:
-                return E_CELL.BUBBLE_BASE_MONKEY;
+            case E_CELL.BROWN_ANIMAL:
+            case E_CELL.BROWN_BEE:
+            case E_CELL.BROWN_COIN:
+            case E_CELL.BROWN_MINUS:
+            case E_CELL.BROWN_PLUS:
+                return E_CELL.BROWN_EMPTY;
 
-            case E_CELL.MOVE_BUBBLE_CROCODILE:
-            case E_CELL.MOVE_BUBBLE_BEE_CROCODILE:
-            case E_CELL.MOVE_BUBBLE_COIN_CROCODILE:
-            case E_CELL.MOVE_BUBBLE_MINUS_CROCODILE:
-            case E_CELL.MOVE_BUBBLE_PLUS_CROCODILE:
-                return E_CELL.BUBBLE_BASE_CROCODILE;
+            case E_CELL.GREEN_ANIMAL:
+            case E_CELL.GREEN_BEE:
+            case E_CELL.GREEN_COIN:
+            case E_CELL.GREEN_MINUS:
+            case E_CELL.GREEN_PLUS:
+                return E_CELL.GREEN_EMPTY;
 
-            case E_CELL.MOVE_BUBBLE_SQUIRREL:
-            case E_CELL.MOVE_BUBBLE_BEE_SQUIRREL:
-            case E_CELL.MOVE_BUBBLE_COIN_SQUIRREL:
-            case E_CELL.MOVE_BUBBLE_MINUS_SQUIRREL:
-            case E_CELL.MOVE_BUBBLE_PLUS_SQUIRREL:
-                return E_CELL.BUBBLE_BASE_SQUIRREL;
+            case E_CELL.PURPLE_ANIMAL:
+            case E_CELL.PURPLE_BEE:
+            case E_CELL.PURPLE_COIN:
+            case E_CELL.PURPLE_MINUS:
+            case E_CELL.PURPLE_PLUS:
+                return E_CELL.PURPLE_EMPTY;
 
-            case E_CELL.MOVE_BUBBLE_PIG:
-            case E_CELL.MOVE_BUBBLE_BEE_PIG:
-            case E_CELL.MOVE_BUBBLE_COIN_PIG:
-            case E_CELL.MOVE_BUBBLE_MINUS_PIG:
-            case E_CELL.MOVE_BUBBLE_PLUS_PIG:
-                return E_CELL.BUBBLE_BASE_PIG;
+            case E_CELL.PINK_ANIMAL:
+            case E_CELL.PINK_BEE:
+            case E_CELL.PINK_COIN:
+            case E_CELL.PINK_MINUS:
+            case E_CELL.PINK_PLUS:
+                return E_CELL.PINK_EMPTY;
         }
 
         return color;
@@ -536,7 +539,7 @@ public class Util
         int col_from = (int)_from;
         E_CELL col_to = Util.ToNormalizedColor(_to);
 
-        if ( (int)E_CELL.MOVE_BUBBLE_BIRD <= col_from && col_from <= (int)E_CELL.MOVE_BUBBLE_PLUS_PIG)
+        if ( (int)E_CELL.RED_ANIMAL <= col_from && col_from <= (int)E_CELL.PINK_PLUS)
         {
             if(Util.IsBubbleInk(_from) == true)
             {
@@ -552,17 +555,17 @@ public class Util
 
         switch(_from)
         {
-            case E_CELL.MOVE_BUBBLE_LOCK_DOWN_ARROW:
-            case E_CELL.MOVE_BUBBLE_LOCK_LEFT_ARROW:
-            case E_CELL.MOVE_BUBBLE_LOCK_LEFTDOWN_ARROW:
-            case E_CELL.MOVE_BUBBLE_LOCK_LEFTUP_ARROW:
-            case E_CELL.MOVE_BUBBLE_LOCK_RIGHT_ARROW:
-            case E_CELL.MOVE_BUBBLE_LOCK_RIGHTDOWN_ARROW:
-            case E_CELL.MOVE_BUBBLE_LOCK_RIGHTUP_ARROW:
+            case E_CELL.ARROW_DOWN:
+            case E_CELL.ARROW_LEFT:
+            case E_CELL.ARROW_LEFT_DOWN:
+            case E_CELL.ARROW_LEFT_UP:
+            case E_CELL.ARROW_RIGHT:
+            case E_CELL.ARROW_RIGHT_DOWN:
+            case E_CELL.ARROW_RIGHT_UP:
 
-            case E_CELL.BUBBLE_LIGHTNING_BOLT:
-            case E_CELL.BUBBLE_STAR:
-            case E_CELL.NONE:
+            case E_CELL.LIGHTNING:
+            case E_CELL.STAR:
+            case E_CELL.DELETED:
                 return _from;
         }
 
@@ -579,8 +582,8 @@ public class Util
     {
         switch (_color)
         {
-            case E_CELL.NONE: return false;
-            case E_CELL.BUBBLE_NEEDLE: return false;
+            case E_CELL.DELETED: return false;
+            case E_CELL.THORN: return false;
         }
 
         return true;
@@ -590,52 +593,52 @@ public class Util
 	{
         switch (_color)
         {
-            case Raldevex.E_CELL.BUBBLE_LIGHTNING_BOLT: return 99;
-            case E_CELL.MOVE_BUBBLE_LOCK_DOWN_ARROW: return 10;
-            case E_CELL.MOVE_BUBBLE_LOCK_LEFT_ARROW: return 10;
-            case E_CELL.MOVE_BUBBLE_LOCK_LEFTDOWN_ARROW: return 10;
-            case E_CELL.MOVE_BUBBLE_LOCK_LEFTUP_ARROW: return 10;
-            case E_CELL.MOVE_BUBBLE_LOCK_RIGHT_ARROW: return 10;
-            case E_CELL.MOVE_BUBBLE_LOCK_RIGHTDOWN_ARROW: return 10;
-            case E_CELL.MOVE_BUBBLE_LOCK_RIGHTUP_ARROW: return 10;
-            case E_CELL.MOVE_BUBBLE_MINUS: return 9;
-            case E_CELL.MOVE_BUBBLE_PLUS: return 9;
-            case E_CELL.MOVE_BUBBLE_MINUS_BIRD: return 9;
-            case E_CELL.MOVE_BUBBLE_PLUS_BIRD: return 9;
-            case E_CELL.MOVE_BUBBLE_MINUS_CROCODILE: return 9;
-            case E_CELL.MOVE_BUBBLE_PLUS_CROCODILE: return 9;
-            case E_CELL.MOVE_BUBBLE_MINUS_ELEPHANT: return 9;
-            case E_CELL.MOVE_BUBBLE_PLUS_ELEPHANT: return 9;
-            case E_CELL.MOVE_BUBBLE_MINUS_MONKEY: return 9;
-            case E_CELL.MOVE_BUBBLE_PLUS_MONKEY: return 9;
-            case E_CELL.MOVE_BUBBLE_MINUS_SQUIRREL: return 9;
-            case E_CELL.MOVE_BUBBLE_PLUS_SQUIRREL: return 9;
-            case E_CELL.MOVE_BUBBLE_MINUS_PIG: return 9;
-            case E_CELL.MOVE_BUBBLE_PLUS_PIG: return 9;
-            case E_CELL.BUBBLE_IRON_WINDOW: return 6;
-            case E_CELL.BUBBLE_IRON_WINDOW_SKULL: return 6;
-            case E_CELL.BUBBLE_ICE: return 5;
+            case Raldevex.E_CELL.LIGHTNING: return 99;
+            case E_CELL.ARROW_DOWN: return 10;
+            case E_CELL.ARROW_LEFT: return 10;
+            case E_CELL.ARROW_LEFT_DOWN: return 10;
+            case E_CELL.ARROW_LEFT_UP: return 10;
+            case E_CELL.ARROW_RIGHT: return 10;
+            case E_CELL.ARROW_RIGHT_DOWN: return 10;
+            case E_CELL.ARROW_RIGHT_UP: return 10;
+            case E_CELL.YELLOW_MINUS: return 9;
+            case E_CELL.YELLOW_PLUS: return 9;
+            case E_CELL.RED_MINUS: return 9;
+            case E_CELL.RED_PLUS: return 9;
+            case E_CELL.GREEN_MINUS: return 9;
+            case E_CELL.GREEN_PLUS: return 9;
+            case E_CELL.BLUE_MINUS: return 9;
+            case E_CELL.BLUE_PLUS: return 9;
+            case E_CELL.BROWN_MINUS: return 9;
+            case E_CELL.BROWN_PLUS: return 9;
+            case E_CELL.PURPLE_MINUS: return 9;
+            case E_CELL.PURPLE_PLUS: return 9;
+            case E_CELL.PINK_MINUS: return 9;
+            case E_CELL.PINK_PLUS: return 9;
+            case E_CELL.WOOD: return 6;
+            case E_CELL.WOOD_2: return 6;
+            case E_CELL.ICE_1: return 5;
         }
 
         switch (_color)
         {
-            case Raldevex.E_CELL.NONE: return 0;
-            case Raldevex.E_CELL.MOVE_BUBBLE_BIRD: return 0;
-            case Raldevex.E_CELL.MOVE_BUBBLE_COIN: return 0;
-            case Raldevex.E_CELL.MOVE_BUBBLE_BEAR: return 0;
-            case Raldevex.E_CELL.MOVE_BUBBLE_COIN_BIRD: return 0;
-            case Raldevex.E_CELL.MOVE_BUBBLE_ELEPHANT: return 0;
-            case Raldevex.E_CELL.MOVE_BUBBLE_COIN_ELEPHANT: return 0;
-            case Raldevex.E_CELL.MOVE_BUBBLE_MONKEY: return 0;
-            case Raldevex.E_CELL.MOVE_BUBBLE_COIN_MONKEY: return 0;
-            case Raldevex.E_CELL.MOVE_BUBBLE_CROCODILE: return 0;
-            case Raldevex.E_CELL.MOVE_BUBBLE_COIN_CROCODILE: return 0;
-            case Raldevex.E_CELL.MOVE_BUBBLE_SQUIRREL: return 0;
-            case Raldevex.E_CELL.MOVE_BUBBLE_COIN_SQUIRREL: return 0;
-            case Raldevex.E_CELL.MOVE_BUBBLE_PIG: return 0;
-            case Raldevex.E_CELL.MOVE_BUBBLE_COIN_PIG: return 0;
-            case Raldevex.E_CELL.RANDOM_NORMAL_ANIMAL: return 0;
-            case Raldevex.E_CELL.BUBBLE_BOMB: return 0;
+            case Raldevex.E_CELL.DELETED: return 0;
+            case Raldevex.E_CELL.RED_ANIMAL: return 0;
+            case Raldevex.E_CELL.YELLOW_COIN: return 0;
+            case Raldevex.E_CELL.YELLOW_ANIMAL: return 0;
+            case Raldevex.E_CELL.RED_COIN: return 0;
+            case Raldevex.E_CELL.BLUE_ANIMAL: return 0;
+            case Raldevex.E_CELL.BLUE_COIN: return 0;
+            case Raldevex.E_CELL.BROWN_ANIMAL: return 0;
+            case Raldevex.E_CELL.BROWN_COIN: return 0;
+            case Raldevex.E_CELL.GREEN_ANIMAL: return 0;
+            case Raldevex.E_CELL.GREEN_COIN: return 0;
+            case Raldevex.E_CELL.PURPLE_ANIMAL: return 0;
+            case Raldevex.E_CELL.PURPLE_COIN: return 0;
+            case Raldevex.E_CELL.PINK_ANIMAL: return 0;
+            case Raldevex.E_CELL.PINK_COIN: return 0;
+            case Raldevex.E_CELL.RAINBOW: return 0;
+            case Raldevex.E_CELL.BOMB: return 0;
         }
 
         return 1;
@@ -787,62 +790,62 @@ public class Util
         int _score = 10;
         switch (_color)
         {
-            case E_CELL.BUBBLE_IRON_WINDOW: if (_is_drop == false) { _score = 100; } break;
-            case E_CELL.BUBBLE_IRON_WINDOW_SKULL: if (_is_drop == false) { _score = 100; } break;
+            case E_CELL.WOOD: if (_is_drop == false) { _score = 100; } break;
+            case E_CELL.WOOD_2: if (_is_drop == false) { _score = 100; } break;
 
-            case E_CELL.BUBBLE_FIRE: _score = 100; break;
-            case E_CELL.BUBBLE_LIGHTNING: _score = 100; break;
-            case E_CELL.BUBBLE_STONE_1: if (_is_drop == true) { _score = 100; } break;
+            case E_CELL.FIRE: _score = 100; break;
+            case E_CELL.JAM: _score = 100; break;
+            case E_CELL.STONE: if (_is_drop == true) { _score = 100; } break;
 
-            case E_CELL.MOVE_BUBBLE_LOCK_DOWN_ARROW: if (_is_drop == false) { _score = 200; } break;
-            case E_CELL.MOVE_BUBBLE_LOCK_LEFT_ARROW: if (_is_drop == false) { _score = 200; } break;
-            case E_CELL.MOVE_BUBBLE_LOCK_LEFTDOWN_ARROW: if (_is_drop == false) { _score = 200; } break;
-            case E_CELL.MOVE_BUBBLE_LOCK_LEFTUP_ARROW: if (_is_drop == false) { _score = 200; } break;
-            case E_CELL.MOVE_BUBBLE_LOCK_RIGHT_ARROW: if (_is_drop == false) { _score = 200; } break;
-            case E_CELL.MOVE_BUBBLE_LOCK_RIGHTDOWN_ARROW: if (_is_drop == false) { _score = 200; } break;
-            case E_CELL.MOVE_BUBBLE_LOCK_RIGHTUP_ARROW: if (_is_drop == false) { _score = 200; } break;
+            case E_CELL.ARROW_DOWN: if (_is_drop == false) { _score = 200; } break;
+            case E_CELL.ARROW_LEFT: if (_is_drop == false) { _score = 200; } break;
+            case E_CELL.ARROW_LEFT_DOWN: if (_is_drop == false) { _score = 200; } break;
+            case E_CELL.ARROW_LEFT_UP: if (_is_drop == false) { _score = 200; } break;
+            case E_CELL.ARROW_RIGHT: if (_is_drop == false) { _score = 200; } break;
+            case E_CELL.ARROW_RIGHT_DOWN: if (_is_drop == false) { _score = 200; } break;
+            case E_CELL.ARROW_RIGHT_UP: if (_is_drop == false) { _score = 200; } break;
 
-            case E_CELL.BUBBLE_NEEDLE: _score = 100; break;
+            case E_CELL.THORN: _score = 100; break;
 
-            case E_CELL.BUBBLE_SKULL: _score = 200; break;
+            case E_CELL.SKELETON: _score = 200; break;
 
-            case E_CELL.BUBBLE_LIGHTNING_BOLT: if (_is_drop == false) { _score = 200; } break;
-            case E_CELL.BUBBLE_STAR: if (_is_drop == false) { _score = 200; } break;
+            case E_CELL.LIGHTNING: if (_is_drop == false) { _score = 200; } break;
+            case E_CELL.STAR: if (_is_drop == false) { _score = 200; } break;
 
-            case E_CELL.MOVE_BUBBLE_BIRD: _score = 100; break;
-            case E_CELL.MOVE_BUBBLE_COIN: if (_is_drop == false) { _score = 100; } break;
-            case E_CELL.MOVE_BUBBLE_BEAR: _score = 100; break;
-            case E_CELL.MOVE_BUBBLE_COIN_BIRD: if (_is_drop == false) { _score = 100; } break;
-            case E_CELL.MOVE_BUBBLE_ELEPHANT: _score = 100; break;
-            case E_CELL.MOVE_BUBBLE_COIN_ELEPHANT: if (_is_drop == false) { _score = 100; } break;
-            case E_CELL.MOVE_BUBBLE_MONKEY: _score = 100; break;
-            case E_CELL.MOVE_BUBBLE_COIN_MONKEY: if (_is_drop == false) { _score = 100; } break;
-            case E_CELL.MOVE_BUBBLE_CROCODILE: _score = 100; break;
-            case E_CELL.MOVE_BUBBLE_COIN_CROCODILE: if (_is_drop == false) { _score = 100; } break;
-            case E_CELL.MOVE_BUBBLE_SQUIRREL: _score = 100; break;
-            case E_CELL.MOVE_BUBBLE_COIN_SQUIRREL: if (_is_drop == false) { _score = 100; } break;
-            case E_CELL.MOVE_BUBBLE_PIG: _score = 100; break;
-            case E_CELL.MOVE_BUBBLE_COIN_PIG: if (_is_drop == false) { _score = 100; } break;
+            case E_CELL.RED_ANIMAL: _score = 100; break;
+            case E_CELL.YELLOW_COIN: if (_is_drop == false) { _score = 100; } break;
+            case E_CELL.YELLOW_ANIMAL: _score = 100; break;
+            case E_CELL.RED_COIN: if (_is_drop == false) { _score = 100; } break;
+            case E_CELL.BLUE_ANIMAL: _score = 100; break;
+            case E_CELL.BLUE_COIN: if (_is_drop == false) { _score = 100; } break;
+            case E_CELL.BROWN_ANIMAL: _score = 100; break;
+            case E_CELL.BROWN_COIN: if (_is_drop == false) { _score = 100; } break;
+            case E_CELL.GREEN_ANIMAL: _score = 100; break;
+            case E_CELL.GREEN_COIN: if (_is_drop == false) { _score = 100; } break;
+            case E_CELL.PURPLE_ANIMAL: _score = 100; break;
+            case E_CELL.PURPLE_COIN: if (_is_drop == false) { _score = 100; } break;
+            case E_CELL.PINK_ANIMAL: _score = 100; break;
+            case E_CELL.PINK_COIN: if (_is_drop == false) { _score = 100; } break;
 
-            case E_CELL.RANDOM_NORMAL_ANIMAL: _score = 500; break;
+            case E_CELL.RAINBOW: _score = 500; break;
 
-            case E_CELL.BUBBLE_BOMB: _score = 500; break;
+            case E_CELL.BOMB: _score = 500; break;
 
-            case E_CELL.MOVE_BUBBLE_PLUS: if (_is_drop == false) { _score = 100; } break;
-            case E_CELL.MOVE_BUBBLE_PLUS_BIRD: if (_is_drop == false) { _score = 100; } break;
-            case E_CELL.MOVE_BUBBLE_PLUS_CROCODILE: if (_is_drop == false) { _score = 100; } break;
-            case E_CELL.MOVE_BUBBLE_PLUS_ELEPHANT: if (_is_drop == false) { _score = 100; } break;
-            case E_CELL.MOVE_BUBBLE_PLUS_MONKEY: if (_is_drop == false) { _score = 100; } break;
-            case E_CELL.MOVE_BUBBLE_PLUS_SQUIRREL: if (_is_drop == false) { _score = 100; } break;
-            case E_CELL.MOVE_BUBBLE_PLUS_PIG: if (_is_drop == false) { _score = 100; } break;
+            case E_CELL.YELLOW_PLUS: if (_is_drop == false) { _score = 100; } break;
+            case E_CELL.RED_PLUS: if (_is_drop == false) { _score = 100; } break;
+            case E_CELL.GREEN_PLUS: if (_is_drop == false) { _score = 100; } break;
+            case E_CELL.BLUE_PLUS: if (_is_drop == false) { _score = 100; } break;
+            case E_CELL.BROWN_PLUS: if (_is_drop == false) { _score = 100; } break;
+            case E_CELL.PURPLE_PLUS: if (_is_drop == false) { _score = 100; } break;
+            case E_CELL.PINK_PLUS: if (_is_drop == false) { _score = 100; } break;
 
-            case E_CELL.MOVE_BUBBLE_MINUS: if (_is_drop == false) { _score = 100; } break;
-            case E_CELL.MOVE_BUBBLE_MINUS_BIRD: if (_is_drop == false) { _score = 100; } break;
-            case E_CELL.MOVE_BUBBLE_MINUS_CROCODILE: if (_is_drop == false) { _score = 100; } break;
-            case E_CELL.MOVE_BUBBLE_MINUS_ELEPHANT: if (_is_drop == false) { _score = 100; } break;
-            case E_CELL.MOVE_BUBBLE_MINUS_MONKEY: if (_is_drop == false) { _score = 100; } break;
-            case E_CELL.MOVE_BUBBLE_MINUS_SQUIRREL: if (_is_drop == false) { _score = 100; } break;
-            case E_CELL.MOVE_BUBBLE_MINUS_PIG: if (_is_drop == false) { _score = 100; } break;
+            case E_CELL.YELLOW_MINUS: if (_is_drop == false) { _score = 100; } break;
+            case E_CELL.RED_MINUS: if (_is_drop == false) { _score = 100; } break;
+            case E_CELL.GREEN_MINUS: if (_is_drop == false) { _score = 100; } break;
+            case E_CELL.BLUE_MINUS: if (_is_drop == false) { _score = 100; } break;
+            case E_CELL.BROWN_MINUS: if (_is_drop == false) { _score = 100; } break;
+            case E_CELL.PURPLE_MINUS: if (_is_drop == false) { _score = 100; } break;
+            case E_CELL.PINK_MINUS: if (_is_drop == false) { _score = 100; } break;
         }
 
         return _score;
@@ -863,8 +866,8 @@ public class Util
     {
         switch (_color)
         {
-            case E_CELL.BUBBLE_ICE: return 20;
-            case E_CELL.BUBBLE_IRON_WINDOW_SKULL: return 100;
+            case E_CELL.ICE_1: return 20;
+            case E_CELL.WOOD_2: return 100;
         }
 
         if (IsBubbleInk(_color) == true)
@@ -880,22 +883,22 @@ public class Util
 	{
 		switch(_color)
 		{
-            case E_CELL.MOVE_BUBBLE_LOCK_DOWN_ARROW: return 1f;
-            case E_CELL.MOVE_BUBBLE_LOCK_LEFT_ARROW: return 1f;
-            case E_CELL.MOVE_BUBBLE_LOCK_LEFTDOWN_ARROW: return 1f;
-            case E_CELL.MOVE_BUBBLE_LOCK_LEFTUP_ARROW: return 1f;
-            case E_CELL.MOVE_BUBBLE_LOCK_RIGHT_ARROW: return 1f;
-            case E_CELL.MOVE_BUBBLE_LOCK_RIGHTDOWN_ARROW: return 1f;
-            case E_CELL.MOVE_BUBBLE_LOCK_RIGHTUP_ARROW: return 1f;
+            case E_CELL.ARROW_DOWN: return 1f;
+            case E_CELL.ARROW_LEFT: return 1f;
+            case E_CELL.ARROW_LEFT_DOWN: return 1f;
+            case E_CELL.ARROW_LEFT_UP: return 1f;
+            case E_CELL.ARROW_RIGHT: return 1f;
+            case E_CELL.ARROW_RIGHT_DOWN: return 1f;
+            case E_CELL.ARROW_RIGHT_UP: return 1f;
 
-            case E_CELL.BUBBLE_LIGHTNING_BOLT: return 1f;
-            case E_CELL.BUBBLE_SKULL: return 2f;
+            case E_CELL.LIGHTNING: return 1f;
+            case E_CELL.SKELETON: return 2f;
 
-            case E_CELL.RANDOM_NORMAL_ANIMAL: return 0.75f;
-            case E_CELL.BUBBLE_BOMB: return 0.75f;
-            case E_CELL.BUBBLE_STAR: return 0.75f;
+            case E_CELL.RAINBOW: return 0.75f;
+            case E_CELL.BOMB: return 0.75f;
+            case E_CELL.STAR: return 0.75f;
 
-            case E_CELL.BUBBLE_NEEDLE: return 1f;
+            case E_CELL.THORN: return 1f;
 		}
 
         if (IsBubbleMinus(_color) == true)
@@ -915,13 +918,13 @@ public class Util
     {
         switch (name_id)
         {
-        case E_ITEM.E_ITEM_BANANA:		    return "ranking_banana_001";
-        case E_ITEM.E_ITEM_BOMB:		    return "bubble_bomb_005";
-        case E_ITEM.E_ITEM_COIN:		    return "coin_002";
-        case E_ITEM.E_ITEM_GUIDE:		    return "item_icon_part_guid_002";
-        case E_ITEM.E_ITEM_RANDOM:		    return "bubble_cameleon_all_002";
-        case E_ITEM.E_ITEM_SHIELD:		    return "bubble_shield_001";
-        case E_ITEM.E_ITEM_TIMEUP:		    return "telescope_001_resize";
+        case E_ITEM.BANANA:		    return "ranking_banana_001";
+        case E_ITEM.BOMB:		    return "bubble_bomb_005";
+        case E_ITEM.COIN:		    return "coin_002";
+        case E_ITEM.GUIDE:		    return "item_icon_part_guid_002";
+        case E_ITEM.RAINBOW:		    return "bubble_cameleon_all_002";
+        case E_ITEM.SHIELD:		    return "bubble_shield_001";
+        case E_ITEM.TELESCOPE:		    return "telescope_001_resize";
         }
         return string.Empty;
     }
@@ -929,12 +932,12 @@ public class Util
     {
         switch (name_id)
         {
-        case E_ITEM.E_ITEM_BANANA:          return "ranking_banana_001";
-        case E_ITEM.E_ITEM_BOMB:            return "bubble_bomb_001";
-        case E_ITEM.E_ITEM_GUIDE:           return "item_icon_part_guid_002";
-        case E_ITEM.E_ITEM_RANDOM:          return "bubble_cameleon_all_002";
-        case E_ITEM.E_ITEM_SHIELD:          return "bubble_shield_001";
-        case E_ITEM.E_ITEM_TIMEUP:          return "telescope_001_resize";
+        case E_ITEM.BANANA:          return "ranking_banana_001";
+        case E_ITEM.BOMB:            return "bubble_bomb_001";
+        case E_ITEM.GUIDE:           return "item_icon_part_guid_002";
+        case E_ITEM.RAINBOW:          return "bubble_cameleon_all_002";
+        case E_ITEM.SHIELD:          return "bubble_shield_001";
+        case E_ITEM.TELESCOPE:          return "telescope_001_resize";
         }
         return string.Empty;
     }
@@ -972,29 +975,29 @@ public class Util
         switch (_type_id)
         {
         case 0:
-            return Util.GetString(E_EVENT.E_EVENT_NONE);
+            return Util.GetString(E_EVENT.NONE);
         case 1:
-            return Util.GetString(E_EVENT.E_EVENT_INVITE);
+            return Util.GetString(E_EVENT.INVITE);
         case 2:
             if (_event_name == null)
             {
-                return Util.GetString(E_EVENT.E_EVENT_NONE);
+                return Util.GetString(E_EVENT.NONE);
             }
             return Util.GetString(Util.ToEventTypeID(_event_name));
         case 3:
             return Util.GetString((Raldevex.E_EVENT)_type_id);
         case 4:
-            return Util.GetString(E_EVENT.E_EVENT_REVIEW);
+            return Util.GetString(E_EVENT.REVIEW);
         case 5:
-            return Util.GetString(E_EVENT.E_EVENT_EPISODE);
+            return Util.GetString(E_EVENT.EPISODE);
         case 6:
-            return Util.GetString(E_EVENT.E_EVENT_FIRST_PURCHASE);
+            return Util.GetString(E_EVENT.FIRST_PURCHASE);
         case 7:
-            return Util.GetString(E_EVENT.E_EVENT_REVIEW);
+            return Util.GetString(E_EVENT.REVIEW);
         case 8:
-            return Util.GetString(E_EVENT.E_EVENT_BOSS);
+            return Util.GetString(E_EVENT.WEEKLY);
         default:
-            return Util.GetString(E_EVENT.E_EVENT_NONE);
+            return Util.GetString(E_EVENT.NONE);
         }
     }
 #endregion
@@ -1002,7 +1005,7 @@ public class Util
 #region server message 
     public static string GetString(E_EVENT id)
     {
-        var _config_value = Information.Instance.GetConfigValue(E_MESSAGE.SERVICE_LANGUAGE);
+        var _config_value = Information.Instance.GetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_LANGUAGE);
         switch (_config_value)
         {
             case (int)E_LANGUAGE.ENG: return string.Format(Raldevex.T_EVENT.LIST.GetAt1(id).Desc.ENG);
@@ -1015,7 +1018,7 @@ public class Util
     }
     public static string GetString(E_ITEM id)
     {
-        var _config_value = Information.Instance.GetConfigValue(E_MESSAGE.SERVICE_LANGUAGE);
+        var _config_value = Information.Instance.GetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_LANGUAGE);
         switch (_config_value)
         {
             case (int)E_LANGUAGE.ENG: return string.Format(Raldevex.T_ITEM.LIST.GetAt1(id).Desc.ENG);
@@ -1034,7 +1037,7 @@ public class Util
             return string.Empty;
         }
 
-        var _config_value = Information.Instance.GetConfigValue(E_MESSAGE.SERVICE_LANGUAGE);
+        var _config_value = Information.Instance.GetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_LANGUAGE);
         {
             switch (_config_value)
             {

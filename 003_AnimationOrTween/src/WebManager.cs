@@ -27,7 +27,7 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -75,11 +75,11 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);		
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		yield return www;
 		
 		if (www.error != null || www.isDone == false) {
-			Root.Instance.ShowMessageBox(E_MESSAGE._3);
+			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_CONNECTION);
 		} else {
 			string result = Util.Decrypt(www.text);
 			Debug.Log(result);
@@ -88,10 +88,10 @@ public class WebManager : MonoBehaviour {
 			switch (code) {
 			case 0:
 				Information.Instance.mail_updated = true;
-				Root.Instance.ShowMessageBox(E_MESSAGE._90);
+				Root.Instance.ShowMessageBox(E_MESSAGE.UI_EVENT_RECEIVED);
 				break;
 			default:
-				Root.Instance.ShowMessageBox(E_MESSAGE._4);
+				Root.Instance.ShowMessageBox(E_MESSAGE.ERR_COUPON);
 				break;
 			}
 		}
@@ -109,7 +109,7 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -117,7 +117,7 @@ public class WebManager : MonoBehaviour {
 			waitTime += Time.deltaTime;
 		}
 		if (www.error != null || www.isDone == false) {
-			Root.Instance.ShowMessageBox(E_MESSAGE._3);
+			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_CONNECTION);
 		} else {
 			string result = Util.Decrypt(www.text);
 			Debug.Log(result);
@@ -129,7 +129,7 @@ public class WebManager : MonoBehaviour {
 				case RuntimePlatform.Android: MobileManager.Instance.webview_show("market://details?id=com.torravo.jungle"); break;
 				case RuntimePlatform.IPhonePlayer: MobileManager.Instance.webview_show("https://itunes.apple.com/us/app/jeong-geulbeobeulseutoli-for/idYOUR_APP_ID?l=ko&ls=1&mt=8"); break;
 				}
-				Root.Instance.ShowMessageBox(E_MESSAGE._32);
+				Root.Instance.ShowMessageBox(E_MESSAGE.MSG_REVIEW_COMPLETE);
 				break;
 			case 115:
 				break;
@@ -149,7 +149,7 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -194,7 +194,7 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -202,7 +202,7 @@ public class WebManager : MonoBehaviour {
 			waitTime += Time.deltaTime;
 		}
 		if (www.error != null || www.isDone == false) {
-			Root.Instance.ShowMessageBox(E_MESSAGE._3);
+			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_CONNECTION);
 		} else {
 			string result = Util.Decrypt(www.text);
 			Debug.Log(result);
@@ -247,7 +247,7 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -290,7 +290,7 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -379,7 +379,7 @@ public class WebManager : MonoBehaviour {
 			case DOWNLOAD_FUNC.DOWNLOAD:
 				++idx;
 				if (GUI_Intro_BG.Instance != null) {
-					GUI_Intro_BG.Instance.desc.text = Util.GetString(E_MESSAGE._25, idx, _total_count);
+					GUI_Intro_BG.Instance.desc.text = Util.GetString(E_MESSAGE.MSG_KAKAO_PROFILE_IMAGE_N_N, idx, _total_count);
 				}
 				var www = new WWW(temp_info.icon_url);
 				yield return www;
@@ -397,7 +397,7 @@ public class WebManager : MonoBehaviour {
 		case DOWNLOAD_FUNC.DOWNLOAD:
 			++idx;
 			if (GUI_Intro_BG.Instance != null) {
-				GUI_Intro_BG.Instance.desc.text = Util.GetString(E_MESSAGE._25, idx, _total_count);
+				GUI_Intro_BG.Instance.desc.text = Util.GetString(E_MESSAGE.MSG_KAKAO_PROFILE_IMAGE_N_N, idx, _total_count);
 			}
 			var www = new WWW(Information.Instance.user_mine.icon_url);
 			yield return www;
@@ -409,7 +409,7 @@ public class WebManager : MonoBehaviour {
 		}
 
 		var icon_file_path = Util.GetProfileImageUrl(Information.Instance.save_info.sns_id);
-		var icon_public = Information.Instance.GetConfigValue(E_MESSAGE._67) == 0;
+		var icon_public = Information.Instance.GetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_PROFILE) == 0;
 
 		Instance.Request_Register_ProfileImagePath(icon_file_path, icon_public, true);
 	}
@@ -524,7 +524,7 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -537,9 +537,9 @@ public class WebManager : MonoBehaviour {
 		switch (code) {
 		case 0:
 			if (_is_public) {
-				Information.Instance.SetConfigValue(E_MESSAGE._67, 0);
+				Information.Instance.SetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_PROFILE, 0);
 			} else {
-				Information.Instance.SetConfigValue(E_MESSAGE._67, 1);
+				Information.Instance.SetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_PROFILE, 1);
 			}
 
 			if (_is_login_process) {
@@ -584,7 +584,7 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -640,7 +640,7 @@ public class WebManager : MonoBehaviour {
 
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -699,7 +699,7 @@ public class WebManager : MonoBehaviour {
 
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -735,15 +735,15 @@ public class WebManager : MonoBehaviour {
 			Information.Instance.Add_Mail_Recv(R["info"][0]);
 			DocUserData user_data;
 			if (Information.Instance.user_list_all.TryGetValue(Util.DispatchString(_sns_id), out user_data)) {
-				Root.Instance.ShowMessageBox(E_MESSAGE._114, user_data.nickname);
+				Root.Instance.ShowMessageBox(E_MESSAGE.UI_INVITE_SEND_SUCCESS_N, user_data.nickname);
 			} else {
-				Root.Instance.ShowMessageBox(E_MESSAGE._114, _sns_id);
+				Root.Instance.ShowMessageBox(E_MESSAGE.UI_INVITE_SEND_SUCCESS_N, _sns_id);
 			}
 			if (GUI_Map_Invite_Frame.Instance != null) GUI_Map_Invite_Frame.Instance.UpdateData();
 			if (GUI_Map_Bottom_Frame.Instance != null) GUI_Map_Bottom_Frame.Instance.UpdateData();
 			break;
 		default:
-			Root.Instance.ShowMessageBox(E_MESSAGE._116);
+			Root.Instance.ShowMessageBox(E_MESSAGE.UI_INVITE_SEND_FAIL_ALREADY);
 			data = new invite_info();
 			data.sns_id = _sns_id;
 			data.send_time = DateTime.Now;
@@ -766,7 +766,7 @@ public class WebManager : MonoBehaviour {
 
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -792,10 +792,10 @@ public class WebManager : MonoBehaviour {
 			DocUserData temp_data;
 			if (Information.Instance.user_list_all.TryGetValue(Information.Instance.save_info.sns_id, out temp_data)) {
 				if (temp_data.message_blocked) {
-					Information.Instance.SetConfigValue(E_MESSAGE._64, 1);
+					Information.Instance.SetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_KAKAO_ALARM, 1);
 					Request_Block_Kakao_Message(1, true);
 				} else {
-					Request_Block_Kakao_Message(Information.Instance.GetConfigValue(E_MESSAGE._64), true);
+					Request_Block_Kakao_Message(Information.Instance.GetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_KAKAO_ALARM), true);
 				}
 			}
 			break;
@@ -828,7 +828,7 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -866,7 +866,7 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -887,16 +887,16 @@ public class WebManager : MonoBehaviour {
 			if (GUI_Map_Friend_Frame.Instance != null) GUI_Map_Friend_Frame.Instance.UpdateData();
 			if (GUI_Common_Ranking_Frame.Instance != null) GUI_Common_Ranking_Frame.Instance.UpdateData();
 			if (R["errno"].AsInt == 0) {
-				Root.Instance.ShowMessageBox(E_MESSAGE._176);
+				Root.Instance.ShowMessageBox(E_MESSAGE.UI_PRIZE_MESSAGE_ACK_OPENED);
 			} else {
 				DocUserData temp_user;
 				if (Information.Instance.user_list_all.TryGetValue(data.receiver_id, out temp_user)) {
-					Root.Instance.ShowMessageBox(E_MESSAGE._177, temp_user.nickname);
+					Root.Instance.ShowMessageBox(E_MESSAGE.UI_PRIZE_MESSAGE_ACK_BLOCKED_N, temp_user.nickname);
 				}
 			}
 			break;
 		case -100:
-			Root.Instance.ShowMessageBox(E_MESSAGE._3);
+			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_CONNECTION);
 			break;
 		default:
 			Root.Instance.ShowErrorMessage(code);
@@ -922,11 +922,11 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		yield return www;
 		
 		if (www.error != null || www.isDone == false) {
-			Root.Instance.ShowMessageBox(E_MESSAGE._3);
+			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_CONNECTION);
 		} else {
 			string result = Util.Decrypt(www.text);
 			Debug.Log(result);
@@ -978,10 +978,10 @@ public class WebManager : MonoBehaviour {
 								}
 								switch (obj.item_id) {
 								case E_ITEM.COIN:
-									Root.Instance.ShowMessageBox(E_MESSAGE._144, obj.coin);
+									Root.Instance.ShowMessageBox(E_MESSAGE.UI_MAIL_RECEIVE_COIN_N, obj.coin);
 									break;
 								default:
-									Root.Instance.ShowMessageBox(E_MESSAGE._145, Util.GetString(obj.item_id), obj.count);
+									Root.Instance.ShowMessageBox(E_MESSAGE.UI_MAIL_RECEIVE_ITEM_N, Util.GetString(obj.item_id), obj.count);
 									break;
 								}
 								break;
@@ -999,7 +999,7 @@ public class WebManager : MonoBehaviour {
 				}
 				break;
 			default:
-				Root.Instance.ShowMessageBox(E_MESSAGE._11, R["errno"]);
+				Root.Instance.ShowMessageBox(E_MESSAGE.ERR_UNKNOWN_N, R["errno"]);
 				break;
 			}
 		}
@@ -1035,7 +1035,7 @@ public class WebManager : MonoBehaviour {
 		bool success = true;
 		int error_cnt = 0;
 		if (www.error != null || www.isDone == false) {
-			Root.Instance.ShowMessageBox(E_MESSAGE._3);
+			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_CONNECTION);
 			switch (Root.Instance.State) {
 			case ROOT_STATE.INTRO_PLAY:
 				SceneIntro.Instance.locked = false;
@@ -1067,7 +1067,7 @@ public class WebManager : MonoBehaviour {
 			if (temp_map_info.version > Information.Instance.map_info.version) {
 				for (int episode = 1; episode < temp_map_info.max_episode; episode++) {
 					if (GUI_Intro_BG.Instance != null) {
-						GUI_Intro_BG.Instance.desc.text = Util.GetString(E_MESSAGE._31, temp_index++, total_count);
+						GUI_Intro_BG.Instance.desc.text = Util.GetString(E_MESSAGE.MSG_DOWNLOAD_RES_N_N, temp_index++, total_count);
 					}
 					for (int stage = 1; stage <= 9; stage++) {
 						var file_name = string.Format("stage_{0:D03}_{1:D02}.pak", episode, stage);
@@ -1093,7 +1093,7 @@ public class WebManager : MonoBehaviour {
 			if (success && temp_map_info.version_tile > Information.Instance.map_info.version_tile) {
 				for (int i = 0; i < temp_map_info.max_map_tile; i++) {
 					if (GUI_Intro_BG.Instance != null) {
-						GUI_Intro_BG.Instance.desc.text = Util.GetString(E_MESSAGE._31, temp_index++, total_count);
+						GUI_Intro_BG.Instance.desc.text = Util.GetString(E_MESSAGE.MSG_DOWNLOAD_RES_N_N, temp_index++, total_count);
 					}
 					var file_name = string.Format("map_{0:D02}.png", i);
 					var download_url = string.Format("{0}map_background/{1}", Config.url_resource, file_name);
@@ -1116,7 +1116,7 @@ public class WebManager : MonoBehaviour {
 			if (success && temp_map_info.version_background > Information.Instance.map_info.version_background) {
 				for (int episode = 1; episode <= temp_map_info.max_background; episode++) {
 					if (GUI_Intro_BG.Instance != null) {
-						GUI_Intro_BG.Instance.desc.text = Util.GetString(E_MESSAGE._31, temp_index++, total_count);
+						GUI_Intro_BG.Instance.desc.text = Util.GetString(E_MESSAGE.MSG_DOWNLOAD_RES_N_N, temp_index++, total_count);
 					}
 					var file_name = string.Format("episode_{0:D02}.png", episode);
 					var download_url = string.Format("{0}stage_background/{1}", Config.url_resource, file_name);
@@ -1203,7 +1203,7 @@ public class WebManager : MonoBehaviour {
 				break;
 			}
 		} else {
-			Root.Instance.ShowMessageBox(E_MESSAGE._3);
+			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_CONNECTION);
 			switch (Root.Instance.State) {
 			case ROOT_STATE.INTRO_PLAY:
 				SceneIntro.Instance.locked = false;
@@ -1227,7 +1227,7 @@ public class WebManager : MonoBehaviour {
 	IEnumerator _Request_Purchase_Item(E_ITEM _item_id, bool _bonus) {
 		var price = Information.Instance.GetItemPrice(_item_id);
 		if (price == null) {
-			Root.Instance.ShowMessageBox(E_MESSAGE._10);
+			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_UNKNOWN);
 		} else {
 			m_purchase_item = true;
 			GUI_Common_Web_Loading.Instance.Show();
@@ -1237,13 +1237,13 @@ public class WebManager : MonoBehaviour {
 			
 			var form = new WWWForm();
 			form.AddField("enc", param);
-			var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+			var www = new WWW(Config.url_server, form);
 			yield return www;
 			m_purchase_item = false;
 			GUI_Common_Web_Loading.Instance.Hide();
 			
 			if (www.error != null || www.isDone == false) {
-				Root.Instance.ShowMessageBox(E_MESSAGE._3);
+				Root.Instance.ShowMessageBox(E_MESSAGE.ERR_CONNECTION);
 			} else {
 				string result = Util.Decrypt(www.text);
 				Debug.Log(result);
@@ -1264,23 +1264,23 @@ public class WebManager : MonoBehaviour {
 						switch (_item_id) {
 						case E_ITEM.BANANA:
 							Information.Instance.banana_value = 7;
-							Root.Instance.ShowMessageBox(E_MESSAGE._190);
+							Root.Instance.ShowMessageBox(E_MESSAGE.UI_PURCHASE_RESULT_ENERGY);
 							break;
 							
-						case E_ITEM.LIFEUP_MAX: Information.Instance.SetItemCount(price.item_id, temp_cnt + temp_plus);
-							Root.Instance.ShowMessageBox(E_MESSAGE._187, temp_plus);
+						case E_ITEM.BOMB: Information.Instance.SetItemCount(price.item_id, temp_cnt + temp_plus);
+							Root.Instance.ShowMessageBox(E_MESSAGE.UI_PURCHASE_RESULT_BOMB, temp_plus);
 							break;
-						case E_ITEM.MUSHROOM: Information.Instance.SetItemCount(price.item_id, temp_cnt + temp_plus);
-							Root.Instance.ShowMessageBox(E_MESSAGE._188, temp_plus);
+						case E_ITEM.SHIELD: Information.Instance.SetItemCount(price.item_id, temp_cnt + temp_plus);
+							Root.Instance.ShowMessageBox(E_MESSAGE.UI_PURCHASE_RESULT_BONUS_BUBBLE, temp_plus);
 							break;
-						case E_ITEM.DRIPPING: Information.Instance.SetItemCount(price.item_id, temp_cnt + temp_plus);
-							Root.Instance.ShowMessageBox(E_MESSAGE._191, temp_plus);
+						case E_ITEM.GUIDE: Information.Instance.SetItemCount(price.item_id, temp_cnt + temp_plus);
+							Root.Instance.ShowMessageBox(E_MESSAGE.UI_PURCHASE_RESULT_GUIDE_N, temp_plus);
 							break;
-						case E_ITEM.INVINCIBLE: Information.Instance.SetItemCount(price.item_id, temp_cnt + temp_plus);
-							Root.Instance.ShowMessageBox(E_MESSAGE._192, temp_plus);
+						case E_ITEM.RAINBOW: Information.Instance.SetItemCount(price.item_id, temp_cnt + temp_plus);
+							Root.Instance.ShowMessageBox(E_MESSAGE.UI_PURCHASE_RESULT_RAINBOW_N, temp_plus);
 							break;
-						case E_ITEM.TURTLESHELL: Information.Instance.SetItemCount(price.item_id, temp_cnt + temp_plus);
-							Root.Instance.ShowMessageBox(E_MESSAGE._193, temp_plus);
+						case E_ITEM.TELESCOPE: Information.Instance.SetItemCount(price.item_id, temp_cnt + temp_plus);
+							Root.Instance.ShowMessageBox(E_MESSAGE.UI_PURCHASE_RESULT_TELESCOPE_N, temp_plus);
 							break;
 						}
 						if (GUI_Common_Purchase_Frame.Instance != null) GUI_Common_Purchase_Frame.Instance.Close();
@@ -1289,11 +1289,11 @@ public class WebManager : MonoBehaviour {
 						if (GUI_Map_Prepare_Frame.Instance != null) GUI_Map_Prepare_Frame.Instance.UpdateData();
 						if (GUI_Game_Bottom_Frame.Instance != null) GUI_Game_Bottom_Frame.Instance.UpdateData();
 					} else {
-						Root.Instance.ShowMessageBox(E_MESSAGE._10);
+						Root.Instance.ShowMessageBox(E_MESSAGE.ERR_UNKNOWN);
 					}
 					break;
 				default:
-					Root.Instance.ShowMessageBox(E_MESSAGE._195);
+					Root.Instance.ShowMessageBox(E_MESSAGE.UI_PURCHASE_RESULT_FAIL_COIN);
 					break;
 				}
 			}
@@ -1303,7 +1303,7 @@ public class WebManager : MonoBehaviour {
 	
 	public bool Request_Purchase_Turn() {
 		if (!MobileManager.Instance.app_is_online()) {
-			Root.Instance.ShowMessageBox(E_MESSAGE._3);
+			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_CONNECTION);
 			return false;
 		}
 		StartCoroutine(_Request_Purchase_Turn());
@@ -1318,7 +1318,7 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -1336,12 +1336,12 @@ public class WebManager : MonoBehaviour {
 			int code = R["errno"].AsInt;
 			switch (code) {
 			case 0:
-				var price = Information.Instance.GetItemPrice(E_ITEM.TURN);
+				var price = Information.Instance.GetItemPrice(E_ITEM.MORE_TURN);
 				var cost = price != null ? price.price : 500;
 				
 				Information.Instance.coin_value -= cost;
 				GUI_Game_MoreTurn.Instance.PurchaseTurn_Success();
-				MobileManager.Instance.AppsFlyer_Report(E_ITEM.TURN.ToString(), string.Empty);
+				MobileManager.Instance.AppsFlyer_Report(E_ITEM.MORE_TURN.ToString(), string.Empty);
 				break;
 			default:
 				GUI_Game_MoreTurn.Instance.PurchaseTurn_Failed();
@@ -1367,7 +1367,7 @@ public class WebManager : MonoBehaviour {
 		}
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		yield return www;
 		
 		GUI_Common_Web_Loading.Instance.Hide();
@@ -1382,7 +1382,7 @@ public class WebManager : MonoBehaviour {
 			_OnPurchaseSuccess(_productId);
 			break;
 		default:
-			Root.Instance.ShowMessageBox(E_MESSAGE._18);
+			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_PURCHASE_RETRY);
 			break;
 		}
 		www.Dispose();
@@ -1394,20 +1394,20 @@ public class WebManager : MonoBehaviour {
 		var product_ref = Information.Instance.GetStoreItem(product_id);
 		Information.Instance.coin_value += product_ref.coin;
 
-		if (!Information.Instance.event_complete.Contains (E_EVENT.PURCHASE)) {
+		if (!Information.Instance.event_complete.Contains (E_EVENT.FIRST_PURCHASE)) {
 			Information.Instance.mail_updated = true;
-			Information.Instance.event_complete.Add (E_EVENT.PURCHASE);
+			Information.Instance.event_complete.Add (E_EVENT.FIRST_PURCHASE);
 		}
 
 		switch (product_ref.type_id) {
-		case E_STORE._1: MobileManager.Instance.AppsFlyer_Report("purchase", "0.99"); break;
-		case E_STORE._2: MobileManager.Instance.AppsFlyer_Report("purchase", "4.99"); break;
-		case E_STORE._3: MobileManager.Instance.AppsFlyer_Report("purchase", "9.99"); break;
-		case E_STORE._4: MobileManager.Instance.AppsFlyer_Report("purchase", "19.99"); break;
-		case E_STORE._5: MobileManager.Instance.AppsFlyer_Report("purchase", "49.99"); break;
+		case E_STORE.COIN_001000: MobileManager.Instance.AppsFlyer_Report("purchase", "0.99"); break;
+		case E_STORE.COIN_005000: MobileManager.Instance.AppsFlyer_Report("purchase", "4.99"); break;
+		case E_STORE.COIN_010000: MobileManager.Instance.AppsFlyer_Report("purchase", "9.99"); break;
+		case E_STORE.COIN_020000: MobileManager.Instance.AppsFlyer_Report("purchase", "19.99"); break;
+		case E_STORE.COIN_050000: MobileManager.Instance.AppsFlyer_Report("purchase", "49.99"); break;
 		default: break;
 		}
-		Root.Instance.ShowMessageBox(E_MESSAGE._189, product_ref.coin);
+		Root.Instance.ShowMessageBox(E_MESSAGE.UI_PURCHASE_RESULT_COIN_N, product_ref.coin);
 		if (GUI_Common_Purchase_Frame.Instance != null) GUI_Common_Purchase_Frame.Instance.Close();
 		if (GUI_Map_Coin_Frame.Instance != null) GUI_Map_Coin_Frame.Instance.UpdateData();
 		if (GUI_Map_Banana_Frame.Instance != null) GUI_Map_Banana_Frame.Instance.UpdateData();
@@ -1429,7 +1429,7 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -1581,7 +1581,7 @@ public class WebManager : MonoBehaviour {
 			break;
 		default:
 			GUI_Common_Web_Loading.Instance.Hide();
-			Root.Instance.ShowMessageBox(E_MESSAGE._11, R["errno"]);
+			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_UNKNOWN_N, R["errno"]);
 			break;
 		}
 		
@@ -1619,7 +1619,7 @@ public class WebManager : MonoBehaviour {
 
 	public void CheckServerManagement(ROOT_STATE _next_state) {
 		if (!MobileManager.Instance.app_is_online()) {
-			if (_next_state != ROOT_STATE.NONE) {
+			if (_next_state != ROOT_STATE.INIT) {
 				GUI_Common_Loading.Instance.FadeIn();
 				Root.Instance.SetState(_next_state, 0.5f);
 			}
@@ -1639,7 +1639,7 @@ public class WebManager : MonoBehaviour {
 		}
 		
 		if (www.error != null || www.isDone == false) {
-			Root.Instance.ShowMessageBox(E_MESSAGE._3);
+			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_CONNECTION);
 			www.Dispose();
 			yield break;
 		}
@@ -1657,13 +1657,13 @@ public class WebManager : MonoBehaviour {
 				if (temp_map_info.server_msg.Trim().Length > 1)
 					Root.Instance.ShowMessageBox(temp_map_info.server_msg);
 				else
-					Root.Instance.ShowMessageBox(E_MESSAGE._21);
+					Root.Instance.ShowMessageBox(E_MESSAGE.ERR_SERVER_MANAGEMENT);
 				GUI_Common_Web_Loading.Instance.Hide();
 				GUI_Common_Loading.Instance.FadeIn();
 				Root.Instance.SetState(ROOT_STATE.INTRO_LOAD, 0.5f);
 				break;
 			}
-		} else if (_next_state != ROOT_STATE.NONE) {
+		} else if (_next_state != ROOT_STATE.INIT) {
 			GUI_Common_Loading.Instance.FadeIn();
 			Root.Instance.SetState(_next_state, 0.5f);
 		}
@@ -1672,7 +1672,7 @@ public class WebManager : MonoBehaviour {
 
 	public void Request_Version(E_SNS _sns_type) {
 		if (!MobileManager.Instance.app_is_online()) {
-			Root.Instance.ShowMessageBox(E_MESSAGE._3);
+			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_CONNECTION);
 			switch (Root.Instance.State) {
 			case ROOT_STATE.INTRO_PLAY:
 				SceneIntro.Instance.locked = false;
@@ -1729,7 +1729,7 @@ public class WebManager : MonoBehaviour {
 		
 		Information.Instance.first_installed = false;
 		if (www.error != null || www.isDone == false) {
-			Root.Instance.ShowMessageBox(E_MESSAGE._3);
+			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_CONNECTION);
 			switch (Root.Instance.State) {
 			case ROOT_STATE.INTRO_PLAY:
 				SceneIntro.Instance.locked = false;
@@ -1747,7 +1747,7 @@ public class WebManager : MonoBehaviour {
 				if (temp_map_info.server_msg.Trim().Length > 1)
 					Root.Instance.ShowMessageBox(temp_map_info.server_msg);
 				else
-					Root.Instance.ShowMessageBox(E_MESSAGE._21);
+					Root.Instance.ShowMessageBox(E_MESSAGE.ERR_SERVER_MANAGEMENT);
 				switch (Root.Instance.State) {
 				case ROOT_STATE.INTRO_PLAY:
 					SceneIntro.Instance.locked = false;
@@ -1760,7 +1760,7 @@ public class WebManager : MonoBehaviour {
 					break;
 				}
 			} else if (temp_map_info.install_version > 12) {
-				Root.Instance.ShowMessageBox(E_MESSAGE._8);
+				Root.Instance.ShowMessageBox(E_MESSAGE.ERR_VERSION_INSTALL);
 			} else {
 				if (Information.Instance.map_info.version == 0) {
 					switch (Application.platform) {
@@ -1774,7 +1774,7 @@ public class WebManager : MonoBehaviour {
 				case ROOT_STATE.INTRO_PLAY:
 					switch (_sns_type) {
 					case E_SNS.GUEST: MobileManager.Instance.guest_login(SystemInfo.deviceName); break;
-					case E_SNS.KAKAOTALK: 
+					case E_SNS.KAKAO: 
 						if (MobileManager.Instance.kakao_enable()) {
 							MobileManager.Instance.kakao_user_info();
 						} else {
@@ -1824,7 +1824,7 @@ public class WebManager : MonoBehaviour {
 	
 	public void Register_User(DocUserData _user_data, E_SNS _sns_type) {
 		if (GUI_Intro_BG.Instance != null) {
-			GUI_Intro_BG.Instance.desc.text = Util.GetString(E_MESSAGE._27);
+			GUI_Intro_BG.Instance.desc.text = Util.GetString(E_MESSAGE.MSG_SERVER_LOGIN);
 		}
 		StartCoroutine(_Register_User(_user_data, _sns_type));
 	}
@@ -1836,7 +1836,7 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -1845,7 +1845,7 @@ public class WebManager : MonoBehaviour {
 		}
 		
 		if (www.error != null || www.isDone == false) {
-			Root.Instance.ShowMessageBox(E_MESSAGE._3);
+			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_CONNECTION);
 			switch (Root.Instance.State) {
 			case ROOT_STATE.INTRO_PLAY:
 				SceneIntro.Instance.locked = false;
@@ -1886,7 +1886,7 @@ public class WebManager : MonoBehaviour {
 	
 	public void Request_Login(E_SNS _sns_type, string _sns_id, string _nickname) {
 		if (GUI_Intro_BG.Instance != null) {
-			GUI_Intro_BG.Instance.desc.text = Util.GetString(E_MESSAGE._27);
+			GUI_Intro_BG.Instance.desc.text = Util.GetString(E_MESSAGE.MSG_SERVER_LOGIN);
 		}
 		StartCoroutine(_Request_Login(_sns_type, _sns_id, _nickname));
 	}
@@ -1897,7 +1897,7 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -1932,7 +1932,7 @@ public class WebManager : MonoBehaviour {
 			Information.Instance.save_info.sns_type = _sns_type;
 			Information.Instance.coin_value = R["info"][0]["ud_cash"].AsInt;
 			var block_msg = R["info"][0]["ud_block_msg"].AsInt;
-			Information.Instance.SetConfigValue(E_MESSAGE._64, block_msg);
+			Information.Instance.SetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_KAKAO_ALARM, block_msg);
 			
 			Information.Instance.banana_value = R["bananaInfo"]["ud_banana"].AsInt;
 			var remain_time = R["bananaInfo"]["secTime"].AsInt;
@@ -1940,7 +1940,7 @@ public class WebManager : MonoBehaviour {
 			
 			Information.Instance.event_complete.Clear();
 			if (R["info"][0]["ud_review"].AsInt > 0) Information.Instance.event_complete.Add(E_EVENT.REVIEW);
-			if (R["info"][0]["ud_pay_cnt"].AsInt > 0) Information.Instance.event_complete.Add(E_EVENT.PURCHASE);
+			if (R["info"][0]["ud_pay_cnt"].AsInt > 0) Information.Instance.event_complete.Add(E_EVENT.FIRST_PURCHASE);
 			Information.Instance.invite_value = R["info"][0]["ud_invite_cnt"].AsInt;
 			
 			if (GUI_Map_Banana_Frame.Instance != null) GUI_Map_Banana_Frame.Instance.UpdateData();
@@ -1948,7 +1948,7 @@ public class WebManager : MonoBehaviour {
 			Request_ItemPrice();
 			break;
 		default:
-			Root.Instance.ShowMessageBox(E_MESSAGE._19);
+			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_SERVER_LOGIN);
 			switch (_sns_type) {
 			case E_SNS.GUEST:
 				Information.Instance.save_info.uidx = 0;
@@ -1958,7 +1958,7 @@ public class WebManager : MonoBehaviour {
 				Information.Instance.SaveLocalData();
 				break;
 			case E_SNS.FACEBOOK: MobileManager.Instance.fb_logout(); break;
-			case E_SNS.KAKAOTALK: MobileManager.Instance.kakao_logout(); break;
+			case E_SNS.KAKAO: MobileManager.Instance.kakao_logout(); break;
 			}
 			switch (Root.Instance.State) {
 			case ROOT_STATE.INTRO_PLAY:
@@ -1986,7 +1986,7 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -2029,7 +2029,7 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -2083,7 +2083,7 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -2098,7 +2098,7 @@ public class WebManager : MonoBehaviour {
 			Request_MyItems();
 			break;
 		default:
-			Root.Instance.ShowMessageBox(E_MESSAGE._11, R["errno"]);
+			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_UNKNOWN_N, R["errno"]);
 			switch (Root.Instance.State) {
 			case ROOT_STATE.INTRO_PLAY:
 				SceneIntro.Instance.locked = false;
@@ -2126,7 +2126,7 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -2174,7 +2174,7 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -2231,7 +2231,7 @@ public class WebManager : MonoBehaviour {
 	
 	public void Request_Records_Stage(int _episode, int _stage) {
 		if (!MobileManager.Instance.app_is_online()) {
-			Root.Instance.ShowMessageBox(E_MESSAGE._3);
+			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_CONNECTION);
 			return;
 		}
 		StartCoroutine(_Request_Records_Stage(_episode, _stage));
@@ -2248,7 +2248,7 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();		
 		form.AddField("enc", param);		
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);		
+		var www = new WWW(Config.url_server, form);		
 		yield return www;
 		
 		TimeSpan diff = DateTime.Now - time_begin;
@@ -2268,7 +2268,7 @@ public class WebManager : MonoBehaviour {
 			Instance.CheckServerManagement(ROOT_STATE.INIT);
 			break;
 		default:
-			Root.Instance.ShowMessageBox(E_MESSAGE._23);
+			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_SERVER_RECORDS_STAGE);
 			break;
 		}
 		www.Dispose();
@@ -2276,7 +2276,7 @@ public class WebManager : MonoBehaviour {
 	
 	public void Request_Play(int _episode, int _stage) {
 		if (!MobileManager.Instance.app_is_online()) {
-			Root.Instance.ShowMessageBox(E_MESSAGE._3);
+			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_CONNECTION);
 			return;
 		}
 		StartCoroutine(_Request_Play(_episode, _stage));
@@ -2298,7 +2298,7 @@ public class WebManager : MonoBehaviour {
 					success = false;
 				if (GUI_Map_Prepare_Frame.Instance != null) GUI_Map_Prepare_Frame.Instance.locked = false;
 				if (GUI_Map_Weekly_Rank_Frame.Instance != null) GUI_Map_Weekly_Rank_Frame.Instance.locked = false;
-					Root.Instance.ShowMessageBox(E_MESSAGE._3);
+					Root.Instance.ShowMessageBox(E_MESSAGE.ERR_CONNECTION);
 				} else {
 					Information.Instance.SaveResourceFile("import/weekly_update", file_name, www_map.bytes);
 				}
@@ -2312,7 +2312,7 @@ public class WebManager : MonoBehaviour {
 				(int) E_REQUEST.PLAY, Information.Instance.save_info.uidx, Information.Instance.save_info.rndkey));
 			var form = new WWWForm();
 			form.AddField("enc", param);
-			var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+			var www = new WWW(Config.url_server, form);
 			
 			var waitTime = 0f;
 			while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -2321,7 +2321,7 @@ public class WebManager : MonoBehaviour {
 			}
 			
 			if (www.error != null || www.isDone == false) {
-				Root.Instance.ShowMessageBox(E_MESSAGE._3);
+				Root.Instance.ShowMessageBox(E_MESSAGE.ERR_CONNECTION);
 				if (GUI_Map_Prepare_Frame.Instance != null) GUI_Map_Prepare_Frame.Instance.locked = false;
 				if (GUI_Map_Weekly_Rank_Frame.Instance != null) GUI_Map_Weekly_Rank_Frame.Instance.locked = false;
 			} else {
@@ -2391,7 +2391,7 @@ public class WebManager : MonoBehaviour {
 		GUI_Common_Web_Loading.Instance.Show();
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -2436,7 +2436,7 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);		
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -2467,7 +2467,7 @@ public class WebManager : MonoBehaviour {
 
 	public void Request_Unregister() {
 		if (!MobileManager.Instance.app_is_online()) {
-			Root.Instance.ShowMessageBox(E_MESSAGE._3);
+			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_CONNECTION);
 			return;
 		}
 		StartCoroutine(_Request_Unregister());
@@ -2479,7 +2479,7 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);		
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -2493,7 +2493,7 @@ public class WebManager : MonoBehaviour {
 		case -100: goto default;
 		case 0:
 			switch (Information.Instance.save_info.sns_type) {
-			case E_SNS.KAKAOTALK: MobileManager.Instance.kakao_unregister(); break;
+			case E_SNS.KAKAO: MobileManager.Instance.kakao_unregister(); break;
 			case E_SNS.GUEST: MobileManager.Instance.guest_unregister(); break;
 			case E_SNS.FACEBOOK: break;
 			}
@@ -2515,7 +2515,7 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);		
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -2524,7 +2524,7 @@ public class WebManager : MonoBehaviour {
 		}
 		
 		if (www.error != null || www.isDone == false) {
-			Root.Instance.ShowMessageBox(E_MESSAGE._3);
+			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_CONNECTION);
 		} else {
 			string result = Util.Decrypt(www.text);
 			Debug.Log(result);
@@ -2538,7 +2538,7 @@ public class WebManager : MonoBehaviour {
 				if (GUI_Map_Banana_Frame.Instance != null) GUI_Map_Banana_Frame.Instance.UpdateData();
 				break;
 			default:
-				Root.Instance.ShowMessageBox(E_MESSAGE._11, R["errno"]);
+				Root.Instance.ShowMessageBox(E_MESSAGE.ERR_UNKNOWN_N, R["errno"]);
 				break;
 			}
 		}
@@ -2556,7 +2556,7 @@ public class WebManager : MonoBehaviour {
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);
-		var www = new WWW("http://203.0.113.2:11150/protocol.php", form);
+		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
 		while (www.error == null && !www.isDone && waitTime <= 10f) {
@@ -2568,7 +2568,7 @@ public class WebManager : MonoBehaviour {
 		int code = ParseResult(www, out R);
 		switch (code) {
 		case 0:
-			Information.Instance.SetConfigValue(E_MESSAGE._64, _is_blocked);
+			Information.Instance.SetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_KAKAO_ALARM, _is_blocked);
 			if (GUI_Map_Config_Frame.Instance != null) GUI_Map_Config_Frame.Instance.UpdateData();
 			
 			if (_is_login_process) {

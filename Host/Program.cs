@@ -1,0 +1,321 @@
+// The start: Unity's part and no more. It names the game's scenes and the objects each scene holds,
+// gives the few values a scene sets on its objects, loads Splash and runs frames at a fixed step,
+// turning typed commands (one a line on standard input) into taps, drags, button presses, typing and
+// the back key; `screen` prints what a person would see. Type `help` for the commands.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+static class Program
+{
+	const float Step = 1f / 30f;	// one frame
+	const int Settle = 5;			// frames run after each command so that its effects show
+
+	// Each scene: the object at its root first, then the other objects the scene holds.
+	static readonly Dictionary<string, Type[]> Scenes = new Dictionary<string, Type[]> {
+		{ "Splash", new[] { typeof(SceneSplash), typeof(GUI_Splash_Frame) } },
+		{ "Cinema", new[] { typeof(SceneCinema), typeof(GUI_Cinema_Frame) } },
+		{ "Intro", new[] { typeof(SceneIntro), typeof(GUI_Intro_BG) } },
+		{ "Map", new[] { typeof(SceneMap), typeof(Camera_BG), typeof(Camera_GUI), typeof(GUI_Map_BG), typeof(GUI_Map_Stages),
+			typeof(GUI_Map_Stage_UserIcon), typeof(GUI_Map_Episode_UserIcon), typeof(GUI_Map_Bottom_Frame),
+			typeof(GUI_Map_Banana_Frame), typeof(GUI_Map_Coin_Frame), typeof(GUI_Map_Weekly_Button) } },
+		{ "Game", new[] { typeof(SceneGame), typeof(Camera_BG), typeof(Camera_Obj), typeof(GUI_Game_BG), typeof(Object_Ball_List),
+			typeof(Object_Starter), typeof(Object_Boy), typeof(Object_Girl), typeof(Object_Halmang), typeof(GUI_Game_Top_Frame),
+			typeof(GUI_Game_Top_Button), typeof(GUI_Game_Bottom_Frame), typeof(GUI_Game_Replace), typeof(GUI_Game_Signal),
+			typeof(GUI_Game_Mission_Boss), typeof(GUI_Game_Mission_Clear), typeof(GUI_Game_Mission_Collect),
+			typeof(GUI_Game_Mission_Rescue), typeof(GUI_Game_Mission_Score), typeof(GUI_Game_DropBonus) } },
+	};
+
+	// What the scenes and prefabs set on their objects in the editor: an array's length (from the
+	// indexes the scripts use), a plain value, null for a field left empty; "Class.field[i].member"
+	// is a member of the array's element i (the buttons' indexes).
+	static readonly Dictionary<string, object> Values = new Dictionary<string, object> {
+		{ "GUI_Splash_Frame.items", 2 },
+		{ "GUI_Cinema_BG.prefab_next", null },
+		{ "SceneIntro.buttons", 3 }, { "SceneIntro.buttons[1].index", 1 }, { "SceneIntro.buttons[2].index", 2 },
+		{ "GUI_Intro_License.check_mark", 2 },
+		{ "SoundMgr.sounds", (int)SOUND.MAX_COUNT },
+		{ "GUI_Common_Message_Frame.buttons", 2 }, { "GUI_Common_Message_Frame.buttons[1].index", 1 },
+		{ "GUI_Common_Confirm.button_texts", 2 }, { "GUI_Common_NeedCoin_Frame.button_text", 2 },
+		{ "GUI_Common_Purchase_Frame.icons", 1 }, { "GUI_Common_Purchase_Frame.count_base", 1 }, { "GUI_Common_Purchase_Frame.prices", 1 },
+		{ "GUI_Common_CoinShop_Item.roots", 2 }, { "GUI_Common_CoinShop_Item.text_coin", 1 },
+		{ "GUI_Common_Ranking_Item.icon_outlet", 2 },
+		{ "Camera_BG.cam", 2 }, { "Camera_GUI.cams", 1 },
+		{ "GUI_Map_Bottom_Frame.buttons", 4 }, { "GUI_Map_Bottom_Frame.colids", 1 },
+		{ "GUI_Map_Bottom_Frame.buttons[1].index", 1 }, { "GUI_Map_Bottom_Frame.buttons[2].index", 2 }, { "GUI_Map_Bottom_Frame.buttons[3].index", 3 },
+		{ "GUI_Map_Banana_Frame.energy", 7 }, { "GUI_Map_Banana_Frame.sprites", 2 },
+		{ "GUI_Map_Island.title", 1 }, { "GUI_Map_Stages.title_text", 1 }, { "GUI_Map_Stages.effects", 2 }, { "GUI_Map_Stage.stars", 3 },
+		{ "GUI_Map_Prepare_Frame.buttons", 2 }, { "GUI_Map_Prepare_Frame.buttons[1].index", 1 },
+		{ "GUI_Map_Prepare_Frame.item_buttons", 4 }, { "GUI_Map_Prepare_Frame.item_buttons[1].index", 1 },
+		{ "GUI_Map_Prepare_Frame.item_buttons[2].index", 2 }, { "GUI_Map_Prepare_Frame.item_buttons[3].index", 3 },
+		{ "GUI_Map_Prepare_Frame.prices", 4 }, { "GUI_Map_Prepare_Frame.price_icons", 4 }, { "GUI_Map_Prepare_Frame.stars", 3 },
+		{ "GUI_Map_Prepare_Item_Button.frame", 2 },
+		{ "GUI_Map_Mail_Item.buttons", 3 }, { "GUI_Map_Mail_Item.button_text", 3 },
+		{ "GUI_Map_Invite_Frame.invite_times", 4 }, { "GUI_Map_Invite_Frame.covers", 4 }, { "GUI_Map_Invite_Item.button_sprites", 2 },
+		{ "GUI_Map_Config_Frame.text_logout", 1 }, { "GUI_Map_Config_Item.buttons", 2 }, { "GUI_Map_Config_Item.buttons_text", 2 },
+		{ "GUI_Map_Weekly_Rank_Frame.desc_texts", 2 }, { "GUI_Map_Weekly_Rank_Frame.button_texts", 4 },
+		{ "GUI_Map_Weekly_Last_Frame.desc_texts", 2 }, { "GUI_Map_Weekly_Last_Frame.button_text", 2 },
+		{ "SceneMap.prefab_GUI_Map_Event_Full", 7 },
+		{ "SceneGame.prefab_effect_ink", 7 }, { "Object_Starter.bullet_way", 4 },
+		{ "GUI_Game_Top_Frame.stars", 3 }, { "GUI_Game_Bottom_Frame.buttons", 4 }, { "GUI_Game_Bottom_Button.frames", 2 },
+		{ "GUI_Game_Mission_Collect.icons", 3 }, { "GUI_Game_Mission_Collect.marks", 3 }, { "GUI_Game_Mission_Collect.numbers", 3 },
+		{ "GUI_Game_Mission_Rescue.icons", 3 }, { "GUI_Game_Mission_Rescue.marks", 3 }, { "GUI_Game_Mission_Rescue.numbers", 3 },
+		{ "GUI_Game_Config_Frame.text_bgm", 2 }, { "GUI_Game_Config_Frame.text_snd", 2 },
+		{ "GUI_Game_Config_Frame.button_bgm", 2 }, { "GUI_Game_Config_Frame.button_snd", 2 },
+		{ "GUI_Game_Failure_Frame.title", 1 },
+		{ "GUI_Game_Result_Frame.title", 1 }, { "GUI_Game_Result_Frame.score", 1 }, { "GUI_Game_Result_Frame.text_next", 1 },
+		{ "GUI_Game_Result_Frame.reward_icons", 2 }, { "GUI_Game_Result_Frame.reward_values", 2 },
+		{ "GUI_Game_Result_Frame.stars", 3 }, { "GUI_Game_Result_Frame.star_pos", 3 }, { "GUI_Game_Result_Frame.buttons", 4 },
+	};
+
+	static GameObject s_scene;	// the root object of the scene last seen
+
+	static int Main(string[] args)
+	{
+		Engine.dataPath = Path.Combine(AppContext.BaseDirectory, "data");
+		Engine.persistentDataPath = Path.GetFullPath(args.Length > 0 ? args[0] : Path.Combine("run", "save"));
+		Directory.CreateDirectory(Engine.persistentDataPath);
+		foreach (var scene in Scenes) Engine.RegisterScene(scene.Key, scene.Value[0]);
+		foreach (var value in Values) Engine.SceneValues[value.Key] = value.Value;
+
+		Application.LoadLevel("Splash");
+		Frames(1);
+		string line;
+		while (!Engine.quit && (line = Console.ReadLine()) != null)
+		{
+			string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+			if (w.Length == 0 || w[0].StartsWith("#")) continue;
+			Console.WriteLine("> " + line.Trim());
+			try
+			{
+				if (!Command(w, line)) break;
+			}
+			catch (TargetInvocationException e) { Console.WriteLine("error: " + e.InnerException); }
+			catch (Exception e) when (e is FormatException || e is ArgumentException || e is OverflowException || e is IndexOutOfRangeException)
+			{
+				Console.WriteLine("error: " + e.Message + " (see help)");
+			}
+		}
+		return 0;
+	}
+
+	static bool Command(string[] w, string line)
+	{
+		switch (w[0])
+		{
+			case "help":
+				Console.WriteLine(Help);
+				return true;
+			case "quit":
+				return false;
+			case "run":
+				Frames(int.Parse(w[1]));
+				return true;
+			case "wait":
+				Frames((int)Math.Ceiling(float.Parse(w[1], CultureInfo.InvariantCulture) / Step));
+				return true;
+			case "screen":
+				ShowScreen();
+				return true;
+			case "back":
+				Input.PressKey(KeyCode.Escape);
+				break;
+			case "tap":
+				if (w.Length == 3) Tap(Num(w[1]), Num(w[2]));
+				else if (!TapOn(w[1])) return true;
+				break;
+			case "drag":
+				Drag(Num(w[1]), Num(w[2]), Num(w[3]), Num(w[4]));
+				break;
+			case "press":
+				if (!Press(w[1], w.Length > 2 ? string.Join(" ", w.Skip(2)) : null)) return true;
+				break;
+			case "type":
+				if (!TypeText(w[1], line.Substring(line.IndexOf(w[1]) + w[1].Length).Trim())) return true;
+				break;
+			default:
+				Console.WriteLine("unknown command: " + w[0] + " (see help)");
+				return true;
+		}
+		Frames(Settle);
+		return true;
+	}
+
+	const string Help = @"commands (one a line; screen points are pixels from the bottom left of a 640x1136 screen):
+  tap X Y                   a tap at a screen point (press this frame, release the next)
+  tap Name[#k]              a tap on a shown GUIBase panel's centre or on an object's collider, by class or
+                            object name (#k: the k-th active one, from 0)
+  drag X1 Y1 X2 Y2          press, move over a few frames, release (aim and shoot)
+  press Class[#k].Method [arg]  call the button handler Method of an active Class (with its argument)
+  type Class.field text     type a text into the label field of an active Class
+  back                      the phone's back key
+  run N                     run N frames (1/30 s each)
+  wait S                    run S seconds
+  screen                    what a person sees: panels, popups, their texts and sprites; in a game the bubbles
+  help, quit";
+
+	static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+	// Runs frames; when a scene has just come in, makes the other objects it holds, as Unity loads them with it.
+	static void Frames(int n)
+	{
+		for (int i = 0; i < n && !Engine.quit; ++i)
+		{
+			Engine.Frame(Step);
+			Type[] scene;
+			if (!Scenes.TryGetValue(Application.loadedLevelName ?? "", out scene)) continue;
+			GameObject root = Engine.Roots.FirstOrDefault(g => g.name == scene[0].Name);
+			if (root == null || root == s_scene) continue;
+			s_scene = root;
+			foreach (Type t in scene.Skip(1)) Engine.MakeRoot(t);
+		}
+	}
+
+	static void Tap(float x, float y)
+	{
+		Vector3 p = new Vector3(x, y, 0f);
+		Input.SetMouse(p, true);
+		Frames(1);
+		Input.SetMouse(p, false);
+		Frames(1);
+	}
+
+	static void Drag(float x1, float y1, float x2, float y2)
+	{
+		const int moves = 5;
+		for (int i = 0; i <= moves; ++i)
+		{
+			Input.SetMouse(new Vector3(x1 + (x2 - x1) * i / moves, y1 + (y2 - y1) * i / moves, 0f), true);
+			Frames(1);
+		}
+		Input.SetMouse(new Vector3(x2, y2, 0f), false);
+		Frames(1);
+	}
+
+	// A shown GUIBase panel is tapped at the centre of its frame; another object at its collider (colid),
+	// through the camera the game tests it with (the map's islands: the background camera).
+	static bool TapOn(string name)
+	{
+		foreach (MonoBehaviour c in Find(name, out string error))
+		{
+			GUIBase panel = c as GUIBase;
+			if (panel != null)
+			{
+				if (!panel.IsShow()) continue;
+				Tap(panel.FrameRect.x + panel.FrameRect.width / 2, panel.FrameRect.y + panel.FrameRect.height / 2);
+				return true;
+			}
+			Collider2D colid = c.GetType().GetField("colid")?.GetValue(c) as Collider2D;
+			if (colid == null) continue;
+			Camera cam = c is GUI_Map_Island ? Camera_BG.Instance.cam[0] : Camera_GUI.Instance != null ? Camera_GUI.Instance.cams[0] : Camera.main;
+			Vector3 p = cam.WorldToScreenPoint(colid.transform.position);
+			Tap(p.x, p.y);
+			return true;
+		}
+		Console.WriteLine("no shown panel or collider " + name);
+		return false;
+	}
+
+	// "Class" or "Class#k" (or an object's name): the active components it names.
+	static IEnumerable<MonoBehaviour> Find(string spec, out string error)
+	{
+		error = null;
+		int k = -1, hash = spec.IndexOf('#');
+		if (hash >= 0) { k = int.Parse(spec.Substring(hash + 1)); spec = spec.Substring(0, hash); }
+		string name = spec;
+		List<MonoBehaviour> found = Active().Where(c => c.GetType().Name == name || c.gameObject.name == name).ToList();
+		if (found.Count == 0) error = "nothing active named " + name;
+		else if (k >= found.Count) error = name + " has " + found.Count + " active";
+		return k < 0 ? found : found.Skip(k).Take(1);
+	}
+
+	static bool Press(string spec, string arg)
+	{
+		int dot = spec.LastIndexOf('.');
+		if (dot < 0) { Console.WriteLine("press Class.Method [arg]"); return false; }
+		string method = spec.Substring(dot + 1);
+		MonoBehaviour target = Find(spec.Substring(0, dot), out string error).FirstOrDefault();
+		if (target == null) { Console.WriteLine(error); return false; }
+		MethodInfo m = target.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
+			.Where(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1)).FirstOrDefault();
+		if (m == null) { Console.WriteLine(target.GetType().Name + " has no public " + method + (arg == null ? "()" : "(arg)")); return false; }
+		object[] a = arg == null ? new object[0] : new[] { ToArg(arg, m.GetParameters()[0].ParameterType) };
+		m.Invoke(target, a);
+		return true;
+	}
+
+	static object ToArg(string s, Type t)
+	{
+		if (t.IsEnum) return Enum.Parse(t, s, true);
+		return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
+	}
+
+	static bool TypeText(string spec, string text)
+	{
+		int dot = spec.LastIndexOf('.');
+		if (dot < 0) { Console.WriteLine("type Class.field text"); return false; }
+		MonoBehaviour target = Find(spec.Substring(0, dot), out string error).FirstOrDefault();
+		if (target == null) { Console.WriteLine(error); return false; }
+		FieldInfo f = target.GetType().GetField(spec.Substring(dot + 1));
+		UILabel label = f == null ? null : f.GetValue(target) as UILabel;
+		if (label == null) { Console.WriteLine(target.GetType().Name + " has no label " + spec.Substring(dot + 1)); return false; }
+		label.text = text;
+		return true;
+	}
+
+	// Every active and enabled component, in the order of the hierarchy.
+	static IEnumerable<MonoBehaviour> Active()
+	{
+		return Engine.Roots.ToList().SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>())
+			.Where(c => c.enabled && IsActive(c.transform));
+	}
+
+	static bool IsActive(Transform t)
+	{
+		for (; t != null; t = t.parent) if (!t.gameObject.active) return false;
+		return true;
+	}
+
+	// What a person would see: the shown panels and the popups (the game's GUI_ objects), each with its
+	// texts and sprites; in a game the score, the bullets and the bubbles.
+	static void ShowScreen()
+	{
+		Console.WriteLine("scene " + Application.loadedLevelName);
+		Assembly game = typeof(SceneSplash).Assembly;
+		var shown = new Dictionary<Transform, List<string>>();
+		var order = new List<Transform>();
+		foreach (MonoBehaviour c in Active())
+		{
+			if (c.GetType().Assembly == game && c.GetType().Name.StartsWith("GUI_"))
+			{
+				GUIBase panel = c as GUIBase;
+				if (panel != null && !panel.IsShow()) { shown[c.transform] = null; continue; }
+				shown[c.transform] = new List<string>();
+				order.Add(c.transform);
+				continue;
+			}
+			string what = c is UILabel l && !string.IsNullOrEmpty(l.text) ? "\"" + l.text.Replace("\n", "\\n") + "\""
+				: c is UISprite s && !string.IsNullOrEmpty(s.spriteName) ? "[" + s.spriteName + "]" : null;
+			if (what == null) continue;
+			Transform owner = c.transform;
+			while (owner != null && !shown.ContainsKey(owner)) owner = owner.parent;
+			if (owner != null && shown[owner] != null) shown[owner].Add(c.gameObject.name + " " + what);
+		}
+		foreach (Transform t in order) Console.WriteLine("  " + t.gameObject.name + (shown[t].Count > 0 ? ": " + string.Join(", ", shown[t]) : ""));
+
+		if (SceneGame.Instance == null || Object_Ball_List.Instance == null) return;
+		Camera cam = Camera_Obj.Instance.cam;
+		Console.WriteLine("  game " + SceneGame.Instance.State + ", score " + Information.Instance.game_score
+			+ ", bullets left " + Information.Instance.game_bullet_remain
+			+ ", bullets " + string.Join(" ", SceneGame.Instance.bullets.Select(b => b == null ? "-" : b.color.ToString())));
+		foreach (Object_Ball b in Object_Ball_List.Instance.Balls.Values.Where(b => b.is_hanging))
+		{
+			Vector3 p = cam.WorldToScreenPoint(b.transform.position);
+			Console.WriteLine("  bubble " + b.color + " row " + b.row + " col " + b.col + " at " + (int)p.x + " " + (int)p.y);
+		}
+	}
+}
