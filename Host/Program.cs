@@ -95,7 +95,8 @@ static class Program
 				if (!Command(w, line)) break;
 			}
 			catch (TargetInvocationException e) { Console.WriteLine("error: " + e.InnerException); }
-			catch (Exception e) when (e is FormatException || e is ArgumentException || e is OverflowException || e is IndexOutOfRangeException)
+			catch (IndexOutOfRangeException) { Console.WriteLine("error: an argument is missing (see help)"); }
+			catch (Exception e) when (e is FormatException || e is ArgumentException || e is OverflowException)
 			{
 				Console.WriteLine("error: " + e.Message + " (see help)");
 			}
@@ -287,25 +288,30 @@ static class Program
 		Console.WriteLine("scene " + Application.loadedLevelName);
 		Assembly game = typeof(SceneSplash).Assembly;
 		var shown = new Dictionary<Transform, List<string>>();
-		var order = new List<Transform>();
+		var order = new List<MonoBehaviour>();
 		foreach (MonoBehaviour c in Active())
 		{
-			if (c.GetType().Assembly == game && c.GetType().Name.StartsWith("GUI_"))
-			{
-				GUIBase panel = c as GUIBase;
-				if (panel != null && !panel.IsShow()) { shown[c.transform] = null; continue; }
-				shown[c.transform] = new List<string>();
-				order.Add(c.transform);
-				continue;
-			}
-			string what = c is UILabel l && !string.IsNullOrEmpty(l.text) ? "\"" + l.text.Replace("\n", "\\n") + "\""
-				: c is UISprite s && !string.IsNullOrEmpty(s.spriteName) ? "[" + s.spriteName + "]" : null;
-			if (what == null) continue;
 			Transform owner = c.transform;
 			while (owner != null && !shown.ContainsKey(owner)) owner = owner.parent;
-			if (owner != null && shown[owner] != null) shown[owner].Add(c.gameObject.name + " " + what);
+			bool hidden = owner != null && shown[owner] == null;
+			if (c.GetType().Assembly == game && c.GetType().Name.StartsWith("GUI_"))
+			{
+				bool show = !hidden && (!(c is GUIBase) || ((GUIBase)c).IsShow());
+				shown[c.transform] = show ? new List<string>() : null;
+				if (show) order.Add(c);
+				continue;
+			}
+			if (owner == null || hidden) continue;
+			string what = c is UILabel l && !string.IsNullOrEmpty(l.text) ? "\"" + l.text.Replace("\n", "\\n") + "\""
+				: c is UISprite s && !string.IsNullOrEmpty(s.spriteName) ? "[" + s.spriteName + "]" : null;
+			if (what != null) shown[owner].Add(c.gameObject.name + " " + what);
 		}
-		foreach (Transform t in order) Console.WriteLine("  " + t.gameObject.name + (shown[t].Count > 0 ? ": " + string.Join(", ", shown[t]) : ""));
+		foreach (MonoBehaviour f in order)
+		{
+			string type = f.GetType().Name, name = f.gameObject.name.Replace("(Clone)", "");
+			List<string> what = shown[f.transform];
+			Console.WriteLine("  " + type + (name == type ? "" : " " + name) + (what.Count > 0 ? ": " + string.Join(", ", what) : ""));
+		}
 
 		if (SceneGame.Instance == null || Object_Ball_List.Instance == null) return;
 		Camera cam = Camera_Obj.Instance.cam;
