@@ -10,7 +10,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
-static class Program
+public static class Program
 {
 	const float Step = 1f / 30f;	// one frame
 	const int Settle = 5;			// frames run after each command so that its effects show
@@ -37,7 +37,7 @@ static class Program
 		{ "GUI_Splash_Frame.items", 2 },
 		{ "GUI_Cinema_BG.prefab_next", null },
 		{ "SceneIntro.buttons", 3 }, { "SceneIntro.buttons[1].index", 1 }, { "SceneIntro.buttons[2].index", 2 },
-		{ "GUI_Intro_License.check_mark", 2 },
+		{ "GUI_Intro_License.check_mark", 2 }, { "GUI_Intro_License.check_mark[0].enabled", false }, { "GUI_Intro_License.check_mark[1].enabled", false },
 		{ "SoundMgr.sounds", (int)SOUND.MAX_COUNT },
 		{ "GUI_Common_Message_Frame.buttons", 2 }, { "GUI_Common_Message_Frame.buttons[1].index", 1 },
 		{ "GUI_Common_Confirm.button_texts", 2 }, { "GUI_Common_NeedCoin_Frame.button_text", 2 },
@@ -60,7 +60,7 @@ static class Program
 		{ "GUI_Map_Weekly_Rank_Frame.desc_texts", 2 }, { "GUI_Map_Weekly_Rank_Frame.button_texts", 4 },
 		{ "GUI_Map_Weekly_Last_Frame.desc_texts", 2 }, { "GUI_Map_Weekly_Last_Frame.button_text", 2 },
 		{ "SceneMap.prefab_GUI_Map_Event_Full", 7 },
-		{ "SceneGame.prefab_effect_ink", 7 }, { "Object_Starter.bullet_way", 4 },
+		{ "SceneGame.prefab_effect_ink", 7 }, { "GUI_Game_BG.colid", typeof(BoxCollider2D) }, { "GUI_Game_BG.colid.size", new Vector2(640, 960) }, { "Object_Starter.bullet_way", 4 },
 		{ "GUI_Game_Top_Frame.stars", 3 }, { "GUI_Game_Bottom_Frame.buttons", 4 }, { "GUI_Game_Bottom_Button.frames", 2 },
 		{ "GUI_Game_Mission_Collect.icons", 3 }, { "GUI_Game_Mission_Collect.marks", 3 }, { "GUI_Game_Mission_Collect.numbers", 3 },
 		{ "GUI_Game_Mission_Rescue.icons", 3 }, { "GUI_Game_Mission_Rescue.marks", 3 }, { "GUI_Game_Mission_Rescue.numbers", 3 },
@@ -76,32 +76,44 @@ static class Program
 
 	static int Main(string[] args)
 	{
+		Start(Path.GetFullPath(args.Length > 0 ? args[0] : Path.Combine("run", "save")));
+		string line;
+		while (!Engine.quit && (line = Console.ReadLine()) != null && Execute(line)) { }
+		return 0;
+	}
+
+	// Unity's part at the start: the data and save folders, the scenes and their values, then Splash.
+	public static void Start(string savePath)
+	{
 		Engine.dataPath = Path.Combine(AppContext.BaseDirectory, "data");
-		Engine.persistentDataPath = Path.GetFullPath(args.Length > 0 ? args[0] : Path.Combine("run", "save"));
+		Engine.persistentDataPath = savePath;
 		Directory.CreateDirectory(Engine.persistentDataPath);
+		s_scene = null;
 		foreach (var scene in Scenes) Engine.RegisterScene(scene.Key, scene.Value[0]);
 		foreach (var value in Values) Engine.SceneValues[value.Key] = value.Value;
+		foreach (var scene in Scenes) Engine.SceneValues[scene.Value[0].Name + ".ui_root.manualHeight"] = Util.GetManualHeight();
 
 		Application.LoadLevel("Splash");
 		Frames(1);
-		string line;
-		while (!Engine.quit && (line = Console.ReadLine()) != null)
+	}
+
+	// One typed command; false when it asks to stop.
+	public static bool Execute(string line)
+	{
+		string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0 || w[0].StartsWith("#")) return true;
+		Console.WriteLine("> " + line.Trim());
+		try
 		{
-			string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-			if (w.Length == 0 || w[0].StartsWith("#")) continue;
-			Console.WriteLine("> " + line.Trim());
-			try
-			{
-				if (!Command(w, line)) break;
-			}
-			catch (TargetInvocationException e) { Console.WriteLine("error: " + e.InnerException); }
-			catch (IndexOutOfRangeException) { Console.WriteLine("error: an argument is missing (see help)"); }
-			catch (Exception e) when (e is FormatException || e is ArgumentException || e is OverflowException)
-			{
-				Console.WriteLine("error: " + e.Message + " (see help)");
-			}
+			return Command(w, line);
 		}
-		return 0;
+		catch (TargetInvocationException e) { Console.WriteLine("error: " + e.InnerException); }
+		catch (IndexOutOfRangeException) { Console.WriteLine("error: an argument is missing (see help)"); }
+		catch (Exception e) when (e is FormatException || e is ArgumentException || e is OverflowException)
+		{
+			Console.WriteLine("error: " + e.Message + " (see help)");
+		}
+		return true;
 	}
 
 	static bool Command(string[] w, string line)
@@ -117,7 +129,7 @@ static class Program
 				Frames(int.Parse(w[1]));
 				return true;
 			case "wait":
-				Frames((int)Math.Ceiling(float.Parse(w[1], CultureInfo.InvariantCulture) / Step));
+				Frames((int)Math.Ceiling(Num(w[1]) / Step - 0.001f));
 				return true;
 			case "screen":
 				ShowScreen();
@@ -161,7 +173,8 @@ static class Program
 
 	static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
-	// Runs frames; when a scene has just come in, makes the other objects it holds, as Unity loads them with it.
+	// Runs frames; when a scene has just come in, loads the rest of it as Unity would: the other objects
+	// it holds, and everything under its UI root, which scales the scene to the screen.
 	static void Frames(int n)
 	{
 		for (int i = 0; i < n && !Engine.quit; ++i)
@@ -172,7 +185,16 @@ static class Program
 			GameObject root = Engine.Roots.FirstOrDefault(g => g.name == scene[0].Name);
 			if (root == null || root == s_scene) continue;
 			s_scene = root;
-			foreach (Type t in scene.Skip(1)) Engine.MakeRoot(t);
+			Transform ui = ((Component)scene[0].GetField("ui_root").GetValue(root.GetComponent(scene[0]))).transform;
+			List<Transform> all = root.transform.Cast<Transform>().Where(t => t != ui).ToList();
+			all.AddRange(scene.Skip(1).Select(t => Engine.MakeRoot(t).transform));
+			foreach (Transform t in all)
+			{
+				Vector3 p = t.localPosition;
+				t.parent = ui;
+				t.localPosition = p;
+				t.localScale = Vector3.one;
+			}
 		}
 	}
 
@@ -201,7 +223,8 @@ static class Program
 	// through the camera the game tests it with (the map's islands: the background camera).
 	static bool TapOn(string name)
 	{
-		foreach (MonoBehaviour c in Find(name, out string error))
+		string error;
+		foreach (MonoBehaviour c in Find(name, out error))
 		{
 			GUIBase panel = c as GUIBase;
 			if (panel != null)
@@ -217,7 +240,7 @@ static class Program
 			Tap(p.x, p.y);
 			return true;
 		}
-		Console.WriteLine("no shown panel or collider " + name);
+		Console.WriteLine(error ?? name + " is no shown panel and has no collider");
 		return false;
 	}
 
@@ -271,14 +294,7 @@ static class Program
 	// Every active and enabled component, in the order of the hierarchy.
 	static IEnumerable<MonoBehaviour> Active()
 	{
-		return Engine.Roots.ToList().SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>())
-			.Where(c => c.enabled && IsActive(c.transform));
-	}
-
-	static bool IsActive(Transform t)
-	{
-		for (; t != null; t = t.parent) if (!t.gameObject.active) return false;
-		return true;
+		return Engine.Roots.SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>()).Where(c => c.enabled);
 	}
 
 	// What a person would see: the shown panels and the popups (the game's GUI_ objects), each with its
@@ -296,7 +312,9 @@ static class Program
 			bool hidden = owner != null && shown[owner] == null;
 			if (c.GetType().Assembly == game && c.GetType().Name.StartsWith("GUI_"))
 			{
-				bool show = !hidden && (!(c is GUIBase) || ((GUIBase)c).IsShow());
+				object r = c.GetType().GetField("root")?.GetValue(c);
+				GameObject g = r as GameObject ?? (r as Component)?.gameObject;
+				bool show = !hidden && (!(c is GUIBase) || ((GUIBase)c).IsShow()) && (g == null || g.activeSelf);
 				shown[c.transform] = show ? new List<string>() : null;
 				if (show) order.Add(c);
 				continue;
@@ -308,8 +326,10 @@ static class Program
 		}
 		foreach (MonoBehaviour f in order)
 		{
-			string type = f.GetType().Name, name = f.gameObject.name.Replace("(Clone)", "");
+			string type = f.GetType().Name, name = f.gameObject.name;
 			List<string> what = shown[f.transform];
+			if (what.Count == 0 && !(f is GUIBase) && !name.EndsWith("(Clone)")) continue;	// a scene's part with nothing on it
+			name = name.Replace("(Clone)", "");
 			Console.WriteLine("  " + type + (name == type ? "" : " " + name) + (what.Count > 0 ? ": " + string.Join(", ", what) : ""));
 		}
 
@@ -318,10 +338,11 @@ static class Program
 		Console.WriteLine("  game " + SceneGame.Instance.State + ", score " + Information.Instance.game_score
 			+ ", bullets left " + Information.Instance.game_bullet_remain
 			+ ", bullets " + string.Join(" ", SceneGame.Instance.bullets.Select(b => b == null ? "-" : b.color.ToString())));
-		foreach (Object_Ball b in Object_Ball_List.Instance.Balls.Values.Where(b => b.is_hanging))
-		{
-			Vector3 p = cam.WorldToScreenPoint(b.transform.position);
-			Console.WriteLine("  bubble " + b.color + " row " + b.row + " col " + b.col + " at " + (int)p.x + " " + (int)p.y);
-		}
+		foreach (var row in Object_Ball_List.Instance.Balls.Values.Where(b => b.is_hanging).OrderBy(b => b.col).GroupBy(b => b.row).OrderBy(g => g.Key))
+			Console.WriteLine("  bubbles row " + row.Key + ": " + string.Join(", ", row.Select(b =>
+			{
+				Vector3 p = cam.WorldToScreenPoint(b.transform.position);
+				return b.color + " " + (int)p.x + " " + (int)p.y;
+			})));
 	}
 }
