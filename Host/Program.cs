@@ -8,6 +8,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Raldevex;
 using UnityEngine;
 
 public static class Program
@@ -31,37 +32,77 @@ public static class Program
 	};
 
 	// What the scenes and prefabs set on their objects in the editor: an array's length (from the
-	// indexes the scripts use), a plain value, null for a field left empty; "Class.field[i].member"
-	// is a member of the array's element i (the buttons' indexes).
+	// indexes the scripts use), a plain value, null for a field left empty, a Type for the object a
+	// field holds (a prefab_ field whose name names no class); "Class.field[i].member" is a member of
+	// the array's element i (the buttons' indexes), "Class.field.member" one of the field's object or
+	// its transform (collider sizes, positions); a key may start with the path the object is made
+	// under (the cinema's chained slides). "Class.clip" -> "method": the animation event at that
+	// clip's end ("clip" for the default clip).
 	static readonly Dictionary<string, object> Values = new Dictionary<string, object> {
 		{ "GUI_Splash_Frame.items", 2 },
-		{ "GUI_Cinema_BG.prefab_next", null },
 		{ "SceneIntro.buttons", 3 }, { "SceneIntro.buttons[1].index", 1 }, { "SceneIntro.buttons[2].index", 2 },
 		{ "GUI_Intro_License.check_mark", 2 }, { "GUI_Intro_License.check_mark[0].enabled", false }, { "GUI_Intro_License.check_mark[1].enabled", false },
 		{ "SoundMgr.sounds", (int)SOUND.MAX_COUNT },
 		{ "GUI_Common_Message_Frame.buttons", 2 }, { "GUI_Common_Message_Frame.buttons[1].index", 1 },
+		{ "GUI_Common_Message_Frame.prefab_root", typeof(GUI_Common_Message_Frame) },
+		{ "Root.prefab_object_block", typeof(Object_Missile_Block) }, { "Root.prefab_object_missile_shield", typeof(Object_Missile_Shield) },
+		{ "Object_Score.anim_object_score", "OnStop" },
 		{ "GUI_Common_Confirm.button_texts", 2 }, { "GUI_Common_NeedCoin_Frame.button_text", 2 },
 		{ "GUI_Common_Purchase_Frame.icons", 1 }, { "GUI_Common_Purchase_Frame.count_base", 1 }, { "GUI_Common_Purchase_Frame.prices", 1 },
 		{ "GUI_Common_CoinShop_Item.roots", 2 }, { "GUI_Common_CoinShop_Item.text_coin", 1 },
-		{ "GUI_Common_Ranking_Item.icon_outlet", 2 },
+		{ "GUI_Common_Ranking_Item.icon_outlet", 2 }, { "GUI_Common_Ranking_Item.banana.spriteName", "ranking_banana_001" },
 		{ "Camera_BG.cam", 2 }, { "Camera_GUI.cams", 1 },
 		{ "GUI_Map_Bottom_Frame.buttons", 4 }, { "GUI_Map_Bottom_Frame.colids", 1 },
 		{ "GUI_Map_Bottom_Frame.buttons[1].index", 1 }, { "GUI_Map_Bottom_Frame.buttons[2].index", 2 }, { "GUI_Map_Bottom_Frame.buttons[3].index", 3 },
+		{ "GUI_Map_Bottom_Frame.buttons[0].localPosition", new Vector3(-240, 0, 0) }, { "GUI_Map_Bottom_Frame.buttons[1].localPosition", new Vector3(-80, 0, 0) },
+		{ "GUI_Map_Bottom_Frame.buttons[2].localPosition", new Vector3(80, 0, 0) }, { "GUI_Map_Bottom_Frame.buttons[3].localPosition", new Vector3(240, 0, 0) },
+		{ "GUI_Map_Bottom_Frame.colids[0].size", new Vector2(640, 120) },
 		{ "GUI_Map_Banana_Frame.energy", 7 }, { "GUI_Map_Banana_Frame.sprites", 2 },
 		{ "GUI_Map_Island.title", 1 }, { "GUI_Map_Stages.title_text", 1 }, { "GUI_Map_Stages.effects", 2 }, { "GUI_Map_Stage.stars", 3 },
-		{ "GUI_Map_Prepare_Frame.buttons", 2 }, { "GUI_Map_Prepare_Frame.buttons[1].index", 1 },
+		{ "GUI_Map_Prepare_Frame.buttons", 2 }, { "GUI_Map_Prepare_Frame.buttons[1].index", 1 }, { "GUI_Map_Prepare_Frame.buttons.before", true },
+		{ "GUI_Map_Prepare_Frame.buttons[0].localPosition", new Vector3(250, 380, 0) }, { "GUI_Map_Prepare_Frame.buttons[1].localPosition", new Vector3(0, -380, 0) },
 		{ "GUI_Map_Prepare_Frame.item_buttons", 4 }, { "GUI_Map_Prepare_Frame.item_buttons[1].index", 1 },
 		{ "GUI_Map_Prepare_Frame.item_buttons[2].index", 2 }, { "GUI_Map_Prepare_Frame.item_buttons[3].index", 3 },
 		{ "GUI_Map_Prepare_Frame.prices", 4 }, { "GUI_Map_Prepare_Frame.price_icons", 4 }, { "GUI_Map_Prepare_Frame.stars", 3 },
 		{ "GUI_Map_Prepare_Item_Button.frame", 2 },
 		{ "GUI_Map_Mail_Item.buttons", 3 }, { "GUI_Map_Mail_Item.button_text", 3 },
+		{ "GUI_Common_Localized_Frame.textures", 2 },
 		{ "GUI_Map_Invite_Frame.invite_times", 4 }, { "GUI_Map_Invite_Frame.covers", 4 }, { "GUI_Map_Invite_Item.button_sprites", 2 },
+		{ "GUI_Map_Config_Frame.items", 8 }, { "GUI_Map_Config_Frame.items[1].option", 1 }, { "GUI_Map_Config_Frame.items[2].option", 2 },
+		{ "GUI_Map_Config_Frame.items[3].option", 3 }, { "GUI_Map_Config_Frame.items[4].option", 4 }, { "GUI_Map_Config_Frame.items[5].option", 5 },
+		{ "GUI_Map_Config_Frame.items[6].option", 6 }, { "GUI_Map_Config_Frame.items[7].option", 7 },
 		{ "GUI_Map_Config_Frame.text_logout", 1 }, { "GUI_Map_Config_Item.buttons", 2 }, { "GUI_Map_Config_Item.buttons_text", 2 },
 		{ "GUI_Map_Weekly_Rank_Frame.desc_texts", 2 }, { "GUI_Map_Weekly_Rank_Frame.button_texts", 4 },
 		{ "GUI_Map_Weekly_Last_Frame.desc_texts", 2 }, { "GUI_Map_Weekly_Last_Frame.button_text", 2 },
-		{ "SceneMap.prefab_GUI_Map_Event_Full", 7 },
+		{ "GUI_Map_Stage.normal", typeof(UISprite) }, { "GUI_Map_Stage.normal.spriteName", "stage_open" }, { "GUI_Map_Stage.locked", typeof(UISprite) },
+		{ "GUI_Map_Stage.locked.spriteName", "stage_locked" }, { "GUI_Map_Stage.cleared", typeof(UISprite) }, { "GUI_Map_Stage.cleared.spriteName", "stage_boss" },
+		{ "GUI_Map_Stage.stars[0].spriteName", "star" }, { "GUI_Map_Stage.stars[1].spriteName", "star" }, { "GUI_Map_Stage.stars[2].spriteName", "star" },
+		{ "GUI_Map_Prepare_Frame.stars[0].spriteName", "star" }, { "GUI_Map_Prepare_Frame.stars[1].spriteName", "star" }, { "GUI_Map_Prepare_Frame.stars[2].spriteName", "star" },
+		{ "GUI_Map_Banana_Frame.energy[0].spriteName", "banana" }, { "GUI_Map_Banana_Frame.energy[1].spriteName", "banana" }, { "GUI_Map_Banana_Frame.energy[2].spriteName", "banana" },
+		{ "GUI_Map_Banana_Frame.energy[3].spriteName", "banana" }, { "GUI_Map_Banana_Frame.energy[4].spriteName", "banana" }, { "GUI_Map_Banana_Frame.energy[5].spriteName", "banana" },
+		{ "GUI_Map_Banana_Frame.energy[6].spriteName", "banana" },
+		{ "GUI_Map_Island.colid.radius", 120f }, { "GUI_Map_Stage.colid.size", new Vector2(120, 120) },
+		{ "GUI_Map_Stages.root", typeof(GUI_Map_Stage_Animation) }, { "GUI_Map_Stage_Animation.anim_map_stage_open", "_Animation_Opened" },
+		{ "GUI_Map_Stages.root.children[0].localPosition", new Vector3(-180, 250, 0) }, { "GUI_Map_Stages.root.children[1].localPosition", new Vector3(0, 250, 0) },
+		{ "GUI_Map_Stages.root.children[2].localPosition", new Vector3(180, 250, 0) }, { "GUI_Map_Stages.root.children[3].localPosition", new Vector3(180, 50, 0) },
+		{ "GUI_Map_Stages.root.children[4].localPosition", new Vector3(0, 50, 0) }, { "GUI_Map_Stages.root.children[5].localPosition", new Vector3(-180, 50, 0) },
+		{ "GUI_Map_Stages.root.children[6].localPosition", new Vector3(-180, -150, 0) }, { "GUI_Map_Stages.root.children[7].localPosition", new Vector3(0, -150, 0) },
+		{ "GUI_Map_Stages.root.children[8].localPosition", new Vector3(180, -150, 0) }, { "GUI_Map_Event_Item.colid.size", new Vector2(600, 200) },
+		{ "SceneMap.prefab_GUI_Map_Friend", typeof(GUI_Map_Friend_Frame) }, { "SceneMap.prefab_GUI_Map_Mail", typeof(GUI_Map_Mail_Frame) },
+		{ "SceneMap.prefab_GUI_Map_Prepare.children", new[] { typeof(GUI_Map_Prepare_Frame) } }, { "SceneMap.prefab_GUI_Map_Event_Full", 7 },
+		{ "SceneMap.prefab_GUI_Map_Event_Full[0].event_type", E_EVENT.ONE_PLUS_ONE }, { "SceneMap.prefab_GUI_Map_Event_Full[1].event_type", E_EVENT.EPISODE },
+		{ "SceneMap.prefab_GUI_Map_Event_Full[2].event_type", E_EVENT.INVITE }, { "SceneMap.prefab_GUI_Map_Event_Full[3].event_type", E_EVENT.FACEBOOK_LIKE },
+		{ "SceneMap.prefab_GUI_Map_Event_Full[4].event_type", E_EVENT.FIRST_PURCHASE }, { "SceneMap.prefab_GUI_Map_Event_Full[5].event_type", E_EVENT.REVIEW },
+		{ "SceneMap.prefab_GUI_Map_Event_Full[6].event_type", E_EVENT.FACEBOOK_SCRAP },
+		{ "SceneMap.prefab_GUI_Map_Event_Full[0].name", "Event_OnePlusOne" }, { "SceneMap.prefab_GUI_Map_Event_Full[1].name", "Event_Episode" },
+		{ "SceneMap.prefab_GUI_Map_Event_Full[2].name", "Event_Invite" }, { "SceneMap.prefab_GUI_Map_Event_Full[3].name", "Event_FacebookLike" },
+		{ "SceneMap.prefab_GUI_Map_Event_Full[4].name", "Event_FirstPurchase" }, { "SceneMap.prefab_GUI_Map_Event_Full[5].name", "Event_Review" },
+		{ "SceneMap.prefab_GUI_Map_Event_Full[6].name", "Event_FacebookScrap" },
 		{ "SceneGame.prefab_effect_ink", 7 }, { "GUI_Game_BG.colid", typeof(BoxCollider2D) }, { "GUI_Game_BG.colid.size", new Vector2(640, 960) }, { "Object_Starter.bullet_way", 4 },
+		{ "GUI_Game_Signal.anim_gui_signal", "Hide" }, { "GUI_Game_DropBonus.clip", "EndAnim" }, { "GUI_Game_ComboBonus.clip", "EndAnim" },
 		{ "GUI_Game_Top_Frame.stars", 3 }, { "GUI_Game_Bottom_Frame.buttons", 4 }, { "GUI_Game_Bottom_Button.frames", 2 },
+		{ "GUI_Game_Bottom_Frame.buttons[0].localPosition", new Vector3(-240, -510, 0) }, { "GUI_Game_Bottom_Frame.buttons[1].localPosition", new Vector3(-80, -510, 0) },
+		{ "GUI_Game_Bottom_Frame.buttons[2].localPosition", new Vector3(80, -510, 0) }, { "GUI_Game_Bottom_Frame.buttons[3].localPosition", new Vector3(240, -510, 0) },
 		{ "GUI_Game_Mission_Collect.icons", 3 }, { "GUI_Game_Mission_Collect.marks", 3 }, { "GUI_Game_Mission_Collect.numbers", 3 },
 		{ "GUI_Game_Mission_Rescue.icons", 3 }, { "GUI_Game_Mission_Rescue.marks", 3 }, { "GUI_Game_Mission_Rescue.numbers", 3 },
 		{ "GUI_Game_Config_Frame.text_bgm", 2 }, { "GUI_Game_Config_Frame.text_snd", 2 },
@@ -70,6 +111,39 @@ public static class Program
 		{ "GUI_Game_Result_Frame.title", 1 }, { "GUI_Game_Result_Frame.score", 1 }, { "GUI_Game_Result_Frame.text_next", 1 },
 		{ "GUI_Game_Result_Frame.reward_icons", 2 }, { "GUI_Game_Result_Frame.reward_values", 2 },
 		{ "GUI_Game_Result_Frame.stars", 3 }, { "GUI_Game_Result_Frame.star_pos", 3 }, { "GUI_Game_Result_Frame.buttons", 4 },
+	};
+
+	// Several children under one field (the stage buttons, the aiming guide's dots, each list's
+	// pooled rows, the shop's packs), numbered from first by member: "Class.field.children" lists
+	// their types, "Class.field.children[i].member" sets one.
+	static readonly (string field, Type type, int count, string member, int first)[] Children = {
+		("GUI_Map_Stages.root", typeof(GUI_Map_Stage), 9, "number_stage", 1),
+		("Object_Starter.guide_line1", typeof(UISprite), 40, null, 0),
+		("GUI_Map_Mail_Frame.root_item", typeof(GUI_Map_Mail_Item), GUI_Map_Mail_Item.page_item_count, "index", 0),
+		("GUI_Map_Friend_Frame.root_item", typeof(GUI_Map_Friend_Item), GUI_Map_Friend_Item.page_item_count, "index", 0),
+		("GUI_Map_Invite_Frame.root_item", typeof(GUI_Map_Invite_Item), GUI_Map_Invite_Item.page_item_count, "index", 0),
+		("GUI_Map_Event_Frame.root_item", typeof(GUI_Map_Event_Item), GUI_Map_Event_Item.page_item_count, "index", 0),
+		("GUI_Common_Ranking_Frame.root_ranks", typeof(GUI_Common_Ranking_Item), GUI_Common_Ranking_Item.page_item_count, "index", 0),
+		("GUI_Map_Weekly_Rank_Frame.root_item", typeof(GUI_Map_Weekly_Rank_Item), GUI_Map_Weekly_Rank_Item.page_item_count, "index", 0),
+		("GUI_Map_Weekly_Last_Frame.root_item", typeof(GUI_Map_Weekly_Last_Item), GUI_Map_Weekly_Last_Item.page_item_count, "index", 0),
+		("GUI_Common_CoinShop.root_items", typeof(GUI_Common_CoinShop_Item), 5, "product_id", (int)E_STORE.COIN_001000),
+	};
+
+	// Prefabs chained by prefab_next, one a page (the cinema's slides, each tutorial's pages): page i
+	// ends its name with i (a tutorial reads it) and gets member = value, or i if value is null.
+	static readonly (string field, Type type, int pages, string member, object value)[] Chains = {
+		("SceneCinema.prefab_GUI_Cinema_BG", typeof(GUI_Cinema_BG), 3, "index", null),
+		("SceneGame.prefab_GUI_Game_Tutorial_Shooting", typeof(GUI_Game_Tutorial), 7, "tutorial_id", E_TUTORIAL.SHOOTING),
+		("SceneGame.prefab_GUI_Game_Tutorial_Boss", typeof(GUI_Game_Tutorial), 5, "tutorial_id", E_TUTORIAL.BOSS),
+		("SceneGame.prefab_GUI_Game_Tutorial_Boss_Fog", typeof(GUI_Game_Tutorial), 4, "tutorial_id", E_TUTORIAL.SKILL_FOG),
+		("SceneGame.prefab_GUI_Game_Tutorial_Item_Bomb", typeof(GUI_Game_Tutorial), 3, "tutorial_id", E_TUTORIAL.ITEM_BOMB),
+		("SceneGame.prefab_GUI_Game_Tutorial_Item_Guide", typeof(GUI_Game_Tutorial), 3, "tutorial_id", E_TUTORIAL.ITEM_GUIDE),
+		("SceneGame.prefab_GUI_Game_Tutorial_Item_Rainbow", typeof(GUI_Game_Tutorial), 3, "tutorial_id", E_TUTORIAL.ITEM_RAINBOW),
+		("SceneGame.prefab_GUI_Game_Tutorial_Item_Shield", typeof(GUI_Game_Tutorial), 3, "tutorial_id", E_TUTORIAL.ITEM_SHIELD),
+		("SceneGame.prefab_GUI_Game_Tutorial_Item_Telescope", typeof(GUI_Game_Tutorial), 3, "tutorial_id", E_TUTORIAL.ITEM_TELESCOPE),
+		("SceneGame.prefab_GUI_Game_Tutorial_Bubble", typeof(GUI_Game_Tutorial), 2, "tutorial_id", E_TUTORIAL.NONE),
+		("SceneGame.prefab_GUI_Game_Tutorial_Common_Boss", typeof(GUI_Game_Tutorial), 1, "tutorial_id", E_TUTORIAL.NONE),
+		("SceneGame.prefab_GUI_Game_Tutorial_Common_Normal", typeof(GUI_Game_Tutorial), 1, "tutorial_id", E_TUTORIAL.NONE),
 	};
 
 	static GameObject s_scene;	// the root object of the scene last seen
@@ -91,6 +165,20 @@ public static class Program
 		s_scene = null;
 		foreach (var scene in Scenes) Engine.RegisterScene(scene.Key, scene.Value[0]);
 		foreach (var value in Values) Engine.SceneValues[value.Key] = value.Value;
+		foreach (var c in Children)
+		{
+			Engine.SceneValues[c.field + ".children"] = Enumerable.Repeat(c.type, c.count).ToArray();
+			for (int i = 0; c.member != null && i < c.count; ++i) Engine.SceneValues[c.field + ".children[" + i + "]." + c.member] = c.first + i;
+		}
+		foreach (var c in Chains)
+			for (int i = 0; i <= c.pages; ++i)
+			{
+				string page = c.field + string.Concat(Enumerable.Repeat(".prefab_next", i));
+				Engine.SceneValues[page] = i < c.pages ? c.type : null;
+				if (i == c.pages) continue;
+				Engine.SceneValues[page + ".name"] = c.type.Name + "_" + i;
+				Engine.SceneValues[page + "." + c.member] = c.value ?? i;
+			}
 		foreach (var scene in Scenes) Engine.SceneValues[scene.Value[0].Name + ".ui_root.manualHeight"] = Util.GetManualHeight();
 
 		Application.LoadLevel("Splash");

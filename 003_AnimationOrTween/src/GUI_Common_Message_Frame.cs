@@ -42,6 +42,13 @@ public class GUI_Common_Message_Frame : MonoBehaviour
                         break;
                 }
                 break;
+            // The intro's exit button asks; OK quits, closing gives the intro back.
+            case E_MESSAGE.UI_ASK_EXIT:
+                if (_ok)
+                    Application.Quit();
+                SceneIntro.Instance.locked = false;
+                GUI_Intro_BG.Instance.desc.text = string.Empty;
+                break;
             case E_MESSAGE.MSG_FACEBOOK_CLEAR_EPISODE_N_N:
                 Information.Instance.mail_updated = true;
 				Information.Instance.event_complete.Add(E_EVENT.FACEBOOK_SCRAP);

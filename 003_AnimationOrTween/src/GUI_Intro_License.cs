@@ -51,6 +51,7 @@ public class GUI_Intro_License : MonoBehaviour
         // persists.
         if (check_mark[0].enabled && check_mark[1].enabled)
         {
+            Information.Instance.SetConfigValue(Raldevex.E_MESSAGE.UI_INTRO_AGREEMENT, 1);
             Information.Instance.SaveLocalData();
             Destroy(gameObject);
         }
@@ -66,6 +67,7 @@ public class GUI_Intro_License : MonoBehaviour
 
         if (check_mark[0].enabled && check_mark[1].enabled)
         {
+            Information.Instance.SetConfigValue(Raldevex.E_MESSAGE.UI_INTRO_AGREEMENT, 1);
             Information.Instance.SaveLocalData();
             Destroy(gameObject);
         }

@@ -161,9 +161,12 @@ public class Root : MonoBehaviour
 		return false;
 	}
 
+	// The intro buttons' heights by index: Kakao, quit, guest.
+	static readonly float[] m_intro_heights = { -150f, -430f, -290f };
+
 	/// <summary>
 	/// The scene is up: the loading overlay the callers faded in goes away, and the title and town
-	/// music and the splash logos start here.
+	/// music, the splash logos and the map with its menus start here.
 	/// </summary>
 	void _Play(ROOT_STATE _play)
 	{
@@ -178,8 +181,31 @@ public class Root : MonoBehaviour
 			if (GUI_Splash_Frame.Instance != null)
 				GUI_Splash_Frame.Instance.Next();
 			break;
-		case ROOT_STATE.INTRO_PLAY: SoundMgr.PlaySound(SOUND.BGM, "bgm_title", true); break;
-		case ROOT_STATE.MAP_PLAY: SoundMgr.PlaySound(SOUND.BGM, "bgm_town", true); break;
+		case ROOT_STATE.CINEMA_PLAY: GUI_Cinema_Frame.Instance.Play(); break;
+		case ROOT_STATE.INTRO_PLAY:
+			SoundMgr.PlaySound(SOUND.BGM, "bgm_title", true);
+			foreach (GUI_Intro_Button button in SceneIntro.Instance.buttons)
+				button.Show2(m_intro_heights[button.index]);
+			if (Information.Instance.GetConfigValue(E_MESSAGE.UI_INTRO_AGREEMENT) == 0)
+				SceneIntro.Instance.Show_Agreement();
+			break;
+		case ROOT_STATE.MAP_PLAY:
+			SoundMgr.PlaySound(SOUND.BGM, "bgm_town", true);
+			GUI_Map_BG.Instance.Show();
+			GUI_Map_BG.Instance.SetPos(Information.Instance.current_episode);
+			GUI_Map_Episode_UserIcon.Instance.Show(Information.Instance.current_episode);
+			GUI_Map_Stages.Instance.Hide();
+			GUI_Map_Bottom_Frame.Instance.Show();
+			GUI_Map_Banana_Frame.Instance.UpdateData();
+			GUI_Map_Weekly_Button.Instance.Show();
+			if (Information.Instance.map_action == MAP_ACTION.NONE)
+				SceneMap.Instance.Show_Event();
+			break;
+		case ROOT_STATE.GAME_PLAY:
+			GUI_Game_BG.Instance.Show();
+			GUI_Game_Top_Button.Instance.Show();
+			Object_Ball_List.Instance.LoadFile(Util.GetStageFileFullPath(Information.Instance.playing_episode, Information.Instance.playing_stage));
+			break;
 		}
 	}
 

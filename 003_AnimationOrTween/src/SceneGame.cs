@@ -1034,7 +1034,7 @@ public class SceneGame : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Adds the score immediately. The flying score blink appears only in DROP stages,
+	/// Adds the score immediately. The flying score blink appears only in SCORE stages,
 	/// moving from the hit point (relative to the camera) toward the score mission UI.
 	/// </summary>
 	public void Score(Vector3 _pos, int _score)
@@ -1046,7 +1046,7 @@ public class SceneGame : MonoBehaviour {
 		
 		switch(info.bundle_group)
 		{
-		case Raldevex.E_GROUP.DROP:
+		case Raldevex.E_GROUP.SCORE:
 		{
 			Object_Blink blink = Root.Instance.PopBlink(blink_pos);
 			blink.Play( Object_Blink.FUNCTION.SCORE, 

@@ -541,6 +541,7 @@ public class WebManager : MonoBehaviour {
 			} else {
 				Information.Instance.SetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_PROFILE, 1);
 			}
+			Information.Instance.SaveLocalData();
 
 			if (_is_login_process) {
 				Instance.Request_MapInfo();
@@ -989,14 +990,14 @@ public class WebManager : MonoBehaviour {
 							Information.Instance.mail_recv.RemoveAt(i);
 						}
 					}
-					
-					if (GUI_Map_Mail_Frame.Instance != null) GUI_Map_Mail_Frame.Instance.UpdateData();
-					if (GUI_Map_Prepare_Frame.Instance != null) GUI_Map_Prepare_Frame.Instance.UpdateData();
-					if (GUI_Map_Coin_Frame.Instance != null) GUI_Map_Coin_Frame.Instance.UpdateData();
-					if (GUI_Map_Banana_Frame.Instance != null) GUI_Map_Banana_Frame.Instance.UpdateData();
-					if (GUI_Map_Bottom_Frame.Instance != null) GUI_Map_Bottom_Frame.Instance.UpdateData();
-					if (banana_updated) MobileManager.Instance.app_alarm_update();
 				}
+					
+				if (GUI_Map_Mail_Frame.Instance != null) GUI_Map_Mail_Frame.Instance.UpdateData();
+				if (GUI_Map_Prepare_Frame.Instance != null) GUI_Map_Prepare_Frame.Instance.UpdateData();
+				if (GUI_Map_Coin_Frame.Instance != null) GUI_Map_Coin_Frame.Instance.UpdateData();
+				if (GUI_Map_Banana_Frame.Instance != null) GUI_Map_Banana_Frame.Instance.UpdateData();
+				if (GUI_Map_Bottom_Frame.Instance != null) GUI_Map_Bottom_Frame.Instance.UpdateData();
+				if (banana_updated) MobileManager.Instance.app_alarm_update();
 				break;
 			default:
 				Root.Instance.ShowMessageBox(E_MESSAGE.ERR_UNKNOWN_N, R["errno"]);

@@ -52,8 +52,9 @@ namespace Android {
 			return NetworkInterface.GetIsNetworkAvailable();
 		}
 
+		// The machine's language; one with none set (the invariant culture) is an English phone.
 		public string get_locale(string _) {
-			return CultureInfo.CurrentCulture.Name.Replace('-', '_');
+			return CultureInfo.CurrentCulture.Name == "" ? "en_US" : CultureInfo.CurrentCulture.Name.Replace('-', '_');
 		}
 
 		public void app_alarm_enable(string _) {

@@ -36,7 +36,7 @@ namespace GameServer {
 		const int banana_no = 1, turn_price = 500;
 		static readonly Dictionary<string, int> store = new Dictionary<string, int> { { "cash_1000", 1000 }, { "cash_5000", 5500 }, { "cash_10000", 12000 }, { "cash_20000", 26000 }, { "cash_50000", 75000 } };
 		static readonly Dictionary<string, string> coupon_events = new Dictionary<string, string> { { "FREECOIN", "coupon_hungry" } };	// code -> event
-		static readonly string[] events = { "episode", "invite", "review", "coupon_hungry" };
+		static readonly string[] events = { "coupon_hungry", "episode", "invite", "one_plus_one", "first_purchase", "review" };
 		static readonly int[][] attendance = { new[] { 0, 0, 300 }, new[] { 2, 1, 0 }, new[] { banana_no, 1, 0 }, new[] { 5, 1, 0 }, new[] { 0, 0, 1000 } };	// day's ci_no, count, coins
 
 		readonly List<Account> accounts = new List<Account>();
@@ -98,6 +98,14 @@ namespace GameServer {
 
 		Account Live(string sns) {
 			return accounts.FirstOrDefault(x => x.sns == sns && !x.deleted);
+		}
+
+		/// <summary>
+		/// An account's coins and its count of one item (ci_no), as the tests check them.
+		/// </summary>
+		public int[] Holding(string sns, int ci_no) {
+			Account a = Live(sns);
+			return new[] { a.cash, a.items.GetValueOrDefault(ci_no) };
 		}
 
 		static int Int(JsonNode n) {
@@ -204,8 +212,9 @@ namespace GameServer {
 				if (info.Count > 0) a.mail.Remove(m);
 				else a.mail.Clear();
 				return 0;
-			case E_REQUEST.PRIZE_SEND_1:
+			case E_REQUEST.PRIZE_SEND_1:	// whether the friend blocks messages; 207 (and no Kakao message) if a banana went today
 				if (f == null) return 302;
+				if (a.sent.ContainsKey(f.sns) && a.sent[f.sns] > DateTime.Now.AddDays(-1)) return 207;
 				R["info"] = new JsonArray(new JsonObject { ["ud_block_msg"] = f.block_msg });
 				return 0;
 			case E_REQUEST.PRIZE_SEND_2:	// a banana into the friend's mail, one a day

@@ -1,10 +1,12 @@
 // Stands in for SimpleJSON, the small JSON node library the game and Raldevex were written
 // against (JSONNode, JSONArray, JSON.Parse). Only the members they call; the parsing is
-// System.Text.Json's.
+// System.Text.Json's, and for a text it refuses, SimpleJSON's own lenient reading (Lenient).
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Text;
 using System.Text.Json;
+using System.Text.Json.Nodes;
 
 namespace SimpleJSON
 {
@@ -30,7 +32,7 @@ namespace SimpleJSON
 		}
 
 		/// <summary>
-		/// Null when the text is null, empty or not JSON.
+		/// Null when the text is null, empty or holds no object or array.
 		/// </summary>
 		public static JSONNode Parse(string aJSON)
 		{
@@ -40,7 +42,67 @@ namespace SimpleJSON
 				using (JsonDocument doc = JsonDocument.Parse(aJSON, options))
 					return Wrap(doc.RootElement.Clone());
 			}
-			catch (JsonException) { return null; }
+			catch (JsonException)
+			{
+				JsonNode root = Lenient(aJSON);
+				return root == null ? null : Parse(root.ToJsonString());
+			}
+		}
+
+		/// <summary>
+		/// SimpleJSON's reading: a quote only switches quoting on and off, so that the brackets, colons
+		/// and commas between quotes are text; every value is a string. A JSON text saved unescaped
+		/// inside another (DocSaveStageData's rank_info) so comes back whole, without its quotes.
+		/// </summary>
+		static JsonNode Lenient(string text)
+		{
+			var stack = new Stack<JsonNode>();
+			JsonNode ctx = null;
+			var token = new StringBuilder();
+			string name = "";
+			bool quoted = false;
+			for (int i = 0; i < text.Length; ++i)
+			{
+				char c = text[i];
+				if (quoted && c != '"' && c != '\\') { token.Append(c); continue; }
+				switch (c)
+				{
+					case '{': case '[':
+						JsonNode node = c == '{' ? new JsonObject() : (JsonNode)new JsonArray();
+						Add(ctx, name, node);
+						stack.Push(ctx = node);
+						name = ""; token.Clear();
+						break;
+					case '}': case ']':
+						if (stack.Count == 0) return null;
+						stack.Pop();
+						if (token.Length > 0) Add(ctx, name, token.ToString());
+						name = ""; token.Clear();
+						if (stack.Count > 0) ctx = stack.Peek();
+						break;
+					case ':': name = token.ToString(); token.Clear(); break;
+					case ',':
+						if (token.Length > 0) Add(ctx, name, token.ToString());
+						name = ""; token.Clear();
+						break;
+					case '"': quoted = !quoted; break;
+					case '\\':
+						c = ++i < text.Length ? text[i] : ' ';
+						if (!quoted) break;
+						if (c == 'u' && i + 4 < text.Length) { token.Append((char)int.Parse(text.Substring(i + 1, 4), NumberStyles.HexNumber)); i += 4; }
+						else token.Append(c == 't' ? '\t' : c == 'n' ? '\n' : c == 'r' ? '\r' : c == 'b' ? '\b' : c == 'f' ? '\f' : c);
+						break;
+					case ' ': case '\t': case '\r': case '\n': break;
+					default: token.Append(c); break;
+				}
+			}
+			return ctx;
+		}
+
+		static void Add(JsonNode ctx, string name, JsonNode value)
+		{
+			if (ctx is JsonArray) ((JsonArray)ctx).Add(value);
+			else if (ctx != null && name.Trim() != "") ctx[name.Trim()] = value;
 		}
 
 		public JSONNode this[string aKey]

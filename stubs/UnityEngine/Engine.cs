@@ -1,4 +1,4 @@
-// Stands in for the Unity player itself: the frame loop (Awake, OnEnable, Start, Update, coroutines, LateUpdate,
+// Stands in for the Unity player itself: the frame loop (Awake, OnEnable, Start, Update, coroutines, animation events, LateUpdate,
 // end-of-frame Destroy and scene load), Instantiate's cloning, and the scenes and prefabs, which are not written:
 // their objects are made with blank placeholders in their serialized fields. Driven by the Host and tests.
 using System;
@@ -20,7 +20,7 @@ namespace UnityEngine
 		internal static double now;
 		static Dictionary<string, Type> scenes = new Dictionary<string, Type>();
 		static List<Action> posted = new List<Action>();
-		static Dictionary<Type, GameObject> prefabs = new Dictionary<Type, GameObject>();
+		static Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		static readonly object Skip = new object();
 		const BindingFlags Declared = BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
@@ -52,7 +52,7 @@ namespace UnityEngine
 			GameObject go = new GameObject(t.Name);
 			go.SetActive(false);
 			Component c = go.AddComponent(t);
-			if (c is MonoBehaviour) Fill((MonoBehaviour)c, new List<MonoBehaviour>());
+			if (c is MonoBehaviour) Fill((MonoBehaviour)c, t.Name, new List<MonoBehaviour>());
 			go.SetActive(true);
 			return go;
 		}
@@ -73,8 +73,12 @@ namespace UnityEngine
 			foreach (Action a in acts) { try { a(); } catch (Exception e) { Report(e); } }
 
 			List<MonoBehaviour> live = new List<MonoBehaviour>();
+			List<Animation> anims = new List<Animation>();
 			foreach (GameObject go in AllLive())
-				if (go.activeInHierarchy) foreach (Component c in go.components) if (c is MonoBehaviour && ((MonoBehaviour)c).live) live.Add((MonoBehaviour)c);
+				if (go.activeInHierarchy)
+					foreach (Component c in go.components)
+						if (c is MonoBehaviour && ((MonoBehaviour)c).live) live.Add((MonoBehaviour)c);
+						else if (c is Animation) anims.Add((Animation)c);
 			foreach (MonoBehaviour mb in live) if (mb.live && !mb.started && !mb.destroyed) { mb.started = true; Send(mb, "Start", null); }
 			foreach (MonoBehaviour mb in live) if (mb.live && mb.started && !mb.destroyed) Send(mb, "Update", null);
 
@@ -85,6 +89,7 @@ namespace UnityEngine
 				if (!c.done && Ready(c)) Step(c);
 			}
 			coroutines.RemoveAll(c => c.done);
+			foreach (Animation a in anims) if (!a.destroyed && a.enabled && a.gameObject.activeInHierarchy) a.Tick();
 
 			foreach (MonoBehaviour mb in live) if (mb.live && mb.started && !mb.destroyed) Send(mb, "LateUpdate", null);
 
@@ -344,8 +349,12 @@ namespace UnityEngine
 		// ---- placeholders ----
 		// Fills the null serialized UnityEngine.Object fields of a scene or prefab script with blank placeholders,
 		// and sets the values SceneValues gives for "Class.field" (a Type there picks the placeholder's type, null
-		// keeps the field empty, an int sizes an array) and "Class.field.member" (a member of that placeholder).
-		static void Fill(MonoBehaviour mb, List<MonoBehaviour> stack)
+		// keeps the field empty, an int sizes an array), "Class.field.member" (a member of that placeholder or of its
+		// transform), "Class.field[i].member" (of an array's element i; "[]": of every element) and
+		// "Class.field.children" (a Type[]: one child object under the placeholder or prefab for each, keyed
+		// "Class.field.children[i]"). Each key may also start with the path the object was made under
+		// ("Scene.prefab_X.field..."), which comes first; a prefab with values under its path is its own, else one per class.
+		static void Fill(MonoBehaviour mb, string path, List<MonoBehaviour> stack)
 		{
 			if (stack.Count > 12) return;
 			stack.Add(mb);
@@ -355,8 +364,8 @@ namespace UnityEngine
 				{
 					if (!Serialized(f)) continue;
 					object v;
-					string key;
-					bool has = TryValue(rt, f.Name, out v, out key);
+					string key, at = path + "." + f.Name;
+					bool has = TryValue(rt, at, f.Name, out v, out key);
 					Type ft = f.FieldType;
 					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
 					{
@@ -364,14 +373,20 @@ namespace UnityEngine
 						if (!has && f.GetValue(mb) != null) continue;
 						Type et = ft.GetElementType();
 						Array a = Array.CreateInstance(et, has ? Convert.ToInt32(v) : 0);
-						for (int i = 0; i < a.Length; i++) a.SetValue(Make(mb, et, et, f.Name + "[" + i + "]", null, stack), i);
+						for (int i = 0; i < a.Length; i++)
+						{
+							a.SetValue(Make(mb.transform, et, et, f.Name + "[" + i + "]", key + "[" + i + "]", at + "[" + i + "]", stack), i);
+							if (a.GetValue(i) != null) Apply(a.GetValue(i), key + "[]");
+						}
 						f.SetValue(mb, a);
+						if (SceneValues.ContainsKey(key + ".before")) foreach (object e in a) Before(mb.transform, e);
 					}
 					else if (typeof(Object).IsAssignableFrom(ft))
 					{
 						if (has && (v == null || v is Object)) { f.SetValue(mb, v); continue; }
 						if (f.GetValue(mb) != null) continue;
-						f.SetValue(mb, Make(mb, ft, has ? (Type)v : ft, f.Name, key, stack));
+						f.SetValue(mb, Make(mb.transform, ft, has ? (Type)v : ft, f.Name, key, at, stack));
+						if (SceneValues.ContainsKey(key + ".before")) Before(mb.transform, f.GetValue(mb));
 					}
 					else if (has) f.SetValue(mb, To(v, ft));
 					else if (ft.IsArray && f.GetValue(mb) == null) f.SetValue(mb, Array.CreateInstance(ft.GetElementType(), 0));
@@ -380,15 +395,26 @@ namespace UnityEngine
 			stack.RemoveAt(stack.Count - 1);
 		}
 
-		static bool TryValue(Type rt, string field, out object v, out string key)
+		// "Class.field.before": the field's objects sit before their owner among its siblings, so they wake before it.
+		static void Before(Transform owner, object o)
 		{
+			Transform t = o is GameObject ? ((GameObject)o).transform : o is Component ? ((Component)o).transform : null;
+			if (t == null || owner.parent == null) return;
+			t.SetParent(owner.parent, false);
+			owner.parent.children.Remove(t);
+			owner.parent.children.Insert(owner.parent.children.IndexOf(owner), t);
+		}
+
+		static bool TryValue(Type rt, string path, string field, out object v, out string key)
+		{
+			key = path;
+			if (SceneValues.TryGetValue(key, out v)) return true;
 			for (Type t = rt; t != typeof(MonoBehaviour); t = t.BaseType)
 			{
 				key = t.Name + "." + field;
 				if (SceneValues.TryGetValue(key, out v)) return true;
 			}
 			key = rt.Name + "." + field;
-			v = null;
 			return false;
 		}
 
@@ -399,7 +425,7 @@ namespace UnityEngine
 			return Convert.ChangeType(v, t);
 		}
 
-		static object Make(MonoBehaviour owner, Type fieldType, Type t, string field, string key, List<MonoBehaviour> stack)
+		static object Make(Transform parent, Type fieldType, Type t, string field, string key, string path, List<MonoBehaviour> stack)
 		{
 			if (t.IsAbstract && IsStub(t)) t = t.Assembly.GetTypes().FirstOrDefault(x => x.IsSubclassOf(t) && !x.IsAbstract) ?? t;
 			if (t.IsAbstract) return null;
@@ -413,24 +439,42 @@ namespace UnityEngine
 			GameObject go;
 			if (field.StartsWith("prefab_"))
 			{
-				Type x = t != fieldType ? t : FindBehaviour(field.Substring(7), owner.GetType().Assembly);
-				if (x == null) go = NewAsset(field);
-				else if (!prefabs.TryGetValue(x, out go))
+				Type x = t != fieldType ? t : FindBehaviour(field.Substring(7).Split('[')[0], stack[0].GetType().Assembly);
+				string id = SceneValues.Keys.Any(k => k.StartsWith(path + ".")) ? path : x?.FullName;
+				if (id == null) go = NewAsset(field);
+				else if (!prefabs.TryGetValue(id, out go))
 				{
-					prefabs[x] = go = NewAsset(x.Name);
-					Component c = go.AddComponent(x);
-					if (c is MonoBehaviour) Fill((MonoBehaviour)c, new List<MonoBehaviour>());
+					prefabs[id] = go = NewAsset(x?.Name ?? field);
+					Component c = x == null ? go.transform : go.AddComponent(x);
+					Apply(c, path);
+					List<MonoBehaviour> own = new List<MonoBehaviour>();
+					if (c is MonoBehaviour) Fill((MonoBehaviour)c, path, own);
+					Children(go, key, path, own);
 				}
 				return Pick(go, fieldType);
 			}
 			if (typeof(MonoBehaviour).IsAssignableFrom(t))
 				for (int i = stack.Count - 1; i >= 0; i--) if (t.IsInstanceOfType(stack[i])) return Pick(stack[i].go, fieldType);
 			go = new GameObject(field);
-			go.transform.SetParent(owner.transform, false);
+			go.transform.SetParent(parent, false);
 			Component comp = t == typeof(GameObject) || t == typeof(Transform) ? go.transform : go.AddComponent(t);
+			if (fieldType != typeof(GameObject) && go.GetComponent(fieldType) == null) go.AddComponent(fieldType);
 			Apply(comp, key);
-			if (comp is MonoBehaviour) Fill((MonoBehaviour)comp, stack);
+			if (path != key) Apply(comp, path);
+			if (comp is MonoBehaviour) Fill((MonoBehaviour)comp, path, stack);
+			Children(go, key, path, stack);
 			return Pick(go, fieldType);
+		}
+
+		static void Children(GameObject go, string key, string path, List<MonoBehaviour> stack)
+		{
+			object kids;
+			if (SceneValues.TryGetValue(path + ".children", out kids) || SceneValues.TryGetValue(key + ".children", out kids))
+				for (int i = 0; i < ((Type[])kids).Length; i++)
+				{
+					Type k = ((Type[])kids)[i];
+					Make(go.transform, k, k, k.Name, key + ".children[" + i + "]", path + ".children[" + i + "]", stack);
+				}
 		}
 
 		static object Pick(GameObject go, Type fieldType)
@@ -466,12 +510,11 @@ namespace UnityEngine
 				if (!kv.Key.StartsWith(key + ".") || kv.Key.IndexOf('.', key.Length + 1) >= 0) continue;
 				string member = kv.Key.Substring(key.Length + 1);
 				PropertyInfo p = target.GetType().GetProperty(member);
-				if (p != null) { p.SetValue(target, To(kv.Value, p.PropertyType)); continue; }
-				for (Type t = target.GetType(); t != null; t = t.BaseType)
-				{
-					FieldInfo f = t.GetField(member, Declared);
-					if (f != null) { f.SetValue(target, To(kv.Value, f.FieldType)); break; }
-				}
+				FieldInfo f = null;
+				for (Type t = target.GetType(); p == null && f == null && t != null; t = t.BaseType) f = t.GetField(member, Declared);
+				if (f != null && Serialized(f) && !f.FieldType.IsArray && !typeof(Object).IsAssignableFrom(f.FieldType)) f.SetValue(target, To(kv.Value, f.FieldType));
+				else if (p != null || target is Component && (p = typeof(Transform).GetProperty(member)) != null)
+					p.SetValue(p.DeclaringType == typeof(Transform) ? ((Component)target).transform : target, To(kv.Value, p.PropertyType));
 			}
 		}
 	}

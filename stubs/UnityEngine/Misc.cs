@@ -206,10 +206,26 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		float end = -1;
+		string playing;
 		public bool isPlaying { get { return Time.time < end; } }
-		public bool Play() { end = Time.time + 0.5f; return true; }
-		public bool Play(string animation) { return Play(); }
-		public void Stop() { end = -1; }
+		public bool Play() { return Play("clip"); }
+		public bool Play(string animation) { playing = animation; end = Time.time + 0.5f; return true; }
+		public void Stop() { end = -1; playing = null; }
+
+		// At a clip's end its animation event, which the Host names in SceneValues ("Class.clip" -> "method"; Play()
+		// plays the clip "clip"), calls that method on the nearest script of that Class on this object or above it.
+		internal void Tick()
+		{
+			if (playing == null || Time.time < end) return;
+			string clip = playing;
+			playing = null;
+			for (Transform t = transform; t != null; t = t.parent)
+				foreach (Component c in t.gameObject.components.ToArray())
+				{
+					object method;
+					if (c is MonoBehaviour && Engine.SceneValues.TryGetValue(c.GetType().Name + "." + clip, out method) && method is string) { Engine.Send((MonoBehaviour)c, (string)method, null); return; }
+				}
+		}
 	}
 
 	public class TextAsset : Object { public string text { get; internal set; } }

@@ -56,10 +56,18 @@ public abstract class GameRun
 		return output.ToString();
 	}
 
-	// A new guest from the splash through the cinema and the terms to the map.
+	// From the splash through the cinema (a tap shows a slide's second caption, the next ends it) to the intro.
+	protected void ToIntro()
+	{
+		Type("wait 4", "tap 320 568", "tap 320 568", "tap 320 568", "tap 320 568", "tap 320 568", "tap 320 568", "wait 1");
+		Assert.Equal(ROOT_STATE.INTRO_PLAY, Root.Instance.State);
+	}
+
+	// A new guest from the splash through the cinema and the intro's terms to the map.
 	protected void ToMap()
 	{
-		Type("wait 6", "tap 320 568", "wait 2");
-		Assert.Equal(ROOT_STATE.INTRO_PLAY, Root.Instance.State);
+		ToIntro();
+		Type("press GUI_Intro_License.OnCheck_0", "press GUI_Intro_License.OnCheck_1", "tap GUI_Intro_Button#2", "wait 4");
+		Assert.Equal(ROOT_STATE.MAP_PLAY, Root.Instance.State);
 	}
 }

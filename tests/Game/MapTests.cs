@@ -1,0 +1,168 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using Raldevex;
+using UnityEngine;
+using Xunit;
+
+public class MapTests : GameRun
+{
+	public MapTests(ServerFixture fixture) : base(fixture) { }
+
+	// Signed in with Kakao on the map, the entry's events and the day's reward closed.
+	void Map()
+	{
+		Type("wait 3");
+		Root.Instance.SetState(ROOT_STATE.INTRO_LOAD);
+		Type("wait 2");
+		WebManager.Instance.Request_Version(E_SNS.KAKAO);
+		Type("wait 5");
+		while (!Type("press GUI_Map_Event_Full.OnClose").Contains("nothing active")) Type("wait 1");
+		Type("press GUI_Map_Attend_Frame.Close");
+		Assert.Equal(ROOT_STATE.MAP_PLAY, Root.Instance.State);
+	}
+
+	// Taps the first island and its stage; what the screen shows then.
+	string Stage(int stage)
+	{
+		return Type("tap GUI_Map_Island#0", "wait 1", "tap GUI_Map_Stage#" + (stage - 1), "wait 1", "screen");
+	}
+
+	static string[] Lines(string screen, string what)
+	{
+		return screen.Split('\n').Where(l => l.Contains(what)).ToArray();
+	}
+
+	[Fact]
+	public void Map_IslandsStagesAndEnding()
+	{
+		Map();
+		Assert.Equal(new[] { 1, 2 }, GUI_Map_BG.Instance.islands.Select(i => i.episode_number));
+		Information.Instance.TouchStageData(1, 1, 450, 3);	// as RECORDS_MINE gives a cleared 1-1
+		Information.Instance.cleared_stage = 1;
+		Vector3 at = GUI_Map_BG.Instance.root.localPosition;
+		Type("drag 320 600 200 500", "wait 1");
+		Assert.NotEqual(at, GUI_Map_BG.Instance.root.localPosition);
+
+		string[] stages = Lines(Type("tap GUI_Map_Island#0", "wait 1", "screen"), "GUI_Map_Stage:");
+		Assert.Equal(GUI_Map_BG.STATE2.CLOSE_UP, GUI_Map_BG.Instance.state2);
+		Assert.Equal(9, stages.Length);
+		Assert.EndsWith("normal [stage_open], stars[0] [star], stars[1] [star], stars[2] [star]", stages[0]);
+		Assert.EndsWith("normal [stage_open]", stages[1]);
+		Assert.All(stages.Skip(2), l => Assert.EndsWith("locked [stage_locked]", l));
+
+		Type("tap 320 250", "wait 1");
+		Assert.Equal(GUI_Map_BG.STATE2.WAIT, GUI_Map_BG.Instance.state2);
+		Assert.Contains("GUI_Map_Ending_Frame", Type("tap GUI_Map_Island#1", "screen"));
+	}
+
+	[Fact]
+	public void Map_LockedStageOpensNothing()
+	{
+		Map();
+		Assert.DoesNotContain("GUI_Map_Prepare_Frame", Stage(3));
+		Information.Instance.cleared_stage = 2;	// once 1-2 is cleared, 1-3 opens
+		Assert.Contains("title \"Episode 1-3\", quest_title \"Mission\", quest_desc \"Drop\"", Type("tap GUI_Map_Stage#2", "wait 1", "screen"));
+	}
+
+	static int Bananas(string screen)
+	{
+		return Lines(screen, "GUI_Map_Banana_Frame")[0].Split("[banana]").Length - 1;
+	}
+
+	[Fact]
+	public void Bananas_OneBackEvery15Minutes()
+	{
+		Map();
+		Assert.Equal(7, Bananas(Type("screen")));
+		WebManager.Instance.Request_Play(1, 1);	// the PLAY that Play sends takes one
+		string screen = Type("wait 1", "screen");
+		Assert.Equal(6, Bananas(screen));
+		Assert.Contains("remain_time \"+1 in 14:5", screen);
+		Information.Instance.banana_update_time = DateTime.Now;	// the 15 minutes have passed
+		screen = Type("wait 1", "screen");
+		Assert.Equal(7, Bananas(screen));
+		Assert.DoesNotContain("remain_time", screen);
+	}
+
+	[Fact]
+	public void Bananas_NoneLeft()
+	{
+		Map();
+		Assert.DoesNotContain("GUI_Common_Purchase_Frame", Type("press GUI_Map_Banana_Frame.OnClick", "screen"));
+		for (int i = 0; i < 7; ++i) { WebManager.Instance.Request_Play(1, 1); Type("wait 0.5"); }
+		Assert.Equal(0, Bananas(Type("screen")));
+
+		Stage(1);
+		Assert.Contains("PLAY -> 301", Type("tap GUI_Map_Prepare_Button#1", "wait 1"));
+		Assert.Contains("GUI_Common_Purchase_Frame: icons[0] [item_banana_001], title \"Bananas\"", Type("screen"));
+		Assert.False(GUI_Map_Prepare_Frame.Instance.locked);
+		Assert.Equal(ROOT_STATE.MAP_PLAY, Root.Instance.State);
+		Type("press GUI_Common_Purchase_Frame.Close", "press GUI_Map_Prepare_Frame.Close", "wait 1");
+		Assert.Contains("title \"Bananas\"", Type("press GUI_Map_Banana_Frame.OnClick", "screen"));
+	}
+
+	[Fact]
+	public void Prepare_GoalItemsAndRanking()
+	{
+		Map();
+		string screen = Stage(1);
+		Assert.Contains("title \"Episode 1-1\", quest_title \"Mission\", quest_desc \"Clear the board\", prices[0] \"300\", prices[1] \"300\", prices[2] \"200\", prices[3] \"200\"", screen);
+		Assert.Equal(4, Lines(screen, "GUI_Map_Prepare_Item_Button").Length);
+		Assert.Contains("nickname \"Mina\", score \"520\"", screen);
+		Assert.Contains("nickname \"Joon\", rank \"2\", score \"200\"", screen);
+		Assert.Contains("GUI_Common_Purchase_Frame: icons[0] [bubble_bomb_005], title \"Bomb\"", Type("press GUI_Map_Prepare_Item_Button#0.OnClick", "screen"));
+		Assert.Contains("item_buttons[0]: icon [bubble_bomb_005], text \"4\"", Type("press GUI_Common_Purchase_Frame.Purchase", "wait 1", "screen"));
+	}
+
+	[Fact]
+	public void Prepare_RankingKept15Minutes()
+	{
+		Map();
+		Assert.Contains("RECORDS_STAGE", Stage(1));
+		Assert.DoesNotContain("RECORDS_STAGE", Type("tap GUI_Map_Prepare_Button#0", "wait 1", "tap GUI_Map_Stage#0", "wait 1"));
+		Assert.NotNull(GUI_Map_Prepare_Frame.Instance);
+		string file = Path.Combine(save, "save", "stage_1_1.txt");
+		string old = DateTime.Now.AddMinutes(-16).ToString("yyyy-MM-dd HH:mm");
+		File.WriteAllText(file, Regex.Replace(File.ReadAllText(file, Encoding.Unicode), @"\d{4}-\d\d-\d\d \d\d:\d\d", old), Encoding.Unicode);
+		Assert.Contains("RECORDS_STAGE", Type("tap GUI_Map_Prepare_Button#0", "wait 1", "tap GUI_Map_Stage#0", "wait 1"));
+	}
+
+	[Fact]
+	public void Play_UsesABananaAndLoadsTheStage()
+	{
+		Map();
+		Stage(1);
+		Assert.Contains("PLAY -> 0", Type("tap GUI_Map_Prepare_Button#1", "wait 0.5"));
+		Assert.Equal(6, Information.Instance.banana_value);
+		Assert.Contains("  GUI_Map_Banana: banana", Type("screen"));
+		Assert.Contains("scene Game", Type("wait 3", "screen"));
+		Assert.Equal(ROOT_STATE.GAME_PLAY, Root.Instance.State);
+		Assert.Equal((1, 1), (Information.Instance.playing_episode, Information.Instance.playing_stage));
+	}
+
+	[Fact]
+	public void Menu_OpensPanelsAndCoinShop()
+	{
+		Map();
+		Assert.Contains("buttons[2]: badge_count \"4\"", Type("screen"));
+		Assert.Contains("GUI_Map_Event_Frame", Type("tap GUI_Map_Button#0", "wait 1", "screen"));
+		Assert.Contains("GUI_Map_Friend_Frame", Type("tap GUI_Map_Button#1", "wait 1", "screen"));
+		Assert.Contains("GUI_Map_Mail_Frame", Type("tap GUI_Map_Button#2", "wait 1", "screen"));
+		string screen = Type("tap GUI_Map_Button#3", "wait 1", "screen");
+		Assert.Contains("GUI_Map_Config_Frame", screen);
+		Assert.DoesNotContain("GUI_Map_Mail_Frame", screen);
+		Assert.Contains("GUI_Common_CoinShop: title \"Coins\"", Type("press GUI_Map_Coin_Frame.OnClick", "screen"));
+	}
+
+	[Fact]
+	public void Menu_SecondTapClosesAndBadgeFollows()
+	{
+		Map();
+		Type("tap GUI_Map_Button#2", "wait 1", "press GUI_Map_Mail_Item#0.Receive", "wait 1");
+		Assert.Contains("buttons[2]: badge_count \"3\"", Type("screen"));
+		Assert.DoesNotContain("GUI_Map_Mail_Frame", Type("tap GUI_Map_Button#2", "wait 1", "screen"));
+	}
+}
