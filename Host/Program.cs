@@ -34,14 +34,18 @@ public static class Program
 	// What the scenes and prefabs set on their objects in the editor: an array's length (from the
 	// indexes the scripts use), a plain value, null for a field left empty, a Type for the object a
 	// field holds (a prefab_ field whose name names no class); "Class.field[i].member" is a member of
-	// the array's element i (the buttons' indexes), "Class.field.member" one of the field's object or
-	// its transform (collider sizes, positions); a key may start with the path the object is made
-	// under (the cinema's chained slides). "Class.clip" -> "method": the animation event at that
-	// clip's end ("clip" for the default clip).
+	// the array's element i (the buttons' indexes; "[]": of every element), "Class.field.member" one of
+	// the field's object or its transform (collider sizes, positions; "Class.localPosition": a scene
+	// object's own); "Class.field[i].parent" = "other[j]" puts it under another field's object,
+	// "Class.field.before" = true before its owner (so it wakes first); a key may start with the path
+	// the object is made under (the cinema's chained slides). "Class.clip" -> "method": the animation
+	// event at that clip's end ("clip" for the default clip).
 	static readonly Dictionary<string, object> Values = new Dictionary<string, object> {
 		{ "GUI_Splash_Frame.items", 2 },
 		{ "SceneIntro.buttons", 3 }, { "SceneIntro.buttons[1].index", 1 }, { "SceneIntro.buttons[2].index", 2 },
+		{ "SceneIntro.buttons[0].button_text.text", "Kakao" }, { "SceneIntro.buttons[2].button_text.text", "Guest" },
 		{ "GUI_Intro_License.check_mark", 2 }, { "GUI_Intro_License.check_mark[0].enabled", false }, { "GUI_Intro_License.check_mark[1].enabled", false },
+		{ "GUI_Intro_License.check_mark[].spriteName", "check" },
 		{ "SoundMgr.sounds", (int)SOUND.MAX_COUNT },
 		{ "GUI_Common_Message_Frame.buttons", 2 }, { "GUI_Common_Message_Frame.buttons[1].index", 1 },
 		{ "GUI_Common_Message_Frame.prefab_root", typeof(GUI_Common_Message_Frame) },
@@ -72,6 +76,7 @@ public static class Program
 		{ "GUI_Map_Config_Frame.items[3].option", 3 }, { "GUI_Map_Config_Frame.items[4].option", 4 }, { "GUI_Map_Config_Frame.items[5].option", 5 },
 		{ "GUI_Map_Config_Frame.items[6].option", 6 }, { "GUI_Map_Config_Frame.items[7].option", 7 },
 		{ "GUI_Map_Config_Frame.text_logout", 1 }, { "GUI_Map_Config_Item.buttons", 2 }, { "GUI_Map_Config_Item.buttons_text", 2 },
+		{ "GUI_Map_Config_Item.buttons_text[0].parent", "buttons[0]" }, { "GUI_Map_Config_Item.buttons_text[1].parent", "buttons[1]" },
 		{ "GUI_Map_Weekly_Rank_Frame.desc_texts", 2 }, { "GUI_Map_Weekly_Rank_Frame.button_texts", 4 },
 		{ "GUI_Map_Weekly_Last_Frame.desc_texts", 2 }, { "GUI_Map_Weekly_Last_Frame.button_text", 2 },
 		{ "GUI_Map_Stage.normal", typeof(UISprite) }, { "GUI_Map_Stage.normal.spriteName", "stage_open" }, { "GUI_Map_Stage.locked", typeof(UISprite) },
@@ -98,7 +103,9 @@ public static class Program
 		{ "SceneMap.prefab_GUI_Map_Event_Full[2].name", "Event_Invite" }, { "SceneMap.prefab_GUI_Map_Event_Full[3].name", "Event_FacebookLike" },
 		{ "SceneMap.prefab_GUI_Map_Event_Full[4].name", "Event_FirstPurchase" }, { "SceneMap.prefab_GUI_Map_Event_Full[5].name", "Event_Review" },
 		{ "SceneMap.prefab_GUI_Map_Event_Full[6].name", "Event_FacebookScrap" },
-		{ "SceneGame.prefab_effect_ink", 7 }, { "GUI_Game_BG.colid", typeof(BoxCollider2D) }, { "GUI_Game_BG.colid.size", new Vector2(640, 960) }, { "Object_Starter.bullet_way", 4 },
+		{ "SceneGame.prefab_effect_ink", 7 }, { "GUI_Game_BG.colid", typeof(BoxCollider2D) }, { "GUI_Game_BG.colid.size", new Vector2(640, 660) }, { "GUI_Game_BG.colid.center", new Vector2(0, 10) }, { "Object_Starter.bullet_way", 4 },
+		{ "Object_Starter.localPosition", new Vector3(0, -360, 0) }, { "GUI_Game_Replace.localPosition", new Vector3(-150, -400, 0) },
+		{ "GUI_Game_Top_Button.localPosition", new Vector3(270, 440, 0) },
 		{ "GUI_Game_Signal.anim_gui_signal", "Hide" }, { "GUI_Game_DropBonus.clip", "EndAnim" }, { "GUI_Game_ComboBonus.clip", "EndAnim" },
 		{ "GUI_Game_Top_Frame.stars", 3 }, { "GUI_Game_Bottom_Frame.buttons", 4 }, { "GUI_Game_Bottom_Button.frames", 2 },
 		{ "GUI_Game_Bottom_Frame.buttons[0].localPosition", new Vector3(-240, -510, 0) }, { "GUI_Game_Bottom_Frame.buttons[1].localPosition", new Vector3(-80, -510, 0) },
@@ -106,6 +113,8 @@ public static class Program
 		{ "GUI_Game_Mission_Collect.icons", 3 }, { "GUI_Game_Mission_Collect.marks", 3 }, { "GUI_Game_Mission_Collect.numbers", 3 },
 		{ "GUI_Game_Mission_Rescue.icons", 3 }, { "GUI_Game_Mission_Rescue.marks", 3 }, { "GUI_Game_Mission_Rescue.numbers", 3 },
 		{ "GUI_Game_Config_Frame.text_bgm", 2 }, { "GUI_Game_Config_Frame.text_snd", 2 },
+		{ "GUI_Game_Config_Frame.text_bgm[0].parent", "button_bgm[0]" }, { "GUI_Game_Config_Frame.text_bgm[1].parent", "button_bgm[1]" },
+		{ "GUI_Game_Config_Frame.text_snd[0].parent", "button_snd[0]" }, { "GUI_Game_Config_Frame.text_snd[1].parent", "button_snd[1]" },
 		{ "GUI_Game_Config_Frame.button_bgm", 2 }, { "GUI_Game_Config_Frame.button_snd", 2 },
 		{ "GUI_Game_Failure_Frame.title", 1 },
 		{ "GUI_Game_Result_Frame.title", 1 }, { "GUI_Game_Result_Frame.score", 1 }, { "GUI_Game_Result_Frame.text_next", 1 },
@@ -409,7 +418,8 @@ public static class Program
 			}
 			if (owner == null || hidden) continue;
 			string what = c is UILabel l && !string.IsNullOrEmpty(l.text) ? "\"" + l.text.Replace("\n", "\\n") + "\""
-				: c is UISprite s && !string.IsNullOrEmpty(s.spriteName) ? "[" + s.spriteName + "]" : null;
+				: c is UISprite s && !string.IsNullOrEmpty(s.spriteName) ? "[" + s.spriteName + "]"
+				: c is UISlider sl ? sl.value.ToString("0.##", CultureInfo.InvariantCulture) : null;
 			if (what != null) shown[owner].Add(c.gameObject.name + " " + what);
 		}
 		foreach (MonoBehaviour f in order)

@@ -598,9 +598,7 @@ public class Object_Ball_List : MonoBehaviour
 			Object_Ball ball;
 
 			// 날라가는 건 Bounce 안함.
-			if(from.key == key) continue;
-
-			else if(Balls.TryGetValue(key, out ball)) {
+			if(from.key != key && Balls.TryGetValue(key, out ball)) {
 				// from의 위치에 따라 row, col이 달라지므로, 2배로 날려줘서 다음 볼의 충돌이 잡힐 수 있게 한다.
 				ball.Bounce(target_dir_x[i] * 2, -target_dir_y[i] * 2, false);
 			}

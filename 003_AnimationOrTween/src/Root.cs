@@ -162,11 +162,12 @@ public class Root : MonoBehaviour
 	}
 
 	// The intro buttons' heights by index: Kakao, quit, guest.
-	static readonly float[] m_intro_heights = { -150f, -430f, -290f };
+	static readonly float[] ms_intro_heights = { -150f, -430f, -290f };
 
 	/// <summary>
 	/// The scene is up: the loading overlay the callers faded in goes away, and the title and town
-	/// music, the splash logos and the map with its menus start here.
+	/// music, the splash logos, the cinema, the intro's buttons and its terms (until accepted) and
+	/// the map with its menus start here.
 	/// </summary>
 	void _Play(ROOT_STATE _play)
 	{
@@ -185,14 +186,14 @@ public class Root : MonoBehaviour
 		case ROOT_STATE.INTRO_PLAY:
 			SoundMgr.PlaySound(SOUND.BGM, "bgm_title", true);
 			foreach (GUI_Intro_Button button in SceneIntro.Instance.buttons)
-				button.Show2(m_intro_heights[button.index]);
+				button.Show2(ms_intro_heights[button.index]);
 			if (Information.Instance.GetConfigValue(E_MESSAGE.UI_INTRO_AGREEMENT) == 0)
 				SceneIntro.Instance.Show_Agreement();
 			break;
 		case ROOT_STATE.MAP_PLAY:
 			SoundMgr.PlaySound(SOUND.BGM, "bgm_town", true);
 			GUI_Map_BG.Instance.Show();
-			GUI_Map_BG.Instance.SetPos(Information.Instance.current_episode);
+			GUI_Map_BG.Instance.SetPos(Information.Instance.selected_episode);
 			GUI_Map_Episode_UserIcon.Instance.Show(Information.Instance.current_episode);
 			GUI_Map_Stages.Instance.Hide();
 			GUI_Map_Bottom_Frame.Instance.Show();
@@ -200,6 +201,8 @@ public class Root : MonoBehaviour
 			GUI_Map_Weekly_Button.Instance.Show();
 			if (Information.Instance.map_action == MAP_ACTION.NONE)
 				SceneMap.Instance.Show_Event();
+			else if (Information.Instance.map_action == MAP_ACTION.WEEK_EVENT)
+				SceneMap.Instance.Show_Weekly_Rank(true);
 			break;
 		case ROOT_STATE.GAME_PLAY:
 			GUI_Game_BG.Instance.Show();

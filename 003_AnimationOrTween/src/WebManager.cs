@@ -2411,6 +2411,7 @@ public class WebManager : MonoBehaviour {
 			trans.localScale = Vector3.one;
 			break;
 		case 0:
+			Information.Instance.game_loss_data.Clear();
 			Information.Instance.OnStageClear_1();
 			Information.Instance.SaveStageData(_episode, _stage, R["info"][3].ToString());
 			SceneGame.Instance.Show_Result_Frame(_is_high_score);

@@ -2,7 +2,8 @@
 // in-app billing, web views and alarms. The engine stand-in calls its public methods by name with the
 // game's one string; it answers as the native side does, by a callback method on the "MobileManager"
 // GameObject with one string, in the next frame. Kakao's user and friends come from kakao.json next
-// to this assembly. Billing answers unpaid unless a test sets billing_pays.
+// to this assembly ({server} in it is the game server setting, GAME_SERVER, as the game's Config reads
+// it). Billing answers unpaid unless a test sets billing_pays.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -30,7 +31,8 @@ namespace Android {
 		}
 
 		static JsonNode Kakao() {
-			return JsonNode.Parse(File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(UnityPlayerActivity).Assembly.Location), "kakao.json")));
+			string server = Environment.GetEnvironmentVariable("GAME_SERVER") ?? "http://127.0.0.1:11150/";
+			return JsonNode.Parse(File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(UnityPlayerActivity).Assembly.Location), "kakao.json")).Replace("{server}", server));
 		}
 
 		static JsonNode Friend(string user_id) {

@@ -30,6 +30,7 @@ namespace UnityEngine
 		public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "game-persistent");
 		public static int screenWidth = 640, screenHeight = 1136;
 		public static bool quit;
+		public static string deviceId;	// the phone's id when the driver names one (Reset keeps it: a restart is the same phone)
 		public static List<Exception> errors = new List<Exception>();
 
 		public static IEnumerable<GameObject> Roots { get { return roots.Where(g => !g.destroyed).ToArray(); } }
@@ -52,6 +53,7 @@ namespace UnityEngine
 			GameObject go = new GameObject(t.Name);
 			go.SetActive(false);
 			Component c = go.AddComponent(t);
+			Apply(c, t.Name);
 			if (c is MonoBehaviour) Fill((MonoBehaviour)c, t.Name, new List<MonoBehaviour>());
 			go.SetActive(true);
 			return go;
@@ -358,6 +360,7 @@ namespace UnityEngine
 		{
 			if (stack.Count > 12) return;
 			stack.Add(mb);
+			List<Action> places = new List<Action>();
 			Type rt = mb.GetType();
 			for (Type t = rt; t != typeof(MonoBehaviour) && !IsStub(t); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(Declared))
@@ -375,34 +378,50 @@ namespace UnityEngine
 						Array a = Array.CreateInstance(et, has ? Convert.ToInt32(v) : 0);
 						for (int i = 0; i < a.Length; i++)
 						{
-							a.SetValue(Make(mb.transform, et, et, f.Name + "[" + i + "]", key + "[" + i + "]", at + "[" + i + "]", stack), i);
-							if (a.GetValue(i) != null) Apply(a.GetValue(i), key + "[]");
+							string ek = key + "[" + i + "]";
+							object e = Make(mb.transform, et, et, f.Name + "[" + i + "]", ek, at + "[" + i + "]", stack);
+							a.SetValue(e, i);
+							if (e != null) Apply(e, key + "[]");
+							places.Add(() => Place(mb, e, ek, key));
 						}
 						f.SetValue(mb, a);
-						if (SceneValues.ContainsKey(key + ".before")) foreach (object e in a) Before(mb.transform, e);
 					}
 					else if (typeof(Object).IsAssignableFrom(ft))
 					{
 						if (has && (v == null || v is Object)) { f.SetValue(mb, v); continue; }
 						if (f.GetValue(mb) != null) continue;
 						f.SetValue(mb, Make(mb.transform, ft, has ? (Type)v : ft, f.Name, key, at, stack));
-						if (SceneValues.ContainsKey(key + ".before")) Before(mb.transform, f.GetValue(mb));
+						object o = f.GetValue(mb);
+						places.Add(() => Place(mb, o, key, key));
 					}
 					else if (has) f.SetValue(mb, To(v, ft));
 					else if (ft.IsArray && f.GetValue(mb) == null) f.SetValue(mb, Array.CreateInstance(ft.GetElementType(), 0));
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && f.GetValue(mb) == null) f.SetValue(mb, Activator.CreateInstance(ft));
 				}
+			foreach (Action place in places) place();
 			stack.RemoveAt(stack.Count - 1);
 		}
 
-		// "Class.field.before": the field's objects sit before their owner among its siblings, so they wake before it.
-		static void Before(Transform owner, object o)
+		// Where a placeholder made under mb sits: "Class.field[i].parent" = "other[j]" (or "other"): under the object of mb's
+		// field other; "Class.field.before" = true: before mb among its siblings, so that it wakes before mb.
+		static void Place(MonoBehaviour mb, object o, string key, string field)
 		{
-			Transform t = o is GameObject ? ((GameObject)o).transform : o is Component ? ((Component)o).transform : null;
-			if (t == null || owner.parent == null) return;
-			t.SetParent(owner.parent, false);
-			owner.parent.children.Remove(t);
-			owner.parent.children.Insert(owner.parent.children.IndexOf(owner), t);
+			Transform t = o is GameObject ? ((GameObject)o).transform : o is Component ? ((Component)o).transform : null, owner = mb.transform;
+			object to;
+			if (t == null || t.parent != owner) return;
+			if (SceneValues.TryGetValue(key + ".parent", out to))
+			{
+				string[] at = ((string)to).Split('[', ']');
+				object v = mb.GetType().GetField(at[0]).GetValue(mb);
+				if (at.Length > 1) v = ((Array)v).GetValue(int.Parse(at[1]));
+				t.SetParent(v is GameObject ? ((GameObject)v).transform : ((Component)v).transform, false);
+			}
+			else if (SceneValues.ContainsKey(field + ".before") && owner.parent != null)
+			{
+				t.SetParent(owner.parent, false);
+				owner.parent.children.Remove(t);
+				owner.parent.children.Insert(owner.parent.children.IndexOf(owner), t);
+			}
 		}
 
 		static bool TryValue(Type rt, string path, string field, out object v, out string key)
@@ -513,7 +532,7 @@ namespace UnityEngine
 				FieldInfo f = null;
 				for (Type t = target.GetType(); p == null && f == null && t != null; t = t.BaseType) f = t.GetField(member, Declared);
 				if (f != null && Serialized(f) && !f.FieldType.IsArray && !typeof(Object).IsAssignableFrom(f.FieldType)) f.SetValue(target, To(kv.Value, f.FieldType));
-				else if (p != null || target is Component && (p = typeof(Transform).GetProperty(member)) != null)
+				else if ((p != null || target is Component && (p = typeof(Transform).GetProperty(member)) != null) && !typeof(Object).IsAssignableFrom(p.PropertyType))
 					p.SetValue(p.DeclaringType == typeof(Transform) ? ((Component)target).transform : target, To(kv.Value, p.PropertyType));
 			}
 		}

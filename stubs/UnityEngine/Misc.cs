@@ -102,7 +102,7 @@ namespace UnityEngine
 	{
 		public static string deviceUniqueIdentifier
 		{
-			get { return File.Exists("/etc/machine-id") ? File.ReadAllText("/etc/machine-id").Trim() : Environment.MachineName; }
+			get { return Engine.deviceId ?? (File.Exists("/etc/machine-id") ? File.ReadAllText("/etc/machine-id").Trim() : Environment.MachineName); }
 		}
 		public static string deviceName { get { return Environment.MachineName; } }
 	}

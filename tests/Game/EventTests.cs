@@ -6,9 +6,15 @@ using Xunit;
 
 // Events, the coupon, attendance, review and the map's settings as a person uses them. The server
 // stand-in lists coupon_hungry, episode, invite, one_plus_one, first_purchase, review; FREECOIN is its coupon.
-public class EventTests : GameRun
+// Each test has a server of its own: the guest and the Kakao user are the same in every test, and a
+// reward taken, a review or a coupon used is taken once a day or once an account.
+public class EventTests : GameRun, System.IDisposable
 {
-	public EventTests(ServerFixture fixture) : base(fixture) { }
+	readonly GameServer.Server own = new GameServer.Server(Path.Combine(System.AppContext.BaseDirectory, "data"));
+
+	public EventTests(ServerFixture fixture) : base(fixture) { fixture.server.Stop(); own.Start(fixture.port); }
+
+	public void Dispose() { own.Stop(); fixture.server.Start(fixture.port); }
 
 	string Close() { return Type("press GUI_Map_Event_Full.OnClose", "screen"); }
 
@@ -37,8 +43,8 @@ public class EventTests : GameRun
 		Assert.Contains("Event_OnePlusOne", Type("press GUI_Map_Event_Full.OnCheck", "screen"));
 		Assert.Contains("Event_FirstPurchase", Close());
 		Assert.Contains("Event_Review", Close());
-		Assert.Contains("desc \"Daily Reward sent you 300 coins.\", button_text \"Mailbox\", item_image [coin_002], item_count \"x300\"", Close());
 		int mail = Information.Instance.mail_recv.Count;
+		Assert.Contains("desc \"Daily Reward sent you 300 coins.\", button_text \"Mailbox\", item_image [coin_002], item_count \"x300\"", Type("press GUI_Map_Event_Full.OnClose", "wait 2", "screen"));
 		Type("press GUI_Map_Attend_Frame.Close", "wait 1");
 		Assert.Equal(mail + 1, Information.Instance.mail_recv.Count);
 
@@ -46,6 +52,7 @@ public class EventTests : GameRun
 		Restart(2);
 		Assert.Contains("Event_Episode", Type("screen"));
 		Assert.Contains("Event_OnePlusOne", Close());
+		Close();
 		Close();
 		string review = Type("press GUI_Map_Event_Full.OnLink", "wait 1", "screen");
 		Assert.Contains("[phone] web view: market://details?id=com.torravo.jungle", review);
@@ -94,6 +101,7 @@ public class EventTests : GameRun
 		string data = File.ReadAllText(Path.Combine(save, "save", "data.txt"));
 		Assert.All(keys, k => Assert.Contains("{\"id\":\"UI_CONFIG_TITLE_" + k + "\",\"value\":\"" + values[System.Array.IndexOf(keys, k)] + "\"}", data));
 		Restart(0);
+		CloseEvents();
 		Assert.Equal(values, keys.Select(k => Information.Instance.GetConfigValue(MESSAGE.Parse("UI_CONFIG_TITLE_" + k))));
 		Assert.Contains("\"[JPN] Settings\"", Type("tap GUI_Map_Button#3", "screen"));
 

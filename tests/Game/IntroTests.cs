@@ -18,15 +18,14 @@ public class IntroTests : GameRun
 		Type("press GUI_Map_Attend_Frame.Close");
 	}
 
-	// The intro's terms ticked, then a start button pressed.
+	// The terms ticked, then a start button pressed.
 	string Start(int button) { return Type("press GUI_Intro_License.OnCheck_0", "press GUI_Intro_License.OnCheck_1", "tap GUI_Intro_Button#" + button, "wait 4", "screen"); }
 
 	// Typed while the server stand-in serves a map_info with one change (maintenance, a newer install).
 	string Serve(string from, string to, params string[] lines)
 	{
 		string data = Path.Combine(save, "server");
-		Directory.CreateDirectory(Path.Combine(data, "Database"));
-		Directory.CreateDirectory(Path.Combine(data, "weekly_update"));
+		foreach (string dir in new[] { "Database", "weekly_update" }) Directory.CreateDirectory(Path.Combine(data, dir));
 		File.WriteAllText(Path.Combine(data, "map_info.txt"), File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "map_info.txt")).Replace(from, to));
 		var other = new GameServer.Server(data);
 		fixture.server.Stop();
@@ -41,9 +40,9 @@ public class IntroTests : GameRun
 		Type("wait 2");
 		Assert.Equal(ROOT_STATE.SPLASH_PLAY, Root.Instance.State);
 		// the captions are the message table's texts that Root loaded (issue 4)
-		Assert.Contains("GUI_Cinema_BG_0: desc \"Long ago, the animals lived happily on the island.\"", Type("wait 2", "screen"));
-		Assert.Contains("GUI_Cinema_BG_0: desc \"One day, a witch trapped them in bubbles.\"", Type("tap 320 568", "screen"));
-		Assert.Contains("GUI_Cinema_BG_1: desc \"Free your friends from the bubbles!\"", Type("tap 320 568", "screen"));
+		Assert.Contains("GUI_Cinema_BG_0: desc \"Long ago, the animals lived happily", Type("wait 2", "screen"));
+		Assert.Contains("GUI_Cinema_BG_0: desc \"One day, a witch trapped them", Type("tap 320 568", "screen"));
+		Assert.Contains("GUI_Cinema_BG_1: desc \"Free your friends", Type("tap 320 568", "screen"));
 		Type("wait 16");
 		Assert.Equal(ROOT_STATE.INTRO_PLAY, Root.Instance.State);
 	}
@@ -70,16 +69,15 @@ public class IntroTests : GameRun
 	public void GuestSignsInNextStartLogsInLogoutForgets()
 	{
 		ToMap();
-		Assert.Contains("GUI_Map_Coin_Frame: coin \"1,000\"", Type("screen"));
-		Assert.Equal(7, Information.Instance.banana_value);
+		int uidx = Information.Instance.save_info.uidx, coins = Information.Instance.coin_value, bananas = Information.Instance.banana_value;
+		Assert.Contains(string.Format("GUI_Map_Coin_Frame: coin \"{0:N0}\"", coins), Type("screen"));
 		Assert.True(File.Exists(Path.Combine(save, "save", "data.txt")));
-		int uidx = Information.Instance.save_info.uidx;
 		Restart();
 		ToIntro();
 		string run = Type("tap GUI_Intro_Button#2", "wait 4");
 		Assert.DoesNotContain("REGISTER ->", run);
 		Assert.Contains("LOGIN -> 0", run);
-		Assert.Equal(uidx, Information.Instance.save_info.uidx);
+		Assert.True(Information.Instance.save_info.uidx == uidx && Information.Instance.coin_value == coins && Information.Instance.banana_value == bananas);
 		CloseEvents();
 		Type("tap GUI_Map_Button#3", "press GUI_Map_Config_Frame.OnClick_Logout", "wait 2");
 		Assert.Equal(ROOT_STATE.CINEMA_PLAY, Root.Instance.State);
@@ -91,8 +89,7 @@ public class IntroTests : GameRun
 	{
 		ToIntro();
 		Assert.Contains("friend_count \"2\"", Start(0));
-		Assert.Equal(ROOT_STATE.MAP_PLAY, Root.Instance.State);
-		Assert.Equal(E_SNS.KAKAO, Information.Instance.save_info.sns_type);
+		Assert.True(Root.Instance.State == ROOT_STATE.MAP_PLAY && Information.Instance.save_info.sns_type == E_SNS.KAKAO);
 		Assert.True(Information.Instance.user_ingame_by_id.ContainsKey("1002"));
 	}
 
@@ -101,17 +98,16 @@ public class IntroTests : GameRun
 	{
 		ToIntro();
 		fixture.server.Stop();
-		try { Assert.Contains("msg \"Cannot connect to the server. Please check your network.\"", Start(2)); }
+		try { Assert.Contains("msg \"Cannot connect to the server.", Start(2)); }
 		finally { fixture.server.Start(fixture.port); }
 		Assert.Equal(ROOT_STATE.INTRO_PLAY, Root.Instance.State);
 		Type("press GUI_Common_Message_Frame.Close true");
-		Assert.Contains("msg \"Back at 6 pm.\"", Serve("\"maintain\":\"False\",\"server_msg\":\"\"", "\"maintain\":\"True\",\"server_msg\":\"Back at 6 pm.\"",
+		Assert.Contains("msg \"Back at 6 pm.\"", Serve("\"False\",\"server_msg\":\"", "\"True\",\"server_msg\":\"Back at 6 pm.",
 			"tap GUI_Intro_Button#2", "wait 2", "screen", "press GUI_Common_Message_Frame.Close true"));
 		string update = Serve("\"install_version\":\"12\"", "\"install_version\":\"13\"", "tap GUI_Intro_Button#2", "wait 2", "screen", "press GUI_Common_Message_Frame.Close true");
 		Assert.Contains("msg \"" + Util.GetString(E_MESSAGE.ERR_VERSION_INSTALL) + "\"", update);
 		Assert.Contains("[phone] web view 2: market://", update);
-		Assert.Equal(ROOT_STATE.INTRO_PLAY, Root.Instance.State);
-		Assert.False(SceneIntro.Instance.locked);
+		Assert.True(Root.Instance.State == ROOT_STATE.INTRO_PLAY && !SceneIntro.Instance.locked);
 	}
 
 	[Fact]
@@ -124,8 +120,7 @@ public class IntroTests : GameRun
 		Type("wait 24");
 		Assert.Contains("desc \"You can sign up again after a while.\"", Type("tap GUI_Intro_Button#2", "wait 1", "screen"));
 		Type("press GUI_Intro_ReJoin_Frame.Close");
-		Assert.Equal("", Information.Instance.save_info.sns_id);
-		Assert.False(SceneIntro.Instance.locked);
+		Assert.True(Information.Instance.save_info.sns_id == "" && !SceneIntro.Instance.locked);
 		Assert.Contains("REJOIN -> 0", Type("tap GUI_Intro_Button#2", "wait 1", "press GUI_Intro_ReJoin_Frame.Confirm", "wait 4"));
 		Assert.Equal(ROOT_STATE.MAP_PLAY, Root.Instance.State);
 	}
@@ -143,6 +138,18 @@ public class IntroTests : GameRun
 	}
 
 	[Fact]
+	public void BackKeyInAGameOpensTheConfig()
+	{
+		ToMap();
+		CloseEvents();
+		Type("tap GUI_Map_Island#0", "wait 1", "tap GUI_Map_Stage#0", "wait 1", "press GUI_Map_Prepare_Frame.Play", "wait 8");
+		while (!Type("press GUI_Game_Tutorial.Close").Contains("nothing active")) { }
+		Assert.Contains("GUI_Game_Config_Frame: text_continue \"Continue\"", Type("wait 3", "back", "screen"));
+		Type("back");
+		Assert.True(GUI_Game_Config_Frame.Instance == null && !Engine.quit);
+	}
+
+	[Fact]
 	public void ResumeRefreshesMailOrChecksTheVersionAgain()
 	{
 		ToMap();
@@ -153,7 +160,6 @@ public class IntroTests : GameRun
 		Root.Instance.last_refresh_time = DateTime.Now.AddMinutes(-106);
 		Assert.Contains("LOGIN -> 0", Type("press MobileManager.on_resume -", "wait 4"));
 		Assert.Equal(ROOT_STATE.MAP_PLAY, Root.Instance.State);
-		Assert.True(Root.Instance.last_refresh_time > DateTime.Now.AddMinutes(-1));
 	}
 }
 

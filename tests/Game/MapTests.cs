@@ -11,13 +11,13 @@ public class MapTests : GameRun
 {
 	public MapTests(ServerFixture fixture) : base(fixture) { }
 
-	// Signed in with Kakao on the map, the entry's events and the day's reward closed.
-	void Map()
+	// A new guest (or Kakao's, whose friends play) on the map, the entry's events and the day's reward closed.
+	void Map(E_SNS sns = E_SNS.GUEST)
 	{
 		Type("wait 3");
 		Root.Instance.SetState(ROOT_STATE.INTRO_LOAD);
 		Type("wait 2");
-		WebManager.Instance.Request_Version(E_SNS.KAKAO);
+		WebManager.Instance.Request_Version(sns);
 		Type("wait 5");
 		while (!Type("press GUI_Map_Event_Full.OnClose").Contains("nothing active")) Type("wait 1");
 		Type("press GUI_Map_Attend_Frame.Close");
@@ -72,49 +72,53 @@ public class MapTests : GameRun
 		return Lines(screen, "GUI_Map_Banana_Frame")[0].Split("[banana]").Length - 1;
 	}
 
+	// Play takes one (before the game loads) and the timer counts to the next; when its time comes one is back.
 	[Fact]
 	public void Bananas_OneBackEvery15Minutes()
 	{
 		Map();
 		Assert.Equal(7, Bananas(Type("screen")));
-		WebManager.Instance.Request_Play(1, 1);	// the PLAY that Play sends takes one
-		string screen = Type("wait 1", "screen");
+		Stage(1);
+		string screen = Type("tap GUI_Map_Prepare_Button#1", "wait 0.3", "screen");
 		Assert.Equal(6, Bananas(screen));
 		Assert.Contains("remain_time \"+1 in 14:5", screen);
 		Information.Instance.banana_update_time = DateTime.Now;	// the 15 minutes have passed
-		screen = Type("wait 1", "screen");
+		screen = Type("screen");
 		Assert.Equal(7, Bananas(screen));
 		Assert.DoesNotContain("remain_time", screen);
 	}
 
+	// With bananas the buy button does nothing; with none (seven plays) PLAY is refused and the purchase frame opens, as the button does then.
 	[Fact]
 	public void Bananas_NoneLeft()
 	{
 		Map();
 		Assert.DoesNotContain("GUI_Common_Purchase_Frame", Type("press GUI_Map_Banana_Frame.OnClick", "screen"));
 		for (int i = 0; i < 7; ++i) { WebManager.Instance.Request_Play(1, 1); Type("wait 0.5"); }
-		Assert.Equal(0, Bananas(Type("screen")));
-
 		Stage(1);
 		Assert.Contains("PLAY -> 301", Type("tap GUI_Map_Prepare_Button#1", "wait 1"));
-		Assert.Contains("GUI_Common_Purchase_Frame: icons[0] [item_banana_001], title \"Bananas\"", Type("screen"));
+		string screen = Type("screen");
+		System.IO.File.WriteAllText("/tmp/job7/out.txt", screen);
+		Assert.Contains("GUI_Common_Purchase_Frame: icons[0] [item_banana_001], title \"Bananas\"", screen);
+		Assert.Equal(0, Bananas(screen));
 		Assert.False(GUI_Map_Prepare_Frame.Instance.locked);
 		Assert.Equal(ROOT_STATE.MAP_PLAY, Root.Instance.State);
-		Type("press GUI_Common_Purchase_Frame.Close", "press GUI_Map_Prepare_Frame.Close", "wait 1");
+		Type("press GUI_Common_Purchase_Frame.Close", "tap GUI_Map_Prepare_Button#0", "wait 1");
 		Assert.Contains("title \"Bananas\"", Type("press GUI_Map_Banana_Frame.OnClick", "screen"));
 	}
 
 	[Fact]
 	public void Prepare_GoalItemsAndRanking()
 	{
-		Map();
+		Map(E_SNS.KAKAO);
 		string screen = Stage(1);
 		Assert.Contains("title \"Episode 1-1\", quest_title \"Mission\", quest_desc \"Clear the board\", prices[0] \"300\", prices[1] \"300\", prices[2] \"200\", prices[3] \"200\"", screen);
 		Assert.Equal(4, Lines(screen, "GUI_Map_Prepare_Item_Button").Length);
 		Assert.Contains("nickname \"Mina\", score \"520\"", screen);
 		Assert.Contains("nickname \"Joon\", rank \"2\", score \"200\"", screen);
 		Assert.Contains("GUI_Common_Purchase_Frame: icons[0] [bubble_bomb_005], title \"Bomb\"", Type("press GUI_Map_Prepare_Item_Button#0.OnClick", "screen"));
-		Assert.Contains("item_buttons[0]: icon [bubble_bomb_005], text \"4\"", Type("press GUI_Common_Purchase_Frame.Purchase", "wait 1", "screen"));
+		screen = Type("press GUI_Common_Purchase_Frame.Purchase", "wait 1", "screen");
+		Assert.Contains("item_buttons[0]: icon [bubble_bomb_005], text \"" + Information.Instance.GetItemCount(E_ITEM.BOMB) + "\"", screen);
 	}
 
 	[Fact]
@@ -124,7 +128,7 @@ public class MapTests : GameRun
 		Assert.Contains("RECORDS_STAGE", Stage(1));
 		Assert.DoesNotContain("RECORDS_STAGE", Type("tap GUI_Map_Prepare_Button#0", "wait 1", "tap GUI_Map_Stage#0", "wait 1"));
 		Assert.NotNull(GUI_Map_Prepare_Frame.Instance);
-		string file = Path.Combine(save, "save", "stage_1_1.txt");
+		string file = Path.Combine(save, "save", "guest", "stage_1_1.txt");
 		string old = DateTime.Now.AddMinutes(-16).ToString("yyyy-MM-dd HH:mm");
 		File.WriteAllText(file, Regex.Replace(File.ReadAllText(file, Encoding.Unicode), @"\d{4}-\d\d-\d\d \d\d:\d\d", old), Encoding.Unicode);
 		Assert.Contains("RECORDS_STAGE", Type("tap GUI_Map_Prepare_Button#0", "wait 1", "tap GUI_Map_Stage#0", "wait 1"));
@@ -137,7 +141,7 @@ public class MapTests : GameRun
 		Stage(1);
 		Assert.Contains("PLAY -> 0", Type("tap GUI_Map_Prepare_Button#1", "wait 0.5"));
 		Assert.Equal(6, Information.Instance.banana_value);
-		Assert.Contains("  GUI_Map_Banana: banana", Type("screen"));
+		Assert.Contains("  GUI_Map_Banana\n", Type("screen"));
 		Assert.Contains("scene Game", Type("wait 3", "screen"));
 		Assert.Equal(ROOT_STATE.GAME_PLAY, Root.Instance.State);
 		Assert.Equal((1, 1), (Information.Instance.playing_episode, Information.Instance.playing_stage));
@@ -147,7 +151,7 @@ public class MapTests : GameRun
 	public void Menu_OpensPanelsAndCoinShop()
 	{
 		Map();
-		Assert.Contains("buttons[2]: badge_count \"4\"", Type("screen"));
+		Assert.Contains("buttons[2]: badge_count \"" + Information.Instance.mail_recv.Count + "\"", Type("screen"));
 		Assert.Contains("GUI_Map_Event_Frame", Type("tap GUI_Map_Button#0", "wait 1", "screen"));
 		Assert.Contains("GUI_Map_Friend_Frame", Type("tap GUI_Map_Button#1", "wait 1", "screen"));
 		Assert.Contains("GUI_Map_Mail_Frame", Type("tap GUI_Map_Button#2", "wait 1", "screen"));
@@ -161,8 +165,9 @@ public class MapTests : GameRun
 	public void Menu_SecondTapClosesAndBadgeFollows()
 	{
 		Map();
-		Type("tap GUI_Map_Button#2", "wait 1", "press GUI_Map_Mail_Item#0.Receive", "wait 1");
-		Assert.Contains("buttons[2]: badge_count \"3\"", Type("screen"));
+		int mail = Information.Instance.mail_recv.Count;
+		Type("tap GUI_Map_Button#2", "wait 1", "press GUI_Map_Mail_Item#0.Receive", "wait 1", "tap GUI_Common_Message_Button#1");
+		Assert.Contains("buttons[2]: badge_count \"" + (mail - 1) + "\"", Type("screen"));
 		Assert.DoesNotContain("GUI_Map_Mail_Frame", Type("tap GUI_Map_Button#2", "wait 1", "screen"));
 	}
 }

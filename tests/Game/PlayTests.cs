@@ -1,50 +1,121 @@
-using System;
 using System.IO;
 using System.Linq;
+using Raldevex;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 public class PlayTests : GameRun
 {
-	readonly ITestOutputHelper log;
-	public PlayTests(ServerFixture fixture, ITestOutputHelper log) : base(fixture) { this.log = log; }
+	public PlayTests(ServerFixture fixture) : base(fixture) { }
 
-	void ToGame(int stage)
-	{
-		Type("wait 2");
-		Root.Instance.SetState(ROOT_STATE.INTRO_LOAD);
-		Type("wait 1");
-		WebManager.Instance.Request_Version(Raldevex.E_SNS.GUEST);
-		Type("wait 3");
-		WebManager.Instance.Request_Play(1, stage);
-		Type("wait 1");
-		Information.Instance.map_action = MAP_ACTION.NONE;
-		GUI_Common_Loading.Instance.FadeIn();
-		Root.Instance.SetState(ROOT_STATE.GAME_LOAD, 0.5f);
-		Type("wait 1");
-	}
+	Object_Ball_List list { get { return Object_Ball_List.Instance; } }
+	Information info { get { return Information.Instance; } }
 
-	// One shot as a person aims it: at the lowest bubble of the ready colour that nothing hangs under
-	// (any lowest bubble when none), dragged from the starter's side of the board.
-	string Shoot()
-	{
-		var list = Object_Ball_List.Instance;
-		var open = list.Balls.Values.Where(b => b.is_hanging && !list.Balls.ContainsKey(Util.MakeKey(b.row + 1, b.col)) && !list.Balls.ContainsKey(Util.MakeKey(b.row + 1, b.row % 2 == 0 ? b.col - 1 : b.col + 1))).ToList();
-		Raldevex.E_CELL c = SceneGame.Instance.bullets[1].color;
-		var ball = open.Where(b => b.color == c).OrderByDescending(b => b.row).FirstOrDefault() ?? open.OrderByDescending(b => b.row).First();
-		Vector3 p = Camera_Obj.Instance.cam.WorldToScreenPoint(ball.transform.position);
-		string o = Type(string.Format("drag 320 300 {0} {1}", (int)p.x, (int)p.y - 20)) + " starter " + Object_Starter.Instance.transform.localPosition + " " + Camera_Obj.Instance.cam.WorldToScreenPoint(Object_Starter.Instance.transform.position) + " dir " + Object_Starter.Instance.Dir + " target " + ball.pos + "\n";
-		for (int i = 0; i < 20; i++) { Type("run 1"); o += string.Join(" ", Engine.Roots.SelectMany(r => r.GetComponentsInChildren<Object_Bullet>()).Where(b => b.State == Object_Bullet.STATE.FLYING).Select(b => b.transform.localPosition.ToString())) + "|"; }
-		return o;
-	}
-
-	[Fact]
-	public void Explore()
+	// From the map: stage 1 by its button, another stage as a tap on it opens it; the prepare frame's Play.
+	void ToGame(int stage, bool tutorial = false)
 	{
 		ToMap();
 		while (!Type("press GUI_Map_Event_Full.OnClose").Contains("nothing active")) Type("wait 1");
-		log.WriteLine(Type("press GUI_Map_Attend_Frame.Close", "tap GUI_Map_Island#0", "wait 1", "tap GUI_Map_Stage#0", "wait 1", "screen", "tap GUI_Map_Prepare_Button#1", "wait 3", "screen"));
-		log.WriteLine(Root.Instance.State.ToString());
+		info.SetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_TUTORIAL, tutorial ? 0 : 1);
+		Type("press GUI_Map_Attend_Frame.Close", "tap GUI_Map_Island#0", "wait 1");
+		if (stage == 1) Type("tap GUI_Map_Stage#0");
+		else { info.selected_stage = stage; SceneMap.Instance.Load_Prepare_Frame(); }
+		Type("wait 1", "tap GUI_Map_Prepare_Button#1", "wait 3");
+		Assert.Equal(ROOT_STATE.GAME_PLAY, Root.Instance.State);
+	}
+
+	// One shot as a person aims it: at the lowest bubble of the ready colour with nothing under it
+	// (else at the lowest bubble, or another colour when `miss`).
+	void Shoot(bool miss = false)
+	{
+		var open = list.Balls.Values.Where(b => b.is_hanging && !list.Balls.ContainsKey(Util.MakeKey(b.row + 1, b.col))
+			&& !list.Balls.ContainsKey(Util.MakeKey(b.row + 1, b.row % 2 == 0 ? b.col - 1 : b.col + 1))).OrderByDescending(b => b.row).ToList();
+		E_CELL c = SceneGame.Instance.bullets[1].color;
+		Object_Ball ball = open.FirstOrDefault(b => (b.color == c) != miss) ?? open.First();
+		Vector3 p = Camera_Obj.Instance.cam.WorldToScreenPoint(ball.transform.position);
+		Type(string.Format("drag 320 400 {0} {1}", (int)p.x, (int)p.y - 20), "wait 1.5");
+	}
+
+	void PlayOut(bool miss = false)
+	{
+		for (int i = 0; i < 60 && SceneGame.Instance.State == SceneGame.STATE.PLAYING; i++) Shoot(miss);
+	}
+
+	// A bubble landing as a shot does: it settles, then matches, drops and scores.
+	void Land(E_CELL c, int row, int col)
+	{
+		list.Attach(c, row, col).Bounce(0, 0, true);
+		Type("wait 3");
+	}
+
+	[Theory]
+	[InlineData(2)] [InlineData(3)] [InlineData(4)] [InlineData(5)] [InlineData(6)] [InlineData(7)] [InlineData(8)] [InlineData(9)]
+	public void Explore(int stage)
+	{
+		ToGame(stage);
+		System.Console.WriteLine("XX" + Type("wait 6", "screen"));
+		for (int i = 0; i < 60 && SceneGame.Instance.State == SceneGame.STATE.PLAYING; i++) { Shoot(); System.Console.WriteLine(Type("screen")); }
+		System.Console.WriteLine(Type("wait 10", "screen") + list.State);
+	}
+
+	[Fact]
+	public void Rules_MatchDropAndScore()
+	{
+		ToGame(1);
+		Type("wait 6");
+		list.Clear();
+		list.root.gameObject.SetActive(true);
+		E_CELL R = E_CELL.RED_EMPTY, Y = E_CELL.YELLOW_EMPTY, B = E_CELL.BLUE_EMPTY;
+		list.Attach(R, 0, 0); list.Attach(R, 0, 1); list.Attach(Y, 1, 0); list.Attach(Y, 2, 0); list.Attach(B, 0, 5);
+		int score = info.game_score;
+
+		Land(B, 0, 6);	// two of a colour stay
+		Assert.Equal(6, list.Balls.Count);
+		Assert.Equal(score, info.game_score);
+
+		Land(R, 0, 2);	// three pop, the two yellows hanging from them drop
+		Assert.Equal(new[] { Util.MakeKey(0, 5), Util.MakeKey(0, 6) }, list.Balls.Keys.OrderBy(k => k));
+		Assert.Equal(2, info.game_drop_total);
+		Assert.Equal(3 * 10 + 2 * 10 + Util.GetBubbleScore_Drop(2), info.game_score - score);
+		Assert.Equal(GAME_RESULT.NONE, list.CheckEnding());
+	}
+
+	[Fact]
+	public void Rules_MissionEnds()
+	{
+		ToGame(1);
+		Type("wait 6");
+		DocBundleInfo bundle = list.game.info;
+		System.Func<E_GROUP, GAME_RESULT> end = g => { bundle.bundle_group = g; return list.CheckEnding(); };
+		bundle.collect_count_1 = 5; bundle.score_limit = 300;
+		info.game_collect_remain[0] = 1; info.game_collect_remain[1] = 0;
+
+		// Bubbles and shots left: only a mission already done ends it.
+		Assert.Equal(GAME_RESULT.NONE, end(E_GROUP.ALL_CLEAR));
+		Assert.Equal(GAME_RESULT.NONE, end(E_GROUP.COLLECT));
+		Assert.Equal(GAME_RESULT.NONE, end(E_GROUP.RESCUE));
+		Assert.Equal(GAME_RESULT.NONE, end(E_GROUP.DROP));
+		Assert.Equal(GAME_RESULT.NONE, end(E_GROUP.SCORE));
+		info.game_drop_total = 5; info.game_score = 300; info.game_collect_remain[0] = 0;
+		Assert.Equal(GAME_RESULT.SUCCESS, end(E_GROUP.DROP));
+		Assert.Equal(GAME_RESULT.SUCCESS, end(E_GROUP.SCORE));
+		Assert.Equal(GAME_RESULT.SUCCESS, end(E_GROUP.COLLECT));
+		Assert.Equal(GAME_RESULT.SUCCESS, end(E_GROUP.RESCUE));
+		bundle.boss_enable = true; info.game_boss_hp_active = 0;
+		Assert.Equal(GAME_RESULT.SUCCESS, end(E_GROUP.DROP));
+
+		// Out of shots with the mission undone; then a cleared board.
+		bundle.boss_enable = false; info.game_drop_total = 0; info.game_score = 0; info.game_collect_remain[0] = 1; info.game_bullet_remain = 0;
+		foreach (E_GROUP g in new[] { E_GROUP.ALL_CLEAR, E_GROUP.COLLECT, E_GROUP.RESCUE, E_GROUP.DROP, E_GROUP.SCORE })
+			Assert.Equal(GAME_RESULT.FAIL_BUBBLE, end(g));
+		info.game_bullet_remain = 5;
+		list.Clear();
+		list.UpdateColorCount();
+		Assert.Equal(GAME_RESULT.SUCCESS, end(E_GROUP.ALL_CLEAR));
+		Assert.Equal(GAME_RESULT.FAIL_MISSION, end(E_GROUP.COLLECT));
+		Assert.Equal(GAME_RESULT.FAIL_MISSION, end(E_GROUP.DROP));
+		Assert.Equal(GAME_RESULT.FAIL_MISSION, end(E_GROUP.SCORE));
+		bundle.boss_enable = true; info.game_boss_hp_active = 3;
+		Assert.Equal(GAME_RESULT.FAIL_MISSION, end(E_GROUP.DROP));
 	}
 }

@@ -10,27 +10,25 @@ public class SocialTests : GameRun
 {
 	public SocialTests(ServerFixture fixture) : base(fixture) { }
 
-	void Map(E_SNS sns)
+	// From the start, signed in by an intro button (0 Kakao, 2 guest), the map's arrival popups closed.
+	void Map(int button)
 	{
-		Type("wait 3");
-		Root.Instance.SetState(ROOT_STATE.INTRO_LOAD);
-		Type("wait 2");
-		WebManager.Instance.Request_Version(sns);
-		Type("wait 5");
-		while (GUI_Map_Event_Full.Instance != null) Type("press GUI_Map_Event_Full.OnClose");
-		if (Information.common_ui_count > 0) Type("press GUI_Map_Attend_Frame.Close");
+		ToIntro();
+		Type("press GUI_Intro_License.OnCheck_0", "press GUI_Intro_License.OnCheck_1", "tap GUI_Intro_Button#" + button, "wait 5");
+		while (!Type("press GUI_Map_Event_Full.OnClose").Contains("nothing active")) Type("wait 1");
+		Type("press GUI_Map_Attend_Frame.Close");
 		Assert.Equal(ROOT_STATE.MAP_PLAY, Root.Instance.State);
 	}
 
 	[Fact]
 	public void MailReceiveOneAndAll()
 	{
-		Map(E_SNS.KAKAO);
+		Map(0);
 		var info = Information.Instance;
 		int coins = info.coin_value + info.mail_recv.Where(m => m.item_id == E_ITEM.COIN).Sum(m => m.coin);
 		string screen = Type("tap GUI_Map_Button#2", "wait 1", "screen");
 		Assert.Contains("badge_count \"" + info.mail_recv.Count + "\"", screen);
-		Assert.Contains("desc \"Welcome gift for new players. sent you 500 coins.\"", screen);
+		Assert.Contains("sent you 500 coins.\", icon [coin_002]", screen);
 		Assert.Contains("desc \"Unknown sent you a banana.\"", screen);
 		Assert.Contains("You received 500 coins.", Type("press GUI_Map_Mail_Item#0.Receive", "wait 1", "screen"));
 		// the banana is refused while bananas are at 7; Receive all asks first, as it would pass 7
@@ -47,7 +45,7 @@ public class SocialTests : GameRun
 	[Fact]
 	public void BananaToFriendsAndFromRanking()
 	{
-		Map(E_SNS.KAKAO);
+		Map(0);
 		string screen = Type("tap GUI_Map_Button#1", "wait 1", "press GUI_Map_Friend_Item#0.Gift", "screen");
 		Assert.Contains("GUI_Map_Friend_Item: nickname \"Joon\"", screen);
 		Assert.Contains("desc \"Send a gift to Mina?\"", screen);
@@ -69,7 +67,7 @@ public class SocialTests : GameRun
 	[Fact]
 	public void InviteOnceIn31Days()
 	{
-		Map(E_SNS.KAKAO);
+		Map(0);
 		int invites = Information.Instance.invite_value, mails = Information.Instance.mail_recv.Count;
 		string screen = Type("tap GUI_Map_Button#1", "wait 1", "press GUI_Map_Friend_Frame.Invite", "wait 1", "screen");
 		Assert.Contains("GUI_Map_Invite_Item: nickname \"Tae\", button_text \"Invite\"", screen);
@@ -83,23 +81,39 @@ public class SocialTests : GameRun
 	}
 
 	[Fact]
-	public void WeeklyRankAndStage()
+	public void WeeklyRanksStageAndMyPlace()
 	{
-		Map(E_SNS.GUEST);
-		string screen = Type("tap GUI_Map_Weekly_Button", "wait 2", "screen");
-		Assert.Contains("nickname \"1: Ari\", score \"1200 pts\"", screen);
-		Assert.Contains("nickname \"2: Mina\", score \"800 pts\"", screen);
+		Map(0);
+		var info = Information.Instance;
+		Assert.Contains("nickname \"2: Mina\", score \"800 pts\"", Type("tap GUI_Map_Weekly_Button", "wait 2", "screen"));
 		Assert.Contains("desc \"Rewards are given every Monday.\"", Type("press GUI_Map_Weekly_Rank_Frame.Help", "wait 1", "screen"));
-		screen = Type("press GUI_Map_Weekly_Info_Frame.Close", "wait 1", "press GUI_Map_Weekly_Rank_Frame.LastInfo", "wait 1", "screen");
+		string screen = Type("press GUI_Map_Weekly_Info_Frame.Close", "wait 1", "press GUI_Map_Weekly_Rank_Frame.LastInfo", "wait 1", "screen");
 		Assert.Contains("title \"Last Week's Ranking\"", screen);
 		Assert.Contains("nickname \"1: Ari\", score \"900 pts\"", screen);
-		// Play, pressed twice, takes one banana: the weekly stage is downloaded and played as stage 0
-		int bananas = Information.Instance.banana_value, week = Information.Instance.selected_week_number;
+		// Play, pressed twice, takes one banana; the downloaded weekly stage plays as stage 0
+		int bananas = info.banana_value, week = info.selected_week_number;
 		Type("press GUI_Map_Weekly_Last_Frame.Close", "wait 1", "press GUI_Map_Weekly_Rank_Frame.Play", "press GUI_Map_Weekly_Rank_Frame.Play", "wait 4");
-		Assert.Equal(bananas - 1, Information.Instance.banana_value);
-		Assert.Equal(ROOT_STATE.GAME_PLAY, Root.Instance.State);
-		Assert.Equal(week, Information.Instance.playing_episode);
-		Assert.Equal(0, Information.Instance.playing_stage);
+		Assert.Equal(bananas - 1, info.banana_value);
+		Assert.Equal(new[] { week, 0 }, new[] { info.playing_episode, info.playing_stage });
 		Assert.True(File.Exists(Util.GetStageFileFullPath(week, 0)));
+		// played out: the result ranks me among my friends (a first best with 3 stars gives the banana
+		// back); back on the map the rank frame shows my place
+		for (int i = 0; i < 60 && !Type("screen").Contains("GUI_Game_Result_Frame"); i++) Shoot();
+		File.WriteAllText("/tmp/job10-dbg.txt", Type("screen"));
+		Assert.Contains("banana [ranking_banana_001], nickname \"Joon\", rank \"3\", score \"300\"", Type("screen"));
+		Assert.Equal(bananas, info.banana_value);
+		screen = Type("press GUI_Game_Result_Frame.OnClick_Close", "wait 6", "screen");
+		Assert.Contains("text_rank \"" + info.rank_cur_mine + " / 5\", text_point \"" + info.game_score + " pts\"", screen);
+		Assert.Contains("nickname \"" + info.rank_cur_mine + ": Me\"", screen);
+	}
+
+	// A shot at the lowest bubble of the ready colour with nothing under it, as a person aims.
+	void Shoot()
+	{
+		var list = Object_Ball_List.Instance;
+		var open = list.Balls.Values.Where(b => b.is_hanging && !list.Balls.ContainsKey(Util.MakeKey(b.row + 1, b.col))).OrderByDescending(b => b.row).ToList();
+		if (SceneGame.Instance.State != SceneGame.STATE.PLAYING || open.Count == 0) { Type("wait 1"); return; }
+		var p = Camera_Obj.Instance.cam.WorldToScreenPoint((open.FirstOrDefault(b => b.color == SceneGame.Instance.bullets[1].color) ?? open[0]).transform.position);
+		Type(string.Format("drag 320 200 {0} {1}", (int)p.x, (int)p.y - 20), "wait 1.5");
 	}
 }
