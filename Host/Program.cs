@@ -102,7 +102,7 @@ public static class Program
 		{ "SceneMap.prefab_GUI_Map_Event_Full[0].name", "Event_OnePlusOne" }, { "SceneMap.prefab_GUI_Map_Event_Full[1].name", "Event_Episode" },
 		{ "SceneMap.prefab_GUI_Map_Event_Full[2].name", "Event_Invite" }, { "SceneMap.prefab_GUI_Map_Event_Full[3].name", "Event_FacebookLike" },
 		{ "SceneMap.prefab_GUI_Map_Event_Full[4].name", "Event_FirstPurchase" }, { "SceneMap.prefab_GUI_Map_Event_Full[5].name", "Event_Review" },
-		{ "SceneMap.prefab_GUI_Map_Event_Full[6].name", "Event_FacebookScrap" },
+		{ "SceneMap.prefab_GUI_Map_Event_Full[6].name", "Event_FacebookScrap" }, { "GUI_Map_Event_Full.check_mark.spriteName", "check" },
 		{ "SceneGame.prefab_effect_ink", 7 }, { "GUI_Game_BG.colid", typeof(BoxCollider2D) }, { "GUI_Game_BG.colid.size", new Vector2(640, 660) }, { "GUI_Game_BG.colid.center", new Vector2(0, 10) }, { "Object_Starter.bullet_way", 4 },
 		{ "Object_Starter.localPosition", new Vector3(0, -360, 0) }, { "GUI_Game_Replace.localPosition", new Vector3(-150, -400, 0) },
 		{ "GUI_Game_Top_Button.localPosition", new Vector3(270, 440, 0) },

@@ -2571,6 +2571,7 @@ public class WebManager : MonoBehaviour {
 		switch (code) {
 		case 0:
 			Information.Instance.SetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_KAKAO_ALARM, _is_blocked);
+			Information.Instance.SaveLocalData();
 			if (GUI_Map_Config_Frame.Instance != null) GUI_Map_Config_Frame.Instance.UpdateData();
 			
 			if (_is_login_process) {

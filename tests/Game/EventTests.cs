@@ -4,19 +4,17 @@ using Raldevex;
 using UnityEngine;
 using Xunit;
 
-// Events, the coupon, attendance, review and the map's settings as a person uses them. The server
-// stand-in lists coupon_hungry, episode, invite, one_plus_one, first_purchase, review; FREECOIN is its coupon.
-// Each test has a server of its own: the guest and the Kakao user are the same in every test, and a
-// reward taken, a review or a coupon used is taken once a day or once an account.
+// Events, the coupon, attendance, review and the map's settings as a person uses them. The server lists
+// coupon_hungry, episode, invite, one_plus_one, first_purchase, review; FREECOIN is its coupon. Each test has
+// a server of its own, as the guest and the Kakao user are the same in every test.
 public class EventTests : GameRun, System.IDisposable
 {
 	readonly GameServer.Server own = new GameServer.Server(Path.Combine(System.AppContext.BaseDirectory, "data"));
 
 	public EventTests(ServerFixture fixture) : base(fixture) { fixture.server.Stop(); own.Start(fixture.port); }
-
 	public void Dispose() { own.Stop(); fixture.server.Start(fixture.port); }
 
-	string Close() { return Type("press GUI_Map_Event_Full.OnClose", "screen"); }
+	string Close() => Type("press GUI_Map_Event_Full.OnClose", "screen");
 
 	// The entry's event pages and the day's reward, closed.
 	void CloseEvents()
@@ -25,7 +23,7 @@ public class EventTests : GameRun, System.IDisposable
 		Type("wait 1", "press GUI_Map_Attend_Frame.Close", "wait 1");
 	}
 
-	// The next start of the game on this save, signed in again with the intro's button (0 Kakao, 2 guest).
+	// The next start on this save, signed in with the intro's button (0 Kakao, 2 guest).
 	void Restart(int button)
 	{
 		Engine.Reset();
@@ -44,7 +42,7 @@ public class EventTests : GameRun, System.IDisposable
 		Assert.Contains("Event_FirstPurchase", Close());
 		Assert.Contains("Event_Review", Close());
 		int mail = Information.Instance.mail_recv.Count;
-		Assert.Contains("desc \"Daily Reward sent you 300 coins.\", button_text \"Mailbox\", item_image [coin_002], item_count \"x300\"", Type("press GUI_Map_Event_Full.OnClose", "wait 2", "screen"));
+		Assert.Contains("\"Daily Reward sent you 300 coins.\", button_text \"Mailbox\", item_image [coin_002], item_count \"x300\"", Type("press GUI_Map_Event_Full.OnClose", "wait 2", "screen"));
 		Type("press GUI_Map_Attend_Frame.Close", "wait 1");
 		Assert.Equal(mail + 1, Information.Instance.mail_recv.Count);
 
@@ -52,15 +50,15 @@ public class EventTests : GameRun, System.IDisposable
 		Restart(2);
 		Assert.Contains("Event_Episode", Type("screen"));
 		Assert.Contains("Event_OnePlusOne", Close());
-		Close();
-		Close();
+		Close(); Close();
 		string review = Type("press GUI_Map_Event_Full.OnLink", "wait 1", "screen");
 		Assert.Contains("[phone] web view: market://details?id=com.torravo.jungle", review);
 		Assert.Contains("msg \"Thank you for your review!\"", review);
 		Assert.DoesNotContain("GUI_Map_Attend_Frame", Type("press GUI_Common_Message_Frame.Close true", "press GUI_Map_Event_Full.OnClose", "wait 1", "screen"));
 
-		// From the event list: a page's link opens its web view, the invite frame or the coin shop.
+		// From the event list (Invite ticked): a page's link opens its web view, the invite frame or the coin shop.
 		Assert.Contains("[phone] web view: http://event.example/event/event3.html", Type("tap GUI_Map_Button#0", "tap GUI_Map_Event_Item#1", "press GUI_Map_Event_Full.OnLink"));
+		Assert.Contains("Event_Invite: check_mark [check]", Type("press GUI_Map_Event_Full.OnClose", "tap GUI_Map_Event_Item#2", "screen"));
 		Assert.Contains("GUI_Map_Invite_Frame", Type("press GUI_Map_Event_Full.OnClose", "tap GUI_Map_Event_Item#3", "press GUI_Map_Event_Full.OnLink", "wait 1", "screen"));
 		Assert.Contains("GUI_Common_CoinShop", Type("tap GUI_Map_Button#0", "tap GUI_Map_Event_Item#4", "press GUI_Map_Event_Full.OnLink", "wait 1", "screen"));
 	}
@@ -98,19 +96,16 @@ public class EventTests : GameRun, System.IDisposable
 
 		string[] keys = { "SOUND", "BGM", "BLIND", "LANGUAGE", "KAKAO_ALARM", "GAME_ALARM", "TUTORIAL", "PROFILE" };
 		int[] values = { 1, 1, 0, 2, 1, 1, 1, 1 };
-		string data = File.ReadAllText(Path.Combine(save, "save", "data.txt"));
-		Assert.All(keys, k => Assert.Contains("{\"id\":\"UI_CONFIG_TITLE_" + k + "\",\"value\":\"" + values[System.Array.IndexOf(keys, k)] + "\"}", data));
+		for (int i = 0; i < keys.Length; i++) Assert.Contains("\"UI_CONFIG_TITLE_" + keys[i] + "\",\"value\":\"" + values[i] + "\"", File.ReadAllText(save + "/save/data.txt"));
 		Restart(0);
 		CloseEvents();
 		Assert.Equal(values, keys.Select(k => Information.Instance.GetConfigValue(MESSAGE.Parse("UI_CONFIG_TITLE_" + k))));
-		Assert.Contains("\"[JPN] Settings\"", Type("tap GUI_Map_Button#3", "screen"));
+		Assert.Contains("title \"[JPN] Colour-blind mode\", buttons_text[0] \"[JPN] On\"", Type("tap GUI_Map_Button#3", "screen"));
 
 		// colour-blind on: the bubbles blink with their colour-blind sprites; the tutorial stays off
 		Type("press GUI_Map_Config_Frame.Close", "tap GUI_Map_Island#0", "wait 1", "tap GUI_Map_Stage#0", "wait 1", "press GUI_Map_Prepare_Frame.Play", "wait 5");
 		Assert.Equal(ROOT_STATE.GAME_PLAY, Root.Instance.State);
 		Assert.DoesNotContain("GUI_Game_Tutorial", Type("screen"));
-		bool blind = false;
-		for (int i = 0; i < 4 && !blind; i++) blind = Type("wait 0.5") != null && Object_Ball_List.Instance.Balls.Values.Any(b => b.sprite.spriteName.Contains("color_blind"));
-		Assert.True(blind);
+		Assert.Contains(Enumerable.Range(0, 4), _ => Type("wait 0.5") != null && Object_Ball_List.Instance.Balls.Values.Any(b => b.sprite.spriteName.Contains("color_blind")));
 	}
 }

@@ -24,16 +24,31 @@ public class PlayTests : GameRun
 		Assert.Equal(ROOT_STATE.GAME_PLAY, Root.Instance.State);
 	}
 
-	// One shot as a person aims it: at the lowest bubble of the ready colour with nothing under it
-	// (else at the lowest bubble, or another colour when `miss`).
+	// One shot as a person aims it: at the free cell in sight that touches most bubbles of a bullet's
+	// colour (the waiting one after a swap), the highest first; `miss`: one that touches none.
 	void Shoot(bool miss = false)
 	{
-		var open = list.Balls.Values.Where(b => b.is_hanging && !list.Balls.ContainsKey(Util.MakeKey(b.row + 1, b.col))
-			&& !list.Balls.ContainsKey(Util.MakeKey(b.row + 1, b.row % 2 == 0 ? b.col - 1 : b.col + 1))).OrderByDescending(b => b.row).ToList();
-		E_CELL c = SceneGame.Instance.bullets[1].color;
-		Object_Ball ball = open.FirstOrDefault(b => (b.color == c) != miss) ?? open.First();
-		Vector3 p = Camera_Obj.Instance.cam.WorldToScreenPoint(ball.transform.position);
-		Type(string.Format("drag 320 400 {0} {1}", (int)p.x, (int)p.y - 20), "wait 1.5");
+		Transform starter = Object_Starter.Instance.transform;
+		Object_Bullet[] bullets = SceneGame.Instance.bullets;
+		Object_Ball[] hit = new Object_Ball[32], near = new Object_Ball[7];
+		Vector3 aim = Vector3.zero;
+		int best = int.MinValue, swap = 0;
+		for (int r = 0; r <= list.row_number + 1; r++)
+			for (int c = 0; c < 10 - r % 2; c++)
+			{
+				Vector3 pos = list.GetBallPos(r, c);
+				int n = list.GetAdjancy(pos, near), k = list.FindCollision(starter.localPosition, pos, 38.5f, hit);
+				if (list.Balls.ContainsKey(Util.MakeKey(r, c)) || n == 0 && r > 0 || hit.Take(k).Any(b => (b.pos - pos).magnitude > 70)) continue;
+				for (int i = 0; i < 2; i++)
+				{
+					int same = bullets[1 - i] == null ? -9 : near.Take(n).Count(b => b.color == bullets[1 - i].color);
+					int value = (miss ? (same == 0 ? 1 : 0) : same) * 100 - r - i * 50;
+					if (value > best) { best = value; aim = pos; swap = i; }
+				}
+			}
+		if (swap == 1) Type("tap GUI_Game_Replace", "wait 0.5");
+		Vector3 p = Camera_Obj.Instance.cam.WorldToScreenPoint(starter.position + (aim - starter.localPosition) * starter.lossyScale.x);
+		Type(string.Format("drag 320 400 {0} {1}", (int)p.x, (int)p.y), "wait 1.5");
 	}
 
 	void PlayOut(bool miss = false)
