@@ -38,6 +38,7 @@ public abstract class GameRun
 	protected GameRun(ServerFixture fixture)
 	{
 		this.fixture = fixture;
+		Engine.deviceId = Guid.NewGuid().ToString("N");	// a phone of its own: its own guest account on the shared server
 		Engine.Reset();
 		Program.Start(save);
 	}

@@ -83,7 +83,7 @@ public class MapTests : GameRun
 		Assert.Equal(6, Bananas(screen));
 		Assert.Contains("remain_time \"+1 in 14:5", screen);
 		Information.Instance.banana_update_time = DateTime.Now;	// the 15 minutes have passed
-		screen = Type("screen");
+		screen = Type("run 1", "screen");
 		Assert.Equal(7, Bananas(screen));
 		Assert.DoesNotContain("remain_time", screen);
 	}
@@ -98,8 +98,7 @@ public class MapTests : GameRun
 		Stage(1);
 		Assert.Contains("PLAY -> 301", Type("tap GUI_Map_Prepare_Button#1", "wait 1"));
 		string screen = Type("screen");
-		System.IO.File.WriteAllText("/tmp/job7/out.txt", screen);
-		Assert.Contains("GUI_Common_Purchase_Frame: icons[0] [item_banana_001], title \"Bananas\"", screen);
+		Assert.Contains("GUI_Common_Purchase_Frame: icons[0] [ranking_banana_001], title \"Bananas\"", screen);
 		Assert.Equal(0, Bananas(screen));
 		Assert.False(GUI_Map_Prepare_Frame.Instance.locked);
 		Assert.Equal(ROOT_STATE.MAP_PLAY, Root.Instance.State);

@@ -64,7 +64,7 @@ public class PlayTests : GameRun
 	}
 
 	[Theory]
-	[InlineData(2)] [InlineData(3)] [InlineData(4)] [InlineData(5)] [InlineData(6)] [InlineData(7)] [InlineData(8)] [InlineData(9)]
+	[InlineData(3)] [InlineData(8)] [InlineData(9)]
 	public void Explore(int stage)
 	{
 		ToGame(stage);

@@ -92,15 +92,13 @@ public class SocialTests : GameRun
 		Assert.Contains("nickname \"1: Ari\", score \"900 pts\"", screen);
 		// Play, pressed twice, takes one banana; the downloaded weekly stage plays as stage 0
 		int bananas = info.banana_value, week = info.selected_week_number;
-		info.SetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_TUTORIAL, 1);
 		Type("press GUI_Map_Weekly_Last_Frame.Close", "wait 1", "press GUI_Map_Weekly_Rank_Frame.Play", "press GUI_Map_Weekly_Rank_Frame.Play", "wait 4");
 		Assert.Equal(bananas - 1, info.banana_value);
 		Assert.Equal(new[] { week, 0 }, new[] { info.playing_episode, info.playing_stage });
 		Assert.True(File.Exists(Util.GetStageFileFullPath(week, 0)));
 		// played out: the result ranks me among my friends (a first best with 3 stars gives the banana
 		// back); back on the map the rank frame shows my place
-		for (int i = 0; i < 60 && !Type("screen").Contains("GUI_Game_Result_Frame"); i++) { File.AppendAllText("/tmp/job10-st.txt", SceneGame.Instance.State + " " + GUI_Game_Signal.Instance.is_show + " " + GUI_Game_Replace.Instance.IsClicked + "\n"); Shoot(); }
-		File.WriteAllText("/tmp/job10-dbg.txt", Type("screen"));
+		for (int i = 0; i < 60 && !Type("screen").Contains("GUI_Game_Result_Frame"); i++) Shoot();
 		Assert.Contains("banana [ranking_banana_001], nickname \"Joon\", rank \"3\", score \"300\"", Type("screen"));
 		Assert.Equal(bananas, info.banana_value);
 		screen = Type("press GUI_Game_Result_Frame.OnClick_Close", "wait 6", "screen");
@@ -116,6 +114,6 @@ public class SocialTests : GameRun
 		var open = list.Balls.Values.Where(b => b.is_hanging && !list.Balls.ContainsKey(Util.MakeKey(b.row + 1, b.col))).OrderByDescending(b => b.row).ToList();
 		if (SceneGame.Instance.State != SceneGame.STATE.PLAYING || open.Count == 0) { Type("press GUI_Game_Tutorial.Close", "wait 1"); return; }
 		var p = Camera_Obj.Instance.cam.WorldToScreenPoint((open.FirstOrDefault(b => b.color == SceneGame.Instance.bullets[1].color) ?? open[0]).transform.position);
-		Type(string.Format("drag 320 200 {0} {1}", (int)p.x, (int)p.y - 20), "wait 1.5");
+		Type(string.Format("drag 320 400 {0} {1}", (int)p.x, (int)p.y - 20), "wait 1.5");
 	}
 }
