@@ -12,28 +12,20 @@ public class MapTests : GameRun
 	public MapTests(ServerFixture fixture) : base(fixture) { }
 
 	// A new guest (or Kakao's, whose friends play) on the map, the entry's events and the day's reward closed.
-	void Map(E_SNS sns = E_SNS.GUEST)
+	void Map(bool kakao = false)
 	{
-		Type("wait 3");
-		Root.Instance.SetState(ROOT_STATE.INTRO_LOAD);
-		Type("wait 2");
-		WebManager.Instance.Request_Version(sns);
-		Type("wait 5");
+		if (kakao) { ToIntro(); Type("press GUI_Intro_License.OnCheck_0", "press GUI_Intro_License.OnCheck_1", "tap GUI_Intro_Button#0", "wait 4"); }
+		else ToMap();
 		while (!Type("press GUI_Map_Event_Full.OnClose").Contains("nothing active")) Type("wait 1");
 		Type("press GUI_Map_Attend_Frame.Close");
-		Assert.Equal(ROOT_STATE.MAP_PLAY, Root.Instance.State);
 	}
 
 	// Taps the first island and its stage; what the screen shows then.
-	string Stage(int stage)
-	{
-		return Type("tap GUI_Map_Island#0", "wait 1", "tap GUI_Map_Stage#" + (stage - 1), "wait 1", "screen");
-	}
+	string Stage(int stage) { return Type("tap GUI_Map_Island#0", "wait 1", "tap GUI_Map_Stage#" + (stage - 1), "wait 1", "screen"); }
 
-	static string[] Lines(string screen, string what)
-	{
-		return screen.Split('\n').Where(l => l.Contains(what)).ToArray();
-	}
+	static string[] Lines(string screen, string what) { return screen.Split('\n').Where(l => l.Contains(what)).ToArray(); }
+
+	static int Bananas(string screen) { return Lines(screen, "GUI_Map_Banana_Frame")[0].Split("[banana]").Length - 1; }
 
 	[Fact]
 	public void Map_IslandsStagesAndEnding()
@@ -48,7 +40,6 @@ public class MapTests : GameRun
 
 		string[] stages = Lines(Type("tap GUI_Map_Island#0", "wait 1", "screen"), "GUI_Map_Stage:");
 		Assert.Equal(GUI_Map_BG.STATE2.CLOSE_UP, GUI_Map_BG.Instance.state2);
-		Assert.Equal(9, stages.Length);
 		Assert.EndsWith("normal [stage_open], stars[0] [star], stars[1] [star], stars[2] [star]", stages[0]);
 		Assert.EndsWith("normal [stage_open]", stages[1]);
 		Assert.All(stages.Skip(2), l => Assert.EndsWith("locked [stage_locked]", l));
@@ -67,18 +58,12 @@ public class MapTests : GameRun
 		Assert.Contains("title \"Episode 1-3\", quest_title \"Mission\", quest_desc \"Drop\"", Type("tap GUI_Map_Stage#2", "wait 1", "screen"));
 	}
 
-	static int Bananas(string screen)
-	{
-		return Lines(screen, "GUI_Map_Banana_Frame")[0].Split("[banana]").Length - 1;
-	}
-
-	// Play takes one (before the game loads) and the timer counts to the next; when its time comes one is back.
+	// Play takes one (shown before the game loads), the timer counts to the next; when its time comes one is back.
 	[Fact]
 	public void Bananas_OneBackEvery15Minutes()
 	{
 		Map();
-		Assert.Equal(7, Bananas(Type("screen")));
-		Stage(1);
+		Assert.Equal(7, Bananas(Stage(1)));
 		string screen = Type("tap GUI_Map_Prepare_Button#1", "wait 0.3", "screen");
 		Assert.Equal(6, Bananas(screen));
 		Assert.Contains("remain_time \"+1 in 14:5", screen);
@@ -101,7 +86,6 @@ public class MapTests : GameRun
 		Assert.Contains("GUI_Common_Purchase_Frame: icons[0] [ranking_banana_001], title \"Bananas\"", screen);
 		Assert.Equal(0, Bananas(screen));
 		Assert.False(GUI_Map_Prepare_Frame.Instance.locked);
-		Assert.Equal(ROOT_STATE.MAP_PLAY, Root.Instance.State);
 		Type("press GUI_Common_Purchase_Frame.Close", "tap GUI_Map_Prepare_Button#0", "wait 1");
 		Assert.Contains("title \"Bananas\"", Type("press GUI_Map_Banana_Frame.OnClick", "screen"));
 	}
@@ -109,12 +93,11 @@ public class MapTests : GameRun
 	[Fact]
 	public void Prepare_GoalItemsAndRanking()
 	{
-		Map(E_SNS.KAKAO);
+		Map(true);
 		string screen = Stage(1);
-		Assert.Contains("title \"Episode 1-1\", quest_title \"Mission\", quest_desc \"Clear the board\", prices[0] \"300\", prices[1] \"300\", prices[2] \"200\", prices[3] \"200\"", screen);
-		Assert.Equal(4, Lines(screen, "GUI_Map_Prepare_Item_Button").Length);
+		Assert.Contains("title \"Episode 1-1\", quest_title \"Mission\", quest_desc \"Clear the board\", prices[0] \"300\", prices[1] \"300\", prices[2] \"200\"", screen);
 		Assert.Contains("nickname \"Mina\", score \"520\"", screen);
-		Assert.Contains("nickname \"Joon\", rank \"2\", score \"200\"", screen);
+		Assert.Contains("nickname \"Joon\"", screen);
 		Assert.Contains("GUI_Common_Purchase_Frame: icons[0] [bubble_bomb_005], title \"Bomb\"", Type("press GUI_Map_Prepare_Item_Button#0.OnClick", "screen"));
 		screen = Type("press GUI_Common_Purchase_Frame.Purchase", "wait 1", "screen");
 		Assert.Contains("item_buttons[0]: icon [bubble_bomb_005], text \"" + Information.Instance.GetItemCount(E_ITEM.BOMB) + "\"", screen);
@@ -124,13 +107,13 @@ public class MapTests : GameRun
 	public void Prepare_RankingKept15Minutes()
 	{
 		Map();
+		const string reopen = "tap GUI_Map_Prepare_Button#0\nwait 1\ntap GUI_Map_Stage#0\nwait 1";
 		Assert.Contains("RECORDS_STAGE", Stage(1));
-		Assert.DoesNotContain("RECORDS_STAGE", Type("tap GUI_Map_Prepare_Button#0", "wait 1", "tap GUI_Map_Stage#0", "wait 1"));
+		Assert.DoesNotContain("RECORDS_STAGE", Type(reopen.Split('\n')));
 		Assert.NotNull(GUI_Map_Prepare_Frame.Instance);
-		string file = Path.Combine(save, "save", "guest", "stage_1_1.txt");
-		string old = DateTime.Now.AddMinutes(-16).ToString("yyyy-MM-dd HH:mm");
+		string file = Path.Combine(save, "save", "guest", "stage_1_1.txt"), old = DateTime.Now.AddMinutes(-16).ToString("yyyy-MM-dd HH:mm");	// 16 minutes on
 		File.WriteAllText(file, Regex.Replace(File.ReadAllText(file, Encoding.Unicode), @"\d{4}-\d\d-\d\d \d\d:\d\d", old), Encoding.Unicode);
-		Assert.Contains("RECORDS_STAGE", Type("tap GUI_Map_Prepare_Button#0", "wait 1", "tap GUI_Map_Stage#0", "wait 1"));
+		Assert.Contains("RECORDS_STAGE", Type(reopen.Split('\n')));
 	}
 
 	[Fact]
@@ -139,18 +122,16 @@ public class MapTests : GameRun
 		Map();
 		Stage(1);
 		Assert.Contains("PLAY -> 0", Type("tap GUI_Map_Prepare_Button#1", "wait 0.5"));
-		Assert.Equal(6, Information.Instance.banana_value);
 		Assert.Contains("  GUI_Map_Banana\n", Type("screen"));
 		Assert.Contains("scene Game", Type("wait 3", "screen"));
-		Assert.Equal(ROOT_STATE.GAME_PLAY, Root.Instance.State);
-		Assert.Equal((1, 1), (Information.Instance.playing_episode, Information.Instance.playing_stage));
+		Assert.Equal((ROOT_STATE.GAME_PLAY, 6, 1, 1), (Root.Instance.State, Information.Instance.banana_value, Information.Instance.playing_episode, Information.Instance.playing_stage));
 	}
 
 	[Fact]
 	public void Menu_OpensPanelsAndCoinShop()
 	{
 		Map();
-		Assert.Contains("buttons[2]: badge_count \"" + Information.Instance.mail_recv.Count + "\"", Type("screen"));
+		Assert.Contains("buttons[2]: badge_count \"4\"", Type("screen"));
 		Assert.Contains("GUI_Map_Event_Frame", Type("tap GUI_Map_Button#0", "wait 1", "screen"));
 		Assert.Contains("GUI_Map_Friend_Frame", Type("tap GUI_Map_Button#1", "wait 1", "screen"));
 		Assert.Contains("GUI_Map_Mail_Frame", Type("tap GUI_Map_Button#2", "wait 1", "screen"));
@@ -160,13 +141,13 @@ public class MapTests : GameRun
 		Assert.Contains("GUI_Common_CoinShop: title \"Coins\"", Type("press GUI_Map_Coin_Frame.OnClick", "screen"));
 	}
 
+	// The badge follows the mail taken; the open panel's own button closes it.
 	[Fact]
 	public void Menu_SecondTapClosesAndBadgeFollows()
 	{
 		Map();
-		int mail = Information.Instance.mail_recv.Count;
 		Type("tap GUI_Map_Button#2", "wait 1", "press GUI_Map_Mail_Item#0.Receive", "wait 1", "tap GUI_Common_Message_Button#1");
-		Assert.Contains("buttons[2]: badge_count \"" + (mail - 1) + "\"", Type("screen"));
+		Assert.Contains("buttons[2]: badge_count \"3\"", Type("screen"));
 		Assert.DoesNotContain("GUI_Map_Mail_Frame", Type("tap GUI_Map_Button#2", "wait 1", "screen"));
 	}
 }

@@ -63,14 +63,53 @@ public class PlayTests : GameRun
 		Type("wait 3");
 	}
 
+	[Fact]
+	public void Play_TutorialShootAndWin()
+	{
+		ToGame(1, true);
+		Assert.Contains("GUI_Game_Tutorial_0: desc \"Welcome to the island!\"", Type("wait 2", "screen"));
+		int pages = 0;
+		for (; SceneGame.Instance.State == SceneGame.STATE.TUTORIAL; pages++) Type("press GUI_Game_Tutorial.Close");
+		Assert.Equal(7, pages);
+		Assert.Equal(SceneGame.STATE.READY, SceneGame.Instance.State);
+		Type("wait 1.6");
+		Assert.Equal(SceneGame.STATE.GO, SceneGame.Instance.State);
+		Type("wait 2");
+		E_CELL[] colours = SceneGame.Instance.bullets.Select(b => b.color).ToArray();
+		Type("tap GUI_Game_Replace", "wait 1");
+		Assert.Equal(colours.Reverse(), SceneGame.Instance.bullets.Select(b => b.color));
+		Type("drag 320 400 100 900", "wait 1.5");	// up and to the left
+		Assert.True(Object_Starter.Instance.Dir.x < 0 && Object_Starter.Instance.Dir.y > 0);
+		Assert.Equal(29, info.game_bullet_remain);
+
+		PlayOut();
+		Assert.Contains("GUI_Game_Result_Frame", Type("wait 15", "screen"));
+		DocSaveStageData record;
+		Assert.True(info.LoadStageData(1, 1, out record));	// as GAMERESULT's answer has it
+		Assert.Equal(new[] { info.game_score, 3 }, new[] { record.score, record.stars });
+		Assert.Equal(1050, info.coin_value);
+		Type("press GUI_Game_Result_Frame.OnClick_Next", "wait 4");
+		Assert.Equal(ROOT_STATE.MAP_PLAY, Root.Instance.State);
+		Assert.Equal(2, info.selected_stage);
+		Assert.Contains("star_count \"3 / 27\"", Type("screen"));
+	}
+
 	[Theory]
-	[InlineData(3)] [InlineData(8)] [InlineData(9)]
-	public void Explore(int stage)
+	[InlineData(2, "Collect")] [InlineData(3, "Score")] [InlineData(4, "Rescue")] [InlineData(5, "Score")] [InlineData(9, "Boss")]
+	public void Play_MissionsToTheirEnd(int stage, string mission)
 	{
 		ToGame(stage);
-		System.Console.WriteLine("XX" + Type("wait 6", "screen"));
-		for (int i = 0; i < 60 && SceneGame.Instance.State == SceneGame.STATE.PLAYING; i++) { Shoot(); System.Console.WriteLine(Type("screen")); }
-		System.Console.WriteLine(Type("wait 10", "screen") + list.State);
+		string start = Type("wait 6", "screen"), seen = "";
+		for (int i = 0; i < 60 && SceneGame.Instance.State == SceneGame.STATE.PLAYING; i++)
+		{
+			Shoot(stage == 9 && i < 8);	// a few misses first: the boss readies and casts its skill
+			seen += Type("screen");
+		}
+		string end = Type("wait 15", "screen");
+		System.Func<string, string> panel = screen => screen.Split('\n').First(l => l.Contains("GUI_Game_Mission_" + mission));
+		Assert.NotEqual(panel(start), panel(end));	// it counted
+		Assert.Matches(stage == 9 ? "GUI_Game_Result_Frame" : "GUI_Game_(Result|Failure)_Frame", end);
+		if (stage == 9) Assert.Contains("STONE", seen);
 	}
 
 	[Fact]

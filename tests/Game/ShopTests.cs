@@ -3,19 +3,18 @@ using System.Text.RegularExpressions;
 using Raldevex;
 using Xunit;
 
-// Items, coins and the shop, as a guest. The guest's account is shared with the other game tests,
-// so coins and counts are checked against what they were.
+// Items, coins and the shop, each test as a new guest: 1000 coins, no items.
 public class ShopTests : GameRun
 {
 	public ShopTests(ServerFixture fixture) : base(fixture) { }
 
 	static Information I { get { return Information.Instance; } }
 
-	// The item's count in the game and on the server, then the coins in the game and on the server.
-	int[] Held(E_ITEM item)
+	// Each item's count in the game and on the server, then the coins in the game and on the server.
+	int[] Held(params E_ITEM[] items)
 	{
-		int[] server = fixture.server.Holding(I.save_info.sns_id, I.GetItemPrice(item).item_no);
-		return new[] { I.GetItemCount(item), server[1], I.coin_value, server[0] };
+		return items.SelectMany(i => new[] { I.GetItemCount(i), fixture.server.Holding(I.save_info.sns_id, I.GetItemPrice(i).item_no)[1] })
+			.Concat(new[] { I.coin_value, fixture.server.Holding(I.save_info.sns_id, 0)[0] }).ToArray();
 	}
 
 	// A pack of the open coin shop bought; the phone's billing pays only when this call says so.
@@ -34,14 +33,12 @@ public class ShopTests : GameRun
 		Type("press GUI_Map_Attend_Frame.Close");
 	}
 
-	// Stage 1-<stage>'s prepare frame, with coins for its items: the biggest pack paid first.
+	// Stage 1-<stage>'s prepare frame.
 	void Prepare(int stage)
 	{
 		Map();
-		Type("press GUI_Map_Coin_Frame.OnClick");
-		Pack(4, true);
 		I.cleared_stage = stage - 1;
-		Type("press GUI_Common_CoinShop.Close", "tap GUI_Map_Island#0", "wait 1", "tap GUI_Map_Stage#" + (stage - 1), "wait 1");
+		Type("tap GUI_Map_Island#0", "wait 1", "tap GUI_Map_Stage#" + (stage - 1), "wait 1");
 	}
 
 	string Buy(int slot)
@@ -63,22 +60,21 @@ public class ShopTests : GameRun
 	public void Item_BoughtWithCoins_FromPrepareSlot()
 	{
 		Prepare(1);
-		int[] was = Held(E_ITEM.BOMB);
 		string screen = Buy(0);
 		Assert.Contains("title \"Bomb\", message \"Buy a bomb?\", button_text \"Buy\", count_base[0] \"x3\", bonus_count \"x1\", prices[0] \"300\"", screen);
 		Assert.Contains("msg \"You bought a bomb.\"", screen);
-		Assert.Contains("item_buttons[0]: icon [bubble_bomb_005], text \"" + (was[0] + 4) + "\"", screen);
-		Assert.Contains("coin \"" + (was[2] - 300).ToString("N0") + "\"", screen);
-		Assert.Equal(new[] { was[0] + 4, was[1] + 4, was[2] - 300, was[3] - 300 }, Held(E_ITEM.BOMB));
+		Assert.Contains("item_buttons[0]: icon [bubble_bomb_005], text \"4\"", screen);
+		Assert.Contains("coin \"700\"", screen);
+		Assert.Equal(new[] { 4, 4, 700, 700 }, Held(E_ITEM.BOMB));
 	}
 
 	[Fact]
 	public void TooFewCoins_LeadToCoinShop_AndBackToTheItem()
 	{
 		Prepare(1);
+		Buy(0); Buy(0); Buy(0);
 		Play();
-		I.coin_value = 0;
-		I.SetItemCount(E_ITEM.TELESCOPE, 0);
+		Assert.Equal(100, I.coin_value);
 		Assert.Contains("title \"Telescope\"", Tap(3));
 		Assert.Contains("GUI_Common_NeedCoin_Frame: title \"Bubble Shooter\", desc \"You need more coins.\"", Type("press GUI_Common_Purchase_Frame.Purchase", "screen"));
 		Assert.Null(GUI_Common_Purchase_Frame.Instance);
@@ -93,11 +89,10 @@ public class ShopTests : GameRun
 		string[] packs = Type("press GUI_Map_Coin_Frame.OnClick", "screen").Split('\n').Where(l => l.Contains("GUI_Common_CoinShop_Item")).ToArray();
 		Assert.Equal(new[] { "1,000", "5,500", "12,000", "26,000", "75,000" }, packs.Select(l => Regex.Match(l, "text_coin\\[0\\] \"(.*?)\"").Groups[1].Value));
 		Assert.EndsWith("text_price \"₩ 55,000\"", packs[4]);
-		int[] was = Held(E_ITEM.BOMB);
 		Assert.Contains("GUI_Common_Message_Frame: title", Pack(1, false));
-		Assert.Equal(was, Held(E_ITEM.BOMB));
+		Assert.Equal(new[] { 1000, 1000 }, Held());
 		Assert.Contains("msg \"You bought 5500 coins.\"", Pack(1, true));
-		Assert.Equal(new[] { was[0], was[1], was[2] + 5500, was[3] + 5500 }, Held(E_ITEM.BOMB));
+		Assert.Equal(new[] { 6500, 6500 }, Held());
 	}
 
 	[Fact]
@@ -106,13 +101,12 @@ public class ShopTests : GameRun
 		Prepare(1);
 		foreach (int slot in new[] { 0, 1, 2, 3 }) Buy(slot);
 		Play();
-		int[] bomb = Held(E_ITEM.BOMB), rainbow = Held(E_ITEM.RAINBOW), guide = Held(E_ITEM.GUIDE), telescope = Held(E_ITEM.TELESCOPE);
 		Tap(0);
 		Assert.Equal(E_CELL.BOMB, SceneGame.Instance.bullets[1].color);
 		Tap(1);
 		Assert.Equal(new object[] { E_CELL.RAINBOW, false }, new object[] { SceneGame.Instance.bullets[1].color, I.use_bomb });
-		Type("drag 320 200 320 700", "wait 3");
-		Assert.Equal(new[] { bomb[0], rainbow[0] - 1, rainbow[1] - 1 }, new[] { Held(E_ITEM.BOMB)[0], Held(E_ITEM.RAINBOW)[0], Held(E_ITEM.RAINBOW)[1] });
+		Type("drag 320 400 320 700", "wait 3");
+		Assert.Equal(new[] { 4, 4, 3, 3, 0, 0 }, Held(E_ITEM.BOMB, E_ITEM.RAINBOW));
 		fixture.server.Stop();	// offline, the guide's use goes with the result
 		try { Tap(2); } finally { fixture.server.Start(fixture.port); }
 		Assert.True(I.use_guide);
@@ -121,29 +115,29 @@ public class ShopTests : GameRun
 		Tap(3);
 		Assert.False(Object_Ball_List.Instance.is_fog);
 		Type("wait 4");
-		Assert.Equal(new[] { guide[0] - 1, guide[1], telescope[0] - 1, telescope[1] - 1 }, Held(E_ITEM.GUIDE).Take(2).Concat(Held(E_ITEM.TELESCOPE).Take(2)));
+		Assert.Equal(new[] { 3, 4, 3, 3, 0, 0 }, Held(E_ITEM.GUIDE, E_ITEM.TELESCOPE));
 		WebManager.Instance.Request_SaveResult(false, 1, 1, 0, 1);	// as the stage's clear sends it
 		Type("wait 1");
-		Assert.Equal(guide[1] - 1, Held(E_ITEM.GUIDE)[1]);
+		Assert.Equal(new[] { 3, 3, 0, 0 }, Held(E_ITEM.GUIDE));
 		Assert.Empty(I.game_loss_data);
 	}
 
 	[Fact]
-	public void Shield_OnlyWhileAHazardHangs_NoneLeftOpensPurchase()
+	public void NoneLeft_BoughtInGame_ShieldOnlyWhileAHazardHangs()
 	{
 		Prepare(9);
-		Buy(3);
 		Play();
-		int[] was = Held(E_ITEM.SHIELD);
+		Assert.Contains("title \"Shield\"", Tap(3));
+		Type("press GUI_Common_Purchase_Frame.Purchase", "wait 1", "press GUI_Common_Message_Frame.Close true");
+		Assert.Equal(new[] { 3, 3, 700, 700 }, Held(E_ITEM.SHIELD));
+		foreach (Object_Ball plain in Object_Ball_List.Instance.Balls.Values) plain.color = E_CELL.RED_EMPTY;
 		Tap(3);
-		Assert.Equal(was, Held(E_ITEM.SHIELD));
+		Assert.Equal(new[] { 3, 3, 700, 700 }, Held(E_ITEM.SHIELD));
 		Object_Ball ball = Object_Ball_List.Instance.Balls.Values.First(b => b.is_hanging);
 		ball.color = E_CELL.RED_MINUS;
 		Tap(3);
 		Type("wait 2");
 		Assert.True(ball.is_shield);
-		Assert.Equal(new[] { was[0] - 1, was[1] - 1 }, Held(E_ITEM.SHIELD).Take(2));
-		I.SetItemCount(E_ITEM.SHIELD, 0);
-		Assert.Contains("title \"Shield\"", Tap(3));
+		Assert.Equal(new[] { 2, 2, 700, 700 }, Held(E_ITEM.SHIELD));
 	}
 }

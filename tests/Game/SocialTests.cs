@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using Raldevex;
@@ -20,6 +19,8 @@ public class SocialTests : GameRun
 		Assert.Equal(ROOT_STATE.MAP_PLAY, Root.Instance.State);
 	}
 
+	static void Has(string screen, params string[] parts) { foreach (string part in parts) Assert.Contains(part, screen); }
+
 	[Fact]
 	public void MailReceiveOneAndAll()
 	{
@@ -27,19 +28,16 @@ public class SocialTests : GameRun
 		var info = Information.Instance;
 		int coins = info.coin_value + info.mail_recv.Where(m => m.item_id == E_ITEM.COIN).Sum(m => m.coin);
 		string screen = Type("tap GUI_Map_Button#2", "wait 1", "screen");
-		Assert.Contains("badge_count \"" + info.mail_recv.Count + "\"", screen);
-		Assert.Contains("sent you 500 coins.\", icon [coin_002]", screen);
-		Assert.Contains("desc \"Unknown sent you a banana.\"", screen);
+		Has(screen, "badge_count \"" + info.mail_recv.Count + "\"", "sent you 500 coins.\", icon [coin_002]", "desc \"Unknown sent you a banana.\"");
 		Assert.Contains("You received 500 coins.", Type("press GUI_Map_Mail_Item#0.Receive", "wait 1", "screen"));
 		// the banana is refused while bananas are at 7; Receive all asks first, as it would pass 7
 		Assert.Equal(7, info.banana_value);
 		Assert.Contains("Your bananas are full.", Type("press GUI_Common_Message_Frame.Close true", "press GUI_Map_Mail_Item#0.Receive", "wait 1", "screen"));
 		Assert.Contains("Receive all mail?", Type("press GUI_Common_Message_Frame.Close true", "press GUI_Map_Mail_Frame.ReceiveAll", "screen"));
 		screen = Type("press GUI_Map_Mail_Ask_Receive_All.Confirm", "wait 1", "tap GUI_Map_Button#2", "tap GUI_Map_Button#2", "wait 1", "screen");
-		Assert.Contains("empty_text \"No mail.\"", screen);
+		Has(screen, "empty_text \"No mail.\"");
 		Assert.DoesNotContain("badge_count", screen);
-		Assert.Equal(coins, info.coin_value);
-		Assert.Equal(7, info.banana_value);
+		Assert.Equal(new[] { coins, 7 }, new[] { info.coin_value, info.banana_value });
 	}
 
 	[Fact]
@@ -47,16 +45,12 @@ public class SocialTests : GameRun
 	{
 		Map(0);
 		string screen = Type("tap GUI_Map_Button#1", "wait 1", "press GUI_Map_Friend_Item#0.Gift", "screen");
-		Assert.Contains("GUI_Map_Friend_Item: nickname \"Joon\"", screen);
-		Assert.Contains("desc \"Send a gift to Mina?\"", screen);
+		Has(screen, "GUI_Map_Friend_Item: nickname \"Joon\"", "desc \"Send a gift to Mina?\"");
 		screen = Type("press GUI_Map_Prize_Send.Confirm", "wait 1", "screen");
-		Assert.Contains("[phone] kakao banana from Me to Mina", screen);
-		Assert.Contains("msg \"Gift sent.\"", screen);
-		Assert.Contains("nickname \"Mina\", remain_time \"23 Hours\"", screen);
+		Has(screen, "[phone] kakao banana from Me to Mina", "msg \"Gift sent.\"", "nickname \"Mina\", remain_time \"23 Hours\"");
 		// the stage's ranking: Mina has had hers today (no banana to send), Joon gets one without a message
 		screen = Type("press GUI_Common_Message_Frame.Close true", "press GUI_Map_Friend_Frame.Close", "tap GUI_Map_Island#0", "wait 3", "tap GUI_Map_Stage#0", "wait 2", "screen");
-		Assert.Contains("GUI_Common_Ranking_Item: nickname \"Mina\", score \"520\"", screen);
-		Assert.Contains("GUI_Common_Ranking_Item: banana [ranking_banana_001], nickname \"Joon\", rank \"2\", score \"200\"", screen);
+		Has(screen, "Ranking_Item: nickname \"Mina\", score \"520\"", "Ranking_Item: banana [ranking_banana_001], nickname \"Joon\", rank \"2\", score \"200\"");
 		Assert.DoesNotContain("GUI_Map_Prize_Send", Type("press GUI_Common_Ranking_Item#0.Send", "screen"));
 		screen = Type("press GUI_Common_Ranking_Item#1.Send", "press GUI_Map_Prize_Send.Confirm", "wait 1", "screen");
 		Assert.DoesNotContain("[phone] kakao banana", screen);
@@ -72,10 +66,7 @@ public class SocialTests : GameRun
 		string screen = Type("tap GUI_Map_Button#1", "wait 1", "press GUI_Map_Friend_Frame.Invite", "wait 1", "screen");
 		Assert.Contains("GUI_Map_Invite_Item: nickname \"Tae\", button_text \"Invite\"", screen);
 		screen = Type("press GUI_Map_Invite_Item#0.Invite", "press GUI_Map_Invite_Send.Confirm", "wait 1", "screen");
-		Assert.Contains("[phone] kakao invite to Hana", screen);
-		Assert.Contains("msg \"Invitation sent to Hana.\"", screen);
-		Assert.Contains("invite_count \"" + (invites + 1) + "\"", screen);
-		Assert.Contains("nickname \"Hana\", button_text \"30 Days\"", screen);
+		Has(screen, "[phone] kakao invite to Hana", "msg \"Invitation sent to Hana.\"", "invite_count \"" + (invites + 1) + "\"", "nickname \"Hana\", button_text \"30 Days\"");
 		Assert.Equal(mails + 1, Information.Instance.mail_recv.Count);
 		Assert.DoesNotContain("GUI_Map_Invite_Send", Type("press GUI_Common_Message_Frame.Close true", "press GUI_Map_Invite_Item#0.Invite", "screen"));
 	}
@@ -88,8 +79,7 @@ public class SocialTests : GameRun
 		Assert.Contains("nickname \"2: Mina\", score \"800 pts\"", Type("tap GUI_Map_Weekly_Button", "wait 2", "screen"));
 		Assert.Contains("desc \"Rewards are given every Monday.\"", Type("press GUI_Map_Weekly_Rank_Frame.Help", "wait 1", "screen"));
 		string screen = Type("press GUI_Map_Weekly_Info_Frame.Close", "wait 1", "press GUI_Map_Weekly_Rank_Frame.LastInfo", "wait 1", "screen");
-		Assert.Contains("title \"Last Week's Ranking\"", screen);
-		Assert.Contains("nickname \"1: Ari\", score \"900 pts\"", screen);
+		Has(screen, "title \"Last Week's Ranking\"", "nickname \"1: Ari\", score \"900 pts\"");
 		// Play, pressed twice, takes one banana; the downloaded weekly stage plays as stage 0
 		int bananas = info.banana_value, week = info.selected_week_number;
 		Type("press GUI_Map_Weekly_Last_Frame.Close", "wait 1", "press GUI_Map_Weekly_Rank_Frame.Play", "press GUI_Map_Weekly_Rank_Frame.Play", "wait 4");
@@ -102,8 +92,7 @@ public class SocialTests : GameRun
 		Assert.Contains("banana [ranking_banana_001], nickname \"Joon\", rank \"3\", score \"300\"", Type("screen"));
 		Assert.Equal(bananas, info.banana_value);
 		screen = Type("press GUI_Game_Result_Frame.OnClick_Close", "wait 6", "screen");
-		Assert.Contains("text_rank \"" + info.rank_cur_mine + " / 5\", text_point \"" + info.game_score + " pts\"", screen);
-		Assert.Contains("nickname \"" + info.rank_cur_mine + ": Me\"", screen);
+		Has(screen, "text_rank \"" + info.rank_cur_mine + " / 5\", text_point \"" + info.game_score + " pts\"", "nickname \"" + info.rank_cur_mine + ": Me\"");
 	}
 
 	// A shot at the lowest bubble of the ready colour with nothing under it, as a person aims (or the
