@@ -167,7 +167,8 @@ public class Root : MonoBehaviour
 	/// <summary>
 	/// The scene is up: the loading overlay the callers faded in goes away, and the title and town
 	/// music, the splash logos, the cinema, the intro's buttons and its terms (until accepted) and
-	/// the map with its menus start here.
+	/// the map with its menus (back from a game: the stage again, the next stage or island) and the
+	/// game's board start here.
 	/// </summary>
 	void _Play(ROOT_STATE _play)
 	{
@@ -203,6 +204,16 @@ public class Root : MonoBehaviour
 				SceneMap.Instance.Show_Event();
 			else if (Information.Instance.map_action == MAP_ACTION.WEEK_EVENT)
 				SceneMap.Instance.Show_Weekly_Rank(true);
+			else if (Information.Instance.map_action == MAP_ACTION.NEXT_EPISODE)
+				GUI_Map_Episode_UserIcon.Instance.AnimateOpen(Information.Instance.current_episode);
+			else {
+				GUI_Map_BG.Instance.SetZoom(Information.Instance.selected_episode);
+				GUI_Map_Stages.Instance.ShowOpened(Information.Instance.selected_episode);
+				if (Information.Instance.map_action == MAP_ACTION.NEXT_STAGE)
+					GUI_Map_Stages.Instance.AnimateNextStage(Information.Instance.current_episode, Information.Instance.current_stage);
+				else
+					SceneMap.Instance.Load_Prepare_Frame();
+			}
 			break;
 		case ROOT_STATE.GAME_PLAY:
 			GUI_Game_BG.Instance.Show();

@@ -43,6 +43,7 @@ namespace UnityEngine
 			pendingLevel = null; frameCount = 0; now = 0; quit = false;
 			Time.deltaTime = 0; Application.loadedLevelName = null; Camera.fallback = null; AndroidJavaObject.activity = null;
 			Input.Reset();
+			Random.rnd = new System.Random(1);	// each test replays the same game
 		}
 
 		public static void RegisterScene(string name, Type rootType) { scenes[name] = rootType; }

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using Raldevex;
 using UnityEngine;
@@ -10,8 +9,9 @@ public class PlayTests : GameRun
 
 	Object_Ball_List list { get { return Object_Ball_List.Instance; } }
 	Information info { get { return Information.Instance; } }
+	SceneGame.STATE state { get { return SceneGame.Instance.State; } }
 
-	// From the map: stage 1 by its button, another stage as a tap on it opens it; the prepare frame's Play.
+	// From the map: stage 1 by its button, another as a tap on an open one would; Play on the prepare frame.
 	void ToGame(int stage, bool tutorial = false)
 	{
 		ToMap();
@@ -24,8 +24,8 @@ public class PlayTests : GameRun
 		Assert.Equal(ROOT_STATE.GAME_PLAY, Root.Instance.State);
 	}
 
-	// One shot as a person aims it: at the free cell in sight that touches most bubbles of a bullet's
-	// colour (the waiting one after a swap), the highest first; `miss`: one that touches none.
+	// One shot as a person aims it: at the free cell in sight touching most bubbles of a bullet's colour
+	// (the waiting one after a swap), the highest first; `miss`: one touching none of the ready colour.
 	void Shoot(bool miss = false)
 	{
 		Transform starter = Object_Starter.Instance.transform;
@@ -51,16 +51,11 @@ public class PlayTests : GameRun
 		Type(string.Format("drag 320 400 {0} {1}", (int)p.x, (int)p.y), "wait 1.5");
 	}
 
-	void PlayOut(bool miss = false)
+	string PlayOut(bool miss = false, int misses = 0)
 	{
-		for (int i = 0; i < 60 && SceneGame.Instance.State == SceneGame.STATE.PLAYING; i++) Shoot(miss);
-	}
-
-	// A bubble landing as a shot does: it settles, then matches, drops and scores.
-	void Land(E_CELL c, int row, int col)
-	{
-		list.Attach(c, row, col).Bounce(0, 0, true);
-		Type("wait 3");
+		string seen = "";
+		for (int i = 0; i < 60 && state == SceneGame.STATE.PLAYING; i++) { Shoot(miss || i < misses); seen += Type("screen"); }
+		return seen;
 	}
 
 	[Fact]
@@ -69,29 +64,24 @@ public class PlayTests : GameRun
 		ToGame(1, true);
 		Assert.Contains("GUI_Game_Tutorial_0: desc \"Welcome to the island!\"", Type("wait 2", "screen"));
 		int pages = 0;
-		for (; SceneGame.Instance.State == SceneGame.STATE.TUTORIAL; pages++) Type("press GUI_Game_Tutorial.Close");
-		Assert.Equal(7, pages);
-		Assert.Equal(SceneGame.STATE.READY, SceneGame.Instance.State);
+		for (; state == SceneGame.STATE.TUTORIAL; pages++) Type("press GUI_Game_Tutorial.Close");
+		Assert.Equal(new object[] { 7, SceneGame.STATE.READY }, new object[] { pages, state });
 		Type("wait 1.6");
-		Assert.Equal(SceneGame.STATE.GO, SceneGame.Instance.State);
-		Type("wait 2");
+		Assert.Equal(SceneGame.STATE.GO, state);
 		E_CELL[] colours = SceneGame.Instance.bullets.Select(b => b.color).ToArray();
-		Type("tap GUI_Game_Replace", "wait 1");
+		Type("wait 2", "tap GUI_Game_Replace", "wait 1");
 		Assert.Equal(colours.Reverse(), SceneGame.Instance.bullets.Select(b => b.color));
 		Type("drag 320 400 100 900", "wait 1.5");	// up and to the left
-		Assert.True(Object_Starter.Instance.Dir.x < 0 && Object_Starter.Instance.Dir.y > 0);
-		Assert.Equal(29, info.game_bullet_remain);
+		Assert.True(Object_Starter.Instance.Dir.x < 0 && Object_Starter.Instance.Dir.y > 0 && info.game_bullet_remain == 29);
 
 		PlayOut();
 		Assert.Contains("GUI_Game_Result_Frame", Type("wait 15", "screen"));
 		DocSaveStageData record;
-		Assert.True(info.LoadStageData(1, 1, out record));	// as GAMERESULT's answer has it
-		Assert.Equal(new[] { info.game_score, 3 }, new[] { record.score, record.stars });
-		Assert.Equal(1050, info.coin_value);
-		Type("press GUI_Game_Result_Frame.OnClick_Next", "wait 4");
-		Assert.Equal(ROOT_STATE.MAP_PLAY, Root.Instance.State);
-		Assert.Equal(2, info.selected_stage);
-		Assert.Contains("star_count \"3 / 27\"", Type("screen"));
+		Assert.True(info.LoadStageData(1, 1, out record));	// from GAMERESULT's answer
+		Assert.Equal(new[] { info.game_score, 3, 1050 }, new[] { record.score, record.stars, info.coin_value });
+		string map = Type("press GUI_Game_Result_Frame.OnClick_Next", "wait 6", "screen");
+		Assert.Contains("star_count \"3 / 27\"", map);
+		Assert.Contains("GUI_Map_Prepare_Frame: title \"Episode 1-2\"", map);
 	}
 
 	[Theory]
@@ -99,17 +89,76 @@ public class PlayTests : GameRun
 	public void Play_MissionsToTheirEnd(int stage, string mission)
 	{
 		ToGame(stage);
-		string start = Type("wait 6", "screen"), seen = "";
-		for (int i = 0; i < 60 && SceneGame.Instance.State == SceneGame.STATE.PLAYING; i++)
-		{
-			Shoot(stage == 9 && i < 8);	// a few misses first: the boss readies and casts its skill
-			seen += Type("screen");
-		}
+		string start = Type("wait 6", "screen");
+		string seen = PlayOut(false, stage == 9 ? 8 : 0);	// misses first: the boss readies and casts its skill
 		string end = Type("wait 15", "screen");
-		System.Func<string, string> panel = screen => screen.Split('\n').First(l => l.Contains("GUI_Game_Mission_" + mission));
+		System.Func<string, string> panel = s => s.Split('\n').First(l => l.Contains("GUI_Game_Mission_" + mission));
 		Assert.NotEqual(panel(start), panel(end));	// it counted
 		Assert.Matches(stage == 9 ? "GUI_Game_Result_Frame" : "GUI_Game_(Result|Failure)_Frame", end);
-		if (stage == 9) Assert.Contains("STONE", seen);
+		Assert.True(stage != 9 || seen.Contains("STONE") && end.Contains("hp 0"));
+	}
+
+	[Fact]
+	public void Play_OutOfBubbles()
+	{
+		ToGame(1);
+		Type("wait 6");
+		PlayOut(true);
+		Assert.Contains("GUI_Game_MoreTurn", Type("wait 4", "screen"));
+		string failed = Type("press GUI_Game_MoreTurn.Close", "wait 6", "screen");	// declined
+		Assert.Contains("desc \"Bubbles are left on the board.\"", failed);
+		Assert.Contains("GUI_Map_Prepare_Frame: title \"Episode 1-1\"", Type("press GUI_Game_Failure_Frame.OnClick_Retry", "wait 3", "screen"));
+
+		Type("tap GUI_Map_Prepare_Button#1", "wait 9");
+		PlayOut(true);
+		Type("wait 4", "press GUI_Game_MoreTurn.PurchaseTurn", "wait 1");	// PURCHASE_TURN
+		Assert.Equal(new object[] { 7, 500, SceneGame.STATE.PLAYING }, new object[] { info.game_bullet_remain, info.coin_value, state });
+		string dbg = PlayOut(true);	// out again: no second offer
+		string scr = Type("wait 6", "screen"); System.Console.WriteLine("XX" + dbg + scr);
+		Assert.Contains("GUI_Game_Failure_Frame", scr);
+		Type("press GUI_Game_Failure_Frame.OnClick_Close", "wait 3");
+		Assert.Equal(ROOT_STATE.MAP_PLAY, Root.Instance.State);
+	}
+
+	[Fact]
+	public void Play_PauseConfig()
+	{
+		ToGame(1);
+		Type("wait 6", "tap GUI_Game_Top_Button", "drag 320 400 320 900");
+		Assert.True(GUI_Game_Config_Frame.Instance != null && info.game_bullet_remain == 30);	// paused: no shot
+		Type("press GUI_Game_Config_Frame.Click_BGM_ON_2_OFF", "press GUI_Game_Config_Frame.Click_SND_ON_2_OFF");
+		Assert.False(SoundMgr.Instance.sounds[0].enabled || SoundMgr.Instance.sounds[1].enabled);
+		Type("press GUI_Game_Config_Frame.Click_Continue", "drag 320 400 320 900", "wait 1.5");
+		Assert.Equal(29, info.game_bullet_remain);
+		string map = Type("tap GUI_Game_Top_Button", "press GUI_Game_Config_Frame.Click_Retry", "wait 3", "screen");
+		Assert.Contains("GUI_Map_Prepare_Frame: title \"Episode 1-1\"", map);
+		Assert.Equal(new[] { 1, 1 }, new[] { info.GetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_BGM), info.GetConfigValue(E_MESSAGE.UI_CONFIG_TITLE_SOUND) });
+		Type("tap GUI_Map_Prepare_Button#1", "wait 9", "tap GUI_Game_Top_Button", "press GUI_Game_Config_Frame.Click_Quit", "wait 3");
+		Assert.Equal(ROOT_STATE.MAP_PLAY, Root.Instance.State);
+	}
+
+	[Fact]
+	public void Play_ConnectionLost()
+	{
+		ToGame(1);
+		Type("wait 6");
+		fixture.server.Stop();
+		try
+		{
+			PlayOut();
+			Assert.Contains("GUI_Game_ConnectionFail", Type("wait 15", "screen"));
+			Assert.Contains("GUI_Game_ConnectionFail", Type("press GUI_Game_ConnectionFail.Retry", "wait 3", "screen"));
+			fixture.server.Start(fixture.port);
+			Assert.Contains("GUI_Game_Result_Frame", Type("press GUI_Game_ConnectionFail.Retry", "wait 3", "screen"));
+		}
+		finally { fixture.server.Start(fixture.port); }
+	}
+
+	// A bubble landing as a shot does: it settles, then matches, drops and scores.
+	void Land(E_CELL c, int row, int col)
+	{
+		list.Attach(c, row, col).Bounce(0, 0, true);
+		Type("wait 3");
 	}
 
 	[Fact]
@@ -124,14 +173,16 @@ public class PlayTests : GameRun
 		int score = info.game_score;
 
 		Land(B, 0, 6);	// two of a colour stay
-		Assert.Equal(6, list.Balls.Count);
-		Assert.Equal(score, info.game_score);
-
+		Assert.Equal(new[] { 6, score }, new[] { list.Balls.Count, info.game_score });
 		Land(R, 0, 2);	// three pop, the two yellows hanging from them drop
 		Assert.Equal(new[] { Util.MakeKey(0, 5), Util.MakeKey(0, 6) }, list.Balls.Keys.OrderBy(k => k));
 		Assert.Equal(2, info.game_drop_total);
 		Assert.Equal(3 * 10 + 2 * 10 + Util.GetBubbleScore_Drop(2), info.game_score - score);
 		Assert.Equal(GAME_RESULT.NONE, list.CheckEnding());
+
+		Type("drag 320 400 0 368", "wait 2");	// off both walls to the ceiling, where nothing hangs
+		Assert.Contains(list.Balls.Values, b => b.row == 0 && b.col < 5);
+		Assert.Equal(Object_Ball_List.STATE.WAIT, list.State);
 	}
 
 	[Fact]
@@ -141,34 +192,25 @@ public class PlayTests : GameRun
 		Type("wait 6");
 		DocBundleInfo bundle = list.game.info;
 		System.Func<E_GROUP, GAME_RESULT> end = g => { bundle.bundle_group = g; return list.CheckEnding(); };
+		E_GROUP[] groups = { E_GROUP.ALL_CLEAR, E_GROUP.COLLECT, E_GROUP.RESCUE, E_GROUP.DROP, E_GROUP.SCORE };
 		bundle.collect_count_1 = 5; bundle.score_limit = 300;
 		info.game_collect_remain[0] = 1; info.game_collect_remain[1] = 0;
 
-		// Bubbles and shots left: only a mission already done ends it.
-		Assert.Equal(GAME_RESULT.NONE, end(E_GROUP.ALL_CLEAR));
-		Assert.Equal(GAME_RESULT.NONE, end(E_GROUP.COLLECT));
-		Assert.Equal(GAME_RESULT.NONE, end(E_GROUP.RESCUE));
-		Assert.Equal(GAME_RESULT.NONE, end(E_GROUP.DROP));
-		Assert.Equal(GAME_RESULT.NONE, end(E_GROUP.SCORE));
-		info.game_drop_total = 5; info.game_score = 300; info.game_collect_remain[0] = 0;
-		Assert.Equal(GAME_RESULT.SUCCESS, end(E_GROUP.DROP));
-		Assert.Equal(GAME_RESULT.SUCCESS, end(E_GROUP.SCORE));
-		Assert.Equal(GAME_RESULT.SUCCESS, end(E_GROUP.COLLECT));
-		Assert.Equal(GAME_RESULT.SUCCESS, end(E_GROUP.RESCUE));
+		// Bubbles and shots left: the mission decides; out of shots, a mission not done fails.
+		Assert.All(groups, g => Assert.Equal(GAME_RESULT.NONE, end(g)));
+		info.game_bullet_remain = 0;
+		Assert.All(groups, g => Assert.Equal(GAME_RESULT.FAIL_BUBBLE, end(g)));
+		info.game_bullet_remain = 5; info.game_drop_total = 5; info.game_score = 300; info.game_collect_remain[0] = 0;
+		Assert.All(groups.Skip(1), g => Assert.Equal(GAME_RESULT.SUCCESS, end(g)));
 		bundle.boss_enable = true; info.game_boss_hp_active = 0;
 		Assert.Equal(GAME_RESULT.SUCCESS, end(E_GROUP.DROP));
 
-		// Out of shots with the mission undone; then a cleared board.
-		bundle.boss_enable = false; info.game_drop_total = 0; info.game_score = 0; info.game_collect_remain[0] = 1; info.game_bullet_remain = 0;
-		foreach (E_GROUP g in new[] { E_GROUP.ALL_CLEAR, E_GROUP.COLLECT, E_GROUP.RESCUE, E_GROUP.DROP, E_GROUP.SCORE })
-			Assert.Equal(GAME_RESULT.FAIL_BUBBLE, end(g));
-		info.game_bullet_remain = 5;
+		// A cleared board wins all clear; the others (and the boss with HP left) fail.
+		bundle.boss_enable = false; info.game_drop_total = 0; info.game_score = 0; info.game_collect_remain[0] = 1;
 		list.Clear();
 		list.UpdateColorCount();
 		Assert.Equal(GAME_RESULT.SUCCESS, end(E_GROUP.ALL_CLEAR));
-		Assert.Equal(GAME_RESULT.FAIL_MISSION, end(E_GROUP.COLLECT));
-		Assert.Equal(GAME_RESULT.FAIL_MISSION, end(E_GROUP.DROP));
-		Assert.Equal(GAME_RESULT.FAIL_MISSION, end(E_GROUP.SCORE));
+		Assert.All(new[] { E_GROUP.COLLECT, E_GROUP.DROP, E_GROUP.SCORE }, g => Assert.Equal(GAME_RESULT.FAIL_MISSION, end(g)));
 		bundle.boss_enable = true; info.game_boss_hp_active = 3;
 		Assert.Equal(GAME_RESULT.FAIL_MISSION, end(E_GROUP.DROP));
 	}
