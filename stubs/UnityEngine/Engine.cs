@@ -31,14 +31,13 @@ namespace UnityEngine
 		public static int screenWidth = 640, screenHeight = 1136;
 		public static bool quit;
 		public static string deviceId;	// the phone's id when the driver names one (Reset keeps it: a restart is the same phone)
-		public static List<Exception> errors = new List<Exception>();
 
 		public static IEnumerable<GameObject> Roots { get { return roots.Where(g => !g.destroyed).ToArray(); } }
 
 		public static void Reset()
 		{
 			foreach (GameObject go in roots.ToArray()) DestroyNow(go);
-			roots.Clear(); destroyQueue.Clear(); coroutines.Clear(); scenes.Clear(); SceneValues.Clear(); prefabs.Clear(); errors.Clear();
+			roots.Clear(); destroyQueue.Clear(); coroutines.Clear(); scenes.Clear(); SceneValues.Clear(); prefabs.Clear();
 			lock (posted) posted.Clear();
 			pendingLevel = null; frameCount = 0; now = 0; quit = false;
 			Time.deltaTime = 0; Application.loadedLevelName = null; Camera.fallback = null; AndroidJavaObject.activity = null;
@@ -58,11 +57,6 @@ namespace UnityEngine
 			if (c is MonoBehaviour) Fill((MonoBehaviour)c, t.Name, new List<MonoBehaviour>());
 			go.SetActive(true);
 			return go;
-		}
-
-		public static void Run(float seconds, float dt)
-		{
-			for (double end = now + seconds - 1e-6; now < end; ) Frame(dt);
 		}
 
 		public static void Frame(float dt)
@@ -132,7 +126,6 @@ namespace UnityEngine
 		internal static void Report(Exception e)
 		{
 			if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
-			errors.Add(e);
 			Console.Error.WriteLine(e);
 		}
 
