@@ -139,10 +139,10 @@ public class GUI_Game_Bottom_Button : GUIBase {
 					if (ball.is_shield) continue;
 					if (! ball.is_hanging) continue;
 					switch (ball.color) {
-					case E_CELL.GREEN_PLUS:
-					case E_CELL.PURPLE_BEE:
-					case E_CELL.PURPLE_EMPTY:
-					case E_CELL.PINK_BEE:
+					case E_CELL.JAM:
+					case E_CELL.THORN:
+					case E_CELL.FIRE:
+					case E_CELL.SKELETON:
 						if (GUI_Game_BG.Instance.colid.OverlapPoint(ball.transform.position)) {
 							found_danger_hanging_piece	= true;
 						}

@@ -50,7 +50,7 @@ public class MobileManager : MonoBehaviour {
 				} else {
 					AndroidJavaClass unity_class = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 					AndroidJavaObject unity_activity = unity_class.GetStatic<AndroidJavaObject>("currentActivity");
-					unity_activity.Call("app_quit", Util.GetString(E_MESSAGE.UI_GAME_RESULT_REWARDS));
+					unity_activity.Call("app_quit", Util.GetString(E_MESSAGE.UI_ASK_EXIT));
 				}
 			}
 		}
@@ -141,7 +141,7 @@ public class MobileManager : MonoBehaviour {
 	}
 	
 	public void app_alarm_update() {
-		string message = Util.GetString(E_MESSAGE.UI_ITEM_INFO_DESC_TELESCOPE);
+		string message = Util.GetString(E_MESSAGE.MSG_ALARM);
 		// The value is the seconds until the reminder fires, reckoned against a cap of 7. The
 		// first step finishes at banana_update_time, and each further step adds 900 s. For
 		// example, with banana_value 3 and 600 s left: more = 3, so 600 + 2700 + 1 = 3301 s. If
@@ -712,20 +712,20 @@ public class MobileManager : MonoBehaviour {
 		// A message that does not parse, or a status with no case of its own, shows the generic
 		// error.
 		if (jsonNode == null)
-			Root.Instance.ShowMessageBox(E_MESSAGE.MSG_ALARM);
+			Root.Instance.ShowMessageBox(E_MESSAGE.UI_INVITE_SEND_FAIL_COMMON);
 		else {
 			switch (jsonNode["status"].AsInt) {
 			case -17:
-				Root.Instance.ShowMessageBox(E_MESSAGE.ERR_SERVER_RECORDS_STAGE);
+				Root.Instance.ShowMessageBox(E_MESSAGE.UI_INVITE_MESSAGE_BLOCKED);
 				break;
 			case -31:
-				Root.Instance.ShowMessageBox(E_MESSAGE.ERR_SERVER_RECORDS_MINE);
+				Root.Instance.ShowMessageBox(E_MESSAGE.UI_INVITE_SEND_FAIL_EXCEED_MONTH);
 				break;
 			case -32:
-				Root.Instance.ShowMessageBox(E_MESSAGE.ERR_SERVER_MANAGEMENT);
+				Root.Instance.ShowMessageBox(E_MESSAGE.UI_INVITE_SEND_FAIL_EXCEED_DAY);
 				break;
 			default:
-				Root.Instance.ShowMessageBox(E_MESSAGE.MSG_ALARM);
+				Root.Instance.ShowMessageBox(E_MESSAGE.UI_INVITE_SEND_FAIL_COMMON);
 				break;
 			}
 		}
@@ -819,7 +819,7 @@ public class MobileManager : MonoBehaviour {
 		// Any cancel or failure path must hide the overlay, or every later purchase call is
 		// blocked by the guard in purchase.
 		GUI_Common_Web_Loading.Instance.Hide();
-		Root.Instance.ShowMessageBox(E_MESSAGE.UI_GAME_CONTINUE);
+		Root.Instance.ShowMessageBox(E_MESSAGE.UI_PURCHASE_RESULT_CANCEL);
 	}
 	
 	/// <summary>

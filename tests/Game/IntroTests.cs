@@ -133,7 +133,7 @@ public class IntroTests : GameRun
 		Assert.Contains("msg \"Quit the game?\"", Type("tap GUI_Intro_Button#1", "screen"));
 		Type("press GUI_Common_Message_Frame.Close false");
 		Assert.False(SceneIntro.Instance.locked || Engine.quit);
-		Assert.Contains("[phone] quit:", Type("back"));
+		Assert.Contains("[phone] quit: Quit the game?", Type("back"));
 		Assert.True(Engine.quit);
 	}
 

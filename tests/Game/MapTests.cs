@@ -66,6 +66,7 @@ public class MapTests : GameRun
 		Assert.Equal(7, Bananas(Stage(1)));
 		string screen = Type("tap GUI_Map_Prepare_Button#1", "wait 0.3", "screen");
 		Assert.Equal(6, Bananas(screen));
+		Assert.Matches("alarm in 9\\d\\d s: Your bananas are full. Come and play!", screen);
 		Assert.Contains("remain_time \"+1 in 14:5", screen);
 		Information.Instance.banana_update_time = DateTime.Now;	// the 15 minutes have passed
 		screen = Type("run 1", "screen");

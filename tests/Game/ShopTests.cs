@@ -89,7 +89,7 @@ public class ShopTests : GameRun
 		string[] packs = Type("press GUI_Map_Coin_Frame.OnClick", "screen").Split('\n').Where(l => l.Contains("GUI_Common_CoinShop_Item")).ToArray();
 		Assert.Equal(new[] { "1,000", "5,500", "12,000", "26,000", "75,000" }, packs.Select(l => Regex.Match(l, "text_coin\\[0\\] \"(.*?)\"").Groups[1].Value));
 		Assert.EndsWith("text_price \"₩ 55,000\"", packs[4]);
-		Assert.Contains("GUI_Common_Message_Frame: title", Pack(1, false));
+		Assert.Contains("msg \"The purchase was cancelled.\"", Pack(1, false));
 		Assert.Equal(new[] { 1000, 1000 }, Held());
 		Assert.Contains("msg \"You bought 5500 coins.\"", Pack(1, true));
 		Assert.Equal(new[] { 6500, 6500 }, Held());
@@ -130,11 +130,11 @@ public class ShopTests : GameRun
 		Assert.Contains("title \"Shield\"", Tap(3));
 		Type("press GUI_Common_Purchase_Frame.Purchase", "wait 1", "press GUI_Common_Message_Frame.Close true");
 		Assert.Equal(new[] { 3, 3, 700, 700 }, Held(E_ITEM.SHIELD));
-		foreach (Object_Ball plain in Object_Ball_List.Instance.Balls.Values) plain.color = E_CELL.RED_EMPTY;
+		Object_Ball ball = Object_Ball_List.Instance.Balls.Values.Single(b => b.color == E_CELL.THORN);	// the stage's hazard
+		ball.color = E_CELL.RED_EMPTY;
 		Tap(3);
 		Assert.Equal(new[] { 3, 3, 700, 700 }, Held(E_ITEM.SHIELD));
-		Object_Ball ball = Object_Ball_List.Instance.Balls.Values.First(b => b.is_hanging);
-		ball.color = E_CELL.RED_MINUS;
+		ball.color = E_CELL.THORN;
 		Tap(3);
 		Type("wait 2");
 		Assert.True(ball.is_shield);

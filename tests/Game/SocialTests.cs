@@ -71,6 +71,19 @@ public class SocialTests : GameRun
 		Assert.DoesNotContain("GUI_Map_Invite_Send", Type("press GUI_Common_Message_Frame.Close true", "press GUI_Map_Invite_Item#0.Invite", "screen"));
 	}
 
+	// Kakao's refusals of an invite, as the phone sends them back: each status shows its own text.
+	[Fact]
+	public void InviteRefusedByKakao()
+	{
+		Map(0);
+		foreach (var refusal in new[] { "{\"status\":-17}|This friend blocked messages.", "{\"status\":-31}|this month's invitation limit",
+			"{\"status\":-32}|today's invitation limit", "{\"status\":-1}|Could not send the invitation.", "not json|Could not send the invitation." })
+		{
+			MobileManager.Instance.kakao_send_invite_fail(refusal.Split('|')[0]);
+			Assert.Contains(refusal.Split('|')[1], Type("run 1", "screen", "press GUI_Common_Message_Frame.Close true"));
+		}
+	}
+
 	[Fact]
 	public void WeeklyRanksStageAndMyPlace()
 	{
