@@ -76,11 +76,11 @@ public class SocialTests : GameRun
 	public void InviteRefusedByKakao()
 	{
 		Map(0);
-		foreach (var refusal in new[] { "{\"status\":-17}|This friend blocked messages.", "{\"status\":-31}|this month's invitation limit",
-			"{\"status\":-32}|today's invitation limit", "{\"status\":-1}|Could not send the invitation.", "not json|Could not send the invitation." })
+		foreach (var (reply, text) in new[] { ("{\"status\":-17}", "This friend blocked messages."), ("{\"status\":-31}", "this month's invitation limit"),
+			("{\"status\":-32}", "today's invitation limit"), ("{\"status\":-1}", "Could not send the invitation."), ("not json", "Could not send the invitation.") })
 		{
-			MobileManager.Instance.kakao_send_invite_fail(refusal.Split('|')[0]);
-			Assert.Contains(refusal.Split('|')[1], Type("run 1", "screen", "press GUI_Common_Message_Frame.Close true"));
+			MobileManager.Instance.kakao_send_invite_fail(reply);
+			Assert.Contains(text, Type("run 1", "screen", "press GUI_Common_Message_Frame.Close true"));
 		}
 	}
 
