@@ -4,7 +4,7 @@ using Raldevex;
 using UnityEngine;
 using Xunit;
 
-// Issue 6: splash, cinema, intro, sign-in and account, typed as a person would, from the start.
+// Splash, cinema, intro, sign-in and account, typed as a person would, from the start.
 public class IntroTests : GameRun
 {
 	public IntroTests(ServerFixture fixture) : base(fixture) { }
@@ -39,7 +39,7 @@ public class IntroTests : GameRun
 	{
 		Type("wait 2");
 		Assert.Equal(ROOT_STATE.SPLASH_PLAY, Root.Instance.State);
-		// the captions are the message table's texts that Root loaded (issue 4)
+		// the captions are the message table's texts that Root loaded
 		Assert.Contains("GUI_Cinema_BG_0: desc \"Long ago, the animals lived happily", Type("wait 2", "screen"));
 		Assert.Contains("GUI_Cinema_BG_0: desc \"One day, a witch trapped them", Type("tap 320 568", "screen"));
 		Assert.Contains("GUI_Cinema_BG_1: desc \"Free your friends", Type("tap 320 568", "screen"));
@@ -163,7 +163,7 @@ public class IntroTests : GameRun
 	}
 }
 
-// Issue 4: the library's E_CELL under the game's colour rules (seven colours of seven kinds).
+// The library's E_CELL under the game's colour rules (seven colours of seven kinds).
 public class ColourTests
 {
 	[Fact]

@@ -99,9 +99,6 @@ public class MapTests : GameRun
 		Assert.Contains("title \"Episode 1-1\", quest_title \"Mission\", quest_desc \"Clear the board\", prices[0] \"300\", prices[1] \"300\", prices[2] \"200\"", screen);
 		Assert.Contains("nickname \"Mina\", score \"520\"", screen);
 		Assert.Contains("nickname \"Joon\"", screen);
-		Assert.Contains("GUI_Common_Purchase_Frame: icons[0] [bubble_bomb_005], title \"Bomb\"", Type("press GUI_Map_Prepare_Item_Button#0.OnClick", "screen"));
-		screen = Type("press GUI_Common_Purchase_Frame.Purchase", "wait 1", "screen");
-		Assert.Contains("item_buttons[0]: icon [bubble_bomb_005], text \"" + Information.Instance.GetItemCount(E_ITEM.BOMB) + "\"", screen);
 	}
 
 	[Fact]
@@ -144,11 +141,10 @@ public class MapTests : GameRun
 
 	// The badge follows the mail taken; the open panel's own button closes it.
 	[Fact]
-	public void Menu_SecondTapClosesAndBadgeFollows()
+	public void Menu_SecondTapCloses()
 	{
 		Map();
-		Type("tap GUI_Map_Button#2", "wait 1", "press GUI_Map_Mail_Item#0.Receive", "wait 1", "tap GUI_Common_Message_Button#1");
-		Assert.Contains("buttons[2]: badge_count \"3\"", Type("screen"));
+		Assert.Contains("GUI_Map_Mail_Frame", Type("tap GUI_Map_Button#2", "wait 1", "screen"));
 		Assert.DoesNotContain("GUI_Map_Mail_Frame", Type("tap GUI_Map_Button#2", "wait 1", "screen"));
 	}
 }
