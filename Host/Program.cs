@@ -48,6 +48,7 @@ public static class Program
 		{ "GUI_Intro_License.check_mark[].spriteName", "check" },
 		{ "SoundMgr.sounds", (int)SOUND.MAX_COUNT },
 		{ "GUI_Common_Message_Frame.buttons", 2 }, { "GUI_Common_Message_Frame.buttons[1].index", 1 },
+		{ "GUI_Common_Message_Frame.buttons[0].localPosition", new Vector3(230, 160, 0) }, { "GUI_Common_Message_Frame.buttons[1].localPosition", new Vector3(0, -140, 0) },
 		{ "GUI_Common_Message_Frame.prefab_root", typeof(GUI_Common_Message_Frame) },
 		{ "Root.prefab_object_block", typeof(Object_Missile_Block) }, { "Root.prefab_object_missile_shield", typeof(Object_Missile_Shield) },
 		{ "Object_Score.anim_object_score", "OnStop" },
@@ -69,7 +70,11 @@ public static class Program
 		{ "GUI_Map_Prepare_Frame.item_buttons[2].index", 2 }, { "GUI_Map_Prepare_Frame.item_buttons[3].index", 3 },
 		{ "GUI_Map_Prepare_Frame.prices", 4 }, { "GUI_Map_Prepare_Frame.price_icons", 4 }, { "GUI_Map_Prepare_Frame.stars", 3 },
 		{ "GUI_Map_Prepare_Item_Button.frame", 2 },
-		{ "GUI_Map_Mail_Item.buttons", 3 }, { "GUI_Map_Mail_Item.button_text", 3 },
+		{ "GUI_Map_Mail_Item.buttons", 3 }, { "GUI_Map_Mail_Item.button_text", 3 }, { "GUI_Map_Mail_Item.button_text[0].parent", "buttons[0]" },
+		{ "GUI_Map_Mail_Item.button_text[1].parent", "buttons[1]" }, { "GUI_Map_Mail_Item.button_text[2].parent", "buttons[2]" },
+		{ "GUI_Map_Friend_Item.button_text.parent", "root_enable" }, { "GUI_Map_Friend_Item.remain_time.parent", "root_disable" },
+		{ "GUI_Map_Island.star_count.parent", "stars" }, { "GUI_Map_Island.friend_count.parent", "friend_icon" },
+		{ "GUI_Map_Stages.title_text[0].parent", "title" }, { "GUI_Map_Stages.stars_text.parent", "stars" },
 		{ "GUI_Common_Localized_Frame.textures", 2 },
 		{ "GUI_Map_Invite_Frame.invite_times", 4 }, { "GUI_Map_Invite_Frame.covers", 4 }, { "GUI_Map_Invite_Item.button_sprites", 2 },
 		{ "GUI_Map_Config_Frame.items", 8 }, { "GUI_Map_Config_Frame.items[1].option", 1 }, { "GUI_Map_Config_Frame.items[2].option", 2 },
@@ -107,7 +112,8 @@ public static class Program
 		{ "Object_Starter.localPosition", new Vector3(0, -360, 0) }, { "GUI_Game_Replace.localPosition", new Vector3(-150, -400, 0) },
 		{ "GUI_Game_Top_Button.localPosition", new Vector3(270, 440, 0) },
 		{ "GUI_Game_Signal.anim_gui_signal", "Hide" }, { "GUI_Game_DropBonus.clip", "EndAnim" }, { "GUI_Game_ComboBonus.clip", "EndAnim" },
-		{ "GUI_Game_Top_Frame.stars", 3 }, { "GUI_Game_Bottom_Frame.buttons", 4 }, { "GUI_Game_Bottom_Button.frames", 2 },
+		{ "GUI_Game_Top_Frame.stars", 3 }, { "GUI_Game_Top_Frame.stars[].spriteName", "star" }, { "GUI_Game_Result_Frame.stars[].spriteName", "star" },
+		{ "GUI_Game_Mission_Collect.marks[].spriteName", "check" }, { "GUI_Game_Mission_Rescue.marks[].spriteName", "check" }, { "GUI_Game_Bottom_Frame.buttons", 4 }, { "GUI_Game_Bottom_Button.frames", 2 },
 		{ "GUI_Game_Bottom_Frame.buttons[0].localPosition", new Vector3(-240, -510, 0) }, { "GUI_Game_Bottom_Frame.buttons[1].localPosition", new Vector3(-80, -510, 0) },
 		{ "GUI_Game_Bottom_Frame.buttons[2].localPosition", new Vector3(80, -510, 0) }, { "GUI_Game_Bottom_Frame.buttons[3].localPosition", new Vector3(240, -510, 0) },
 		{ "GUI_Game_Mission_Collect.icons", 3 }, { "GUI_Game_Mission_Collect.marks", 3 }, { "GUI_Game_Mission_Collect.numbers", 3 },
@@ -259,7 +265,7 @@ public static class Program
   tap X Y                   a tap at a screen point (press this frame, release the next)
   tap Name[#k]              a tap on a shown GUIBase panel's centre or on an object's collider, by class or
                             object name (#k: the k-th active one, from 0)
-  drag X1 Y1 X2 Y2          press, move over a few frames, release (aim and shoot)
+  drag X1 Y1 X2 Y2          press, move over a few frames, release (aim and shoot; over a list, scroll it)
   press Class[#k].Method [arg]  call the button handler Method of an active Class (with its argument)
   type Class.field text     type a text into the label field of an active Class
   back                      the phone's back key
@@ -309,11 +315,29 @@ public static class Program
 		const int moves = 5;
 		for (int i = 0; i <= moves; ++i)
 		{
+			if (i > 0) Scroll((x2 - x1) / moves, (y2 - y1) / moves);
 			Input.SetMouse(new Vector3(x1 + (x2 - x1) * i / moves, y1 + (y2 - y1) * i / moves, 0f), true);
 			Frames(1);
 		}
 		Input.SetMouse(new Vector3(x2, y2, 0f), false);
 		Frames(1);
+	}
+
+	// NGUI's drag panel over each list in the scenes: a finger's drag moves the shown list's root_item with
+	// it, kept within the list's length (the clip region the frame sets on contents_size) less the part shown
+	// at once, 660 high (the ranking's row: 600 wide, across).
+	static void Scroll(float dx, float dy)
+	{
+		float units = Util.GetManualHeight() / (float)Screen.height;
+		foreach (MonoBehaviour c in Active().Where(c => c.GetType().GetField("contents_size") != null).ToList())
+		{
+			Transform root = (Transform)c.GetType().GetField("root_item").GetValue(c);
+			Vector4 clip = ((UIPanel)c.GetType().GetField("contents_size").GetValue(c)).baseClipRegion;
+			Vector3 p = root.localPosition;
+			if (c is GUI_Common_Ranking_Frame) p.x = Math.Clamp(p.x + dx * units, Math.Min(0, 600 - clip.z), 0);
+			else p.y = Math.Clamp(p.y + dy * units, 0, Math.Max(0, clip.w - 660));
+			root.localPosition = p;
+		}
 	}
 
 	// A shown GUIBase panel is tapped at the centre of its frame; another object at its collider (colid),
@@ -440,7 +464,7 @@ public static class Program
 			Console.WriteLine("  bubbles row " + row.Key + ": " + string.Join(", ", row.Select(b =>
 			{
 				Vector3 p = cam.WorldToScreenPoint(b.transform.position);
-				return b.color + " " + (int)p.x + " " + (int)p.y;
+				return b.color + " [" + b.sprite.spriteName + "] " + (int)p.x + " " + (int)p.y;
 			})));
 	}
 }

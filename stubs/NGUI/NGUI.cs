@@ -55,7 +55,8 @@ public class UIRoot : MonoBehaviour
 
 public class UISlider : MonoBehaviour
 {
-	public float value;
+	float m_value;
+	public float value { get { return m_value; } set { m_value = Mathf.Clamp01(value); } }
 }
 
 public class UIButton : MonoBehaviour { }

@@ -64,6 +64,14 @@ public class EventTests : GameRun, System.IDisposable
 	}
 
 	[Fact]
+	public void EventList_SixthReachedByADrag()
+	{
+		ToMap();
+		CloseEvents();
+		Assert.Contains("GUI_Map_Event_Full Event_Review", Type("tap GUI_Map_Button#0", "drag 320 300 320 900", "tap GUI_Map_Event_Item#0", "screen"));
+	}
+
+	[Fact]
 	public void Coupon_GoodCodeReceived_WrongCodeOrHintRefused()
 	{
 		ToMap();
@@ -106,6 +114,6 @@ public class EventTests : GameRun, System.IDisposable
 		Type("press GUI_Map_Config_Frame.Close", "tap GUI_Map_Island#0", "wait 1", "tap GUI_Map_Stage#0", "wait 1", "press GUI_Map_Prepare_Frame.Play", "wait 5");
 		Assert.Equal(ROOT_STATE.GAME_PLAY, Root.Instance.State);
 		Assert.DoesNotContain("GUI_Game_Tutorial", Type("screen"));
-		Assert.Contains(Enumerable.Range(0, 4), _ => Type("wait 0.5") != null && Object_Ball_List.Instance.Balls.Values.Any(b => b.sprite.spriteName.Contains("color_blind")));
+		Assert.Contains(Enumerable.Range(0, 4), _ => Type("wait 0.5", "screen").Contains(" [bubble_color_blind_mode_"));
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Raldevex;
 using UnityEngine;
 using Xunit;
@@ -104,9 +105,9 @@ public class IntroTests : GameRun
 		Type("press GUI_Common_Message_Frame.Close true");
 		Assert.Contains("msg \"Back at 6 pm.\"", Serve("\"False\",\"server_msg\":\"", "\"True\",\"server_msg\":\"Back at 6 pm.",
 			"tap GUI_Intro_Button#2", "wait 2", "screen", "press GUI_Common_Message_Frame.Close true"));
-		string update = Serve("\"install_version\":\"12\"", "\"install_version\":\"13\"", "tap GUI_Intro_Button#2", "wait 2", "screen", "press GUI_Common_Message_Frame.Close true");
+		string update = Serve("\"install_version\":\"12\"", "\"install_version\":\"13\"", "tap GUI_Intro_Button#2", "wait 2", "screen", "tap GUI_Common_Message_Button#1");
 		Assert.Contains("msg \"" + Util.GetString(E_MESSAGE.ERR_VERSION_INSTALL) + "\"", update);
-		Assert.Contains("[phone] web view 2: market://", update);
+		Assert.Single(update.Split("[phone] web view 2: market://").Skip(1));
 		Assert.True(Root.Instance.State == ROOT_STATE.INTRO_PLAY && !SceneIntro.Instance.locked);
 	}
 
@@ -131,7 +132,7 @@ public class IntroTests : GameRun
 		ToIntro();
 		Type("press GUI_Intro_License.OnCheck_0", "press GUI_Intro_License.OnCheck_1");
 		Assert.Contains("msg \"Quit the game?\"", Type("tap GUI_Intro_Button#1", "screen"));
-		Type("press GUI_Common_Message_Frame.Close false");
+		Type("tap GUI_Common_Message_Button#0");
 		Assert.False(SceneIntro.Instance.locked || Engine.quit);
 		Assert.Contains("[phone] quit: Quit the game?", Type("back"));
 		Assert.True(Engine.quit);

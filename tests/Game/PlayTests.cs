@@ -72,12 +72,13 @@ public class PlayTests : GameRun
 		Assert.True(Object_Starter.Instance.Dir.x < 0 && info.game_bullet_remain == 29);
 
 		Assert.Contains("GUI_Game_Result_Frame", PlayOut());
+		Assert.Contains("stars[0] [star], stars[1] [star], stars[2] [star]", Type("screen").Split('\n').Single(l => l.Contains("GUI_Game_Result_Frame")));
 		DocSaveStageData record;
 		Assert.True(info.LoadStageData(1, 1, out record));	// from GAMERESULT's answer
 		Assert.Equal(new[] { info.game_score, 3, 1050 }, new[] { record.score, record.stars, info.coin_value });
 		string map = Type("press GUI_Game_Result_Frame.OnClick_Next", "wait 6", "screen");
-		Assert.Contains("star_count \"3 / 27\"", map);
 		Assert.Contains("GUI_Map_Prepare_Frame: title \"Episode 1-2\"", map);
+		Assert.Contains("stars_text \"3 / 27\"", Type("tap GUI_Map_Prepare_Button#0", "wait 1", "screen"));
 	}
 
 	[Theory]
@@ -89,6 +90,17 @@ public class PlayTests : GameRun
 		System.Func<string, string> panel = s => s.Split('\n').Last(l => l.Contains("GUI_Game_Mission_" + mission));
 		Assert.NotEqual(panel(start), panel(end));	// it counted
 		Assert.Matches(stage == 9 ? "(?s)STONE.*GUI_Game_Result_Frame.*hp 0\n" : "GUI_Game_(Result|Failure)_Frame", end);
+	}
+
+	[Fact]
+	public void Boss_FogsTheBoard_TelescopeClearsIt()
+	{
+		ToGame(9);
+		string screen = "";
+		for (int i = 0; i < 12 && !screen.Contains("[bubble_smog_001]"); i++) { Shoot(true); screen = Type("screen"); }
+		Assert.Contains("[bubble_smog_001]", screen);
+		screen = Type("tap GUI_Game_Bottom_Button#2", "press GUI_Common_Purchase_Frame.Purchase", "wait 1", "press GUI_Common_Message_Frame.Close true", "tap GUI_Game_Bottom_Button#2", "wait 1", "screen");
+		Assert.DoesNotContain("[bubble_smog_001]", screen);
 	}
 
 	[Fact]

@@ -110,10 +110,7 @@ public class ShopTests : GameRun
 		fixture.server.Stop();	// offline, the guide's use goes with the result
 		try { Tap(2); } finally { fixture.server.Start(fixture.port); }
 		Assert.True(I.use_guide);
-		Object_Ball_List.Instance.Fog(true);	// as the grandmother's skill does
-		Type("wait 2");
 		Tap(3);
-		Assert.False(Object_Ball_List.Instance.is_fog);
 		Type("wait 4");
 		Assert.Equal(new[] { 3, 4, 3, 3, 0, 0 }, Held(E_ITEM.GUIDE, E_ITEM.TELESCOPE));
 		WebManager.Instance.Request_SaveResult(false, 1, 1, 0, 1);	// as the stage's clear sends it

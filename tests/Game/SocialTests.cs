@@ -45,9 +45,9 @@ public class SocialTests : GameRun
 	{
 		Map(0);
 		string screen = Type("tap GUI_Map_Button#1", "wait 1", "press GUI_Map_Friend_Item#0.Gift", "screen");
-		Has(screen, "GUI_Map_Friend_Item: nickname \"Joon\"", "desc \"Send a gift to Mina?\"");
+		Has(screen, "GUI_Map_Friend_Item: button_text \"Send Gift\", nickname \"Joon\"", "desc \"Send a gift to Mina?\"");
 		screen = Type("press GUI_Map_Prize_Send.Confirm", "wait 1", "screen");
-		Has(screen, "[phone] kakao banana from Me to Mina", "msg \"Gift sent.\"", "nickname \"Mina\", remain_time \"23 Hours\"");
+		Has(screen, "[phone] kakao banana from Me to Mina", "msg \"Gift sent.\"", "GUI_Map_Friend_Item: remain_time \"23 Hours\", nickname \"Mina\"");
 		// the stage's ranking: Mina has had hers today (no banana to send), Joon gets one without a message
 		screen = Type("press GUI_Common_Message_Frame.Close true", "press GUI_Map_Friend_Frame.Close", "tap GUI_Map_Island#0", "wait 3", "tap GUI_Map_Stage#0", "wait 2", "screen");
 		Has(screen, "Ranking_Item: nickname \"Mina\", score \"520\"", "Ranking_Item: banana [ranking_banana_001], nickname \"Joon\", rank \"2\", score \"200\"");
