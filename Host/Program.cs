@@ -245,7 +245,12 @@ public static class Program
 				else if (!TapOn(w[1])) return true;
 				break;
 			case "drag":
-				Drag(Num(w[1]), Num(w[2]), Num(w[3]), Num(w[4]));
+			case "hold":
+				Drag(Num(w[1]), Num(w[2]), Num(w[3]), Num(w[4]), w[0] == "drag");
+				break;
+			case "release":
+				Input.SetMouse(Input.mousePosition, false);
+				Frames(1);
 				break;
 			case "press":
 				if (!Press(w[1], w.Length > 2 ? string.Join(" ", w.Skip(2)) : null)) return true;
@@ -266,6 +271,8 @@ public static class Program
   tap Name[#k]              a tap on a shown GUIBase panel's centre or on an object's collider, by class or
                             object name (#k: the k-th active one, from 0)
   drag X1 Y1 X2 Y2          press, move over a few frames, release (aim and shoot; over a list, scroll it)
+  hold X1 Y1 X2 Y2          the drag without its release: the finger stays (aim; screen shows the guide)
+  release                   the held finger lets go (shoot)
   press Class[#k].Method [arg]  call the button handler Method of an active Class (with its argument)
   type Class.field text     type a text into the label field of an active Class
   back                      the phone's back key
@@ -310,7 +317,7 @@ public static class Program
 		Frames(1);
 	}
 
-	static void Drag(float x1, float y1, float x2, float y2)
+	static void Drag(float x1, float y1, float x2, float y2, bool release)
 	{
 		const int moves = 5;
 		for (int i = 0; i <= moves; ++i)
@@ -319,6 +326,7 @@ public static class Program
 			Input.SetMouse(new Vector3(x1 + (x2 - x1) * i / moves, y1 + (y2 - y1) * i / moves, 0f), true);
 			Frames(1);
 		}
+		if (!release) return;
 		Input.SetMouse(new Vector3(x2, y2, 0f), false);
 		Frames(1);
 	}
@@ -464,7 +472,9 @@ public static class Program
 			Console.WriteLine("  bubbles row " + row.Key + ": " + string.Join(", ", row.Select(b =>
 			{
 				Vector3 p = cam.WorldToScreenPoint(b.transform.position);
-				return b.color + " [" + b.sprite.spriteName + "] " + (int)p.x + " " + (int)p.y;
+				return b.color + " [" + b.sprite.spriteName + "] " + (b.sprite_outlet.enabled ? "[" + b.sprite_outlet.spriteName + "] " : "") + (int)p.x + " " + (int)p.y;
 			})));
+		Vector3[] dots = Object_Starter.Instance.guide_line1.GetComponentsInChildren<UISprite>().Where(s => s.enabled).Select(s => cam.WorldToScreenPoint(s.transform.position)).ToArray();
+		if (dots.Length > 0) Console.WriteLine("  guide " + dots.Length + " dots, the last at " + (int)dots[^1].x + " " + (int)dots[^1].y);
 	}
 }

@@ -105,11 +105,15 @@ public class ShopTests : GameRun
 		Assert.Equal(E_CELL.BOMB, SceneGame.Instance.bullets[1].color);
 		Tap(1);
 		Assert.Equal(new object[] { E_CELL.RAINBOW, false }, new object[] { SceneGame.Instance.bullets[1].color, I.use_bomb });
-		Type("drag 320 400 320 700", "wait 3");
+		Assert.Contains("guide 7 dots", Type("hold 320 400 320 700", "screen", "release", "wait 3"));	// the aim held, then let go
 		Assert.Equal(new[] { 4, 4, 3, 3, 0, 0 }, Held(E_ITEM.BOMB, E_ITEM.RAINBOW));
 		fixture.server.Stop();	// offline, the guide's use goes with the result
 		try { Tap(2); } finally { fixture.server.Start(fixture.port); }
 		Assert.True(I.use_guide);
+		int left = I.game_bullet_remain;
+		Assert.Matches("guide (1\\d|[2-9]\\d) dots", Type("hold 320 400 320 700", "screen"));
+		Type("release", "wait 3");
+		Assert.Equal(left - 1, I.game_bullet_remain);
 		Tap(3);
 		Type("wait 4");
 		Assert.Equal(new[] { 3, 4, 3, 3, 0, 0 }, Held(E_ITEM.GUIDE, E_ITEM.TELESCOPE));
@@ -133,7 +137,7 @@ public class ShopTests : GameRun
 		Assert.Equal(new[] { 3, 3, 700, 700 }, Held(E_ITEM.SHIELD));
 		ball.color = E_CELL.THORN;
 		Tap(3);
-		Type("wait 2");
+		Assert.Contains("THORN [bubble_needle_003] [bubble_shield_001]", Type("wait 2", "screen"));
 		Assert.True(ball.is_shield);
 		Assert.Equal(new[] { 2, 2, 700, 700 }, Held(E_ITEM.SHIELD));
 	}
