@@ -246,8 +246,9 @@ public static class Program
 				break;
 			case "drag":
 			case "hold":
-				Drag(Num(w[1]), Num(w[2]), Num(w[3]), Num(w[4]), w[0] == "drag");
-				break;
+				Drag(Num(w[1]), Num(w[2]), Num(w[3]), Num(w[4]));
+				if (w[0] == "hold") break;
+				goto case "release";
 			case "release":
 				Input.SetMouse(Input.mousePosition, false);
 				Frames(1);
@@ -317,7 +318,8 @@ public static class Program
 		Frames(1);
 	}
 
-	static void Drag(float x1, float y1, float x2, float y2, bool release)
+	// Press and move over a few frames; the finger stays down (the drag command then releases it).
+	static void Drag(float x1, float y1, float x2, float y2)
 	{
 		const int moves = 5;
 		for (int i = 0; i <= moves; ++i)
@@ -326,9 +328,6 @@ public static class Program
 			Input.SetMouse(new Vector3(x1 + (x2 - x1) * i / moves, y1 + (y2 - y1) * i / moves, 0f), true);
 			Frames(1);
 		}
-		if (!release) return;
-		Input.SetMouse(new Vector3(x2, y2, 0f), false);
-		Frames(1);
 	}
 
 	// NGUI's drag panel over each list in the scenes: a finger's drag moves the shown list's root_item with
