@@ -1132,7 +1132,7 @@ namespace Raldevex
 				obj = new AccountID[size];
 				for (int i = 0; i < size; ++i)
 				{
-					Read(msg, ref obj[i]);
+					if (!Read(msg, ref obj[i])) { obj = null; return false; }
 				}
 				return true;
 			}
@@ -1148,7 +1148,7 @@ namespace Raldevex
 				obj = new InstanceID[size];
 				for (int i = 0; i < size; ++i)
 				{
-					Read(msg, ref obj[i]);
+					if (!Read(msg, ref obj[i])) { obj = null; return false; }
 				}
 				return true;
 			}
@@ -1164,7 +1164,7 @@ namespace Raldevex
 				obj = new HostID[size];
 				for (int i = 0; i < size; ++i)
 				{
-					Read(msg, ref obj[i]);
+					if (!Read(msg, ref obj[i])) { obj = null; return false; }
 				}
 				return true;
 			}
@@ -1180,7 +1180,7 @@ namespace Raldevex
 				obj = new VERSION[size];
 				for (int i = 0; i < size; ++i)
 				{
-					Read(msg, ref obj[i]);
+					if (!Read(msg, ref obj[i])) { obj = null; return false; }
 				}
 				return true;
 			}
@@ -1858,14 +1858,14 @@ namespace Raldevex
 			Write(msg, obj.PT);
 		}
 
-		public static void Read(NetBuffer msg, out TString[] list)
+		public static bool Read(NetBuffer msg, out TString[] list)
 		{
 			int count = msg.ReadInt32();
 			List<TString> items = new List<TString>();
+			bool ret = true;
 			for (int i = 0; i < count; ++i)
 			{
 				TString temp = new TString();
-				bool ret = true;
 				ret = ret ? Read(msg, ref temp.KOR) : false;
 				ret = ret ? Read(msg, ref temp.CHN) : false;
 				ret = ret ? Read(msg, ref temp.ENG) : false;
@@ -1876,16 +1876,17 @@ namespace Raldevex
 				if (!ret) { break; }
 			}
 			list = items.ToArray();
+			return ret;
 		}
 
-		public static void Read(NetBuffer msg, out List<TString> list)
+		public static bool Read(NetBuffer msg, out List<TString> list)
 		{
 			int count = msg.ReadInt32();
 			list = new List<TString>();
+			bool ret = true;
 			for (int i = 0; i < count; ++i)
 			{
 				TString temp = new TString();
-				bool ret = true;
 				ret = ret ? Read(msg, ref temp.KOR) : false;
 				ret = ret ? Read(msg, ref temp.CHN) : false;
 				ret = ret ? Read(msg, ref temp.ENG) : false;
@@ -1895,6 +1896,7 @@ namespace Raldevex
 				list.Add(temp);
 				if (!ret) { break; }
 			}
+			return ret;
 		}
 
 		public static void Write(NetBuffer msg, TString[] list)

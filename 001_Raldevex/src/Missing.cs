@@ -165,9 +165,9 @@ namespace Raldevex
                 foreach(var method in methods)
                 {
                     if (method.Name.StartsWith("WriteFile_"))
-                        ret = ret && (bool)method.Invoke(this, new object[]{ table });
+                        ret = (bool)method.Invoke(this, new object[]{ table }) && ret;
                 }
-                if (m_Callback != null) ret = ret && m_Callback(GetType(), table);
+                if (m_Callback != null) ret = m_Callback(GetType(), table) && ret;
                 return ret;
             }
         }

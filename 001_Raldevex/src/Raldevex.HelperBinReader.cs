@@ -33,13 +33,12 @@ namespace Raldevex
             {
                 if (method.Name.StartsWith("ReadFile_"))
                 {
-                    // The && short-circuits: once one reader returns false, the later ReadFile_
-                    // methods are not invoked at all. GetMethods gives no guaranteed order, so
-                    // which readers get skipped can vary.
-                    ret = ret && (bool)method.Invoke(this, new object[] { table });
+                    // Every reader runs, even after one returns false. GetMethods gives no
+                    // guaranteed order, so which reader fails first does not matter.
+                    ret = (bool)method.Invoke(this, new object[] { table }) && ret;
                 }
             }
-            if (m_Callback != null) ret = ret && m_Callback(GetType(), table);
+            if (m_Callback != null) ret = m_Callback(GetType(), table) && ret;
             return ret;
         }
     }

@@ -131,6 +131,17 @@ namespace Tests.Raldevex
 			Assert.Equal(new[] { (HostID)7, (HostID)(-1) }, hosts);
 			Assert.Equal(123456789012L, l);
 			Assert.False(Marshaler.Read(msg, ref l)); // nothing left
+
+			// Each record array's count is written in the width its reader takes.
+			var more = new NetBuffer();
+			Marshaler.Write(more, new[] { new MESSAGE { ID = E_MESSAGE.ERR_CONNECTION } });
+			Marshaler.Write(more, new[] { Info() });
+			Marshaler.Write(more, new[] { new DocMapInfo { version = 4, server_msg = "m" } });
+			Marshaler.Write(more, new[] { new DocSaveStageData { score = 5 } });
+			Marshaler.Write(more, new[] { new DocStoreData { product_id = "p", coin = 9 } });
+			MESSAGE[] m; DocBundleInfo[] bi; DocMapInfo[] mi; DocSaveStageData[] sd; DocStoreData[] st;
+			Assert.True(Marshaler.Read(more, out m) & Marshaler.Read(more, out bi) & Marshaler.Read(more, out mi) & Marshaler.Read(more, out sd) & Marshaler.Read(more, out st));
+			Assert.Equal(new[] { "ERR_CONNECTION", Info().ToString(), "4 m", "5", "p 9" }, new[] { m[0].ID.ToString(), bi[0].ToString(), mi[0].version + " " + mi[0].server_msg, sd[0].score.ToString(), st[0].product_id + " " + st[0].coin });
 		}
 
 		[Fact]
