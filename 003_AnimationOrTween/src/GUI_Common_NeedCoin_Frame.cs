@@ -57,12 +57,12 @@ public class GUI_Common_NeedCoin_Frame : MonoBehaviour
         // Destroy is deferred, so the prompt is still present when the shop opens in this frame.
         Destroy(gameObject);
 
-        // The return action is passed on only in a game scene; elsewhere the shop opens with no
-        // action on close.
+        // The return action is passed on in a game scene and on the map alike, so that the shop
+        // reopens the purchase popup on close.
         if (SceneGame.Instance != null)
             Root.Instance.ShowCoinShop(m_action, m_item);
         else
-            Root.Instance.ShowCoinShop();
+            Root.Instance.ShowCoinShop(m_action, m_item);
     }
 
     public void Click_Close()

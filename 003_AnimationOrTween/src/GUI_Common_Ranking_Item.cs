@@ -78,6 +78,7 @@ public class GUI_Common_Ranking_Item : MonoBehaviour {
 		if (user == null) {
 			m_error	= true;
 			nickname.text	= Util.GetString(E_MESSAGE.UI_COMMON_UNKNOWN);
+			UpdateData();
 			return;
 		} else {
 			m_error			= false;

@@ -78,8 +78,8 @@ public class GUI_Game_Mission_Score : MonoBehaviour
                 int count = Object_Ball_List.Instance.game.info.collect_count_1;
                 score.text = string.Format("{0}/{1}", score_show, count);
                 // The value is capped at 1. A count of 0 with a positive score gives infinity,
-                // which the cap reduces to 1.
-                progress.value = Mathf.Min(1.0f, (float)score_show / (float)count);
+                // which the cap reduces to 1; a score of 0 gives 0, even with a count of 0.
+                progress.value = Mathf.Min(1.0f, score_show == 0 ? 0.0f : (float)score_show / (float)count);
                 break;
         }
     }

@@ -186,6 +186,7 @@ public class GUI_Map_Invite_Item : MonoBehaviour
             if (m_next_time < DateTime.Now)
             {
                 m_enabled = true;
+                button_text.text = Util.GetString(E_MESSAGE.UI_INVITE_BUTTON);
                 UpdateData();
             }
             else
