@@ -258,6 +258,7 @@ public abstract class GUIBase : MonoBehaviour
 			}
 			mFingureID = -1;
 			mState = GUI_STATE.SHOW_FROM_TOP;
+			if (mRenderer != null) mRenderer.enabled = true;
 			_EnableRenderers(true);
 
 			OnShowing();
@@ -325,6 +326,7 @@ public abstract class GUIBase : MonoBehaviour
 			}
 			mFingureID = -1;
 			mState = GUI_STATE.SHOW_FROM_BOTTOM;
+			if (mRenderer != null) mRenderer.enabled = true;
 			_EnableRenderers(true);
 
 			OnShowing();
@@ -391,6 +393,7 @@ public abstract class GUIBase : MonoBehaviour
 			}
 			mFingureID = -1;
 			mState = GUI_STATE.SHOW_FROM_RIGHT;
+			if (mRenderer != null) mRenderer.enabled = true;
 			_EnableRenderers(true);
 
 			OnShowing();
@@ -457,6 +460,7 @@ public abstract class GUIBase : MonoBehaviour
 			}
 			mFingureID = -1;
 			mState = GUI_STATE.SHOW_FROM_LEFT;
+			if (mRenderer != null) mRenderer.enabled = true;
 			_EnableRenderers(true);
 
 			OnShowing();
@@ -828,8 +832,8 @@ public abstract class GUIBase : MonoBehaviour
 			{
 				mDeltaX					+= mSpeedX * deltaTime;
 
-				// This limit uses the full screen width, while the left side uses half of it.
-				if (mDeltaX + mInitPos.x * 10 + (Width / 2) >= Screen.width)
+				// The panel is hidden once its left edge passes the right edge of the screen.
+				if (mDeltaX + mInitPos.x * 10 - (Width / 2) >= Screen.width / 2)
 				{
 					mDeltaX				= mDeltaY = 0.0f;;
 					mState				= GUI_STATE.HIDE;

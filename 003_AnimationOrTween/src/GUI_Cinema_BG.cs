@@ -68,7 +68,7 @@ public class GUI_Cinema_BG : MonoBehaviour
 
     void OnDisable()
     {
-        ms_Instance = null;
+        if (ms_Instance == this) ms_Instance = null;
     }
 
 	void Update()
@@ -133,6 +133,7 @@ public class GUI_Cinema_BG : MonoBehaviour
                     m_state = STATE.MOVE_2;
                     m_elapsedTime = 0;
                     root.transform.localPosition = m_pos_dest;
+                    root.alpha = 1.0f;
                     SetText_1();
                     break;
             }

@@ -294,7 +294,7 @@ public class GUI_Map_BG : GUIBase
 			if( distance_y < -edge_bottom + mc_edge_margin ) {
 				m_click_dest_y = -root.localPosition.y + edge_bottom - mc_edge_margin;
 			}
-			else if( distance_y > -edge_top-120 ) {
+			else if( distance_y > -edge_top-mc_edge_margin ) {
 				m_click_dest_y = -root.localPosition.y + edge_top+mc_edge_margin;
 			}
 
@@ -618,7 +618,7 @@ public class GUI_Map_BG : GUIBase
 		m_selection_anim_played = true;
 		m_state2 = STATE2.CLOSE_UP;
 		m_camera_old = Camera_BG.Instance.orthographicSize;
-		Camera_BG.Instance.orthographicSize = 1.8f;
+		Camera_BG.Instance.orthographicSize = m_camera_tmp;
 		
 		foreach( GUI_Map_Island island in islands ) {
 			if( island.episode_number == _episode ) {

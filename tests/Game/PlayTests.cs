@@ -78,6 +78,7 @@ public class PlayTests : GameRun
 		Assert.Equal(new[] { info.game_score, 3, 1050 }, new[] { record.score, record.stars, info.coin_value });
 		string map = Type("press GUI_Game_Result_Frame.OnClick_Next", "wait 6", "screen");
 		Assert.Contains("GUI_Map_Prepare_Frame: title \"Episode 1-2\"", map);
+		Assert.Equal(1.2f, Camera_BG.Instance.orthographicSize);	// back in the island's close-up
 		Assert.Contains("stars_text \"3 / 27\"", Type("tap GUI_Map_Prepare_Button#0", "wait 1", "screen"));
 	}
 
