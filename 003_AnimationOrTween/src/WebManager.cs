@@ -428,9 +428,8 @@ public class WebManager : MonoBehaviour {
 		
 		if (System.IO.File.Exists(file_path)) {
 			try {
-				System.IO.TextReader reader = new System.IO.StreamReader(file_path, _encoding);
-				var file_icon_url = Util.Decrypt(reader.ReadLine());
-				reader.Close();
+				string file_icon_url;
+				using (System.IO.TextReader reader = new System.IO.StreamReader(file_path, _encoding)) file_icon_url = Util.Decrypt(reader.ReadLine());
 				if (string.IsNullOrEmpty(_user.icon_url)) {
 					return DOWNLOAD_FUNC.DELETE;
 				} else {
@@ -711,7 +710,7 @@ public class WebManager : MonoBehaviour {
 		JSONNode R = null;
 		int code = ParseResult(www, out R);
 		switch (code) {
-		case -101: goto default;
+		case -101: goto case -100;
 		case -100:
 			Root.Instance.ShowErrorMessage(code);
 			switch (Root.Instance.State) {
@@ -854,6 +853,7 @@ public class WebManager : MonoBehaviour {
 			Request_Prize_Send_2(_sns_id);
 			break;
 		}
+		www.Dispose();
 	}
 
 	public void Request_Prize_Send_2(string _sns_id) {
@@ -1154,6 +1154,7 @@ public class WebManager : MonoBehaviour {
 						success = true;
 						Information.Instance.SaveResourceFile("import/event_banner", file_name, www_event_icon.bytes);
 					}
+					www_event_icon.Dispose();
 				} while (!success && error_cnt < 3);
 			}
 			
@@ -1174,6 +1175,7 @@ public class WebManager : MonoBehaviour {
 						success = true;
 						Information.Instance.SaveResourceFile("import/event_page", file_name, www_event_page.bytes);
 					}
+					www_event_page.Dispose();
 				} while (!success && error_cnt < 3);
 			}
 
@@ -1585,7 +1587,7 @@ public class WebManager : MonoBehaviour {
 			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_UNKNOWN_N, R["errno"]);
 			break;
 		}
-		
+		www.Dispose();
 		yield break;
 	}
 	
@@ -1833,7 +1835,7 @@ public class WebManager : MonoBehaviour {
 	IEnumerator _Register_User(DocUserData _user_data, E_SNS _sns_type) {
 		var osType = Application.platform == RuntimePlatform.IPhonePlayer ? 1 : 0;
 		string param = Util.Encrypt(string.Format("{{\"cmd\":{0},\"info\":[\"{1}\",\"{2}\",\"{3}\",\"{4}\",\"{5}\"],\"time\":\"\"}}",
-			(int) E_REQUEST.REGISTER,_user_data.sns_id, m_sns_type, _user_data.nickname, osType, m_push_key));
+			(int) E_REQUEST.REGISTER,_user_data.sns_id, (int) _sns_type, _user_data.nickname, osType, m_push_key));
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);
@@ -1894,7 +1896,7 @@ public class WebManager : MonoBehaviour {
 	
 	IEnumerator _Request_Login(E_SNS _sns_type, string _sns_id, string _nickname) {
 		string param = Util.Encrypt(string.Format("{{\"cmd\":{0},\"info\":[\"{1}\",{2}],\"time\":\"\"}}",
-			(int) E_REQUEST.LOGIN,_sns_id, m_sns_type));
+			(int) E_REQUEST.LOGIN,_sns_id, (int) _sns_type));
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);
@@ -1983,7 +1985,7 @@ public class WebManager : MonoBehaviour {
 	
 	IEnumerator _Request_ReJoin(E_SNS _sns_type, string _sns_id, string _nickname) {
 		string param = Util.Encrypt(string.Format("{{\"cmd\":{0},\"info\":[\"{1}\",{2}],\"time\":\"\"}}",
-			(int) E_REQUEST.REJOIN,_sns_id, m_sns_type));
+			(int) E_REQUEST.REJOIN,_sns_id, (int) _sns_type));
 		
 		var form = new WWWForm();
 		form.AddField("enc", param);
@@ -2099,7 +2101,7 @@ public class WebManager : MonoBehaviour {
 			Request_MyItems();
 			break;
 		default:
-			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_UNKNOWN_N, R["errno"]);
+			Root.Instance.ShowErrorMessage(code);
 			switch (Root.Instance.State) {
 			case ROOT_STATE.INTRO_PLAY:
 				SceneIntro.Instance.locked = false;
@@ -2253,7 +2255,7 @@ public class WebManager : MonoBehaviour {
 		yield return www;
 		
 		TimeSpan diff = DateTime.Now - time_begin;
-		yield return new WaitForSeconds(Mathf.Max(0.5f, 0.5f - (float) diff.TotalSeconds));
+		yield return new WaitForSeconds(Mathf.Max(0f, 0.5f - (float) diff.TotalSeconds));
 		
 		GUI_Common_Web_Loading.Instance.Hide();
 		JSONNode R = null;
@@ -2544,6 +2546,7 @@ public class WebManager : MonoBehaviour {
 				break;
 			}
 		}
+		www.Dispose();
 	}
 
 	public void Request_Block_Kakao_Message(int _is_blocked, bool _is_login_process) {

@@ -106,6 +106,10 @@ public class SocialTests : GameRun
 		Assert.Equal(bananas, info.banana_value);
 		screen = Type("press GUI_Game_Result_Frame.OnClick_Close", "wait 6", "screen");
 		Has(screen, "text_rank \"" + info.rank_cur_mine + " / 5\", text_point \"" + info.game_score + " pts\"", "nickname \"" + info.rank_cur_mine + ": Me\"");
+		// the weekly prizes asked offline: the connection error shows
+		fixture.server.Stop();
+		try { WebManager.Instance.Request_Weekly_Prize_List(); Assert.Contains("Cannot connect to the server.", Type("run 3", "screen")); }
+		finally { fixture.server.Start(fixture.port); }
 	}
 
 	// A shot at the lowest bubble of the ready colour with nothing under it, as a person aims (or the
