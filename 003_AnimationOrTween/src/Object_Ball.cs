@@ -454,12 +454,12 @@ public class Object_Ball : MonoBehaviour
 						case E_CELL.STEEL:
 							break;
 						case E_CELL.WOOD:
-							_OnColorChange();
+							obj._OnColorChange();
 							SceneGame.Instance.CreateEffect( obj.color, obj.pos );
 							obj.Init( obj.row, obj.col, E_CELL.WOOD_2 );
 							break;
 						case E_CELL.STONE:
-							_OnColorChange();
+							obj._OnColorChange();
 							SceneGame.Instance.CreateEffect( obj.color, obj.pos );
 							obj.Init( obj.row, obj.col, E_CELL.STONE_2 );
 							break;
@@ -488,12 +488,12 @@ public class Object_Ball : MonoBehaviour
 						case E_CELL.STEEL:
 							break;
 						case E_CELL.WOOD:
-							_OnColorChange();
+							obj._OnColorChange();
 							SceneGame.Instance.CreateEffect( obj.color, obj.pos );
 							obj.Init( obj.row, obj.col, E_CELL.WOOD_2 );
 							break;
 						case E_CELL.STONE:
-							_OnColorChange();
+							obj._OnColorChange();
 							SceneGame.Instance.CreateEffect( obj.color, obj.pos, obj.is_shield );
 							obj.Init( obj.row, obj.col, E_CELL.STONE_2 );
 							break;
@@ -523,12 +523,12 @@ public class Object_Ball : MonoBehaviour
 						case E_CELL.STEEL:
 							break;
 						case E_CELL.WOOD:
-							_OnColorChange();
+							obj._OnColorChange();
 							SceneGame.Instance.CreateEffect( obj.color, obj.pos );
 							obj.Init( obj.row, obj.col, E_CELL.WOOD_2 );
 							break;
 						case E_CELL.STONE:
-							_OnColorChange();
+							obj._OnColorChange();
 							SceneGame.Instance.CreateEffect( obj.color, obj.pos );
 							obj.Init( obj.row, obj.col, E_CELL.STONE_2 );
 							break;
@@ -576,12 +576,12 @@ public class Object_Ball : MonoBehaviour
 							case E_CELL.STEEL:
 								break;
 							case E_CELL.WOOD:
-								_OnColorChange();
+								obj._OnColorChange();
 								SceneGame.Instance.CreateEffect( obj.color, obj.pos );
 								obj.Init( obj.row, obj.col, E_CELL.WOOD_2 );
 								break;
 							case E_CELL.STONE:
-								_OnColorChange();
+								obj._OnColorChange();
 								SceneGame.Instance.CreateEffect( obj.color, obj.pos );
 								obj.Init( obj.row, obj.col, E_CELL.STONE_2 );
 								break;
@@ -626,12 +626,12 @@ public class Object_Ball : MonoBehaviour
 							case E_CELL.STEEL:
 								break;
 							case E_CELL.WOOD:
-								_OnColorChange();
+								obj._OnColorChange();
 								SceneGame.Instance.CreateEffect( obj.color, obj.pos );
 								obj.Init( obj.row, obj.col, E_CELL.WOOD_2 );
 								break;
 							case E_CELL.STONE:
-								_OnColorChange();
+								obj._OnColorChange();
 								SceneGame.Instance.CreateEffect( obj.color, obj.pos );
 								obj.Init( obj.row, obj.col, E_CELL.STONE_2 );
 								break;
@@ -676,12 +676,12 @@ public class Object_Ball : MonoBehaviour
 							case E_CELL.STEEL:
 								break;
 							case E_CELL.WOOD:
-								_OnColorChange();
+								obj._OnColorChange();
 								SceneGame.Instance.CreateEffect( obj.color, obj.pos );
 								obj.Init( obj.row, obj.col, E_CELL.WOOD_2 );
 								break;
 							case E_CELL.STONE:
-								_OnColorChange();
+								obj._OnColorChange();
 								SceneGame.Instance.CreateEffect( obj.color, obj.pos );
 								obj.Init( obj.row, obj.col, E_CELL.STONE_2 );
 								break;
@@ -726,12 +726,12 @@ public class Object_Ball : MonoBehaviour
 							case E_CELL.STEEL:
 								break;
 							case E_CELL.WOOD:
-								_OnColorChange();
+								obj._OnColorChange();
 								SceneGame.Instance.CreateEffect( obj.color, obj.pos );
 								obj.Init( obj.row, obj.col, E_CELL.WOOD_2 );
 								break;
 							case E_CELL.STONE:
-								_OnColorChange();
+								obj._OnColorChange();
 								SceneGame.Instance.CreateEffect( obj.color, obj.pos );
 								obj.Init( obj.row, obj.col, E_CELL.STONE_2 );
 								break;

@@ -175,6 +175,19 @@ public class PlayTests : GameRun
 	}
 
 	[Fact]
+	public void Rules_ArrowChangesWood()
+	{
+		ToGame(1);
+		list.Clear();
+		list.root.gameObject.SetActive(true);
+		list.Attach(E_CELL.ARROW_DOWN, 0, 9); list.Attach(E_CELL.RED_EMPTY, 1, 8);
+		Vector3 wood = list.Attach(E_CELL.WOOD, 2, 9).pos;
+		list.Attach(E_CELL.BOMB, 0, 8).Bounce(0, 0, true);	// lands as a shot: the arrow beside it pops, its sweep down meets the wood
+		Type("run 1");
+		Assert.Contains(Root.Instance.pool_obj.GetComponentsInChildren<Object_Score>(), o => o.gameObject.activeSelf && o.transform.localPosition == wood);	// the change's score, where the wood is
+	}
+
+	[Fact]
 	public void Rules_MissionEnds()
 	{
 		ToGame(1);
