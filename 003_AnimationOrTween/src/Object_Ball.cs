@@ -958,10 +958,8 @@ public class Object_Ball : MonoBehaviour
 						case E_CELL.STONE_2:
 						case E_CELL.STONE:
 						case E_CELL.ICE_1:
-							// This takes the priority of explode_max_color against the item, not
-							// the running hanging_max_color, so with several neighbours only the
-							// last one visited decides the value.
-							hanging_max_color = Util.GetPriorityColor( explode_max_color, item.color );
+							// Keeps the highest priority of explode_max_color and all these neighbours.
+							hanging_max_color = Util.GetPriorityColor( hanging_max_color, Util.GetPriorityColor( explode_max_color, item.color ) );
 							break;
 						default:
 							break;
