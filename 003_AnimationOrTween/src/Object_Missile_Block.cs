@@ -45,9 +45,9 @@ public class Object_Missile_Block : MonoBehaviour
 	{
 		m_elapsedTime += Time.deltaTime;
 		
-		// Waits 0.1 s, then runs a quadratic Bezier over 1.2 s from the top frame through a random
-		// control point below the target to the ball slot.
-		float phase = Mathf.Min(1.0f, Mathf.Max(0.0f, m_elapsedTime - 0.1f) / 1.2f);
+		// Waits 0.1 s, then runs a quadratic Bezier over the flight limit from the top frame through a
+		// random control point below the target to the ball slot.
+		float phase = Mathf.Min(1.0f, Mathf.Max(0.0f, m_elapsedTime - 0.1f) / m_timeout);
 		
 		float tx = (1-phase)*(1-phase) * m_pos[0].x + 2*phase*(1-phase) * m_pos[1].x + phase*phase * m_pos[2].x;
 		float ty = (1-phase)*(1-phase) * m_pos[0].y + 2*phase*(1-phase) * m_pos[1].y + phase*phase * m_pos[2].y;
