@@ -1007,7 +1007,7 @@ public class Object_Ball_List : MonoBehaviour
 
 	/// <summary>
 	/// Lists keys of empty in-bounds neighbour cells; even rows hold 10 columns and odd rows 9.
-	/// Negative columns are not filtered here.
+	/// Cells above row 0 or left of column 0 are not counted.
 	/// </summary>
 	public int GetEmptyPos(Object_Ball from, int[] list)
 	{
@@ -1033,7 +1033,7 @@ public class Object_Ball_List : MonoBehaviour
 					}
 				}
 
-				if(Balls.TryGetValue(key, out ball) == false) {
+				if(arr_row[i] >= 0 && arr_col[i] >= 0 && Balls.TryGetValue(key, out ball) == false) {
 					list[count] = key;
 					count++;
 				}
@@ -1054,7 +1054,7 @@ public class Object_Ball_List : MonoBehaviour
 						continue;
 					}
 				}
-				if(Balls.TryGetValue(key, out ball) == false) {
+				if(arr_row[i] >= 0 && arr_col[i] >= 0 && Balls.TryGetValue(key, out ball) == false) {
 					list[count] = key;
 					count++;
 				}
