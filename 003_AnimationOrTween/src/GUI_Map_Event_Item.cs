@@ -44,7 +44,10 @@ public class GUI_Map_Event_Item : MonoBehaviour
             sprite1 = Sprite.Create(texture1, new Rect(0f, 0f, 600f, 200f), Vector2.zero);
 
             if (image.sprite2D != null)
+            {
+                DestroyImmediate(image.sprite2D.texture, true);
                 DestroyImmediate(image.sprite2D, true);
+            }
             image.sprite2D = sprite1;
         }
     }

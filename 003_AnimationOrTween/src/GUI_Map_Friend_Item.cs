@@ -25,6 +25,7 @@ public class GUI_Map_Friend_Item : MonoBehaviour
     private string m_sns_name;
     private bool m_enabled;
     private DateTime m_next_time;
+    private Material m_material;
 
     void Awake()
     {
@@ -35,8 +36,14 @@ public class GUI_Map_Friend_Item : MonoBehaviour
         {
             Material newMat = new Material(myShader);
             icon.material = newMat;
+            m_material = newMat;
         }
         button_text.text = Util.GetString(E_MESSAGE.UI_FRIEND_GIFT);
+    }
+
+    void OnDestroy()
+    {
+        Destroy(m_material);
     }
 
     void Update()
@@ -83,6 +90,8 @@ public class GUI_Map_Friend_Item : MonoBehaviour
             nickname.text = data.nickname;
 
             Texture texture = Information.Instance.LoadProfileImage(data.sns_id);
+            if (Root.Instance.default_profile_icon != icon.mainTexture)
+                DestroyImmediate(icon.mainTexture, true);
             if (texture == null)
             {
                 icon.enabled = false;

@@ -83,6 +83,9 @@ public class GUI_Map_Weekly_Last_Item : MonoBehaviour {
 	}
 
 	public void ReloadProfileImage() {
+		if (Root.Instance.default_profile_icon != profile_image.mainTexture) {
+			UnityEngine.Object.DestroyImmediate (profile_image.mainTexture, true);
+		}
 		if (m_agree == false) {
 			profile_image.mainTexture = Root.Instance.default_profile_icon;
 		} else if (Information.Instance.ExistsProfileImage (m_sns_id)) {

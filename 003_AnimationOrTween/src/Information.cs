@@ -629,7 +629,7 @@ public class Information : MonoBehaviour
 					// ── 친구 정보
 					foreach(JSONNode N in data["save_friends"].AsArray)
 					{
-						JSONNode _data = JSONNode.Parse(Util.Decrypt(N.ToString()));
+						JSONNode _data = JSONNode.Parse(Util.Decrypt(N));
 						if (_data == null) continue;
 
 						DocUserData _new = new DocUserData();

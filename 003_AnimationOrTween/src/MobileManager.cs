@@ -76,9 +76,13 @@ public class MobileManager : MonoBehaviour {
 				string id = jsonNode["productId"];
 				string price = jsonNode["price"];
 				string currency = jsonNode["price_currency_code"];
-				// Store prices for every currency except KRW are cached. The won sign is swapped
+				// Store prices are cached for every currency. In a KRW price the won sign is swapped
 				// for a backslash before the price is stored.
 				if(!currency.Equals("KRW"))
+				{
+					Information.Instance.SetStoreItem (id, price);
+				}
+				else
 				{
 					Information.Instance.SetStoreItem (id, price.Replace("₩", "\\"));
 				}
@@ -603,7 +607,7 @@ public class MobileManager : MonoBehaviour {
 			DocUserData user = null;
 			if (Information.Instance.user_ingame_by_id.TryGetValue(user_id, out user)) {
 				Information.Instance.user_ingame_by_id.Remove(user_id);
-				for (int i = 0; i < Information.Instance.user_ingame_by_index.Count; ++i) {
+				for (int i = 0; i < Information.Instance.user_ingame_cnt; ++i) {
 					if (!Information.Instance.user_ingame_by_index.ContainsKey(i))
 						continue;
 					if (Information.Instance.user_ingame_by_index[i].sns_id == user_id) {
@@ -672,9 +676,9 @@ public class MobileManager : MonoBehaviour {
 		if (Application.platform == RuntimePlatform.Android) {
 			AndroidJavaClass unity_class = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject unity_activity = unity_class.GetStatic<AndroidJavaObject>("currentActivity");
-			// The doubled braces in the format string produce literal JSON braces. Values are
-			// inserted without escaping.
-			unity_activity.Call("kakao_send_banana", string.Format("{{ \"receiver_user_id\":\"{0}\", \"sender_name\":\"{1}\" }}", _sns_id, owner.nickname));
+			// The doubled braces in the format string produce literal JSON braces. The nickname's
+			// backslashes and quotes are escaped.
+			unity_activity.Call("kakao_send_banana", string.Format("{{ \"receiver_user_id\":\"{0}\", \"sender_name\":\"{1}\" }}", _sns_id, owner.nickname.Replace("\\", "\\\\").Replace("\"", "\\\"")));
 		}
 		else {
 			kakao_send_banana_success(string.Empty);

@@ -180,7 +180,7 @@ public class Util
         case E_CELL.BROWN_PLUS: s.spriteName = is_pressed ? "bubble_color_blind_mode_monkey_002" : "plus_bubble_move_monkey_001"; break;
 
         case E_CELL.PINK_ANIMAL: s.spriteName = is_pressed ? "bubble_color_blind_mode_pig_002" : "bubble_pig_001_01"; break;
-        case E_CELL.PINK_BEE: s.spriteName = is_pressed ? "bubble_color_blind_mode_pig_002" : "bubble_bee_007"; break;
+        case E_CELL.PINK_BEE: s.spriteName = is_pressed ? "bubble_color_blind_mode_pig_002" : "bubble_bee_004"; break;
         case E_CELL.PINK_COIN: s.spriteName = is_pressed ? "bubble_color_blind_mode_pig_002" : "bubble_coin_pig_001"; break;
 		case E_CELL.INK_PINK: s.spriteName = is_pressed ? "bubble_color_blind_mode_pig_002" : "paint_bubble_pig_part_002"; break;
 		case E_CELL.PINK_EMPTY: s.spriteName = !origin_color ? "bubble_color_blind_mode_pig_002" : "bubble_64x64_004"; break;
@@ -689,14 +689,15 @@ public class Util
             try
             {
                 UnicodeEncoding _encoding = new UnicodeEncoding();
-                System.IO.TextReader _reader = new System.IO.StreamReader(_metaPath, _encoding);
+                using (System.IO.TextReader _reader = new System.IO.StreamReader(_metaPath, _encoding))
+                {
+                    string _metaUrl = _reader.ReadLine();
+                    _metaUrl = Util.Decrypt(_metaUrl);
 
-                string _metaUrl = _reader.ReadLine();
-                _metaUrl = Util.Decrypt(_metaUrl);
+                    _reader.Close();
 
-                _reader.Close();
-
-                return _metaUrl;
+                    return _metaUrl;
+                }
             }
             catch (System.Exception ex)
             {
