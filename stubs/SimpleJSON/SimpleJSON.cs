@@ -197,12 +197,12 @@ namespace SimpleJSON
 		IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
 
 		/// <summary>
-		/// A string gives its text (unquoted), an object or array its JSON text.
+		/// Its JSON text: a string quoted, as SimpleJSON's; Value gives a string's text.
 		/// </summary>
 		public override string ToString()
 		{
 			if (!element.HasValue) return "";
-			return element.Value.ValueKind == JsonValueKind.String ? element.Value.GetString() : element.Value.GetRawText();
+			return element.Value.GetRawText();
 		}
 
 		public static implicit operator string(JSONNode d)

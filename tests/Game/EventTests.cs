@@ -68,7 +68,11 @@ public class EventTests : GameRun, System.IDisposable
 	{
 		ToMap();
 		CloseEvents();
-		Assert.Contains("GUI_Map_Event_Full Event_Review", Type("tap GUI_Map_Button#0", "drag 320 300 320 900", "tap GUI_Map_Event_Item#0", "screen"));
+		Type("tap GUI_Map_Button#0");
+		Texture2D banner = GUI_Map_Event_Frame.Instance.root_item.GetComponentsInChildren<GUI_Map_Event_Item>()[0].image.sprite2D.texture;
+		bool loaded = banner != null;
+		Assert.Contains("GUI_Map_Event_Full Event_Review", Type("drag 320 300 320 900", "tap GUI_Map_Event_Item#0", "screen"));
+		Assert.Equal(new[] { true, true }, new[] { loaded, banner == null });	// the first row's first banner is released for the sixth
 	}
 
 	[Fact]
@@ -105,6 +109,9 @@ public class EventTests : GameRun, System.IDisposable
 		string[] keys = { "SOUND", "BGM", "BLIND", "LANGUAGE", "KAKAO_ALARM", "GAME_ALARM", "TUTORIAL", "PROFILE" };
 		int[] values = { 1, 1, 0, 2, 1, 1, 1, 1 };
 		for (int i = 0; i < keys.Length; i++) Assert.Contains("\"UI_CONFIG_TITLE_" + keys[i] + "\",\"value\":\"" + values[i] + "\"", File.ReadAllText(save + "/save/data.txt"));
+		Engine.Reset();
+		Program.Start(save);	// the saved friends are back before the sign-in
+		Assert.Equal(new[] { "1002", "1003" }, Information.Instance.user_ingame_by_id.Keys.OrderBy(k => k));
 		Restart(0);
 		CloseEvents();
 		Assert.Equal(values, keys.Select(k => Information.Instance.GetConfigValue(MESSAGE.Parse("UI_CONFIG_TITLE_" + k))));

@@ -93,6 +93,8 @@ public class ShopTests : GameRun
 		Assert.Equal(new[] { 1000, 1000 }, Held());
 		Assert.Contains("msg \"You bought 5500 coins.\"", Pack(1, true));
 		Assert.Equal(new[] { 6500, 6500 }, Held());
+		Type("press MobileManager.purchase_item_data {\"productId\":\"cash_50000\",\"price\":\"₩60,000\",\"price_currency_code\":\"KRW\"}");	// the store's won price
+		Assert.Equal("\\60,000", I.store_list[E_STORE.COIN_050000].currency_text);
 	}
 
 	[Fact]

@@ -62,8 +62,14 @@ public class SocialTests : GameRun
 	public void InviteOnceIn31Days()
 	{
 		Map(0);
+		for (int i = 0; i < 10; i++) Information.Instance.InUser_Add(new DocUserData { sns_id = "30" + i, nickname = "F" + i });	// 12 friends: rows are reused
 		int invites = Information.Instance.invite_value, mails = Information.Instance.mail_recv.Count;
-		string screen = Type("tap GUI_Map_Button#1", "wait 1", "press GUI_Map_Friend_Frame.Invite", "wait 1", "screen");
+		Type("tap GUI_Map_Button#1", "wait 1");
+		UnityEngine.Texture mina = GUI_Map_Friend_Frame.Instance.m_items[0].icon.mainTexture;
+		bool loaded = mina != null && mina != Root.Instance.default_profile_icon;
+		Assert.Contains("nickname \"F8\"", Type("drag 320 300 320 900", "screen"));
+		Assert.Equal(new[] { true, true }, new[] { loaded, mina == null });	// Mina's picture released with her row
+		string screen = Type("press GUI_Map_Friend_Frame.Invite", "wait 1", "screen");
 		Assert.Contains("GUI_Map_Invite_Item: nickname \"Tae\", button_text \"Invite\"", screen);
 		screen = Type("press GUI_Map_Invite_Item#0.Invite", "press GUI_Map_Invite_Send.Confirm", "wait 1", "screen");
 		Has(screen, "[phone] kakao invite to Hana", "msg \"Invitation sent to Hana.\"", "invite_count \"" + (invites + 1) + "\"", "nickname \"Hana\", button_text \"30 Days\"");
@@ -93,6 +99,12 @@ public class SocialTests : GameRun
 		Assert.Contains("desc \"Rewards are given every Monday.\"", Type("press GUI_Map_Weekly_Rank_Frame.Help", "wait 1", "screen"));
 		string screen = Type("press GUI_Map_Weekly_Info_Frame.Close", "wait 1", "press GUI_Map_Weekly_Rank_Frame.LastInfo", "wait 1", "screen");
 		Has(screen, "title \"Last Week's Ranking\"", "nickname \"1: Ari\", score \"900 pts\"");
+		File.Copy(Util.GetProfileImagePath("1002"), Util.GetProfileImagePath("2101"));	// Ari's picture arrives, twice
+		Type("press GUI_Map_Weekly_Last_Frame.ReloadProfileImage 2101");
+		UnityEngine.Texture ari = GUI_Map_Weekly_Last_Frame.Instance.GetComponentsInChildren<GUI_Map_Weekly_Last_Item>()[0].profile_image.mainTexture;
+		bool loaded = ari != null && ari != Root.Instance.default_profile_icon;
+		Type("press GUI_Map_Weekly_Last_Frame.ReloadProfileImage 2101");
+		Assert.Equal(new[] { true, true }, new[] { loaded, ari == null });
 		// Play, pressed twice, takes one banana; the downloaded weekly stage plays as stage 0
 		int bananas = info.banana_value, week = info.selected_week_number;
 		Type("press GUI_Map_Weekly_Last_Frame.Close", "wait 1", "press GUI_Map_Weekly_Rank_Frame.Play", "press GUI_Map_Weekly_Rank_Frame.Play", "wait 4");
