@@ -70,6 +70,9 @@ public class GUI_Common_Ranking_Item : MonoBehaviour {
 			icon_outlet[0].enabled	= false;
 			icon_outlet[1].enabled	= true;
 		}
+		if (Root.Instance.default_profile_icon != icon.mainTexture) {
+			GameObject.DestroyImmediate(icon.mainTexture, true);
+		}
 		icon.mainTexture			= Information.Instance.LoadProfileImage(_sns_id);
 		score.text					= string.Format ("{0:N0}", _score);
 

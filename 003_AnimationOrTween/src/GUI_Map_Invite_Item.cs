@@ -49,6 +49,8 @@ public class GUI_Map_Invite_Item : MonoBehaviour
         m_sns_name = data.nickname;
         nickname.text = data.nickname;
         Texture texture = Information.Instance.LoadProfileImage(data.sns_id);
+        if (Root.Instance.default_profile_icon != icon.mainTexture)
+            DestroyImmediate(icon.mainTexture, true);
         if (texture == null)
         {
             icon.enabled = false;

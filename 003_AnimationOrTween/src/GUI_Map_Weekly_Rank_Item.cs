@@ -109,6 +109,8 @@ public class GUI_Map_Weekly_Rank_Item : MonoBehaviour
 	
 	public	void	ReloadProfileImage()
 	{
+		if ( Root.Instance.default_profile_icon != profile_image.mainTexture )
+			UnityEngine.Object.DestroyImmediate ( profile_image.mainTexture, true );
 		if ( !m_agree )
 		{
 			profile_image.mainTexture = Root.Instance.default_profile_icon;
