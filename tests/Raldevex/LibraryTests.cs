@@ -139,9 +139,14 @@ namespace Tests.Raldevex
 			Marshaler.Write(more, new[] { new DocMapInfo { version = 4, server_msg = "m" } });
 			Marshaler.Write(more, new[] { new DocSaveStageData { score = 5 } });
 			Marshaler.Write(more, new[] { new DocStoreData { product_id = "p", coin = 9 } });
+			Marshaler.Write(more, users.ToArray());
+			Marshaler.Write(more, new List<MESSAGE> { new MESSAGE { ID = E_MESSAGE.ERR_PROTOCOL } });
 			MESSAGE[] m; DocBundleInfo[] bi; DocMapInfo[] mi; DocSaveStageData[] sd; DocStoreData[] st;
 			Assert.True(Marshaler.Read(more, out m) & Marshaler.Read(more, out bi) & Marshaler.Read(more, out mi) & Marshaler.Read(more, out sd) & Marshaler.Read(more, out st));
+			Assert.True(Marshaler.Read(more, out read_users));
+			Assert.Equal(Dump(users.ToArray()), Dump(read_users));
 			Assert.Equal(new[] { "ERR_CONNECTION", Info().ToString(), "4 m", "5", "p 9" }, new[] { m[0].ID.ToString(), bi[0].ToString(), mi[0].version + " " + mi[0].server_msg, sd[0].score.ToString(), st[0].product_id + " " + st[0].coin });
+			Assert.True(Marshaler.Read(more, out m) && m[0].ID == E_MESSAGE.ERR_PROTOCOL && m.Length == 1);
 		}
 
 		[Fact]
