@@ -59,10 +59,7 @@ public class GUI_Common_NeedCoin_Frame : MonoBehaviour
 
         // The return action is passed on in a game scene and on the map alike, so that the shop
         // reopens the purchase popup on close.
-        if (SceneGame.Instance != null)
-            Root.Instance.ShowCoinShop(m_action, m_item);
-        else
-            Root.Instance.ShowCoinShop(m_action, m_item);
+        Root.Instance.ShowCoinShop(m_action, m_item);
     }
 
     public void Click_Close()

@@ -694,8 +694,6 @@ public class Util
                     string _metaUrl = _reader.ReadLine();
                     _metaUrl = Util.Decrypt(_metaUrl);
 
-                    _reader.Close();
-
                     return _metaUrl;
                 }
             }
