@@ -1,8 +1,8 @@
 // A plain stand-in for the game's server, on 127.0.0.1: protocol.php answers the game's requests
 // (Protocol.cs) and the other paths serve the files the game downloads, made at start from the game's
-// own data files (003_AnimationOrTween/data): ping.txt, map_info.pak, Database/stage_EEE_SS.pak,
+// own data files (Game/data): ping.txt, map_info.pak, Database/stage_EEE_SS.pak,
 // weekly_update/event_N.pak, and a blank PNG for every image.
-// Usage: GameServer [port (11150)] [data folder (003_AnimationOrTween/data of the repo)]
+// Usage: GameServer [port (11150)] [data folder (Game/data of the repo)]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -34,8 +34,8 @@ namespace GameServer {
 		static string FindData() {
 			foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
 				for (string dir = start; dir != null; dir = Path.GetDirectoryName(dir))
-					if (Directory.Exists(Path.Combine(dir, "003_AnimationOrTween/data"))) return Path.Combine(dir, "003_AnimationOrTween/data");
-			throw new DirectoryNotFoundException("003_AnimationOrTween/data");
+					if (Directory.Exists(Path.Combine(dir, "Game/data"))) return Path.Combine(dir, "Game/data");
+			throw new DirectoryNotFoundException("Game/data");
 		}
 
 		/// <summary>
