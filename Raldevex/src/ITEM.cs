@@ -161,8 +161,7 @@ namespace Raldevex
                 bool ret = true;
                 // GetMethods gives no fixed order, so the writers must not depend on running in
                 // any order.
-                var methods = typeof(BinWriter).GetMethods();
-                foreach(var method in methods)
+                foreach(var method in typeof(BinWriter).GetMethods())
                 {
                     if (method.Name.StartsWith("WriteFile_"))
                         ret = (bool)method.Invoke(this, new object[]{ table }) && ret;

@@ -14,7 +14,7 @@ namespace Raldevex
 		public static void Write(NetBuffer msg, long obj) { msg.Write(obj); }
 		public static void Write(NetBuffer msg, AccountID obj) { msg.Write((int)obj); }
 		public static void Write(NetBuffer msg, InstanceID obj) { msg.Write((int)obj); }
-		public static void Write(NetBuffer msg, HostID obj) { msg.Write((HostID)obj); }
+		public static void Write(NetBuffer msg, HostID obj) { msg.Write(obj); }
 		public static void Write(NetBuffer msg, VERSION obj) { msg.Write((int)obj); }
 		public static void Write(NetBuffer msg, float obj) { msg.Write(obj); }
 		public static void Write(NetBuffer msg, string obj) { msg.Write(obj); }
@@ -73,7 +73,7 @@ namespace Raldevex
 		public static void Write(NetBuffer msg, HostID[] list)
 		{
 			msg.Write((short)list.Length);
-			foreach (HostID temp in list) { msg.Write((HostID)temp); }
+			foreach (HostID temp in list) { msg.Write(temp); }
 		}
 
 		// VERSION[]
@@ -87,7 +87,7 @@ namespace Raldevex
 		public static void Write(NetBuffer msg, Single[] list)
 		{
 			msg.Write((short)list.Length);
-			foreach (Single temp in list) { msg.Write((float)temp); }
+			foreach (Single temp in list) { msg.Write(temp); }
 		}
 
 		// String[]

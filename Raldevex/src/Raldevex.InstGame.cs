@@ -45,10 +45,10 @@ namespace Raldevex
 
             System.Text.UnicodeEncoding encoding = new System.Text.UnicodeEncoding();
             System.IO.TextReader reader = new System.IO.StreamReader(_file_name, encoding);
-            string __json = reader.ReadToEnd();
+            string json = reader.ReadToEnd();
             reader.Dispose();
 
-            return LoadStageInfo_json(__json, encrypted, out _doc);
+            return LoadStageInfo_json(json, encrypted, out _doc);
         }
 
         /// <summary>
@@ -87,10 +87,10 @@ namespace Raldevex
 
             System.Text.UnicodeEncoding encoding = new System.Text.UnicodeEncoding();
             System.IO.TextReader reader = new System.IO.StreamReader(file_path, encoding);
-            string __json = reader.ReadToEnd();
+            string json = reader.ReadToEnd();
             reader.Dispose();
 
-            return this.Load2(__json, encrypted);
+            return this.Load2(json, encrypted);
         }
 
         /// <summary>
@@ -124,16 +124,16 @@ namespace Raldevex
                 {
                     if (this.callback_cell != null)
                     {
-                        DocBundleData temp = new DocBundleData();
+                        DocBundleData cell = new DocBundleData();
                         if (encrypted)
                         {
-                            temp.Initialize(SimpleJSON.JSONNode.Parse(des.Decrypt((string)_node)));
+                            cell.Initialize(SimpleJSON.JSONNode.Parse(des.Decrypt((string)_node)));
                         }
                         else
                         {
-                            temp.Initialize(_node);
+                            cell.Initialize(_node);
                         }
-                        this.callback_cell(temp);
+                        this.callback_cell(cell);
                     }
                 }
             }
@@ -152,10 +152,10 @@ namespace Raldevex
 
             System.Text.UnicodeEncoding encoding = new System.Text.UnicodeEncoding();
             System.IO.TextReader reader = new System.IO.StreamReader(file_path, encoding);
-            string __json = reader.ReadToEnd();
+            string json = reader.ReadToEnd();
             reader.Dispose();
 
-            return this.Attach2(__json);
+            return this.Attach2(json);
         }
 
         /// <summary>
@@ -174,10 +174,10 @@ namespace Raldevex
                 {
                     if (this.callback_cell != null)
                     {
-                        DocBundleData temp = new DocBundleData();
-                        temp.Initialize(_node);
+                        DocBundleData cell = new DocBundleData();
+                        cell.Initialize(_node);
 
-                        this.callback_cell(temp);
+                        this.callback_cell(cell);
                     }
                 }
             }
@@ -210,7 +210,6 @@ namespace Raldevex
             writer.WriteLine("\t],");
 
             writer.WriteLine("}");
-            writer.Close();
             writer.Dispose();
         }
     }
