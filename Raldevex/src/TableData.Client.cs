@@ -17,44 +17,44 @@ namespace Raldevex
 			m_isLoad_Message = true;
 			// The row's "ID" column, cast to the enum, picks the slot to allocate. The entry is
 			// then filled from the same row before the using block disposes the handle.
-			using(T_MESSAGE a = T_MESSAGE.LIST.Alloc((E_MESSAGE)(tb.ToInt32("ID"))))
+			using(T_MESSAGE row = T_MESSAGE.LIST.Alloc((E_MESSAGE)(tb.ToInt32("ID"))))
 			{
-				a.Initialize(tb);
+				row.Initialize(tb);
 			}
 		}
 		private static void Callback_EVENT(string sheet_name, PropTable tb)
 		{
 			m_isLoad_Message = true;
-			using(T_EVENT a = T_EVENT.LIST.Alloc((E_EVENT)(tb.ToInt32("ID"))))
+			using(T_EVENT row = T_EVENT.LIST.Alloc((E_EVENT)(tb.ToInt32("ID"))))
 			{
-				a.Initialize(tb);
+				row.Initialize(tb);
 			}
 		}
 		private static void Callback_ITEM(string sheet_name, PropTable tb)
 		{
 			m_isLoad_Message = true;
-			using(T_ITEM a = T_ITEM.LIST.Alloc((E_ITEM)(tb.ToInt32("ID"))))
+			using(T_ITEM row = T_ITEM.LIST.Alloc((E_ITEM)(tb.ToInt32("ID"))))
 			{
-				a.Initialize(tb);
+				row.Initialize(tb);
 			}
 		}
 
 		public static void Print_Message()
 		{
 			// Iterates over a ToArray copy rather than the list itself.
-			foreach(MESSAGE a in T_MESSAGE.LIST.ToArray())
+			foreach(MESSAGE row in T_MESSAGE.LIST.ToArray())
 			{
-				Log.Message (LOG_TYPE.RESULT_LOG, a.ToString());
+				Log.Message (LOG_TYPE.RESULT_LOG, row.ToString());
 			}
 
-			foreach(EVENT a in T_EVENT.LIST.ToArray())
+			foreach(EVENT row in T_EVENT.LIST.ToArray())
 			{
-				Log.Message (LOG_TYPE.RESULT_LOG, a.ToString());
+				Log.Message (LOG_TYPE.RESULT_LOG, row.ToString());
 			}
 
-			foreach(ITEM a in T_ITEM.LIST.ToArray())
+			foreach(ITEM row in T_ITEM.LIST.ToArray())
 			{
-				Log.Message (LOG_TYPE.RESULT_LOG, a.ToString());
+				Log.Message (LOG_TYPE.RESULT_LOG, row.ToString());
 			}
 
 		}
@@ -93,7 +93,6 @@ namespace Raldevex
 			{
 				// Each block scopes one table, so tb and node_header can be reused for the next
 				// sheet.
-				if(true)
 				{
 					// A blank instance is used only for its column layout, which becomes the sheet
 					// header.
@@ -104,36 +103,34 @@ namespace Raldevex
 					// change until its rows are written.
 					node_header = xml_writer.Write_Header(tb, T_MESSAGE.LIST.Count, true);
 
-					foreach(T_MESSAGE a in T_MESSAGE.LIST.ToArray())
+					foreach(T_MESSAGE row in T_MESSAGE.LIST.ToArray())
 					{
-						PropTable c = ((MESSAGE)a).ToTable();
-						xml_writer.Write_Contents(node_header, c);
+						PropTable data = row.ToTable();
+						xml_writer.Write_Contents(node_header, data);
 					}
 				}
-				if(true)
 				{
 					EVENT temp_tb = new EVENT();
 					PropTable tb = temp_tb.ToTable();
 					System.Xml.XmlNode node_header;
 					node_header = xml_writer.Write_Header(tb, T_EVENT.LIST.Count, true);
 
-					foreach(T_EVENT a in T_EVENT.LIST.ToArray())
+					foreach(T_EVENT row in T_EVENT.LIST.ToArray())
 					{
-						PropTable c = ((EVENT)a).ToTable();
-						xml_writer.Write_Contents(node_header, c);
+						PropTable data = row.ToTable();
+						xml_writer.Write_Contents(node_header, data);
 					}
 				}
-				if(true)
 				{
 					ITEM temp_tb = new ITEM();
 					PropTable tb = temp_tb.ToTable();
 					System.Xml.XmlNode node_header;
 					node_header = xml_writer.Write_Header(tb, T_ITEM.LIST.Count, true);
 
-					foreach(T_ITEM a in T_ITEM.LIST.ToArray())
+					foreach(T_ITEM row in T_ITEM.LIST.ToArray())
 					{
-						PropTable c = ((ITEM)a).ToTable();
-						xml_writer.Write_Contents(node_header, c);
+						PropTable data = row.ToTable();
+						xml_writer.Write_Contents(node_header, data);
 					}
 				}
 

@@ -47,9 +47,9 @@ namespace Raldevex
 
 			// The row's ID column is cast straight to the enum key, so a sheet's ID values must
 			// match the E_BOSS_SKILL numbering.
-			using (T_BOSS_SKILL t = T_BOSS_SKILL.LIST.Alloc((E_BOSS_SKILL)tb.ToInt32("ID")))
+			using (T_BOSS_SKILL row = T_BOSS_SKILL.LIST.Alloc((E_BOSS_SKILL)tb.ToInt32("ID")))
 			{
-				t.Initialize(tb);
+				row.Initialize(tb);
 			}
 		}
 
@@ -57,9 +57,9 @@ namespace Raldevex
 		{
 			m_isLoad_ClientObject = true;
 
-			using (T_CELL t = T_CELL.LIST.Alloc((E_CELL)tb.ToInt32("ID")))
+			using (T_CELL row = T_CELL.LIST.Alloc((E_CELL)tb.ToInt32("ID")))
 			{
-				t.Initialize(tb);
+				row.Initialize(tb);
 			}
 		}
 
@@ -67,9 +67,9 @@ namespace Raldevex
 		{
 			m_isLoad_ClientObject = true;
 
-			using (T_GROUP t = T_GROUP.LIST.Alloc((E_GROUP)tb.ToInt32("ID")))
+			using (T_GROUP row = T_GROUP.LIST.Alloc((E_GROUP)tb.ToInt32("ID")))
 			{
-				t.Initialize(tb);
+				row.Initialize(tb);
 			}
 		}
 
@@ -77,9 +77,9 @@ namespace Raldevex
 		{
 			m_isLoad_ClientObject = true;
 
-			using (T_TUTORIAL t = T_TUTORIAL.LIST.Alloc((E_TUTORIAL)tb.ToInt32("ID")))
+			using (T_TUTORIAL row = T_TUTORIAL.LIST.Alloc((E_TUTORIAL)tb.ToInt32("ID")))
 			{
-				t.Initialize(tb);
+				row.Initialize(tb);
 			}
 		}
 
