@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 
 namespace Raldevex
 {
@@ -133,42 +132,5 @@ namespace Raldevex
         }
         public void OnFree() { }
         public void Dispose() { }
-    }
-    
-    public class BinWriter : IDisposable
-    {
-        public void Dispose() {}
-        private List<System.Reflection.MethodInfo> m_List = new List<System.Reflection.MethodInfo>();
-        CallbackBinWriter m_Callback = null;
-        public void SetCallback(CallbackBinWriter func)
-        {
-            m_Callback = func;
-        }
-        
-        /// <summary>
-        /// Each public method whose name starts with "WriteFile_" is called by reflection with the
-        /// open table as its one argument. Each such method must take exactly that argument and
-        /// return bool, or Invoke throws.
-        /// </summary>
-        public bool WriteFile(string file_path)
-        {
-            // When Create returns null, the method returns false and no writer runs.
-            using (var table = BinTable.Create(file_path, BinTable.MODE.WRITE))
-            {
-                if (table == null)
-                    return false;
-                
-                bool ret = true;
-                // GetMethods gives no fixed order, so the writers must not depend on running in
-                // any order.
-                foreach(var method in typeof(BinWriter).GetMethods())
-                {
-                    if (method.Name.StartsWith("WriteFile_"))
-                        ret = (bool)method.Invoke(this, new object[]{ table }) && ret;
-                }
-                if (m_Callback != null) ret = m_Callback(GetType(), table) && ret;
-                return ret;
-            }
-        }
     }
 }
