@@ -730,18 +730,18 @@ public class GUI_Map_BG : GUIBase
 		tw.WriteLine( "{" );
 		
 		DocMapInfo map_info = new DocMapInfo();
-		map_info.install_version	= 12;					// 설치 버전
-		map_info.version			= 21;					// 패치 버전
-		map_info.version_background	= 1;					// 배경 버전
-		map_info.version_tile		= 7;					// 타일 버전
-		map_info.version_event		= 1;
+		map_info.install_version	= Config.VERSION_INSTALL;					// 설치 버전
+		map_info.version			= Config.VERSION_MAP;					// 패치 버전
+		map_info.version_background	= Config.VERSIOON_GAME_BG;					// 배경 버전
+		map_info.version_tile		= Config.VERSION_TILE;					// 타일 버전
+		map_info.version_event		= Config.VERSIOON_EVENT;
 
 		map_info.maintain			= SceneMap.Instance.export_management;		// 점검 상태 조건
 		map_info.server_msg			= SceneMap.Instance.export_message;			// 서버 메세지
 
 		map_info.max_episode		= islands.Length;
 		map_info.max_map_tile		= tiles.Length;
-		map_info.max_background 	= 21;
+		map_info.max_background 	= Config.max_background;
 
 		// Edges come from the export collider; y edges are offset by its centre and signed
 		// opposite to the root position.
@@ -792,18 +792,18 @@ public class GUI_Map_BG : GUIBase
 		tw.WriteLine( "{" );
 		
 		DocMapInfo map_info = new DocMapInfo();
-		map_info.install_version	= 12;					// 설치 버전
-		map_info.version			= 21;					// 패치 버전
-		map_info.version_background	= 1;					// 배경 버전
-		map_info.version_tile		= 7;					// 타일 버전
-		map_info.version_event		= 1;
+		map_info.install_version	= Config.VERSION_INSTALL;					// 설치 버전
+		map_info.version			= Config.VERSION_MAP;					// 패치 버전
+		map_info.version_background	= Config.VERSIOON_GAME_BG;					// 배경 버전
+		map_info.version_tile		= Config.VERSION_TILE;					// 타일 버전
+		map_info.version_event		= Config.VERSIOON_EVENT;
 
 		map_info.maintain			= SceneMap.Instance.export_management;		// 점검 상태 조건
 		map_info.server_msg			= SceneMap.Instance.export_message;			// 서버 메세지
 		
 		map_info.max_episode		= islands.Length;
 		map_info.max_map_tile		= tiles.Length;
-		map_info.max_background 	= 21;
+		map_info.max_background 	= Config.max_background;
 
 		map_info.edge_bottom		= 0.5f*colid_export.size.y - colid_export.center.y;
 		map_info.edge_left			= -0.5f*colid_export.size.x;

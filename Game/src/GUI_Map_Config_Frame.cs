@@ -197,7 +197,7 @@ public class GUI_Map_Config_Frame : MonoBehaviour
 		
 		//-------------------------------------------------------------------------------------------------
 		text_game_version.text = Util.GetString ( E_MESSAGE.UI_CONFIG_TEXT_GAME_VERSION_N_N_N_N, 
-														12,
+														Config.VERSION_INSTALL,
 														Information.Instance.map_info.version,
 														Information.Instance.map_info.version_tile,
 														Information.Instance.map_info.version_background);
