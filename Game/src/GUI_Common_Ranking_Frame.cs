@@ -65,11 +65,11 @@ public class GUI_Common_Ranking_Frame : MonoBehaviour {
 		if (json_node != null) {
 			data	= json_node.AsArray;
 
-			InitItemList(data.Count, 200, 600);
+			InitItemList(data.Count, GUI_Common_Ranking_Item.item_height, GUI_Common_Ranking_Item.page_height_min);
 		} else {
 			data	= null;
 
-			InitItemList(0, 200, 600);
+			InitItemList(0, GUI_Common_Ranking_Item.item_height, GUI_Common_Ranking_Item.page_height_min);
 		}
 
 		UpdateData();
@@ -90,7 +90,7 @@ public class GUI_Common_Ranking_Frame : MonoBehaviour {
 		// Scroll so the player's row sits one slot from the start; rank index 0 and 1 both give
 		// offset 0.
 		best_rank	= Mathf.Max(0, best_rank-1);
-		root_item.transform.localPosition	= new Vector3(-1*best_rank*200, 0, 0);
+		root_item.transform.localPosition	= new Vector3(-1*best_rank*GUI_Common_Ranking_Item.item_height, 0, 0);
 	}
 	public void UpdateData() {
 		foreach (GUI_Common_Ranking_Item item in m_items) {

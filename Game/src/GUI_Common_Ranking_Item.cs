@@ -147,7 +147,7 @@ public class GUI_Common_Ranking_Item : MonoBehaviour {
 		if (j < 0 || frame.data == null) {
 			Hide();
 		} else {
-			int		k	= 6*j + index;
+			int		k	= page_item_count*j + index;
 			if (k < frame.data.Count) {
 				JSONNode		elem	= frame.data[k];
 

@@ -102,7 +102,7 @@ public class GUI_Map_Banana_Frame : MonoBehaviour
 			ShowButtonEnable( false );
 		}
 
-		if( value >= 7 ) {
+		if( value >= Config.max_energy ) {
 			remain_time.text = string.Empty;
 		}
 	}
@@ -124,7 +124,7 @@ public class GUI_Map_Banana_Frame : MonoBehaviour
 	void Update()
 	{
 		// Refill stops at 7, the full counter.
-		if( Information.Instance.banana_value == 7 ) {
+		if( Information.Instance.banana_value == Config.max_energy ) {
 			return;
 		}
 		TimeSpan remain = Information.Instance.banana_update_time - DateTime.Now;

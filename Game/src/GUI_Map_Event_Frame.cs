@@ -79,7 +79,7 @@ public class GUI_Map_Event_Frame : GUIBase
 			}
 		}
 		//-------------------------------------------------------------------------------------------
-		InitItemList( Instance.events.Count, 210.0f, 660.0f );
+		InitItemList( Instance.events.Count, GUI_Map_Event_Item.item_height, GUI_Map_Event_Item.page_height_min );
 	}
 	
 	protected override	void	OnShow()

@@ -112,9 +112,9 @@ public class GUI_Map_Event_Item : MonoBehaviour
             return;
         }
 
-        // The 5 is page_item_count, and row index plus page gives the event slot. Slots past the
+        // Row index plus page gives the event slot. Slots past the
         // end of the list hide the row.
-        int evt_index = 5 * page + index;
+        int evt_index = page_item_count * page + index;
         if (evt_index >= GUI_Map_Event_Frame.Instance.events.Count)
         {
             Hide();

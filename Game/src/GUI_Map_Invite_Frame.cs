@@ -65,7 +65,7 @@ public class GUI_Map_Invite_Frame : GUIBase
         Install(600f, 800f, Util.GetManualHeight());
 
         m_items = root_item.GetComponentsInChildren<GUI_Map_Invite_Item>();
-        InitItemList(Information.Instance.user_outgame_cnt, 110);
+        InitItemList(Information.Instance.user_outgame_cnt, GUI_Map_Invite_Item.item_height);
 
         Show();
     }

@@ -162,7 +162,7 @@ public class GUI_Map_Invite_Item : MonoBehaviour
             return;
         }
 
-        int user_index = 6 * page + index;
+        int user_index = page_item_count * page + index;
         DocUserData user;
         Information.Instance.user_outgame_by_index.TryGetValue(user_index, out user);
 

@@ -83,7 +83,7 @@ public class GUI_Map_Mail_Frame : MonoBehaviour
 	public void UpdateData()
 	{
 		int item_count = Information.Instance.mail_recv.Count;
-		InitItemList(item_count, 150f, 660f);
+		InitItemList(item_count, GUI_Map_Mail_Item.item_height, GUI_Map_Mail_Item.page_height_min);
 
 		// With no mail the empty notice is shown instead of rows.
 		if (0 == Information.Instance.mail_recv.Count)
@@ -146,7 +146,7 @@ public class GUI_Map_Mail_Frame : MonoBehaviour
 			bananaCnt++;
 		}
 
-		if (bananaCnt + Information.Instance.banana_value > 7)
+		if (bananaCnt + Information.Instance.banana_value > Config.max_energy)
 			return true;
 
 		return false;

@@ -74,7 +74,7 @@ public class GUI_Map_Mail_Item : MonoBehaviour
 			default:
 			{
 				// A single banana is refused when the banana value is already at the cap of 7.
-				if (m_mail.item_id == E_ITEM.BANANA && Information.Instance.banana_value == 7)
+				if (m_mail.item_id == E_ITEM.BANANA && Information.Instance.banana_value == Config.max_energy)
 				{
 					Root.Instance.ShowMessageBox(E_MESSAGE.UI_MAIL_PRIZE_BANANA_FULL);
 				}

@@ -209,7 +209,7 @@ public class GUI_Map_Weekly_Rank_Frame : MonoBehaviour
 		// mine 50 and start 36 give index 13 and y 1430. The value is clamped to 0 when the player
 		// is near the top.
 		int index = Mathf.Max( 0, Information.Instance.rank_cur_mine - m_rank_start - 1 );
-		root_item.transform.localPosition = new Vector3 ( 0.0f, index * 110.0f, 0.0f );
+		root_item.transform.localPosition = new Vector3 ( 0.0f, index * GUI_Map_Weekly_Rank_Item.item_height, 0.0f );
 		//=================================================================================================
 	}
 	public	void	Close()
@@ -231,7 +231,7 @@ public class GUI_Map_Weekly_Rank_Frame : MonoBehaviour
 		if ( Information.Instance.rank_cur_one_page || Information.Instance.rank_cur_mine == 0 )
 		{
 			m_rank_start =1;
-			m_rank_end = Mathf.Max( 30, Information.Instance.rank_cur_mine + 15 );
+			m_rank_end = Mathf.Max( Config.page_size, Information.Instance.rank_cur_mine + Config.page_count_down );
 			m_rank_end = Mathf.Min( m_rank_end, Information.Instance.rank_cur_total);
 		}
 		else
@@ -240,19 +240,19 @@ public class GUI_Map_Weekly_Rank_Frame : MonoBehaviour
 			// Otherwise the window spans 30 ranks around the player, 14 above and 15 below. For
 			// example, mine 50 gives 36..65. The end is not capped at the total, and missing ranks
 			// hide their rows.
-			m_rank_start = Mathf.Max( 1, Information.Instance.rank_cur_mine -14) ;
-			m_rank_end = Information.Instance.rank_cur_mine + 15;
+			m_rank_start = Mathf.Max( 1, Information.Instance.rank_cur_mine -Config.page_count_up) ;
+			m_rank_end = Information.Instance.rank_cur_mine + Config.page_count_down;
 		}
 		else
 		{
 			m_rank_start =1;
-			m_rank_end = 30;
+			m_rank_end = Config.page_size;
 		}
 		// The row count sets the clip region height. It can be 0 or negative if rank_cur_total is
 		// below 1.
 		int item_count = m_rank_end - m_rank_start + 1;
 		
-		InitItemList( item_count, 110.0f);
+		InitItemList( item_count, GUI_Map_Weekly_Rank_Item.item_height);
 		foreach ( GUI_Map_Weekly_Rank_Item item in m_items )
 		{
 			// A forced update refreshes rows even when the same player is still in the slot.
