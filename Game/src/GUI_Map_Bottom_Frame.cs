@@ -45,7 +45,7 @@ public class GUI_Map_Bottom_Frame : MonoBehaviour
 
 	public void Show()
 	{
-		bool is_tutorial = false;
+		bool is_apple_review = false;
 
 		// On iPhone, an active APPLE_REVIEW event keeps the event button (index 0) hidden.
 		if (Application.platform == RuntimePlatform.IPhonePlayer)
@@ -53,13 +53,13 @@ public class GUI_Map_Bottom_Frame : MonoBehaviour
 			foreach (InfoEvent info in Information.Instance.event_list)
 			{
 				if (info.event_id == E_EVENT.APPLE_REVIEW)
-					is_tutorial = true;
+					is_apple_review = true;
 			}
 		}
 
 		foreach (GUI_Map_Button btn in buttons)
 		{
-			if (btn.index == 0 && is_tutorial)
+			if (btn.index == 0 && is_apple_review)
 				btn.Hide();
 			else
 				btn.Show();

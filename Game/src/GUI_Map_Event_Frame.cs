@@ -194,9 +194,9 @@ public class GUI_Map_Event_Frame : GUIBase
 		// The contents are at least 660 high, so short lists keep a full-height clip. For example,
 		// 2 items of 210 give 660, not 420.
 		float size = Mathf.Max ( _min_contents_size, _item_height * _item_count );
-		float height = contents_size.baseClipRegion.y + ( 0.5f * contents_size.baseClipRegion.w);
-		float top = height - ( 0.5f * size );
-		contents_size.baseClipRegion = new Vector4 ( 0, top, 600, size );
+		float top = contents_size.baseClipRegion.y + ( 0.5f * contents_size.baseClipRegion.w);
+		float new_top = top - ( 0.5f * size );
+		contents_size.baseClipRegion = new Vector4 ( 0, new_top, 600, size );
 	}
 	
 	public	void	Close()

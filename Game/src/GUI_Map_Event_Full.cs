@@ -37,20 +37,20 @@ public class GUI_Map_Event_Full : MonoBehaviour
         // keeps the saved choice.
         check_mark.enabled = Information.Instance.event_hidden.Contains(event_type);
 
-        Texture2D texture1;
-        Sprite sprite1;
+        Texture2D texture;
+        Sprite sprite;
 
         string image_name = Util.ToEventImageName(event_type, false);
 
-        string path1 = string.Format("{0}{1}{2}", Application.persistentDataPath, "/import/event_page/", image_name);
-        texture1 = Information.Instance.LoadImage(path1, 600, 900);
-        sprite1 = Sprite.Create(texture1, new Rect(0f, 0f, 600f, 900f), Vector2.zero);
+        string path = string.Format("{0}{1}{2}", Application.persistentDataPath, "/import/event_page/", image_name);
+        texture = Information.Instance.LoadImage(path, 600, 900);
+        sprite = Sprite.Create(texture, new Rect(0f, 0f, 600f, 900f), Vector2.zero);
 
         // Any sprite left from an earlier enable is destroyed before being replaced, so at most
         // one created sprite is held at a time.
         if (image.sprite2D != null)
             DestroyImmediate(image.sprite2D, true);
-        image.sprite2D = sprite1;
+        image.sprite2D = sprite;
     }
 
     void OnDisable()

@@ -34,21 +34,21 @@ public class GUI_Map_Event_Item : MonoBehaviour
             m_evt_type = _evt.event_id;
             used.enabled = false;
 
-            Texture2D texture1;
-            Sprite sprite1;
+            Texture2D texture;
+            Sprite sprite;
 
             string image_name = Util.ToEventImageName(m_evt_type, true);
 
-            string path1 = string.Format("{0}{1}{2}", Application.persistentDataPath, "/import/event_banner/", image_name);
-            texture1 = Information.Instance.LoadImage(path1, 600, 200);
-            sprite1 = Sprite.Create(texture1, new Rect(0f, 0f, 600f, 200f), Vector2.zero);
+            string path = string.Format("{0}{1}{2}", Application.persistentDataPath, "/import/event_banner/", image_name);
+            texture = Information.Instance.LoadImage(path, 600, 200);
+            sprite = Sprite.Create(texture, new Rect(0f, 0f, 600f, 200f), Vector2.zero);
 
             if (image.sprite2D != null)
             {
                 DestroyImmediate(image.sprite2D.texture, true);
                 DestroyImmediate(image.sprite2D, true);
             }
-            image.sprite2D = sprite1;
+            image.sprite2D = sprite;
         }
     }
 

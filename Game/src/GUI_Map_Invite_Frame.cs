@@ -104,10 +104,10 @@ public class GUI_Map_Invite_Frame : GUIBase
     {
         SoundMgr.PlaySound(SOUND.UI, "ui_button_open");
         // Going back builds a new friend frame under the same UI panel, then destroys this one.
-        var obj = (Transform)Instantiate(SceneMap.Instance.prefab_GUI_Map_Friend);
-        obj.parent = SceneMap.Instance.Panel_UI_0;
-        obj.localPosition = Vector3.zero;
-        obj.localScale = Vector3.one;
+        var tr = (Transform)Instantiate(SceneMap.Instance.prefab_GUI_Map_Friend);
+        tr.parent = SceneMap.Instance.Panel_UI_0;
+        tr.localPosition = Vector3.zero;
+        tr.localScale = Vector3.one;
         Destroy(gameObject);
     }
 

@@ -44,10 +44,10 @@ public class GUI_Map_Mail_Item : MonoBehaviour
 			{
 				const string format = "{{\"uidx\":\"{0}\", \"time\":\"{1}\"}}";
 				string json_text = string.Format(format, Information.Instance.save_info.uidx, Time.deltaTime);
-				string rt = Util.enc(json_text);
+				string enc_text = Util.enc(json_text);
 
 				const string webview_format = "http://event.example/event/event9.php?enc={0}";
-				string webview_input_url = string.Format(webview_format, rt);
+				string webview_input_url = string.Format(webview_format, enc_text);
 				MobileManager.Instance.webview_show(webview_input_url);
 			}
 			break;

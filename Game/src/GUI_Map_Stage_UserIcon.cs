@@ -105,12 +105,12 @@ public class GUI_Map_Stage_UserIcon : MonoBehaviour {
                 m_state = STATE.ANIMATE_OPEN;
                 m_elapsedTime = 0f;
 
-                Transform prefab = (Transform)Instantiate(SceneMap.Instance.prefab_effect_stage_clear);
-                prefab.parent = GUI_Map_Stages.Instance.transform;
-                prefab.localPosition = Vector3.zero;
+                Transform effect = (Transform)Instantiate(SceneMap.Instance.prefab_effect_stage_clear);
+                effect.parent = GUI_Map_Stages.Instance.transform;
+                effect.localPosition = Vector3.zero;
 
                 Vector3 pos = GUI_Map_Stages.Instance.GetStagePos(m_stage);
-                Util.InitEffectPos(prefab, pos);
+                Util.InitEffectPos(effect, pos);
             }
             break;
         case STATE.ANIMATE_OPEN:

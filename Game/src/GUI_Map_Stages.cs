@@ -36,11 +36,11 @@ public class GUI_Map_Stages : MonoBehaviour {
 
 		m_pos_title = title.transform.localPosition;
 
-		foreach (GUI_Map_Stage o in stages) {
-            m_pos_stage[o.number_stage - 1] = o.transform.localPosition;
+		foreach (GUI_Map_Stage stage in stages) {
+            m_pos_stage[stage.number_stage - 1] = stage.transform.localPosition;
             // Offset from the stage to its effect position, used to place particles as children of
             // the stage.
-            m_pos_show[o.number_stage - 1] = Util.ToEffectPos(o.transform.localPosition) - o.transform.localPosition;
+            m_pos_show[stage.number_stage - 1] = Util.ToEffectPos(stage.transform.localPosition) - stage.transform.localPosition;
 		}
 
 		title.SetActive(false);
@@ -57,8 +57,8 @@ public class GUI_Map_Stages : MonoBehaviour {
 		GUI_Map_Stage_UserIcon.Instance.Hide();
 
 		// stages
-		foreach (GUI_Map_Stage o in stages) {
-			o.Hide();
+		foreach (GUI_Map_Stage stage in stages) {
+			stage.Hide();
 		}
 
 		root.Stop();
@@ -82,9 +82,9 @@ public class GUI_Map_Stages : MonoBehaviour {
 
 		m_episode = _episode;
 		if (_episode == Information.Instance.current_episode) {
-			foreach (GUI_Map_Stage o in stages) {
-				if (o.number_stage == Information.Instance.current_stage) {
-					GUI_Map_Stage_UserIcon.Instance.transform.parent = o.icon_pos;
+			foreach (GUI_Map_Stage stage in stages) {
+				if (stage.number_stage == Information.Instance.current_stage) {
+					GUI_Map_Stage_UserIcon.Instance.transform.parent = stage.icon_pos;
 					GUI_Map_Stage_UserIcon.Instance.transform.localPosition = Vector3.zero;
 					GUI_Map_Stage_UserIcon.Instance.Show();
 					break;
@@ -92,8 +92,8 @@ public class GUI_Map_Stages : MonoBehaviour {
 			}
 		}
 
-        foreach (GUI_Map_Stage o in stages) {
-            o.Show(_episode);
+        foreach (GUI_Map_Stage stage in stages) {
+            stage.Show(_episode);
         }
 
 		root.Play("anim_map_stage_open");
@@ -105,8 +105,8 @@ public class GUI_Map_Stages : MonoBehaviour {
 		GUI_Map_Island episode = GUI_Map_BG.Instance.GetEpisode(_episode);
 		if (episode != null) {
 			stars_text.text = episode.star_count.text;
-			foreach (UILabel o in title_text) {
-				o.text = episode.title [0].text;
+			foreach (UILabel label in title_text) {
+				label.text = episode.title [0].text;
 			}
 		}
 	}
@@ -115,9 +115,9 @@ public class GUI_Map_Stages : MonoBehaviour {
 	/// Returns zero when no stage has that number.
 	/// </summary>
 	public Vector3 GetStagePos(int _stage) {
-		foreach (GUI_Map_Stage o in stages) {
-			if (o.number_stage == _stage) {
-				return o.transform.localPosition;
+		foreach (GUI_Map_Stage stage in stages) {
+			if (stage.number_stage == _stage) {
+				return stage.transform.localPosition;
 			}
 		}
 
@@ -125,9 +125,9 @@ public class GUI_Map_Stages : MonoBehaviour {
 	}
 
 	Vector3 _GetIconPos(int _stage) {
-		foreach (GUI_Map_Stage o in stages) {
-			if (o.number_stage == _stage) {
-				return o.transform.localPosition + o.icon_pos.localPosition;
+		foreach (GUI_Map_Stage stage in stages) {
+			if (stage.number_stage == _stage) {
+				return stage.transform.localPosition + stage.icon_pos.localPosition;
 			}
 		}
 
@@ -136,9 +136,9 @@ public class GUI_Map_Stages : MonoBehaviour {
 
 	public void AnimateNextStage(int _episode, int _stage) {
 		m_episode = _episode;
-		foreach (GUI_Map_Stage o in stages) {
-			if (o.number_stage == _stage) {
-				GUI_Map_Stage_UserIcon.Instance.transform.parent = o.icon_pos;
+		foreach (GUI_Map_Stage stage in stages) {
+			if (stage.number_stage == _stage) {
+				GUI_Map_Stage_UserIcon.Instance.transform.parent = stage.icon_pos;
 				GUI_Map_Stage_UserIcon.Instance.transform.localPosition = Vector3.zero;
 				break;
 			}
@@ -155,8 +155,8 @@ public class GUI_Map_Stages : MonoBehaviour {
 		GUI_Map_Island episode = GUI_Map_BG.Instance.GetEpisode(_episode);
 		if (episode != null) {
 			stars_text.text = episode.star_count.text;
-			foreach (UILabel o in title_text) {
-				o.text = episode.title [0].text;
+			foreach (UILabel label in title_text) {
+				label.text = episode.title [0].text;
 			}
 		}
 	}
@@ -165,9 +165,9 @@ public class GUI_Map_Stages : MonoBehaviour {
 		m_episode = _episode;
 
 		if (_episode == Information.Instance.current_episode) {
-			foreach (GUI_Map_Stage o in stages) {
-				if (o.number_stage == Information.Instance.current_stage) {
-					GUI_Map_Stage_UserIcon.Instance.transform.parent = o.icon_pos;
+			foreach (GUI_Map_Stage stage in stages) {
+				if (stage.number_stage == Information.Instance.current_stage) {
+					GUI_Map_Stage_UserIcon.Instance.transform.parent = stage.icon_pos;
 					GUI_Map_Stage_UserIcon.Instance.transform.localPosition = Vector3.zero;
 					GUI_Map_Stage_UserIcon.Instance.Show();
 					break;
@@ -175,8 +175,8 @@ public class GUI_Map_Stages : MonoBehaviour {
 			}
 		}
 
-        foreach (GUI_Map_Stage o in stages) {
-            o.Show(_episode);
+        foreach (GUI_Map_Stage stage in stages) {
+            stage.Show(_episode);
         }
 
 		title.SetActive(true);
@@ -185,8 +185,8 @@ public class GUI_Map_Stages : MonoBehaviour {
 		GUI_Map_Island episode = GUI_Map_BG.Instance.GetEpisode(_episode);
 		if (episode != null) {
 			stars_text.text = episode.star_count.text;
-			foreach (UILabel o in title_text) {
-				o.text = episode.title [0].text;
+			foreach (UILabel label in title_text) {
+				label.text = episode.title [0].text;
 			}
 		}
 
@@ -204,21 +204,21 @@ public class GUI_Map_Stages : MonoBehaviour {
 		if (Information.Instance.current_episode == m_episode) {
 			title.transform.localPosition = m_pos_title;
 
-			foreach (GUI_Map_Stage o in stages) {
-				if (o.number_stage == Information.Instance.current_stage) {
+			foreach (GUI_Map_Stage stage in stages) {
+				if (stage.number_stage == Information.Instance.current_stage) {
 					// The final stage gets the second, separate effect.
 					if (Information.Instance.current_stage == 9) {
-						effects [1].transform.parent = o.transform;
-						effects [1].transform.localPosition = m_pos_show[o.number_stage - 1];
+						effects [1].transform.parent = stage.transform;
+						effects [1].transform.localPosition = m_pos_show[stage.number_stage - 1];
 						effects [1].Play();
 					} else {
-						effects [0].transform.parent = o.transform;
-						effects [0].transform.localPosition = m_pos_show[o.number_stage - 1];
+						effects [0].transform.parent = stage.transform;
+						effects [0].transform.localPosition = m_pos_show[stage.number_stage - 1];
 						effects [0].Play();
 					}
 
 				}
-                o.transform.localPosition = m_pos_stage[o.number_stage - 1];
+                stage.transform.localPosition = m_pos_stage[stage.number_stage - 1];
 			}
 		}
 	}

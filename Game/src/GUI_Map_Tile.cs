@@ -16,8 +16,8 @@ public class GUI_Map_Tile : MonoBehaviour {
 
 		m_init = true;
 
-		string code = string.Format("map_{0:D02}.png", index);
-		string path = string.Format("{0}/import/map_background/{1}", Application.persistentDataPath, code);
+		string file_name = string.Format("map_{0:D02}.png", index);
+		string path = string.Format("{0}/import/map_background/{1}", Application.persistentDataPath, file_name);
 		var tex = Information.Instance.LoadImage(path, 1024, 1024);
 		tex.wrapMode = TextureWrapMode.Repeat;
 

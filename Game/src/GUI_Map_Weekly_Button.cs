@@ -21,12 +21,12 @@ public class GUI_Map_Weekly_Button : GUIBase {
 		pos.y = Util.GetManualHeight() / 2 - 160;
 		Reposition (pos);
 
-		foreach (UISprite o in transform.GetComponentsInChildren<UISprite> ()) {
-			o.enabled = true;
+		foreach (UISprite sprite in transform.GetComponentsInChildren<UISprite> ()) {
+			sprite.enabled = true;
 		}
 
-		foreach (UITexture o in transform.GetComponentsInChildren<UITexture> ()) {
-			o.enabled = true;
+		foreach (UITexture texture in transform.GetComponentsInChildren<UITexture> ()) {
+			texture.enabled = true;
 		}
 
         // The particle effect is placed in effect space relative to the button.
@@ -39,12 +39,12 @@ public class GUI_Map_Weekly_Button : GUIBase {
 	}
 
 	protected override void OnHide() {
-		foreach (UISprite o in transform.GetComponentsInChildren<UISprite> ()) {
-			o.enabled = false;
+		foreach (UISprite sprite in transform.GetComponentsInChildren<UISprite> ()) {
+			sprite.enabled = false;
 		}
 
-		foreach (UITexture o in transform.GetComponentsInChildren<UITexture> ()) {
-			o.enabled = false;
+		foreach (UITexture texture in transform.GetComponentsInChildren<UITexture> ()) {
+			texture.enabled = false;
 		}
 	}
 

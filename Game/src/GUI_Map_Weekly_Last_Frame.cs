@@ -47,13 +47,13 @@ public class GUI_Map_Weekly_Last_Frame : MonoBehaviour {
 		UpdateData ();
     }
 	void OnDisable() {
-		foreach (GUI_Map_Weekly_Last_Item o in m_items) {
+		foreach (GUI_Map_Weekly_Last_Item item in m_items) {
 			// Loaded profile textures are owned by the rows and destroyed here, but the shared
 			// default icon is never destroyed.
-			if (Root.Instance.default_profile_icon != o.profile_image.mainTexture) {
-				UnityEngine.Object.DestroyImmediate (o.profile_image.mainTexture, true);
+			if (Root.Instance.default_profile_icon != item.profile_image.mainTexture) {
+				UnityEngine.Object.DestroyImmediate (item.profile_image.mainTexture, true);
 			}
-			o.profile_image.mainTexture = null;
+			item.profile_image.mainTexture = null;
 		}
 
 		Information.common_ui_count--;
@@ -63,8 +63,8 @@ public class GUI_Map_Weekly_Last_Frame : MonoBehaviour {
 	void Update() {
 		// The scroll offset drives which page each reused row shows.
 		float delta = this.root_item.transform.localPosition.y;
-		foreach (GUI_Map_Weekly_Last_Item o in m_items) {
-			o.Reposition (delta);
+		foreach (GUI_Map_Weekly_Last_Item item in m_items) {
+			item.Reposition (delta);
 		}
 	}
 
@@ -94,8 +94,8 @@ public class GUI_Map_Weekly_Last_Frame : MonoBehaviour {
         int item_count = m_rank_end - m_rank_start + 1;
         InitItemList(item_count, GUI_Map_Weekly_Last_Item.item_height);
 
-		foreach (GUI_Map_Weekly_Last_Item o in m_items) {
-			o.UpdateData ();
+		foreach (GUI_Map_Weekly_Last_Item item in m_items) {
+			item.UpdateData ();
 		}
 
         InfoRank my_info;
@@ -107,9 +107,9 @@ public class GUI_Map_Weekly_Last_Frame : MonoBehaviour {
     }
 
 	public void ReloadProfileImage(string _sns_id) {
-		foreach (GUI_Map_Weekly_Last_Item o in m_items) {
-			if (o.sns_id == _sns_id) {
-				o.ReloadProfileImage ();
+		foreach (GUI_Map_Weekly_Last_Item item in m_items) {
+			if (item.sns_id == _sns_id) {
+				item.ReloadProfileImage ();
 			}
 		}
 	}

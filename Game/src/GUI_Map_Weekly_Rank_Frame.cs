@@ -137,17 +137,17 @@ public class GUI_Map_Weekly_Rank_Frame : MonoBehaviour
 	{
 		// Spawns a flying banana that moves from the banana counter to this frame's banana slot
 		// over 0.7 seconds.
-		Transform newbie = ( Transform )Instantiate ( SceneMap.Instance.prefab_GUI_Map_Banana);
-		newbie.parent = SceneMap.Instance.Panel_UI_1;
-		newbie.localPosition = Vector3.zero;
-		newbie.localScale = Vector3.one;
+		Transform tf = ( Transform )Instantiate ( SceneMap.Instance.prefab_GUI_Map_Banana);
+		tf.parent = SceneMap.Instance.Panel_UI_1;
+		tf.localPosition = Vector3.zero;
+		tf.localScale = Vector3.one;
 		
-		GUI_Map_Banana frame = newbie.GetComponent<GUI_Map_Banana>();
+		GUI_Map_Banana banana_obj = tf.GetComponent<GUI_Map_Banana>();
 		// The source position is taken from the current banana_value, before the banana frame
 		// refreshes on the next line.
 		Vector3 source_pos = GUI_Map_Banana_Frame.Instance.GetBananaPos(Information.Instance.banana_value);
 		Vector3	target_pos = banana_pos.localPosition;
-		frame.Play ( source_pos, target_pos, 0.7f);
+		banana_obj.Play ( source_pos, target_pos, 0.7f);
 		
 		GUI_Map_Banana_Frame.Instance.UpdateData ();
 	}
@@ -285,10 +285,10 @@ public class GUI_Map_Weekly_Rank_Frame : MonoBehaviour
 	{
 		// Keeps the panel's top edge fixed while resizing. It takes the current centre plus half
 		// the height, then recentres on the new size, which is count × height.
-		float	height = contents_size.baseClipRegion.y + ( 0.5f * contents_size.baseClipRegion.w );
-		float	top = height - 0.5f * _item_height * _item_count;
+		float	top = contents_size.baseClipRegion.y + ( 0.5f * contents_size.baseClipRegion.w );
+		float	new_top = top - 0.5f * _item_height * _item_count;
 		float	size = _item_height * _item_count;
-		contents_size.baseClipRegion = new Vector4 ( 0, top, 600, size );
+		contents_size.baseClipRegion = new Vector4 ( 0, new_top, 600, size );
 	}
 	//=========================================================================================
 }
