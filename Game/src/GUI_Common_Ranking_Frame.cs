@@ -54,8 +54,7 @@ public class GUI_Common_Ranking_Frame : MonoBehaviour {
 		float size = Mathf.Max(_min_contents_size, _item_height * _item_count);
 		float pos = contents_size.baseClipRegion.x - 0.5f * contents_size.baseClipRegion.z;
 		pos += 0.5f * size;
-		float height = size;
-		contents_size.baseClipRegion = new Vector4(pos, 0, height, 200);
+		contents_size.baseClipRegion = new Vector4(pos, 0, size, 200);
 	}
 	public void	InitData(string _json) {
 		m_items	= root_ranks.GetComponentsInChildren<GUI_Common_Ranking_Item>();

@@ -10,7 +10,7 @@ public class GUI_Common_Ranking_Item : MonoBehaviour {
 	public const int	page_item_count	= 6;
 	public const float	page_height = 1200;
 	public const float	page_height_min	= 600;
-	public const float	top_item_height	= -(180);
+	public const float	top_item_height	= -180;
 	public const float	item_height = 200;
 
 	public GUI_Common_Ranking_Frame	frame;

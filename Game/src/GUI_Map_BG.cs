@@ -692,7 +692,6 @@ public class GUI_Map_BG : GUIBase
 		m_selection_anim_played = false;
 
 		// 월드 사이즈에 의한 움직임을 제한한다
-		m_drag					= false;
 		// Clamps without the margin that drag clamping allows, so leaving close-up pulls the map
 		// back inside the edges.
 		m_pos_x = Mathf.Min( edge_right, m_pos_x );

@@ -178,8 +178,6 @@ public class GUI_Map_Config_Frame : MonoBehaviour
 		case E_SNS.KAKAO:
 			logout_facebook.SetActive ( false );
 			logout_guest.SetActive ( false );
-			// This value is read but never used in this branch.
-			int	localized_idx = Information.Instance.GetConfigValue ( E_MESSAGE.UI_CONFIG_TITLE_LANGUAGE );
 			logout_kakao.SetActive ( true);
 			text_kakao_id.text = Util.GetString ( E_MESSAGE.UI_CONFIG_TEXT_KAKAO_NUMBER_N, Information.Instance.save_info.sns_id );
 			break;

@@ -50,9 +50,7 @@ public class GUI_Map_Friend_Frame : GUIBase
         float top = contents_size.baseClipRegion.y + 0.5f * contents_size.baseClipRegion.w;
         float new_top = top - 0.5f * flat_size;
 
-        float new_height = flat_size;
-
-        contents_size.baseClipRegion = new Vector4(0, new_top, 600, new_height);
+        contents_size.baseClipRegion = new Vector4(0, new_top, 600, flat_size);
     }
 
     void OnEnable()

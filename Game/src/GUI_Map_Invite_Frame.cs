@@ -48,9 +48,7 @@ public class GUI_Map_Invite_Frame : GUIBase
         float flat_size = _item_height * _item_count;
         float new_top = top - 0.5f * flat_size;
 
-        float new_height = flat_size;
-
-        contents_size.baseClipRegion = new Vector4(0, new_top, 600, new_height);
+        contents_size.baseClipRegion = new Vector4(0, new_top, 600, flat_size);
     }
 
     void OnEnable()

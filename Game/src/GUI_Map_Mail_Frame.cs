@@ -75,9 +75,8 @@ public class GUI_Map_Mail_Frame : MonoBehaviour
 		// The top edge is kept fixed, so a taller region grows downward only.
 		float root_top_pos = (contents_size.baseClipRegion.y + .5f * contents_size.baseClipRegion.w);
 		float contents_size_pos_y = root_top_pos - contents_size_height * .5f;
-		float contents_size_size_y = contents_size_height;
 
-		contents_size.baseClipRegion = new Vector4(0, contents_size_pos_y, 600, contents_size_size_y);
+		contents_size.baseClipRegion = new Vector4(0, contents_size_pos_y, 600, contents_size_height);
 	}
 
 	public void UpdateData()
@@ -139,8 +138,7 @@ public class GUI_Map_Mail_Frame : MonoBehaviour
 		for (int i = 0; i < Information.Instance.mail_recv.Count; i++)
 		{
 			InfoMail_Recv mail = Information.Instance.mail_recv[i];
-			E_ITEM itemId = mail.item_id;
-			if (itemId != E_ITEM.BANANA)
+			if (mail.item_id != E_ITEM.BANANA)
 				continue;
 
 			bananaCnt++;

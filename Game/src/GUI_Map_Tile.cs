@@ -23,8 +23,7 @@ public class GUI_Map_Tile : MonoBehaviour {
 
 		// A 1022-pixel-high slice from y = 1 is used, which makes two texture pixels one strip row
 		// of 2044 units; strip 3 sits at y = 6132.
-		var sp = Sprite.Create(tex, new Rect(0, 1, 1024, 1022), Vector2.zero);
-		image.sprite2D = sp;
+		image.sprite2D = Sprite.Create(tex, new Rect(0, 1, 1024, 1022), Vector2.zero);
 
 		transform.localPosition = new Vector3(0, 2044 * index, 0);
 	}
