@@ -137,11 +137,11 @@ public class GUI_Common_Ranking_Item : MonoBehaviour {
 	/// -1280 becomes -80 with j=1, showing data row 8.
 	/// </summary>
 	public	void	Reposition(float _delta) {
-		float temp	= item_height * index + _delta + top_item_height;
+		float pos	= item_height * index + _delta + top_item_height;
 		int	 j	= 0;
-		while (temp < -380) {
+		while (pos < -380) {
 			++j;
-			temp	= item_height * index + _delta + j*page_height + top_item_height;
+			pos	= item_height * index + _delta + j*page_height + top_item_height;
 		}
 
 		if (j < 0 || frame.data == null) {

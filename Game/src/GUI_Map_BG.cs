@@ -64,7 +64,7 @@ public class GUI_Map_BG : GUIBase
 	private bool					m_reset_drawcall;
 
 	private float 					m_camera_old = 1f;
-	private float 					m_camera_tmp = 1.2f;
+	private float 					m_camera_zoom = 1.2f;
 
 	private DocMapInfo				m_map_info = new DocMapInfo();
 
@@ -113,14 +113,14 @@ public class GUI_Map_BG : GUIBase
 		get { return Information.Instance.map_info.edge_top; }
 	}
 
-	float temp_scale
+	float drag_scale
 	{
 		// Drag deltas are scaled by camera size so a finger drag covers more map when zoomed out;
 		// at size 1.5 the factor is about 2.0.
 		get{ return 1.333f*Camera_BG.Instance.orthographicSize; }
 	}
 
-	float temp_speed
+	float pan_speed
 	{
 		get;
 		set;
@@ -137,7 +137,7 @@ public class GUI_Map_BG : GUIBase
 	protected override void OnShow()
 	{
 		m_state2 = STATE2.WAIT;
-		temp_speed = 6f;
+		pan_speed = 6f;
 		m_zooming = false;
 
 		foreach( GUI_Map_Island island in islands ) {
@@ -220,12 +220,12 @@ public class GUI_Map_BG : GUIBase
 
 		// All drag anchors start at the press point, so Update sees no delta until the finger
 		// moves.
-		m_click_start_x			= x*temp_scale;
-		m_click_start_y			= y*temp_scale;
-		m_click_begin_x			= x*temp_scale;
-		m_click_begin_y			= y*temp_scale;
-		m_click_dest_x			= x*temp_scale;
-		m_click_dest_y			= y*temp_scale;
+		m_click_start_x			= x*drag_scale;
+		m_click_start_y			= y*drag_scale;
+		m_click_begin_x			= x*drag_scale;
+		m_click_begin_y			= y*drag_scale;
+		m_click_dest_x			= x*drag_scale;
+		m_click_dest_y			= y*drag_scale;
 
 		// Selection is remembered on press and checked again on release, so a tap only opens an
 		// island if press and release hit the same one.
@@ -252,11 +252,11 @@ public class GUI_Map_BG : GUIBase
 	{
 		if( m_state2 != STATE2.WAIT ) return;
 
-		float move_x = (x-m_click_begin_x)*temp_scale;
-		float move_y = (y-m_click_begin_y)*temp_scale;
+		float move_x = (x-m_click_begin_x)*drag_scale;
+		float move_y = (y-m_click_begin_y)*drag_scale;
 
-		m_click_dest_x = x*temp_scale;
-		m_click_dest_y = y*temp_scale;
+		m_click_dest_x = x*drag_scale;
+		m_click_dest_y = y*drag_scale;
 
 		if( !m_drag ) {
 			// Manhattan distance over 10 pixels turns the press into a drag, which cancels island
@@ -434,10 +434,10 @@ public class GUI_Map_BG : GUIBase
 			break;
 		case STATE2.ZOOM_IN:
 			{
-				// Zoom-in tweens over 0.2 s from the old size to m_camera_tmp, then switches to
+				// Zoom-in tweens over 0.2 s from the old size to m_camera_zoom, then switches to
 				// CLOSE_UP.
 				float per_time = Mathf.Min( 1f, m_elapsedTime/0.2f );
-				Camera_BG.Instance.orthographicSize = per_time*m_camera_tmp + (1f-per_time)*m_camera_old;
+				Camera_BG.Instance.orthographicSize = per_time*m_camera_zoom + (1f-per_time)*m_camera_old;
 				if( per_time >= 1f ) {
 					m_state2 = STATE2.CLOSE_UP;
 					m_elapsedTime = 0f;
@@ -448,7 +448,7 @@ public class GUI_Map_BG : GUIBase
 			{
 				// Zoom-out tweens back over 0.5 s, twice as long as zoom-in.
 				float per_time = Mathf.Min( 1f, m_elapsedTime/0.5f );
-				Camera_BG.Instance.orthographicSize = per_time*m_camera_old + (1f-per_time)*m_camera_tmp;
+				Camera_BG.Instance.orthographicSize = per_time*m_camera_old + (1f-per_time)*m_camera_zoom;
 				if( per_time >= 1f ) {
 					m_state2 = STATE2.WAIT;
 					m_elapsedTime = 0f;
@@ -497,10 +497,10 @@ public class GUI_Map_BG : GUIBase
 				// Pan speed grows with remaining distance for an ease-out, with a floor of 3 units
 				// so short moves still finish.
 				if( distance_origin > 3f ) {
-					speed = temp_speed*distance_origin;
+					speed = pan_speed*distance_origin;
 				}
 				else {
-					speed = temp_speed*3f;
+					speed = pan_speed*3f;
 				}
 
 				speed_x = speed*distance_x/distance_origin;
@@ -618,7 +618,7 @@ public class GUI_Map_BG : GUIBase
 		m_selection_anim_played = true;
 		m_state2 = STATE2.CLOSE_UP;
 		m_camera_old = Camera_BG.Instance.orthographicSize;
-		Camera_BG.Instance.orthographicSize = m_camera_tmp;
+		Camera_BG.Instance.orthographicSize = m_camera_zoom;
 		
 		foreach( GUI_Map_Island island in islands ) {
 			if( island.episode_number == _episode ) {
@@ -650,11 +650,11 @@ public class GUI_Map_BG : GUIBase
 		m_selection_anim_played = false;
 
 		m_state2				= STATE2.ZOOM_IN;
-		temp_speed				= 12f;
+		pan_speed				= 12f;
 		m_elapsedTime			= 0f;
 
 		m_camera_old			= Camera_BG.Instance.orthographicSize;
-		m_camera_tmp			= 1.2f;
+		m_camera_zoom			= 1.2f;
 
 		m_drag					= false;
 
@@ -684,7 +684,7 @@ public class GUI_Map_BG : GUIBase
 		m_state2				= STATE2.ZOOM_OUT;
 		m_elapsedTime			= 0f;
 
-		temp_speed				= 6f;
+		pan_speed				= 6f;
 
 		m_drag					= false;
 
@@ -901,7 +901,7 @@ public class GUI_Map_BG : GUIBase
 		}
 
 		m_state2 = STATE2.WAIT;
-		temp_speed = 6f;
+		pan_speed = 6f;
 		m_zooming = false;
 
 		foreach( GUI_Map_Island island in islands ) {
