@@ -69,14 +69,14 @@ public class GUI_Map_Weekly_Last_Frame : MonoBehaviour {
 	}
 
     public void UpdateData() {
-		const int kMaxCount = 30;
+		const int kMaxCount = Config.page_size;
 
 		// When everything fits on one page, or the player has no rank, the list goes from rank 1
 		// to at least 30, or 15 past the player's rank, capped at the total. With rank 40 and a
 		// total of 100 that is 1..55.
 		if (Information.Instance.rank_past_one_page || Information.Instance.rank_past_mine == 0) {
 			m_rank_start = 1;
-			m_rank_end = Mathf.Max (kMaxCount, Information.Instance.rank_past_mine + 15);
+			m_rank_end = Mathf.Max (kMaxCount, Information.Instance.rank_past_mine + Config.page_count_down);
 			m_rank_end = Mathf.Min (m_rank_end, Information.Instance.rank_past_total);
 		} else {
 			if (m_show_mine) {
