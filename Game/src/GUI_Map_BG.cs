@@ -252,9 +252,6 @@ public class GUI_Map_BG : GUIBase
 	{
 		if( m_state2 != STATE2.WAIT ) return;
 
-		float move_x = (x-m_click_begin_x)*drag_scale;
-		float move_y = (y-m_click_begin_y)*drag_scale;
-
 		m_click_dest_x = x*drag_scale;
 		m_click_dest_y = y*drag_scale;
 
