@@ -30,13 +30,13 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
 		
 		JSONNode R = null;
-		int code = www.error != null || www.isDone == false ? -100 : ParseResult(www, out R);
+		int code = www.error != null || www.isDone == false ? Config.ERR_CONNECTION : ParseResult(www, out R);
 		switch (code) {
 		case 0:
 			Information.Instance.event_index = 0;
@@ -112,7 +112,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -152,7 +152,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -197,7 +197,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -250,7 +250,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -293,7 +293,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -526,7 +526,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -587,7 +587,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -643,7 +643,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -702,7 +702,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -710,8 +710,8 @@ public class WebManager : MonoBehaviour {
 		JSONNode R = null;
 		int code = ParseResult(www, out R);
 		switch (code) {
-		case -101: goto case -100;
-		case -100:
+		case Config.ERR_PROTOCOL: goto case Config.ERR_CONNECTION;
+		case Config.ERR_CONNECTION:
 			Root.Instance.ShowErrorMessage(code);
 			switch (Root.Instance.State) {
 			case ROOT_STATE.INTRO_PLAY:
@@ -769,7 +769,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -831,7 +831,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -839,8 +839,8 @@ public class WebManager : MonoBehaviour {
 		JSONNode R = null;
 		int code = ParseResult(www, out R);
 		switch (code) {
-		case -101: goto case -100;
-		case -100:
+		case Config.ERR_PROTOCOL: goto case Config.ERR_CONNECTION;
+		case Config.ERR_CONNECTION:
 			Root.Instance.ShowErrorMessage(code);
 			break;
 		case 0:
@@ -870,7 +870,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -896,7 +896,7 @@ public class WebManager : MonoBehaviour {
 				}
 			}
 			break;
-		case -100:
+		case Config.ERR_CONNECTION:
 			Root.Instance.ShowMessageBox(E_MESSAGE.ERR_CONNECTION);
 			break;
 		default:
@@ -1028,7 +1028,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(map_info_url);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -1324,7 +1324,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -1435,7 +1435,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -1444,8 +1444,8 @@ public class WebManager : MonoBehaviour {
 		JSONNode R = null;
 		int code = ParseResult(www, out R);
 		switch (code) {
-		case -101: goto case -100;
-		case -100:
+		case Config.ERR_PROTOCOL: goto case Config.ERR_CONNECTION;
+		case Config.ERR_CONNECTION:
 			Root.Instance.ShowErrorMessage(code);
 			GUI_Common_Web_Loading.Instance.Hide();
 			break;
@@ -1608,13 +1608,13 @@ public class WebManager : MonoBehaviour {
 	int ParseResult(WWW _web, out JSONNode _R) {
 		_R = null;
 		if (_web.error != null || _web.isDone == false) {
-			return -100;
+			return Config.ERR_CONNECTION;
 		}
 		
 		string result = Util.Decrypt(_web.text);
 		_R = JSONNode.Parse(result);
 		if (_R == null) {
-			return -101;
+			return Config.ERR_PROTOCOL;
 		} else {
 			return _R["errno"].AsInt;
 		}
@@ -1636,7 +1636,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(map_info_url);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -1705,7 +1705,7 @@ public class WebManager : MonoBehaviour {
 			var map_info_url = string.Format("{0}ping.txt", temp_list[idx]);
 			var www = new WWW(map_info_url);
 			var waitTime = 0f;
-			while (www.error == null && !www.isDone && waitTime < 10f) {
+			while (www.error == null && !www.isDone && waitTime < Config.www_wait_time) {
 				yield return new WaitForFixedUpdate();
 				waitTime += Time.deltaTime;
 			}
@@ -1725,7 +1725,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(map_info_url);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -1762,7 +1762,7 @@ public class WebManager : MonoBehaviour {
 					Root.Instance.SetState(ROOT_STATE.INTRO_LOAD, 0.5f);
 					break;
 				}
-			} else if (temp_map_info.install_version > 12) {
+			} else if (temp_map_info.install_version > Config.VERSION_INSTALL) {
 				Root.Instance.ShowMessageBox(E_MESSAGE.ERR_VERSION_INSTALL);
 			} else {
 				if (Information.Instance.map_info.version == 0) {
@@ -1842,7 +1842,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -1903,7 +1903,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -1911,8 +1911,8 @@ public class WebManager : MonoBehaviour {
 		JSONNode R = null;
 		var code = ParseResult(www, out R);
 		switch (code) {
-		case -101: goto case -100;
-		case -100:
+		case Config.ERR_PROTOCOL: goto case Config.ERR_CONNECTION;
+		case Config.ERR_CONNECTION:
 			Root.Instance.ShowErrorMessage(code);
 			switch (Root.Instance.State) {
 			case ROOT_STATE.INTRO_PLAY:
@@ -1992,7 +1992,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -2035,7 +2035,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -2089,7 +2089,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -2132,7 +2132,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -2180,7 +2180,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -2261,8 +2261,8 @@ public class WebManager : MonoBehaviour {
 		JSONNode R = null;
 		var code = ParseResult(www, out R);
 		switch (code) {
-		case -100: goto case -101;
-		case -101:
+		case Config.ERR_CONNECTION: goto case Config.ERR_PROTOCOL;
+		case Config.ERR_PROTOCOL:
 			Root.Instance.ShowErrorMessage(code);
 			break;
 		case 0:
@@ -2318,7 +2318,7 @@ public class WebManager : MonoBehaviour {
 			var www = new WWW(Config.url_server, form);
 			
 			var waitTime = 0f;
-			while (www.error == null && !www.isDone && waitTime <= 10f) {
+			while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 				yield return 0;
 				waitTime += Time.deltaTime;
 			}
@@ -2397,7 +2397,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -2405,7 +2405,7 @@ public class WebManager : MonoBehaviour {
 		JSONNode R = null;
 		int code = ParseResult(www, out R);
 		switch (code) {
-		case -100:
+		case Config.ERR_CONNECTION:
 			Transform trans = (Transform)Instantiate(SceneGame.Instance.prefab_GUI_Game_ConnectionFail);
 			GUI_Game_ConnectionFail compo = trans.GetComponentInChildren<GUI_Game_ConnectionFail>();
 			trans.parent = SceneGame.Instance.Panel_UI_1;
@@ -2443,7 +2443,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -2451,7 +2451,7 @@ public class WebManager : MonoBehaviour {
 		JSONNode R = null;
 		int code = ParseResult(www, out R);
 		switch (code) {
-		case -100:
+		case Config.ERR_CONNECTION:
 			var value = 0;
 			if (Information.Instance.game_loss_data.TryGetValue(_item, out value)) {
 				Information.Instance.game_loss_data[_item] = value + 1;
@@ -2486,7 +2486,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -2494,7 +2494,7 @@ public class WebManager : MonoBehaviour {
 		JSONNode R = null;
 		int code = ParseResult(www, out R);
 		switch (code) {
-		case -100: goto default;
+		case Config.ERR_CONNECTION: goto default;
 		case 0:
 			switch (Information.Instance.save_info.sns_type) {
 			case E_SNS.KAKAO: MobileManager.Instance.kakao_unregister(); break;
@@ -2522,7 +2522,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
@@ -2564,7 +2564,7 @@ public class WebManager : MonoBehaviour {
 		var www = new WWW(Config.url_server, form);
 		
 		var waitTime = 0f;
-		while (www.error == null && !www.isDone && waitTime <= 10f) {
+		while (www.error == null && !www.isDone && waitTime <= Config.www_wait_time) {
 			yield return 0;
 			waitTime += Time.deltaTime;
 		}
