@@ -28,8 +28,8 @@ public static class Config
     public const int VERSION_INSTALL  = 12;
     public const int VERSION_MAP      = 21;
     public const int VERSION_TILE     =  7;
-    public const int VERSIOON_GAME_BG =  1;
-    public const int VERSIOON_EVENT   =  1;
+    public const int VERSION_GAME_BG =  1;
+    public const int VERSION_EVENT   =  1;
 
     public static     string url_market
     {
@@ -122,7 +122,7 @@ public static class Config
 
     public const int refresh_minutes = 105;	// 하루에 한번받도록 명시되어진 재화는 오늘 받아갔는지 여부와 그 시각을 조사하여야 하는데 
     public const int refresh_stage_time = 15 * 60;	// 스테이지당 최소 플레이 15분 한번만 기록
-    public const int refresh_weely_time = 60;	// 주간랑킹을 갱신하기위해 체력이 한대씩 깎일때마다 갱신요청을 보내야 하는데 서버코스트절감을위해 1분에 한번으로 제한한다. 
+    public const int refresh_weekly_time = 60;	// 주간랑킹을 갱신하기위해 체력이 한대씩 깎일때마다 갱신요청을 보내야 하는데 서버코스트절감을위해 1분에 한번으로 제한한다. 
 
     public const float map_scale_default = 1.8f;
     public const float map_scale_closeup = 1.2f;

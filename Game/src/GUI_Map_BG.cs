@@ -728,9 +728,9 @@ public class GUI_Map_BG : GUIBase
 		DocMapInfo map_info = new DocMapInfo();
 		map_info.install_version	= Config.VERSION_INSTALL;					// 설치 버전
 		map_info.version			= Config.VERSION_MAP;					// 패치 버전
-		map_info.version_background	= Config.VERSIOON_GAME_BG;					// 배경 버전
+		map_info.version_background	= Config.VERSION_GAME_BG;					// 배경 버전
 		map_info.version_tile		= Config.VERSION_TILE;					// 타일 버전
-		map_info.version_event		= Config.VERSIOON_EVENT;
+		map_info.version_event		= Config.VERSION_EVENT;
 
 		map_info.maintain			= SceneMap.Instance.export_management;		// 점검 상태 조건
 		map_info.server_msg			= SceneMap.Instance.export_message;			// 서버 메세지
@@ -790,9 +790,9 @@ public class GUI_Map_BG : GUIBase
 		DocMapInfo map_info = new DocMapInfo();
 		map_info.install_version	= Config.VERSION_INSTALL;					// 설치 버전
 		map_info.version			= Config.VERSION_MAP;					// 패치 버전
-		map_info.version_background	= Config.VERSIOON_GAME_BG;					// 배경 버전
+		map_info.version_background	= Config.VERSION_GAME_BG;					// 배경 버전
 		map_info.version_tile		= Config.VERSION_TILE;					// 타일 버전
-		map_info.version_event		= Config.VERSIOON_EVENT;
+		map_info.version_event		= Config.VERSION_EVENT;
 
 		map_info.maintain			= SceneMap.Instance.export_management;		// 점검 상태 조건
 		map_info.server_msg			= SceneMap.Instance.export_message;			// 서버 메세지
