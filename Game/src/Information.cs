@@ -481,9 +481,9 @@ public class Information : MonoBehaviour
 		{
 			// A three-star new record adds one banana, capped at 7; the refill time is reset when
 			// the cap is reached.
-			Information.Instance.banana_value = Mathf.Min(7, Information.Instance.banana_value + 1);
+			Information.Instance.banana_value = Mathf.Min(Config.max_energy, Information.Instance.banana_value + 1);
 		
-			if (Information.Instance.banana_value == 7)
+			if (Information.Instance.banana_value == Config.max_energy)
 			{
 				Information.Instance.banana_update_time = System.DateTime.Now;
 			}

@@ -151,8 +151,8 @@ public class MobileManager : MonoBehaviour {
 		// example, with banana_value 3 and 600 s left: more = 3, so 600 + 2700 + 1 = 3301 s. If
 		// banana_update_time is already past, diff is negative.
 		System.TimeSpan diff = Information.Instance.banana_update_time - DateTime.Now;
-		int more = 7 - Information.Instance.banana_value - 1;
-		int seconds = (int)(diff.TotalSeconds + (float)(more * 900) + 1);
+		int more = Config.max_energy - Information.Instance.banana_value - 1;
+		int seconds = (int)(diff.TotalSeconds + more * Config.energy_time + 1);
 		if (Application.platform == RuntimePlatform.Android) {
 			AndroidJavaClass unity_class = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject unity_activity = unity_class.GetStatic<AndroidJavaObject>("currentActivity");
@@ -183,7 +183,7 @@ public class MobileManager : MonoBehaviour {
 			// When more than 105 minutes have passed since the last refresh, the full version
 			// check runs behind a loading overlay. Otherwise the mail list is refreshed if
 			// flagged, or else only the server state is checked.
-			if (Root.Instance.last_refresh_time + TimeSpan.FromMinutes(105) < System.DateTime.Now) {
+			if (Root.Instance.last_refresh_time + TimeSpan.FromMinutes(Config.refresh_minutes) < System.DateTime.Now) {
 				GUI_Common_Web_Loading.Instance.Show();
 				WebManager.Instance.Request_Version(Information.Instance.save_info.sns_type);
 			}

@@ -118,7 +118,7 @@ public class SceneMap : MonoBehaviour
                 TimeSpan diff = (DateTime.Now - prev);
                 // Cached rank info is reused for up to 900 seconds (15 minutes). For example, a
                 // cache from 16 minutes ago is requested again.
-                if (diff.TotalSeconds > 900) {
+                if (diff.TotalSeconds > Config.refresh_stage_time) {
                     request_rank = true;
                 } else {
                     info_rank = stage.rank_info;
@@ -250,7 +250,7 @@ public class SceneMap : MonoBehaviour
         // 계속 갱신하지 않아도 되도록 시간을 잰다
         if (_update) {
             TimeSpan pass = (DateTime.Now - Root.Instance.last_weekly_update_time);
-            if (pass < TimeSpan.FromSeconds(60)) {
+            if (pass < TimeSpan.FromSeconds(Config.refresh_weekly_time)) {
                 return;
             }
 
@@ -261,7 +261,7 @@ public class SceneMap : MonoBehaviour
             Information.Instance.rank_cur_list_rank.Clear();
             Information.Instance.rank_past_list_id.Clear();
             Information.Instance.rank_past_list_rank.Clear();
-            WebManager.Instance.Request_Weekly_Rank(1, 30, true, false);
+            WebManager.Instance.Request_Weekly_Rank(1, Config.page_size, true, false);
         }
     }
 

@@ -138,7 +138,7 @@ public class SoundMgr : MonoBehaviour {
 	public void EnableBGM(bool value){
 		m_enable_music = value;
 		// Channel 0 is treated as the music channel; this loop only touches index 0.
-		for (int i=0; i<13; ++i) {
+		for (int i=0; i<(int)SOUND.MAX_COUNT; ++i) {
 			if( 0 != i )
 				continue;
 			
@@ -151,7 +151,7 @@ public class SoundMgr : MonoBehaviour {
 		m_enable_sound = value;
 		// Every channel from 1 to 12 is switched as an effect channel; the loop assumes at least
 		// 13 entries in sounds.
-		for (int i=0; i<13; ++i) {
+		for (int i=0; i<(int)SOUND.MAX_COUNT; ++i) {
 			if (0 == i)
 				continue;
 

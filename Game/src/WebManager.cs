@@ -943,7 +943,7 @@ public class WebManager : MonoBehaviour {
 						switch (obj.item_id) {
 						case E_ITEM.BANANA:
 							banana_updated = true;
-							Information.Instance.banana_value = Mathf.Min(7, Information.Instance.banana_value + 1);
+							Information.Instance.banana_value = Mathf.Min(Config.max_energy, Information.Instance.banana_value + 1);
 							break;
 						case E_ITEM.COIN:
 							Information.Instance.coin_value += obj.coin;
@@ -967,7 +967,7 @@ public class WebManager : MonoBehaviour {
 								switch (obj.item_id) {
 								case E_ITEM.BANANA:
 									banana_updated = true;
-									Information.Instance.banana_value = Mathf.Min(7, Information.Instance.banana_value + 1);
+									Information.Instance.banana_value = Mathf.Min(Config.max_energy, Information.Instance.banana_value + 1);
 									break;
 								case E_ITEM.COIN:
 									Information.Instance.coin_value += obj.coin;
@@ -1266,7 +1266,7 @@ public class WebManager : MonoBehaviour {
 						}
 						switch (_item_id) {
 						case E_ITEM.BANANA:
-							Information.Instance.banana_value = 7;
+							Information.Instance.banana_value = Config.max_energy;
 							Root.Instance.ShowMessageBox(E_MESSAGE.UI_PURCHASE_RESULT_ENERGY);
 							break;
 							
@@ -1552,10 +1552,10 @@ public class WebManager : MonoBehaviour {
 				Information.Instance.rank_cur_total = R["cnt"].AsInt;
 				
 				if (!_search_mine) {
-					var temp_start = Mathf.Max(1, Information.Instance.rank_cur_mine - 14);
-					Instance.Request_Weekly_Rank(temp_start, 30, true, true);
+					var temp_start = Mathf.Max(1, Information.Instance.rank_cur_mine - Config.page_count_up);
+					Instance.Request_Weekly_Rank(temp_start, Config.page_size, true, true);
 				} else {
-					Instance.Request_Weekly_Rank(1, 30, false, false);
+					Instance.Request_Weekly_Rank(1, Config.page_size, false, false);
 				}
 			} else {
 				if (Information.Instance.rank_past_mine == 0) {
@@ -1568,8 +1568,8 @@ public class WebManager : MonoBehaviour {
 				Information.Instance.rank_past_total = R["cnt"].AsInt;
 				
 				if (!_search_mine) {
-					var temp_start = Mathf.Max(1, Information.Instance.rank_past_mine - 14);
-					Instance.Request_Weekly_Rank(temp_start, 30, false, true);
+					var temp_start = Mathf.Max(1, Information.Instance.rank_past_mine - Config.page_count_up);
+					Instance.Request_Weekly_Rank(temp_start, Config.page_size, false, true);
 					break;
 				} else {
 					Root.Instance.last_weekly_update_time = DateTime.Now;
