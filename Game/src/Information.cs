@@ -1085,8 +1085,6 @@ public class Information : MonoBehaviour
 	/** @brief 캐시에 이미지(프로파일) 삭제하기 */
 	public void DeleteProfileImage(string _user_id)
 	{
-		string folder = Application.persistentDataPath + "/image";
-		
 		string file = string.Format("{0}/image/{1}.jpg", Application.persistentDataPath, _user_id);
 		string data = string.Format("{0}/image/{1}.txt", Application.persistentDataPath, _user_id);
 		

@@ -214,7 +214,6 @@ public class SceneMap : MonoBehaviour
         // The guard checks GUI_Map_Prize_Send, not the ask-receive-all popup itself.
         if (null == GUI_Map_Prize_Send.Instance) {
             Transform self = Instantiate(prefab_GUI_Map_Mail_Ask_Receive_All) as Transform;
-            GUI_Map_Mail_Ask_Receive_All self2 = self.GetComponentInChildren<GUI_Map_Mail_Ask_Receive_All>();
             self.parent = Panel_UI_1;
             self.localPosition = Vector3.zero;
             self.localScale = Vector3.one;
@@ -242,7 +241,6 @@ public class SceneMap : MonoBehaviour
         }
 
         Transform self = Instantiate(prefab_GUI_Map_Weekly_Rank_Frame) as Transform;
-        GUI_Map_Weekly_Rank_Frame self2 = self.GetComponentInChildren<GUI_Map_Weekly_Rank_Frame>();
         self.parent = Panel_UI_0;
         self.localPosition = Vector3.zero;
         self.localScale = Vector3.one;
@@ -268,7 +266,6 @@ public class SceneMap : MonoBehaviour
     public void Show_Weekly_Info()
     {
         Transform self = Instantiate(prefab_GUI_Map_Weekly_Info_Frame) as Transform;
-        GUI_Map_Weekly_Info_Frame self2 = self.GetComponentInChildren<GUI_Map_Weekly_Info_Frame>();
         self.parent = Panel_UI_0;
         self.localPosition = Vector3.zero;
         self.localScale = Vector3.one;

@@ -16,7 +16,6 @@ public class WebManager : MonoBehaviour {
 	private int m_push_key = 0;
 	private static WebManager ms_Instance = null;
 	public Queue<string> new_friends = new Queue<string>();
-	private int m_sns_type = 1;
 	public void Request_Event_List(bool _is_login_process) {
 		StartCoroutine(_Request_Event_List(_is_login_process));
 	}
@@ -1539,7 +1538,6 @@ public class WebManager : MonoBehaviour {
 					++idx;
 				}
 			}
-			string temp_rank_date = (string) R["rank_date"];
 			
 			if (_current) {
 				if (Information.Instance.rank_cur_mine == 0) {
@@ -2360,7 +2358,6 @@ public class WebManager : MonoBehaviour {
 	public void Request_SaveResult(bool _is_high_score, int _episode, int _stage, int _score, int _star) {
 		if (!MobileManager.Instance.app_is_online()) {
 			var trans = (Transform)Instantiate(SceneGame.Instance.prefab_GUI_Game_ConnectionFail);
-			var compo = trans.GetComponentInChildren<GUI_Game_ConnectionFail>();
 			trans.parent = SceneGame.Instance.Panel_UI_1;
 			trans.localPosition = Vector3.zero;
 			trans.localScale = Vector3.one;
@@ -2407,7 +2404,6 @@ public class WebManager : MonoBehaviour {
 		switch (code) {
 		case Config.ERR_CONNECTION:
 			Transform trans = (Transform)Instantiate(SceneGame.Instance.prefab_GUI_Game_ConnectionFail);
-			GUI_Game_ConnectionFail compo = trans.GetComponentInChildren<GUI_Game_ConnectionFail>();
 			trans.parent = SceneGame.Instance.Panel_UI_1;
 			trans.localPosition = Vector3.zero;
 			trans.localScale = Vector3.one;
@@ -2554,7 +2550,6 @@ public class WebManager : MonoBehaviour {
 	}
 	
 	IEnumerator _Request_Block_Kakao_Message(int _is_blocked, bool _is_login_process) {
-		var temp_price = Information.Instance.GetItemPrice(E_ITEM.BANANA);
 		var info = Information.Instance.save_info;
 		string param = Util.Encrypt(string.Format("{{\"cmd\":{0},\"uidx\":{1},\"rndkey\":\"{2}\",\"info\":[\"{3}\"],\"time\":\"\"}}",
 			(int) E_REQUEST.MSGBLOCK, info.uidx, info.rndkey, _is_blocked));
