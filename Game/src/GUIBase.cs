@@ -7,8 +7,8 @@ public abstract class GUIBase : MonoBehaviour
 	/// <summary>
 	/// A value of -1 means no finger is tracked; every Show and Hide call resets it to -1.
 	/// </summary>
-	private int mFingureID								= -1;
-	private Vector2 mFingurePos							= new Vector2();
+	private int mFingerID								= -1;
+	private Vector2 mFingerPos							= new Vector2();
 	private Rect mFrameRect								= new Rect();
 	private Rect mOutletRect							= new Rect();
 
@@ -195,7 +195,7 @@ public abstract class GUIBase : MonoBehaviour
 		mDelay			= delay;
 		mWasMouseOver	= false;
 		mClicked		= false;
-		mFingureID		= -1;
+		mFingerID		= -1;
 		mState			= GUI_STATE.SHOWING;
 
 		// With a zero delay, this tick moves the panel to SHOW at once and calls OnShowing and
@@ -218,7 +218,7 @@ public abstract class GUIBase : MonoBehaviour
 		mDelay			= delay;
 		mWasMouseOver	= false;
 		mClicked		= false;
-		mFingureID		= -1;
+		mFingerID		= -1;
 		mState			= GUI_STATE.HIDING;
 
 		OnHiding();
@@ -256,7 +256,7 @@ public abstract class GUIBase : MonoBehaviour
 				// The start offset puts the panel just above the top edge of the screen.
 				mDeltaY = -(mInitPos.y * 10) + Screen.height / 2 + mHeight / 2;
 			}
-			mFingureID = -1;
+			mFingerID = -1;
 			mState = GUI_STATE.SHOW_FROM_TOP;
 			if (mRenderer != null) mRenderer.enabled = true;
 			_EnableRenderers(true);
@@ -291,7 +291,7 @@ public abstract class GUIBase : MonoBehaviour
 				// A hide starts from the resting position, so the offset begins at zero.
 				mDeltaX = mDeltaY = 0f;
 			}
-			mFingureID = -1;
+			mFingerID = -1;
 			mState = GUI_STATE.HIDE_TOP;
 
 			OnHiding();
@@ -324,7 +324,7 @@ public abstract class GUIBase : MonoBehaviour
 				mDeltaX = 0;
 				mDeltaY = -(mInitPos.y * 10) - Screen.height / 2 - mHeight / 2;
 			}
-			mFingureID = -1;
+			mFingerID = -1;
 			mState = GUI_STATE.SHOW_FROM_BOTTOM;
 			if (mRenderer != null) mRenderer.enabled = true;
 			_EnableRenderers(true);
@@ -358,7 +358,7 @@ public abstract class GUIBase : MonoBehaviour
 			{
 				mDeltaX = mDeltaY = 0f;
 			}
-			mFingureID = -1;
+			mFingerID = -1;
 			mState = GUI_STATE.HIDE_BOTTOM;
 
 			OnHiding();
@@ -391,7 +391,7 @@ public abstract class GUIBase : MonoBehaviour
 				mDeltaX = -(mInitPos.x * 10) + Screen.width / 2 + Width / 2;
 				mDeltaY = 0;
 			}
-			mFingureID = -1;
+			mFingerID = -1;
 			mState = GUI_STATE.SHOW_FROM_RIGHT;
 			if (mRenderer != null) mRenderer.enabled = true;
 			_EnableRenderers(true);
@@ -425,7 +425,7 @@ public abstract class GUIBase : MonoBehaviour
 			{
 				mDeltaX = mDeltaY = 0f;
 			}
-			mFingureID = -1;
+			mFingerID = -1;
 			mState = GUI_STATE.HIDE_RIGHT;
 
 			OnHiding();
@@ -458,7 +458,7 @@ public abstract class GUIBase : MonoBehaviour
 				mDeltaX = -(mInitPos.x * 10) - Width / 2 - Screen.width / 2;
 				mDeltaY = 0f;
 			}
-			mFingureID = -1;
+			mFingerID = -1;
 			mState = GUI_STATE.SHOW_FROM_LEFT;
 			if (mRenderer != null) mRenderer.enabled = true;
 			_EnableRenderers(true);
@@ -492,7 +492,7 @@ public abstract class GUIBase : MonoBehaviour
 			{
 				mDeltaX = mDeltaY = 0f;
 			}
-			mFingureID = -1;
+			mFingerID = -1;
 			mState = GUI_STATE.HIDE_LEFT;
 
 			OnHiding();
@@ -511,13 +511,13 @@ public abstract class GUIBase : MonoBehaviour
 		case RuntimePlatform.Android:
 		case RuntimePlatform.IPhonePlayer:
 		{
-			Touch _t = Input.GetTouch(0);
+			Touch _touch = Input.GetTouch(0);
 
-			mFingureID			= _t.fingerId;
-			mFingurePos			= _t.position;
+			mFingerID			= _touch.fingerId;
+			mFingerPos			= _touch.position;
 
-			mOldClickMoveX		= mFingurePos.x;
-			mOldClickMoveY		= mFingurePos.y;
+			mOldClickMoveX		= mFingerPos.x;
+			mOldClickMoveY		= mFingerPos.y;
 		}
 		break;
 
@@ -543,11 +543,11 @@ public abstract class GUIBase : MonoBehaviour
 		{
 			for (int i=0; i<Input.touchCount; ++i)
 			{
-				Touch _t				= Input.GetTouch(i);
+				Touch _touch				= Input.GetTouch(i);
 				// Only the finger that started the click is followed; other touches are ignored.
-				if (_t.fingerId != mFingureID) continue;
+				if (_touch.fingerId != mFingerID) continue;
 
-				switch ( _t.phase )
+				switch ( _touch.phase )
 				{
 				case TouchPhase.Canceled:
 				case TouchPhase.Ended:
@@ -557,7 +557,7 @@ public abstract class GUIBase : MonoBehaviour
 
 				default:
 				{
-					mFingurePos			= _t.position;
+					mFingerPos			= _touch.position;
 					return true;
 				}
 				}
@@ -575,16 +575,16 @@ public abstract class GUIBase : MonoBehaviour
 		{
 			for (int i=0; i<Input.touchCount; ++i)
 			{
-				Touch _t					= Input.GetTouch(i);
+				Touch _touch					= Input.GetTouch(i);
 
-				if (_t.phase == TouchPhase.Began)
+				if (_touch.phase == TouchPhase.Began)
 				{
 					// A press counts only when it starts inside FrameRect; on mobile, the first
 					// finger that matches is taken.
-					if (FrameRect.Contains(_t.position))
+					if (FrameRect.Contains(_touch.position))
 					{
-						mFingureID			= _t.fingerId;
-						mFingurePos			= _t.position;
+						mFingerID			= _touch.fingerId;
+						mFingerPos			= _touch.position;
 						return true;
 					}
 				}
@@ -607,12 +607,12 @@ public abstract class GUIBase : MonoBehaviour
 		{
 			for (int i=0; i<Input.touchCount; ++i)
 			{
-				Touch _t					= Input.GetTouch(i);
+				Touch _touch					= Input.GetTouch(i);
 
-				if (_t.phase == TouchPhase.Canceled ||
-					_t.phase == TouchPhase.Ended)
+				if (_touch.phase == TouchPhase.Canceled ||
+					_touch.phase == TouchPhase.Ended)
 				{
-					if (_t.fingerId == mFingureID) return true;
+					if (_touch.fingerId == mFingerID) return true;
 				}
 			}
 		}
@@ -650,10 +650,10 @@ public abstract class GUIBase : MonoBehaviour
 				if (Application.platform == RuntimePlatform.Android ||
 					Application.platform == RuntimePlatform.IPhonePlayer)
 				{
-					mOldClickMoveX				= mFingurePos.x;
-					mOldClickMoveY				= mFingurePos.y;
+					mOldClickMoveX				= mFingerPos.x;
+					mOldClickMoveY				= mFingerPos.y;
 
-					if (OnClicking(mFingurePos.x, mFingurePos.y))
+					if (OnClicking(mFingerPos.x, mFingerPos.y))
 					{
 						mClicked				= true;
 						mWasMouseOver			= true;
@@ -691,17 +691,17 @@ public abstract class GUIBase : MonoBehaviour
 				if (Application.platform == RuntimePlatform.Android ||
 					Application.platform == RuntimePlatform.IPhonePlayer)
 				{
-					if (mOldClickMoveX != mFingurePos.x ||
-						mOldClickMoveY != mFingurePos.y)
+					if (mOldClickMoveX != mFingerPos.x ||
+						mOldClickMoveY != mFingerPos.y)
 					{
-						OnClickMove ( mFingurePos.x, mFingurePos.y );
-						mOldClickMoveX 			= mFingurePos.x;
-						mOldClickMoveY 			= mFingurePos.y;
+						OnClickMove ( mFingerPos.x, mFingerPos.y );
+						mOldClickMoveX 			= mFingerPos.x;
+						mOldClickMoveY 			= mFingerPos.y;
 					}
 
 					// OutletRect is 10 pixels wider than the frame on each side, so a small drift
 					// past the edge still counts as inside.
-					if (OutletRect.Contains(mFingurePos))
+					if (OutletRect.Contains(mFingerPos))
 					{
 						mWasMouseOver 			= true;
 					}
@@ -988,15 +988,15 @@ public abstract class GUIBase : MonoBehaviour
 		// Only the children are changed; the renderer on the panel itself is handled on its own.
 		for (int i=0; i<gameObject.transform.childCount; ++i)
 		{
-			Transform _t			= transform.GetChild(i);
+			Transform _child			= transform.GetChild(i);
 
-			MeshRenderer[] _mrs		= _t.GetComponentsInChildren<MeshRenderer>();
+			MeshRenderer[] _mrs		= _child.GetComponentsInChildren<MeshRenderer>();
 			foreach (MeshRenderer _mr in _mrs)
 			{
 				_mr.enabled			= value;
 			}
 
-			SkinnedMeshRenderer[] _smrs = _t.GetComponentsInChildren<SkinnedMeshRenderer>();
+			SkinnedMeshRenderer[] _smrs = _child.GetComponentsInChildren<SkinnedMeshRenderer>();
 			foreach (SkinnedMeshRenderer _smr in _smrs)
 			{
 				_smr.enabled		= value;

@@ -231,11 +231,11 @@ public class Root : MonoBehaviour
 
 	Transform _Open(Transform _prefab)
 	{
-		Transform self = _Create(_prefab);
-		self.parent = m_ui_root.transform;
-		self.localPosition = Vector3.zero;
-		self.localScale = Vector3.one;
-		return self;
+		Transform frame = _Create(_prefab);
+		frame.parent = m_ui_root.transform;
+		frame.localPosition = Vector3.zero;
+		frame.localScale = Vector3.one;
+		return frame;
 	}
 
 	public void ShowMessageBox(E_MESSAGE _msg, params object[] _param)
@@ -298,11 +298,11 @@ public class Root : MonoBehaviour
 	/// </summary>
 	T _Pop<T>(Stack<T> _pool, Transform _prefab, Transform _parent) where T : Component
 	{
-		T o = (_pool.Count > 0) ? _pool.Pop() : _Create(_prefab).GetComponent<T>();
-		o.transform.parent = _parent;
-		o.transform.localScale = Vector3.one;
-		o.gameObject.SetActive(true);
-		return o;
+		T pooled = (_pool.Count > 0) ? _pool.Pop() : _Create(_prefab).GetComponent<T>();
+		pooled.transform.parent = _parent;
+		pooled.transform.localScale = Vector3.one;
+		pooled.gameObject.SetActive(true);
+		return pooled;
 	}
 
 	/// <summary>
@@ -327,9 +327,9 @@ public class Root : MonoBehaviour
 
 	public Object_Blink PopBlink(Vector3 _pos)
 	{
-		Object_Blink o = _Pop(m_pool_blink, prefab_Object_Blink, pool_effect_over_ui);
-		o.transform.localPosition = _pos;
-		return o;
+		Object_Blink blink = _Pop(m_pool_blink, prefab_Object_Blink, pool_effect_over_ui);
+		blink.transform.localPosition = _pos;
+		return blink;
 	}
 	public void PushBlink(Object_Blink _obj) { _obj.Hide(); _Push(m_pool_blink, _obj, pool_effect_over_ui); }
 
@@ -347,9 +347,9 @@ public class Root : MonoBehaviour
 	/// </summary>
 	public void CreateScore(Vector3 _pos, int _score)
 	{
-		Object_Score o = _Pop(m_pool_score, prefab_Object_Score, pool_obj);
-		o.transform.localPosition = _pos;
-		o.Play(_score);
+		Object_Score popup = _Pop(m_pool_score, prefab_Object_Score, pool_obj);
+		popup.transform.localPosition = _pos;
+		popup.Play(_score);
 	}
 	public void PushScore(Object_Score _obj) { _obj.Hide(); _Push(m_pool_score, _obj, pool_obj); }
 	#endregion

@@ -60,10 +60,10 @@ public class SceneIntro : MonoBehaviour
     /// </summary>
     public void Show_Agreement()
     {
-        Transform self = Instantiate(prefab_GUI_Intro_License) as Transform;
-        self.parent = Panel_UI_1;
-        self.localScale = Vector3.one;
-        self.localPosition = Vector3.zero;
+        Transform frame = Instantiate(prefab_GUI_Intro_License) as Transform;
+        frame.parent = Panel_UI_1;
+        frame.localScale = Vector3.one;
+        frame.localPosition = Vector3.zero;
     }
 
     /// <summary>
@@ -72,11 +72,11 @@ public class SceneIntro : MonoBehaviour
     /// </summary>
     public void Show_ReJoin(E_SNS _sns_type, string _sns_id, string _nickname)
     {
-        Transform self = Instantiate(prefab_GUI_Intro_ReJoin_Frame) as Transform;
-        GUI_Intro_ReJoin_Frame self2 = self.GetComponent<GUI_Intro_ReJoin_Frame>();
-        self2.Init(_sns_type, _sns_id, _nickname);
-        self.parent = Panel_UI_1;
-        self.localScale = Vector3.one;
-        self.localPosition = Vector3.zero;
+        Transform frame = Instantiate(prefab_GUI_Intro_ReJoin_Frame) as Transform;
+        GUI_Intro_ReJoin_Frame rejoin_frame = frame.GetComponent<GUI_Intro_ReJoin_Frame>();
+        rejoin_frame.Init(_sns_type, _sns_id, _nickname);
+        frame.parent = Panel_UI_1;
+        frame.localScale = Vector3.one;
+        frame.localPosition = Vector3.zero;
     }
 }

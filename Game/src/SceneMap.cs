@@ -79,10 +79,10 @@ public class SceneMap : MonoBehaviour
         {
             case EXPORT.GAME:
             {
-                Transform self = Instantiate(prefab_GUI_Map_BG_empty) as Transform;
-                self.parent = Panel_BG;
-                self.localPosition = Vector3.zero;
-                self.localScale = Vector3.one;
+                Transform background = Instantiate(prefab_GUI_Map_BG_empty) as Transform;
+                background.parent = Panel_BG;
+                background.localPosition = Vector3.zero;
+                background.localScale = Vector3.one;
                 break;
             }
         }
@@ -144,10 +144,10 @@ public class SceneMap : MonoBehaviour
     {
         SoundMgr.PlaySound(SOUND.BGS_1, "result_success");
 
-        Transform self = Instantiate(Instance.prefab_GUI_Map_Ending_Frame) as Transform;
-        self.parent = Instance.Panel_UI_1;
-        self.localPosition = Vector3.zero;
-        self.localScale = Vector3.one;
+        Transform frame = Instantiate(Instance.prefab_GUI_Map_Ending_Frame) as Transform;
+        frame.parent = Instance.Panel_UI_1;
+        frame.localPosition = Vector3.zero;
+        frame.localScale = Vector3.one;
     }
 
     /// <summary>
@@ -159,10 +159,10 @@ public class SceneMap : MonoBehaviour
             return;
         }
 
-        Transform self = Instantiate(prefab_GUI_Map_Event_Coupon) as Transform;
-        self.parent = Instance.Panel_UI_1;
-        self.localPosition = Vector3.zero;
-        self.localScale = Vector3.one;
+        Transform frame = Instantiate(prefab_GUI_Map_Event_Coupon) as Transform;
+        frame.parent = Instance.Panel_UI_1;
+        frame.localPosition = Vector3.zero;
+        frame.localScale = Vector3.one;
     }
 
     /// <summary>
@@ -174,38 +174,38 @@ public class SceneMap : MonoBehaviour
             return;
         }
 
-        Transform self = Instantiate(prefab_GUI_Map_Event_Frame) as Transform;
-        self.parent = Instance.Panel_UI_0;
-        self.localPosition = Vector3.zero;
-        self.localScale = Vector3.one;
+        Transform frame = Instantiate(prefab_GUI_Map_Event_Frame) as Transform;
+        frame.parent = Instance.Panel_UI_0;
+        frame.localPosition = Vector3.zero;
+        frame.localScale = Vector3.one;
     }
 
     public void Show_Prepare_Frame()
     {
-        Transform self = Instantiate(prefab_GUI_Map_Prepare) as Transform;
-        self.parent = Panel_UI_0;
-        self.localPosition = Vector3.zero;
-        self.localScale = Vector3.one;
+        Transform frame = Instantiate(prefab_GUI_Map_Prepare) as Transform;
+        frame.parent = Panel_UI_0;
+        frame.localPosition = Vector3.zero;
+        frame.localScale = Vector3.one;
     }
 
     public void Show_Invite_Frame()
     {
-        Transform self = Instantiate(prefab_GUI_Map_Invite_Frame) as Transform;
-        self.parent = Instance.Panel_UI_0;
-        self.localPosition = Vector3.zero;
-        self.localScale = Vector3.one;
+        Transform frame = Instantiate(prefab_GUI_Map_Invite_Frame) as Transform;
+        frame.parent = Instance.Panel_UI_0;
+        frame.localPosition = Vector3.zero;
+        frame.localScale = Vector3.one;
     }
 
     public void Show_Invite_Send(string _target_id, string _target_name)
     {
         if (null == GUI_Map_Invite_Send.Instance)
         {
-            Transform self = Instantiate(prefab_GUI_Map_Invite_Send) as Transform;
-            GUI_Map_Invite_Send self2 = self.GetComponentInChildren<GUI_Map_Invite_Send>();
-            self2.Init(_target_id, _target_name);
-            self.parent = Panel_UI_1;
-            self.localPosition = Vector3.zero;
-            self.localScale = Vector3.one;
+            Transform frame = Instantiate(prefab_GUI_Map_Invite_Send) as Transform;
+            GUI_Map_Invite_Send invite_send = frame.GetComponentInChildren<GUI_Map_Invite_Send>();
+            invite_send.Init(_target_id, _target_name);
+            frame.parent = Panel_UI_1;
+            frame.localPosition = Vector3.zero;
+            frame.localScale = Vector3.one;
         }
     }
 
@@ -213,21 +213,21 @@ public class SceneMap : MonoBehaviour
     {
         // The guard checks GUI_Map_Prize_Send, not the ask-receive-all popup itself.
         if (null == GUI_Map_Prize_Send.Instance) {
-            Transform self = Instantiate(prefab_GUI_Map_Mail_Ask_Receive_All) as Transform;
-            self.parent = Panel_UI_1;
-            self.localPosition = Vector3.zero;
-            self.localScale = Vector3.one;
+            Transform frame = Instantiate(prefab_GUI_Map_Mail_Ask_Receive_All) as Transform;
+            frame.parent = Panel_UI_1;
+            frame.localPosition = Vector3.zero;
+            frame.localScale = Vector3.one;
         }
     }
 
     public void Show_Attend_Reward(E_ITEM _item_id, int _count)
     {
-        Transform self = Instantiate(prefab_GUI_Map_Attend_Frame) as Transform;
-        GUI_Map_Attend_Frame self2 = self.GetComponentInChildren<GUI_Map_Attend_Frame>();
-        self2.Init(_item_id, _count);
-        self.parent = Panel_UI_0;
-        self.localPosition = Vector3.zero;
-        self.localScale = Vector3.one;
+        Transform frame = Instantiate(prefab_GUI_Map_Attend_Frame) as Transform;
+        GUI_Map_Attend_Frame attend_frame = frame.GetComponentInChildren<GUI_Map_Attend_Frame>();
+        attend_frame.Init(_item_id, _count);
+        frame.parent = Panel_UI_0;
+        frame.localPosition = Vector3.zero;
+        frame.localScale = Vector3.one;
     }
 
     /// <summary>
@@ -240,10 +240,10 @@ public class SceneMap : MonoBehaviour
             return;
         }
 
-        Transform self = Instantiate(prefab_GUI_Map_Weekly_Rank_Frame) as Transform;
-        self.parent = Panel_UI_0;
-        self.localPosition = Vector3.zero;
-        self.localScale = Vector3.one;
+        Transform frame = Instantiate(prefab_GUI_Map_Weekly_Rank_Frame) as Transform;
+        frame.parent = Panel_UI_0;
+        frame.localPosition = Vector3.zero;
+        frame.localScale = Vector3.one;
 
         // 계속 갱신하지 않아도 되도록 시간을 잰다
         if (_update) {
@@ -265,21 +265,21 @@ public class SceneMap : MonoBehaviour
 
     public void Show_Weekly_Info()
     {
-        Transform self = Instantiate(prefab_GUI_Map_Weekly_Info_Frame) as Transform;
-        self.parent = Panel_UI_0;
-        self.localPosition = Vector3.zero;
-        self.localScale = Vector3.one;
+        Transform frame = Instantiate(prefab_GUI_Map_Weekly_Info_Frame) as Transform;
+        frame.parent = Panel_UI_0;
+        frame.localPosition = Vector3.zero;
+        frame.localScale = Vector3.one;
     }
 
     public GUI_Map_Weekly_Last_Frame Show_Weekly_Last()
     {
-        Transform self = Instantiate(prefab_GUI_Map_Weekly_Last_Frame) as Transform;
-        GUI_Map_Weekly_Last_Frame self2 = self.GetComponentInChildren<GUI_Map_Weekly_Last_Frame>();
-        self.parent = Panel_UI_0;
-        self.localPosition = Vector3.zero;
-        self.localScale = Vector3.one;
+        Transform frame = Instantiate(prefab_GUI_Map_Weekly_Last_Frame) as Transform;
+        GUI_Map_Weekly_Last_Frame last_frame = frame.GetComponentInChildren<GUI_Map_Weekly_Last_Frame>();
+        frame.parent = Panel_UI_0;
+        frame.localPosition = Vector3.zero;
+        frame.localScale = Vector3.one;
 
-        return self2;
+        return last_frame;
     }
 
     /// <summary>
@@ -359,12 +359,12 @@ public class SceneMap : MonoBehaviour
         if (0 <= index) {
             // Only the scale is reset here; the local position kept from the prefab after
             // reparenting is used.
-            Transform self = Instantiate(Instance.prefab_GUI_Map_Event_Full[index]) as Transform;
-            self.parent = Instance.Panel_UI_1;
-            self.localScale = Vector3.one;
+            Transform frame = Instantiate(Instance.prefab_GUI_Map_Event_Full[index]) as Transform;
+            frame.parent = Instance.Panel_UI_1;
+            frame.localScale = Vector3.one;
 
-            GUI_Map_Event_Full self2 = self.GetComponent<GUI_Map_Event_Full>();
-            self2.show_next = _show_next;
+            GUI_Map_Event_Full event_full = frame.GetComponent<GUI_Map_Event_Full>();
+            event_full.show_next = _show_next;
             return true;
         }
 

@@ -23,10 +23,10 @@ public class UIAnimation : MonoBehaviour {
 			case STATE.PLAY:
 				// Maps elapsed time onto the frame list, e.g. 4 frames over 0.5 s at 0.3 s gives
 				// frame index 2; the result is clamped to a valid index.
-				int n = time >= 0 ? (int)((m_count * m_ElapsedTime) / time) : 0;
-				n = Mathf.Max(0, n);
-				n = Mathf.Min(m_count-1, n);
-				_Sample (m_anims[n]);
+				int index = time >= 0 ? (int)((m_count * m_ElapsedTime) / time) : 0;
+				index = Mathf.Max(0, index);
+				index = Mathf.Min(m_count-1, index);
+				_Sample (m_anims[index]);
 			// Stops after the last frame, or starts the cycle over when repeat is set.
 			if( m_ElapsedTime >= time ){
 				if( !repeat ) SetState(STATE.STOP);

@@ -130,8 +130,8 @@ public class Util
     }
     public static void SetColor(UISprite s, E_CELL clr, bool is_pressed)
     {
-        bool _is_cell = Information.Instance.GetConfigValue(Raldevex.E_MESSAGE.UI_CONFIG_TITLE_BLIND) != 0;
-        Util.SetColor(s, clr, is_pressed, _is_cell);
+        bool _origin_color = Information.Instance.GetConfigValue(Raldevex.E_MESSAGE.UI_CONFIG_TITLE_BLIND) != 0;
+        Util.SetColor(s, clr, is_pressed, _origin_color);
     }
     public static void SetColor(UISprite s, E_CELL clr, bool is_pressed, bool origin_color)
     {
@@ -1147,21 +1147,21 @@ public class Util
 
 
 
-        static string bbbbb = "gxwM5IT4eucXDO0m8rqFaifCPWdsSH3YljBvEztV=ZUpnQR6192-KyJGNb7oLAhk";
-        static string aaaaa = "ABCDEFGHIJKLMNOPQRSTUVWXYZ1234567890=-abcdefghijklmnopqrstuvwxyz";
+        static string cipher_chars = "gxwM5IT4eucXDO0m8rqFaifCPWdsSH3YljBvEztV=ZUpnQR6192-KyJGNb7oLAhk";
+        static string plain_chars = "ABCDEFGHIJKLMNOPQRSTUVWXYZ1234567890=-abcdefghijklmnopqrstuvwxyz";
 
         static public string enc(string data)
         {
             char[] datachar = Base64Encode(data).ToCharArray();
-            char[] achar = aaaaa.ToCharArray();
-            char[] bchar = bbbbb.ToCharArray();
+            char[] plain = plain_chars.ToCharArray();
+            char[] cipher = cipher_chars.ToCharArray();
             for (int index = 0; index < datachar.Length; index++)
             {
-                for (int zzz = 0; zzz < achar.Length; zzz++)
+                for (int k = 0; k < plain.Length; k++)
                 {
-                    if (datachar[index] == achar[zzz])
+                    if (datachar[index] == plain[k])
                     {
-                        datachar[index] = bchar[zzz];
+                        datachar[index] = cipher[k];
                         break;
                     }
                 }

@@ -40,14 +40,14 @@ public class WebManager : MonoBehaviour {
 		case 0:
 			Information.Instance.event_index = 0;
 			Information.Instance.event_list.Clear();
-			var evt_names = new List<E_EVENT>();
+			var evt_types = new List<E_EVENT>();
 			foreach (JSONNode N in R["info"].AsArray) {
 				string ele_name = (string) N["ele_name"];
 				E_EVENT event_type = Util.ToEventTypeID(ele_name);
-				evt_names.Add(event_type);
+				evt_types.Add(event_type);
 			}
 			
-			foreach (var evt in evt_names) {
+			foreach (var evt in evt_types) {
 				if (evt == E_EVENT.NONE) continue;
 				InfoEvent temp_event = new InfoEvent();
 				temp_event.event_id = evt;
@@ -937,51 +937,51 @@ public class WebManager : MonoBehaviour {
 				bool banana_updated = false;
 				if (_prize_no <= 0){
 					for (int i = 0; i < Information.Instance.mail_recv.Count; i++) {
-					InfoMail_Recv obj = Information.Instance.mail_recv[i];
+					InfoMail_Recv mail = Information.Instance.mail_recv[i];
 						var temp_cnt = 0;
-						switch (obj.item_id) {
+						switch (mail.item_id) {
 						case E_ITEM.BANANA:
 							banana_updated = true;
 							Information.Instance.banana_value = Mathf.Min(Config.max_energy, Information.Instance.banana_value + 1);
 							break;
 						case E_ITEM.COIN:
-							Information.Instance.coin_value += obj.coin;
+							Information.Instance.coin_value += mail.coin;
 							break;
 						default:
-							temp_cnt = Information.Instance.GetItemCount(obj.item_id);
-							Information.Instance.SetItemCount(obj.item_id, temp_cnt + obj.count);
+							temp_cnt = Information.Instance.GetItemCount(mail.item_id);
+							Information.Instance.SetItemCount(mail.item_id, temp_cnt + mail.count);
 							break;
 						}
 					}
 					Information.Instance.mail_recv.Clear();
 				} else {
 					for (int i = 0; i < Information.Instance.mail_recv.Count; i++) {
-						InfoMail_Recv obj = Information.Instance.mail_recv[i];
+						InfoMail_Recv mail = Information.Instance.mail_recv[i];
 						var temp_cnt = 0;
-						if (obj.no == _prize_no) {
-							switch (obj.type_id) {
+						if (mail.no == _prize_no) {
+							switch (mail.type_id) {
 							case 7:
 								break;
 							default:
-								switch (obj.item_id) {
+								switch (mail.item_id) {
 								case E_ITEM.BANANA:
 									banana_updated = true;
 									Information.Instance.banana_value = Mathf.Min(Config.max_energy, Information.Instance.banana_value + 1);
 									break;
 								case E_ITEM.COIN:
-									Information.Instance.coin_value += obj.coin;
+									Information.Instance.coin_value += mail.coin;
 									break;
 								default:
-									temp_cnt = Information.Instance.GetItemCount(obj.item_id);
-									Information.Instance.SetItemCount(obj.item_id, temp_cnt + obj.count);
+									temp_cnt = Information.Instance.GetItemCount(mail.item_id);
+									Information.Instance.SetItemCount(mail.item_id, temp_cnt + mail.count);
 									break;
 								}
-								switch (obj.item_id) {
+								switch (mail.item_id) {
 								case E_ITEM.COIN:
-									Root.Instance.ShowMessageBox(E_MESSAGE.UI_MAIL_RECEIVE_COIN_N, obj.coin);
+									Root.Instance.ShowMessageBox(E_MESSAGE.UI_MAIL_RECEIVE_COIN_N, mail.coin);
 									break;
 								default:
-									Root.Instance.ShowMessageBox(E_MESSAGE.UI_MAIL_RECEIVE_ITEM_N, Util.GetString(obj.item_id), obj.count);
+									Root.Instance.ShowMessageBox(E_MESSAGE.UI_MAIL_RECEIVE_ITEM_N, Util.GetString(mail.item_id), mail.count);
 									break;
 								}
 								break;
