@@ -805,7 +805,7 @@ public abstract class GUIBase : MonoBehaviour
 				// The panel is hidden once its right edge passes the left edge of the screen.
 				if (mDeltaX + mInitPos.x * 10 + (Width / 2) <= -Screen.width / 2)
 				{
-					mDeltaX				= mDeltaY = 0.0f;;
+					mDeltaX				= mDeltaY = 0.0f;
 					mState				= GUI_STATE.HIDE;
 
 					if (mRenderer != null) mRenderer.enabled = false;
@@ -821,7 +821,7 @@ public abstract class GUIBase : MonoBehaviour
 
 				if (mDeltaX <= 0.0f)
 				{
-					mDeltaX				= mDeltaY = 0.0f;;
+					mDeltaX				= mDeltaY = 0.0f;
 					mState				= GUI_STATE.SHOW;
 
 					OnShow();
@@ -835,7 +835,7 @@ public abstract class GUIBase : MonoBehaviour
 				// The panel is hidden once its left edge passes the right edge of the screen.
 				if (mDeltaX + mInitPos.x * 10 - (Width / 2) >= Screen.width / 2)
 				{
-					mDeltaX				= mDeltaY = 0.0f;;
+					mDeltaX				= mDeltaY = 0.0f;
 					mState				= GUI_STATE.HIDE;
 
 					if (mRenderer != null) mRenderer.enabled = false;
@@ -849,7 +849,7 @@ public abstract class GUIBase : MonoBehaviour
 				mDeltaY					-= mSpeedY * deltaTime;
 				if (mDeltaY <= 0.0f)
 				{
-					mDeltaX				= mDeltaY = 0.0f;;
+					mDeltaX				= mDeltaY = 0.0f;
 					mState				= GUI_STATE.SHOW;
 
 					OnShow();
@@ -863,7 +863,7 @@ public abstract class GUIBase : MonoBehaviour
 				// is hidden only when fully off screen.
 				if (mDeltaY + mInitPos.y * 10 - (mHeight / 2) >= Screen.height / 2)
 				{
-					mDeltaX				= mDeltaY = 0.0f;;
+					mDeltaX				= mDeltaY = 0.0f;
 					mState				= GUI_STATE.HIDE;
 
 					if (mRenderer != null) mRenderer.enabled = false;
@@ -878,7 +878,7 @@ public abstract class GUIBase : MonoBehaviour
 				mDeltaY					+= mSpeedY * deltaTime;
 				if (mDeltaY >= 0.0f)
 				{
-					mDeltaX				= mDeltaY = 0.0f;;
+					mDeltaX				= mDeltaY = 0.0f;
 					mState				= GUI_STATE.SHOW;
 
 					OnShow();
@@ -890,7 +890,7 @@ public abstract class GUIBase : MonoBehaviour
 				mDeltaY					-= mSpeedY * deltaTime;
 				if (mDeltaY + mInitPos.y * 10 + (mHeight / 2) < -Screen.height / 2)
 				{
-					mDeltaX				= mDeltaY = 0.0f;;
+					mDeltaX				= mDeltaY = 0.0f;
 					mState				= GUI_STATE.HIDE;
 
 					if (mRenderer != null) mRenderer.enabled = false;
@@ -914,8 +914,6 @@ public abstract class GUIBase : MonoBehaviour
 		{
 			_UpdatePosition ();
 		}
-
-		return;
 	}
 
 	private void _UpdatePosition()

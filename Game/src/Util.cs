@@ -1097,7 +1097,7 @@ public class Util
         float incY = (1.0f / (float) source.height) * ((float)source.height / (float)targetHeight);
         for (int px = 0; px < rpixels.Length; px++) {
             rpixels[px] = source.GetPixelBilinear(incX*((float)px%targetWidth),
-                                                  incY*((float)Mathf.Floor(px/targetWidth)));
+                                                  incY*Mathf.Floor(px/targetWidth));
         }
         result.SetPixels(rpixels,0);
         result.Apply();
