@@ -43,13 +43,13 @@ public class GUI_Cinema_BG : MonoBehaviour
         root.alpha = 0.0f;
 
         // Aspect ratio; the picture is laid out for a 960-high screen, so width is the visible
-        // width in those units. Example: 1080x1920 gives cx 0.5625 and width 540.
-        float cx = (float)Screen.width / (float)Screen.height;
+        // width in those units. Example: 1080x1920 gives aspect 0.5625 and width 540.
+        float aspect = (float)Screen.width / (float)Screen.height;
         float width = (float)Screen.width * 960.0f / (float)Screen.height;
         // At 2:3 or wider, start and end positions are offset by half the difference between 640
         // and the visible width. Example: 1536x2048 gives width 720, so the pan runs from -40 to
         // -600.
-        if (cx >= 0.6666667f)
+        if (aspect >= 0.6666667f)
         {
             m_pos_from = new Vector3(0.5f * (640.0f - width), 0, 0);
             m_pos_dest = new Vector3(-640.0f - (0.5f * (640.0f - width)), 0, 0);

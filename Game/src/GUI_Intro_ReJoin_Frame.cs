@@ -44,9 +44,7 @@ public class GUI_Intro_ReJoin_Frame : MonoBehaviour
                 MobileManager.Instance.guest_unregister();
                 break;
             case Raldevex.E_SNS.KAKAO:
-#if UNITY_IPHONE
-                MobileManager.Instance.kakao_unregister();
-#elif UNITY_ANDROID
+#if UNITY_IPHONE || UNITY_ANDROID
                 MobileManager.Instance.kakao_unregister();
 #endif
                 break;

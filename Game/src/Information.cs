@@ -610,8 +610,8 @@ public class Information : MonoBehaviour
 		{
 			// 저장목록 로드
 			TextReader tr = new StreamReader(pref_path, encoding);
-			string v = tr.ReadToEnd();
-			var data = JSONNode.Parse(v);
+			string text = tr.ReadToEnd();
+			var data = JSONNode.Parse(text);
 			tr.Dispose();
 
 			if (data != null)
@@ -793,7 +793,7 @@ public class Information : MonoBehaviour
 		}
 		
 		TextReader tr = new StreamReader(pref_path, encoding);
-		string v = tr.ReadToEnd() ;
+		string text = tr.ReadToEnd() ;
 		tr.Close();
 		
 		// 초대받은 날짜
@@ -801,7 +801,7 @@ public class Information : MonoBehaviour
 
 		// A date that cannot be read as yyyyMMdd counts as today, so the token is treated as valid
 		// for another 31 days.
-		if (!DateTime.TryParseExact(v, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out invite_date))
+		if (!DateTime.TryParseExact(text, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out invite_date))
 		{
 			invite_date = System.DateTime.Now;
 		}

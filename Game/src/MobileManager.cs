@@ -40,8 +40,7 @@ public class MobileManager : MonoBehaviour {
 			if (Input.GetKeyDown (KeyCode.Escape)) {
 				SoundMgr.PlaySound(SOUND.UI, "ui_button_open");
 				
-				ROOT_STATE mode = Root.Instance.State;
-				if (mode == ROOT_STATE.GAME_PLAY) {
+				if (Root.Instance.State == ROOT_STATE.GAME_PLAY) {
 					if (GUI_Game_Config_Frame.Instance == null)
 						SceneGame.Instance.Show_Config();
 					else
@@ -174,8 +173,7 @@ public class MobileManager : MonoBehaviour {
 	}
 	
 	public void on_resume(string _msg) {
-		ROOT_STATE root_state = Root.Instance.State;
-		switch (root_state) {
+		switch (Root.Instance.State) {
 		case ROOT_STATE.INTRO_PLAY:
 			GUI_Intro_BG.Instance.desc.text = string.Empty;
 			break;
