@@ -18,11 +18,11 @@ public class Camera_Obj : MonoBehaviour
     {
         ms_Instance = this;
 
-		foreach ( Camera _tmp in cam_effect )
+		foreach ( Camera effect_cam in cam_effect )
 		{
 			// Every effect camera gets a size of manual height over 960, so it is 1 when the
 			// manual height is 960.
-			_tmp.orthographicSize = Util.GetManualHeight () / 960.0f;
+			effect_cam.orthographicSize = Util.GetManualHeight () / 960.0f;
 		}
     }
 }

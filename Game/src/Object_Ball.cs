@@ -411,8 +411,8 @@ public class Object_Ball : MonoBehaviour
 		if( Util.IsBubbleAnimal( color ) )
 		{
 			SoundMgr.PlaySound( SOUND.BGS_ANIMAL, "ball_explode_animal" );
-			Object_Animal o = Root.Instance.PopAnimal();
-			o.Play( color, pos );
+			Object_Animal animal = Root.Instance.PopAnimal();
+			animal.Play( color, pos );
 		}
 		else if( ! _is_drop && Util.IsBubbleCoin( color ) )
 		{
@@ -1446,8 +1446,8 @@ public class Object_Ball : MonoBehaviour
 
                         if( m_targeted )
                         {
-                            int socre = Util.GetBubbleScore_Drop( m_bonus_count );
-                            GUI_Game_DropBonus.Instance.Play( pos, socre );
+                            int score = Util.GetBubbleScore_Drop( m_bonus_count );
+                            GUI_Game_DropBonus.Instance.Play( pos, score );
                         }
 					}
 				}

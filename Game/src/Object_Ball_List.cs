@@ -1163,20 +1163,16 @@ public class Object_Ball_List : MonoBehaviour
 		}
 
 		if(target != null) {
-			int offset_left = 0;
-			int offset_right = 0;
-
-			offset_left = 0;
-			offset_right = 0;
+			int level_line_a = 0;
+			int level_line_b = 0;
 
 			float cross_x, cross_y;
 			float ball_offset_y = 0;
 
-			offset_left = 0;
-			offset_right = -1;
+			level_line_b = -1;
 			ball_offset_y = target.pos.y - 22.72f;
 
-			Util.GetCrossPoint(line_a, line_b, line_c, offset_left, offset_right, ball_offset_y, out cross_x, out cross_y);
+			Util.GetCrossPoint(line_a, line_b, line_c, level_line_a, level_line_b, ball_offset_y, out cross_x, out cross_y);
 			if(cross_x < target.pos.x) {
 				// 체크 공의 좌측으로 날라가는 경우, 체크 공의 양 하단 중 하나를 주입한다.
 				if(is_right_dir == false && cross_x < target.pos.x - 27.5f) {
@@ -1656,11 +1652,11 @@ public class Object_Ball_List : MonoBehaviour
 		Queue<Object_Ball> hanger = new Queue<Object_Ball>();
 		// Runs up to i = 10, one past the widest row of ten columns. That key is normally empty.
 		for(int i = 0; i <= 10; i++) {
-			Object_Ball tmp = null;
+			Object_Ball top = null;
 			int key = Util.MakeKey(0, i);
-			if(Balls.TryGetValue(key, out tmp) && tmp.is_hanging) {
-				tmp.traveled = true;
-				hanger.Enqueue(tmp);
+			if(Balls.TryGetValue(key, out top) && top.is_hanging) {
+				top.traveled = true;
+				hanger.Enqueue(top);
 			}
 		}
 

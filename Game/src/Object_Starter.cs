@@ -109,7 +109,7 @@ public class Object_Starter : MonoBehaviour
 	{
 		Vector3 crsPos = _pos_from;
 		float min_dist = float.MaxValue;
-		bool i_right = true;
+		bool no_ball_hit = true;
 		Object_Ball_List.Instance.FindCollision(_pos_from, _pos_from + _dir * 800f, 38.5f, m_collision_list);
 		foreach (Object_Ball ball in m_collision_list)
 		{
@@ -120,13 +120,13 @@ public class Object_Starter : MonoBehaviour
 
 			if (min_dist > (ball.pos - _pos_from).sqrMagnitude)
 			{
-				i_right = false;
+				no_ball_hit = false;
 				crsPos = ball.pos;
 				min_dist = (ball.pos - _pos_from).sqrMagnitude;
 			}
 		}
 		
-		if (i_right == false)
+		if (no_ball_hit == false)
 		{
 		}
 		else if (_dir.x > 0)
@@ -177,7 +177,7 @@ public class Object_Starter : MonoBehaviour
 				break;
 			}
 
-			if (i_right)
+			if (no_ball_hit)
 			{
 				if ((float)curPos.x < -288.0f)
 				{
@@ -202,7 +202,7 @@ public class Object_Starter : MonoBehaviour
 		
 		int ret = i + _sprite_index;
 
-		if (success == false && i_right == true && i + _sprite_index < count && i > 1)
+		if (success == false && no_ball_hit == true && i + _sprite_index < count && i > 1)
 		{
 			float dx = _pos_from.x + (i - 1 + _margin) * 30.0f * _dir.x;
 			float dy = crsPos.x - dx;

@@ -971,18 +971,18 @@ public class SceneGame : MonoBehaviour {
 	{
 		// 추 이펙트에 들어있는 색갈이랑 같아야한다. 
 		// RED, YELLOW, GREEN, BLUE, PURPLE, GRAY
-		E_CELL[] color = new E_CELL[]{ E_CELL.RED_EMPTY, E_CELL.YELLOW_EMPTY, E_CELL.GREEN_EMPTY, E_CELL.BLUE_EMPTY, E_CELL.PURPLE_EMPTY, E_CELL.PINK_EMPTY};
+		E_CELL[] colors = new E_CELL[]{ E_CELL.RED_EMPTY, E_CELL.YELLOW_EMPTY, E_CELL.GREEN_EMPTY, E_CELL.BLUE_EMPTY, E_CELL.PURPLE_EMPTY, E_CELL.PINK_EMPTY};
 		
 		spray_count = cnt;
 		
 		for(int i = 0; i < cnt; ++i)
 		{
-			Raldevex.E_CELL index = color[Random.Range(0, color.Length)];
+			Raldevex.E_CELL spray_color = colors[Random.Range(0, colors.Length)];
 			Object_Bullet bullet = Root.Instance.PopBullet();
 			bullet.transform.parent = Root.Instance.pool_obj;
 			bullet.transform.localPosition = Object_Starter.Instance.transform.localPosition;
 			bullet.transform.localScale = Vector3.one;
-			bullet.Spray(index, i * 0.08f, Util.GetBubbleScore_Spray(i+1));
+			bullet.Spray(spray_color, i * 0.08f, Util.GetBubbleScore_Spray(i+1));
 		}
 	}
 	
