@@ -138,8 +138,8 @@ public class Object_Starter : MonoBehaviour
 			Util.GetLineComponent(_pos_from, _pos_from + _dir, out a, out b, out c);
 			float crsX, crsY;
 			Util.GetCrossPoint(a, b, c, a2, b2, c2, out crsX, out crsY);
-			crsPos.x = (float)crsX;
-			crsPos.y = (float)crsY;
+			crsPos.x = crsX;
+			crsPos.y = crsY;
 		}
 		else
 		{
@@ -150,8 +150,8 @@ public class Object_Starter : MonoBehaviour
 			Util.GetLineComponent(_pos_from, _pos_from + _dir, out a, out b, out c);
 			float crsX, crsY;
 			Util.GetCrossPoint(a, b, c, a2, b2, c2, out crsX, out crsY);
-			crsPos.x = (float)crsX;
-			crsPos.y = (float)crsY;
+			crsPos.x = crsX;
+			crsPos.y = crsY;
 		}
 
 		
@@ -179,11 +179,11 @@ public class Object_Starter : MonoBehaviour
 
 			if (no_ball_hit)
 			{
-				if ((float)curPos.x < -288.0f)
+				if (curPos.x < -288.0f)
 				{
 					break;
 				}
-				if ((float)curPos.x > 288.0f)
+				if (curPos.x > 288.0f)
 				{
 					break;
 				}
