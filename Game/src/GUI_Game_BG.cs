@@ -148,7 +148,7 @@ public class GUI_Game_BG : GUIBase {
 		// Without an explicit background, episodes cycle through 21 images. Example: episode 22
 		// uses image 1, episode 21 uses 21.
 		int	episode	= Object_Ball_List.Instance.game.info.bg_index <= 0
-			? (Information.Instance.playing_episode + 21 - 1) % 21 + 1
+			? (Information.Instance.playing_episode + Config.max_background - 1) % Config.max_background + 1
 				: Object_Ball_List.Instance.game.info.bg_index;
 
 		string	bg_idx_text	= string.Format("episode_{0:D02}.png", episode);

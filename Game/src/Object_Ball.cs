@@ -508,7 +508,7 @@ public class Object_Ball : MonoBehaviour
 				SoundMgr.PlaySound( SOUND.BGS_2, "ball_explode_arrow" );
 
 				// The board is assumed to be 10 columns wide, 0 to 9.
-				for( int c = col; c < 10; c++ )
+				for( int c = col; c < Config.max_ball_width_count; c++ )
 				{
 					Object_Ball obj = null;
 					if( Object_Ball_List.Instance.Balls.TryGetValue( Util.MakeKey( row, c ), out obj ) )
@@ -600,7 +600,7 @@ public class Object_Ball : MonoBehaviour
 					int c = col;
 					int r = row;
 
-					while( c < 10 )
+					while( c < Config.max_ball_width_count )
 					{
 						int key = Util.MakeKey( r, c );
 						if( r % 2 == 0 )
@@ -700,7 +700,7 @@ public class Object_Ball : MonoBehaviour
 					int c = col;
 					int r = row;
 
-					while( c < 10 )
+					while( c < Config.max_ball_width_count )
 					{
 						int key = Util.MakeKey( r, c );
 						if( r % 2 == 0 )
@@ -746,7 +746,7 @@ public class Object_Ball : MonoBehaviour
 			case E_CELL.LIGHTNING: 
 				SoundMgr.PlaySound( SOUND.BGS_2, "ball_explode_lit" );
 
-				for( int c = 0; c < 10; c ++ )
+				for( int c = 0; c < Config.max_ball_width_count; c ++ )
 				{
 					Object_Ball obj = null;
 					int key = Util.MakeKey( row, c );
@@ -1423,11 +1423,11 @@ public class Object_Ball : MonoBehaviour
 
 				// The walls sit at x = ±288 and reverse the sideways speed without clamping the
 				// position.
-				if( transform.localPosition.x + dx < -288f )
+				if( transform.localPosition.x + dx < -Config.half_width )
 				{
 					m_drop_vx = Mathf.Abs( m_drop_vx );
 				}
-				else if( transform.localPosition.x + dx > 288f )
+				else if( transform.localPosition.x + dx > Config.half_width )
 				{
 					m_drop_vx = -Mathf.Abs( m_drop_vx );
 				}

@@ -211,13 +211,13 @@ public class Object_Bullet : MonoBehaviour
 			}
 			break;
 		case STATE.APPEAR_START_0:
-			if (m_elapsedTime >= 0.3f)
+			if (m_elapsedTime >= Config.bullet_time_appear_1)
 			{
 				SetState(STATE.APPEAR_START_1);
 			}
 			break;
 		case STATE.APPEAR_START_1:
-			float time0 = 0.3f;
+			float time0 = Config.bullet_time_appear_2;
 			if (m_elapsedTime < time0)
 			{
 				float t0 = m_elapsedTime / time0;
@@ -236,13 +236,13 @@ public class Object_Bullet : MonoBehaviour
 			}
 			break;
 		case STATE.PREPARE_START_0:
-			if (m_elapsedTime >= 0.0f)
+			if (m_elapsedTime >= Config.bullet_time_prepare_1)
 			{
 				SetState(STATE.PREPARE_START_1);
 			}
 			break;
 		case STATE.PREPARE_START_1:
-			float time7 = 0.3f;
+			float time7 = Config.bullet_time_prepare_2;
 			if (m_elapsedTime < time7)
 			{
 				float t7 = m_elapsedTime / time7;
@@ -262,7 +262,7 @@ public class Object_Bullet : MonoBehaviour
 			break ;
 
 		case STATE.REPLACE_TO_0:
-			float time1 = 0.3f;
+			float time1 = Config.bullet_time_replace;
 			if (m_elapsedTime < time1)
 			{
 				float t1 = m_elapsedTime / time1;
@@ -279,7 +279,7 @@ public class Object_Bullet : MonoBehaviour
 			}
 			break;
 		case STATE.REPLACE_TO_1:
-			float time2 = 0.3f;
+			float time2 = Config.bullet_time_replace;
 			if (m_elapsedTime < time2)
 			{
 				float t2 = m_elapsedTime / time2;
@@ -297,7 +297,7 @@ public class Object_Bullet : MonoBehaviour
 			break ;
 
 		case STATE.FLY_WAIT:
-			if (m_elapsedTime > 0.0f)
+			if (m_elapsedTime > Config.bullet_time_shoot_delay)
 			{
 				SetState(STATE.FLYING);
 			}
@@ -306,11 +306,11 @@ public class Object_Bullet : MonoBehaviour
 		case STATE.FLYING:
 			m_past_pos = m_pos;
 			// Moves 2000 units per second along the aim direction.
-			m_pos += 2000.0f * m_dir * Time.deltaTime;
+			m_pos += Config.ball_speed_2 * m_dir * Time.deltaTime;
 
 			// Walls at x = ±288. On crossing, x is clamped to the wall and y is interpolated to
 			// the crossing point; e.g. from x 280 to 300, k = 0.4.
-			const float generator_radius_x = 288.0f;
+			const float generator_radius_x = Config.half_width;
 			if (m_pos.x < -generator_radius_x)
 			{
 				float k = Mathf.Abs((-generator_radius_x - m_past_pos.x) / (m_pos.x - m_past_pos.x));
@@ -333,7 +333,7 @@ public class Object_Bullet : MonoBehaviour
 			bool explode = false;
 			// Sweeps the segment from the last position to this one with radius 38.5, so a fast
 			// shot cannot tunnel through a ball.
-			Object_Ball_List.Instance.FindCollision(m_past_pos, m_pos, 38.5f, m_collision_list);
+			Object_Ball_List.Instance.FindCollision(m_past_pos, m_pos, Config.ball_collision, m_collision_list);
 			foreach (var it in m_collision_list)
 			{
 				if (it == null)
@@ -418,11 +418,11 @@ public class Object_Bullet : MonoBehaviour
 			float dx = m_drop_vx * Time.deltaTime;
 			float dy = m_drop_vy * Time.deltaTime;
 			// Side walls at ±288 reflect the horizontal speed before the step is applied.
-			if (transform.localPosition.x + dx < -288.0f)
+			if (transform.localPosition.x + dx < -Config.half_width)
 			{
 				m_drop_vx = Mathf.Abs(m_drop_vx);
 			}
-			else if (transform.localPosition.x + dx > 288.0f)
+			else if (transform.localPosition.x + dx > Config.half_width)
 			{
 				m_drop_vx = -Mathf.Abs(m_drop_vx);
 			}

@@ -297,7 +297,7 @@ public class Object_Halmang : MonoBehaviour
 			}
 
 			Attack();
-			Object_Ball_List.Instance.WaitBoss(1.2f);
+			Object_Ball_List.Instance.WaitBoss(Config.boss_block_time);
 			UseSkill(skill, m_blocks[m_skill_index]);
 
 			is_skill = false;

@@ -110,7 +110,7 @@ public class Object_Starter : MonoBehaviour
 		Vector3 crsPos = _pos_from;
 		float min_dist = float.MaxValue;
 		bool no_ball_hit = true;
-		Object_Ball_List.Instance.FindCollision(_pos_from, _pos_from + _dir * 800f, 38.5f, m_collision_list);
+		Object_Ball_List.Instance.FindCollision(_pos_from, _pos_from + _dir * 800f, Config.ball_collision, m_collision_list);
 		foreach (Object_Ball ball in m_collision_list)
 		{
 			// The collision list is null-terminated.
@@ -134,7 +134,7 @@ public class Object_Starter : MonoBehaviour
 			float a, b, c;
 			float a2 = 1;
 			float b2 = 0;
-			float c2 = -288;
+			float c2 = -Config.half_width;
 			Util.GetLineComponent(_pos_from, _pos_from + _dir, out a, out b, out c);
 			float crsX, crsY;
 			Util.GetCrossPoint(a, b, c, a2, b2, c2, out crsX, out crsY);
@@ -146,7 +146,7 @@ public class Object_Starter : MonoBehaviour
 			float a, b, c;
 			float a2 = 1;
 			float b2 = 0;
-			float c2 = 288;
+			float c2 = Config.half_width;
 			Util.GetLineComponent(_pos_from, _pos_from + _dir, out a, out b, out c);
 			float crsX, crsY;
 			Util.GetCrossPoint(a, b, c, a2, b2, c2, out crsX, out crsY);
@@ -167,7 +167,7 @@ public class Object_Starter : MonoBehaviour
 				break;
 			}
 			
-			if (curPos.x < -288.0f || curPos.x > 288.0f)
+			if (curPos.x < -Config.half_width || curPos.x > Config.half_width)
 			{
 				break;
 			}
@@ -179,11 +179,11 @@ public class Object_Starter : MonoBehaviour
 
 			if (no_ball_hit)
 			{
-				if (curPos.x < -288.0f)
+				if (curPos.x < -Config.half_width)
 				{
 					break;
 				}
-				if (curPos.x > 288.0f)
+				if (curPos.x > Config.half_width)
 				{
 					break;
 				}
