@@ -441,30 +441,30 @@ public class Object_Ball : MonoBehaviour
 				// hanging, so it is skipped.
 				for( int r = row; r <= Object_Ball_List.Instance.row_number; r++ )
 				{
-					Object_Ball obj = null;
-					if( Object_Ball_List.Instance.Balls.TryGetValue( Util.MakeKey( r, col ), out obj ) )
+					Object_Ball ball = null;
+					if( Object_Ball_List.Instance.Balls.TryGetValue( Util.MakeKey( r, col ), out ball ) )
 					{
-						if( ! obj.is_hanging )
+						if( ! ball.is_hanging )
 						{
 							continue;
 						}
 
-						switch( obj.color )
+						switch( ball.color )
 						{
 						case E_CELL.STEEL:
 							break;
 						case E_CELL.WOOD:
-							obj._OnColorChange();
-							SceneGame.Instance.CreateEffect( obj.color, obj.pos );
-							obj.Init( obj.row, obj.col, E_CELL.WOOD_2 );
+							ball._OnColorChange();
+							SceneGame.Instance.CreateEffect( ball.color, ball.pos );
+							ball.Init( ball.row, ball.col, E_CELL.WOOD_2 );
 							break;
 						case E_CELL.STONE:
-							obj._OnColorChange();
-							SceneGame.Instance.CreateEffect( obj.color, obj.pos );
-							obj.Init( obj.row, obj.col, E_CELL.STONE_2 );
+							ball._OnColorChange();
+							SceneGame.Instance.CreateEffect( ball.color, ball.pos );
+							ball.Init( ball.row, ball.col, E_CELL.STONE_2 );
 							break;
 						default:
-							exp_delay = Mathf.Max( exp_delay, obj.Explode( false, false ) );
+							exp_delay = Mathf.Max( exp_delay, ball.Explode( false, false ) );
 							break;
 						}
 					}
@@ -475,30 +475,30 @@ public class Object_Ball : MonoBehaviour
 
 				for( int c = 0; c <= col; c++ )
 				{
-					Object_Ball obj = null;
-					if( Object_Ball_List.Instance.Balls.TryGetValue( Util.MakeKey( row, c ), out obj ) )
+					Object_Ball ball = null;
+					if( Object_Ball_List.Instance.Balls.TryGetValue( Util.MakeKey( row, c ), out ball ) )
 					{
-						if( ! obj.is_hanging )
+						if( ! ball.is_hanging )
 						{
 							continue;
 						}
 
-						switch( obj.color )
+						switch( ball.color )
 						{
 						case E_CELL.STEEL:
 							break;
 						case E_CELL.WOOD:
-							obj._OnColorChange();
-							SceneGame.Instance.CreateEffect( obj.color, obj.pos );
-							obj.Init( obj.row, obj.col, E_CELL.WOOD_2 );
+							ball._OnColorChange();
+							SceneGame.Instance.CreateEffect( ball.color, ball.pos );
+							ball.Init( ball.row, ball.col, E_CELL.WOOD_2 );
 							break;
 						case E_CELL.STONE:
-							obj._OnColorChange();
-							SceneGame.Instance.CreateEffect( obj.color, obj.pos, obj.is_shield );
-							obj.Init( obj.row, obj.col, E_CELL.STONE_2 );
+							ball._OnColorChange();
+							SceneGame.Instance.CreateEffect( ball.color, ball.pos, ball.is_shield );
+							ball.Init( ball.row, ball.col, E_CELL.STONE_2 );
 							break;
 						default:
-							exp_delay = Mathf.Max( exp_delay, obj.Explode( false, false ) );
+							exp_delay = Mathf.Max( exp_delay, ball.Explode( false, false ) );
 							break;
 						}
 					}
@@ -510,30 +510,30 @@ public class Object_Ball : MonoBehaviour
 				// The board is assumed to be 10 columns wide, 0 to 9.
 				for( int c = col; c < Config.max_ball_width_count; c++ )
 				{
-					Object_Ball obj = null;
-					if( Object_Ball_List.Instance.Balls.TryGetValue( Util.MakeKey( row, c ), out obj ) )
+					Object_Ball ball = null;
+					if( Object_Ball_List.Instance.Balls.TryGetValue( Util.MakeKey( row, c ), out ball ) )
 					{
-						if( ! obj.is_hanging )
+						if( ! ball.is_hanging )
 						{
 							continue;
 						}
 
-						switch( obj.color )
+						switch( ball.color )
 						{
 						case E_CELL.STEEL:
 							break;
 						case E_CELL.WOOD:
-							obj._OnColorChange();
-							SceneGame.Instance.CreateEffect( obj.color, obj.pos );
-							obj.Init( obj.row, obj.col, E_CELL.WOOD_2 );
+							ball._OnColorChange();
+							SceneGame.Instance.CreateEffect( ball.color, ball.pos );
+							ball.Init( ball.row, ball.col, E_CELL.WOOD_2 );
 							break;
 						case E_CELL.STONE:
-							obj._OnColorChange();
-							SceneGame.Instance.CreateEffect( obj.color, obj.pos );
-							obj.Init( obj.row, obj.col, E_CELL.STONE_2 );
+							ball._OnColorChange();
+							SceneGame.Instance.CreateEffect( ball.color, ball.pos );
+							ball.Init( ball.row, ball.col, E_CELL.STONE_2 );
 							break;
 						default:
-							exp_delay = Mathf.Max( exp_delay, obj.Explode( false, false ) );
+							exp_delay = Mathf.Max( exp_delay, ball.Explode( false, false ) );
 							break;
 						}
 					}
@@ -563,30 +563,30 @@ public class Object_Ball : MonoBehaviour
 							r ++;
 						}
 
-						Object_Ball obj = null;
-						if( Object_Ball_List.Instance.Balls.TryGetValue( key, out obj ) )
+						Object_Ball ball = null;
+						if( Object_Ball_List.Instance.Balls.TryGetValue( key, out ball ) )
 						{
-							if( ! obj.is_hanging )
+							if( ! ball.is_hanging )
 							{
 								continue;
 							}
 
-							switch( obj.color )
+							switch( ball.color )
 							{
 							case E_CELL.STEEL:
 								break;
 							case E_CELL.WOOD:
-								obj._OnColorChange();
-								SceneGame.Instance.CreateEffect( obj.color, obj.pos );
-								obj.Init( obj.row, obj.col, E_CELL.WOOD_2 );
+								ball._OnColorChange();
+								SceneGame.Instance.CreateEffect( ball.color, ball.pos );
+								ball.Init( ball.row, ball.col, E_CELL.WOOD_2 );
 								break;
 							case E_CELL.STONE:
-								obj._OnColorChange();
-								SceneGame.Instance.CreateEffect( obj.color, obj.pos );
-								obj.Init( obj.row, obj.col, E_CELL.STONE_2 );
+								ball._OnColorChange();
+								SceneGame.Instance.CreateEffect( ball.color, ball.pos );
+								ball.Init( ball.row, ball.col, E_CELL.STONE_2 );
 								break;
 							default:
-								exp_delay = Mathf.Max( exp_delay, obj.Explode( false, false ) );
+								exp_delay = Mathf.Max( exp_delay, ball.Explode( false, false ) );
 								break;
 							}
 						}
@@ -613,30 +613,30 @@ public class Object_Ball : MonoBehaviour
 							r ++;
 						}
 
-						Object_Ball obj = null;
-						if( Object_Ball_List.Instance.Balls.TryGetValue( key, out obj ) )
+						Object_Ball ball = null;
+						if( Object_Ball_List.Instance.Balls.TryGetValue( key, out ball ) )
 						{
-							if( ! obj.is_hanging )
+							if( ! ball.is_hanging )
 							{
 								continue;
 							}
 
-							switch( obj.color )
+							switch( ball.color )
 							{
 							case E_CELL.STEEL:
 								break;
 							case E_CELL.WOOD:
-								obj._OnColorChange();
-								SceneGame.Instance.CreateEffect( obj.color, obj.pos );
-								obj.Init( obj.row, obj.col, E_CELL.WOOD_2 );
+								ball._OnColorChange();
+								SceneGame.Instance.CreateEffect( ball.color, ball.pos );
+								ball.Init( ball.row, ball.col, E_CELL.WOOD_2 );
 								break;
 							case E_CELL.STONE:
-								obj._OnColorChange();
-								SceneGame.Instance.CreateEffect( obj.color, obj.pos );
-								obj.Init( obj.row, obj.col, E_CELL.STONE_2 );
+								ball._OnColorChange();
+								SceneGame.Instance.CreateEffect( ball.color, ball.pos );
+								ball.Init( ball.row, ball.col, E_CELL.STONE_2 );
 								break;
 							default:
-								exp_delay = Mathf.Max( exp_delay, obj.Explode( false, false ) );
+								exp_delay = Mathf.Max( exp_delay, ball.Explode( false, false ) );
 								break;
 							}
 						}
@@ -663,30 +663,30 @@ public class Object_Ball : MonoBehaviour
 							r --;
 						}
 
-						Object_Ball obj = null;
-						if( Object_Ball_List.Instance.Balls.TryGetValue( key, out obj ) )
+						Object_Ball ball = null;
+						if( Object_Ball_List.Instance.Balls.TryGetValue( key, out ball ) )
 						{
-							if( ! obj.is_hanging )
+							if( ! ball.is_hanging )
 							{
 								continue;
 							}
 
-							switch( obj.color )
+							switch( ball.color )
 							{
 							case E_CELL.STEEL:
 								break;
 							case E_CELL.WOOD:
-								obj._OnColorChange();
-								SceneGame.Instance.CreateEffect( obj.color, obj.pos );
-								obj.Init( obj.row, obj.col, E_CELL.WOOD_2 );
+								ball._OnColorChange();
+								SceneGame.Instance.CreateEffect( ball.color, ball.pos );
+								ball.Init( ball.row, ball.col, E_CELL.WOOD_2 );
 								break;
 							case E_CELL.STONE:
-								obj._OnColorChange();
-								SceneGame.Instance.CreateEffect( obj.color, obj.pos );
-								obj.Init( obj.row, obj.col, E_CELL.STONE_2 );
+								ball._OnColorChange();
+								SceneGame.Instance.CreateEffect( ball.color, ball.pos );
+								ball.Init( ball.row, ball.col, E_CELL.STONE_2 );
 								break;
 							default:
-								exp_delay = Mathf.Max( exp_delay, obj.Explode( false, false ) );
+								exp_delay = Mathf.Max( exp_delay, ball.Explode( false, false ) );
 								break;
 							}
 						}
@@ -713,30 +713,30 @@ public class Object_Ball : MonoBehaviour
 							r --;
 						}
 
-						Object_Ball obj = null;
-						if( Object_Ball_List.Instance.Balls.TryGetValue( key, out obj ) )
+						Object_Ball ball = null;
+						if( Object_Ball_List.Instance.Balls.TryGetValue( key, out ball ) )
 						{
-							if( ! obj.is_hanging )
+							if( ! ball.is_hanging )
 							{
 								continue;
 							}
 
-							switch( obj.color )
+							switch( ball.color )
 							{
 							case E_CELL.STEEL:
 								break;
 							case E_CELL.WOOD:
-								obj._OnColorChange();
-								SceneGame.Instance.CreateEffect( obj.color, obj.pos );
-								obj.Init( obj.row, obj.col, E_CELL.WOOD_2 );
+								ball._OnColorChange();
+								SceneGame.Instance.CreateEffect( ball.color, ball.pos );
+								ball.Init( ball.row, ball.col, E_CELL.WOOD_2 );
 								break;
 							case E_CELL.STONE:
-								obj._OnColorChange();
-								SceneGame.Instance.CreateEffect( obj.color, obj.pos );
-								obj.Init( obj.row, obj.col, E_CELL.STONE_2 );
+								ball._OnColorChange();
+								SceneGame.Instance.CreateEffect( ball.color, ball.pos );
+								ball.Init( ball.row, ball.col, E_CELL.STONE_2 );
 								break;
 							default:
-								exp_delay = Mathf.Max( exp_delay, obj.Explode( false, false ) );
+								exp_delay = Mathf.Max( exp_delay, ball.Explode( false, false ) );
 								break;
 							}
 						}
@@ -748,21 +748,21 @@ public class Object_Ball : MonoBehaviour
 
 				for( int c = 0; c < Config.max_ball_width_count; c ++ )
 				{
-					Object_Ball obj = null;
+					Object_Ball ball = null;
 					int key = Util.MakeKey( row, c );
-					if( Object_Ball_List.Instance.Balls.TryGetValue( key, out obj ) )
+					if( Object_Ball_List.Instance.Balls.TryGetValue( key, out ball ) )
 					{
-						if( ! obj.is_hanging )
+						if( ! ball.is_hanging )
 						{
 							continue;
 						}
 
-						if( obj.color == E_CELL.STEEL )
+						if( ball.color == E_CELL.STEEL )
 						{
 							continue;
 						}
 
-						exp_delay = Mathf.Max( exp_delay, obj.Explode( false, false ) );
+						exp_delay = Mathf.Max( exp_delay, ball.Explode( false, false ) );
 					}
 				}
 				break;
