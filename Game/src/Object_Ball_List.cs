@@ -835,10 +835,10 @@ public class Object_Ball_List : MonoBehaviour
 		if(_row % 2 == 0) {
 			// Even rows are centred 32 units (half of 64) right of odd ones. Column 5 of an even
 			// row sits at x = 32.
-			ball.transform.localPosition = new Vector3(32f + 64 * (_col - 5), -_row*Util.row_height, 0f);
+			ball.transform.localPosition = new Vector3(32f + Util.row_width_full * (_col - Config.ball_center), -_row*Util.row_height, 0f);
 		}
 		else {
-			ball.transform.localPosition = new Vector3(64f * (_col - 5 + 1), -_row*Util.row_height, 0f);
+			ball.transform.localPosition = new Vector3(Util.row_width_full * (_col - Config.ball_center + 1), -_row*Util.row_height, 0f);
 		}
 
 		ball.Init(_row, _col, _clr);
@@ -1074,7 +1074,7 @@ public class Object_Ball_List : MonoBehaviour
 	/// </summary>
 	public Object_Ball GetRandomBall()
 	{
-		const int max = 10*3;
+		const int max = Config.max_ball_width_count*3;
 		Object_Ball[] arrBall = new Object_Ball[max];
 		int count = 0;
 		int[] arrEmptyBuffer = new int[7];
@@ -1085,7 +1085,7 @@ public class Object_Ball_List : MonoBehaviour
 				break;
 			}
 
-			for(int j = 0; j < 10; j++) {
+			for(int j = 0; j < Config.max_ball_width_count; j++) {
 				int key = Util.MakeKey(m_row_num - i, j);
 				if(Balls.TryGetValue(key, out ball)) {
 					if(i == 0 || GetEmptyPos(ball, arrEmptyBuffer) > 0) {
@@ -1109,10 +1109,10 @@ public class Object_Ball_List : MonoBehaviour
 		float posY = -_row * Util.row_height;
 
 		if(Mathf.Abs(_row) % 2 == 0) {
-			posX = (_col - 5 + 0.5f)* Util.row_width_full;
+			posX = (_col - Config.ball_center + 0.5f)* Util.row_width_full;
 		}
 		else {
-			posX = (_col - 5 + 1f)* Util.row_width_full;
+			posX = (_col - Config.ball_center + 1f)* Util.row_width_full;
 		}
 
 		return new Vector3(posX, posY, 0) + root.localPosition;
@@ -1651,7 +1651,7 @@ public class Object_Ball_List : MonoBehaviour
 
 		Queue<Object_Ball> hanger = new Queue<Object_Ball>();
 		// Runs up to i = 10, one past the widest row of ten columns. That key is normally empty.
-		for(int i = 0; i <= 10; i++) {
+		for(int i = 0; i <= Config.max_ball_width_count; i++) {
 			Object_Ball top = null;
 			int key = Util.MakeKey(0, i);
 			if(Balls.TryGetValue(key, out top) && top.is_hanging) {
