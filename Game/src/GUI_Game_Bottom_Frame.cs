@@ -56,8 +56,6 @@ public class GUI_Game_Bottom_Frame : MonoBehaviour {
 			buttons[null_count+i].item_id	= item_ids[i];
 			buttons[null_count+i].Show();
 		}
-		for (; i < buttons.Length; ++i) {
-		}
 
 		{
 			// 보드판에 동전이 하나라도 있는지 확인

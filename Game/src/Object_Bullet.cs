@@ -40,7 +40,6 @@ public class Object_Bullet : MonoBehaviour
 	private Vector3 m_dir = Vector3.up;
 	private Vector3 m_pos = Vector3.zero;
 	private Vector3 m_past_pos = Vector3.zero;
-	private const float init_velo = 400.0f;
 	private const float init_acc = -2000.0f;
 
 	// プールできるように
@@ -164,8 +163,7 @@ public class Object_Bullet : MonoBehaviour
 			break;
 
 		case STATE.SPRAY_WAIT:
-			Vector3 pos = GUI_Game_Bottom_Frame.Instance.spray_pos.localPosition;
-			transform.localPosition = pos;
+			transform.localPosition = GUI_Game_Bottom_Frame.Instance.spray_pos.localPosition;
 			break ;
 		case STATE.SPRAY_FLY:
 			break ;
