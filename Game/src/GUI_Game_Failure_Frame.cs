@@ -57,23 +57,23 @@ public class GUI_Game_Failure_Frame : MonoBehaviour
         int episode = Information.Instance.playing_episode;
         int stage = Information.Instance.playing_stage;
 
-        foreach (UILabel t in title)
+        foreach (UILabel label in title)
         {
             // Stage 0 is the daily or weekly event, which has no episode-stage title. Boss stages
             // show "BOSS" in place of the stage number.
             if (Information.Instance.playing_stage == 0)
             {
-                t.text = Util.GetString(E_MESSAGE.UI_RANK_TITLE);
+                label.text = Util.GetString(E_MESSAGE.UI_RANK_TITLE);
             }
             else if (Object_Ball_List.Instance.game.info.boss_enable)
             {
-                t.text = string.Format("{0}-{1}",
+                label.text = string.Format("{0}-{1}",
                     Util.GetString(E_MESSAGE.EPISODE_N, episode),
                     "BOSS");
             }
             else
             {
-                t.text = string.Format("{0}-{1}",
+                label.text = string.Format("{0}-{1}",
                     Util.GetString(E_MESSAGE.EPISODE_N, episode),
                     stage);
             }
@@ -117,17 +117,17 @@ public class GUI_Game_Failure_Frame : MonoBehaviour
         {
             best_score.text = string.Format("{0:N0}", data.score);
 
-            Transform obj = (Transform)Instantiate(prefab_GUI_Common_Ranking_Frame);
-            GUI_Common_Ranking_Frame frame = obj.GetComponent<GUI_Common_Ranking_Frame>();
+            Transform trans = (Transform)Instantiate(prefab_GUI_Common_Ranking_Frame);
+            GUI_Common_Ranking_Frame frame = trans.GetComponent<GUI_Common_Ranking_Frame>();
             // The prefab is moved to this popup's layer and reset to a local origin at unit scale,
             // so it renders with this UI's camera.
-            Util.ChangeLayersRecursively(obj, gameObject.layer);
-            obj.parent = transform;
-            obj.localPosition = Vector3.zero;
-            obj.localScale = Vector3.one;
+            Util.ChangeLayersRecursively(trans, gameObject.layer);
+            trans.parent = transform;
+            trans.localPosition = Vector3.zero;
+            trans.localScale = Vector3.one;
             frame.InitData(data.rank_info);
 
-            m_rank_frame = obj;
+            m_rank_frame = trans;
         }
         else
         {

@@ -771,9 +771,9 @@ public class Object_Ball : MonoBehaviour
 				{
 					// GetAdjancy fills the array from the front and leaves null after the last
 					// neighbour, so the first null ends the scan.
-					Object_Ball[] array = new Object_Ball[7];
-					Object_Ball_List.Instance.GetAdjancy( this, array );
-					foreach( var item in array )
+					Object_Ball[] neighbours = new Object_Ball[7];
+					Object_Ball_List.Instance.GetAdjancy( this, neighbours );
+					foreach( var item in neighbours )
 					{
 						if( item == null ) { break; }
 						// Neighbours already flagged to pop keep their colour.
@@ -806,10 +806,10 @@ public class Object_Ball : MonoBehaviour
 
 				if( m_affect_another && Util.IsBubbleNormal( color ) )
 				{
-					Object_Ball[] arr = new Object_Ball[7];
-					Object_Ball_List.Instance.GetAdjancy( this, arr );
+					Object_Ball[] neighbours = new Object_Ball[7];
+					Object_Ball_List.Instance.GetAdjancy( this, neighbours );
 
-					foreach( var item in arr )
+					foreach( var item in neighbours )
 					{
 						if( item == null ) { break; }
 						switch( item.color )
@@ -1090,10 +1090,10 @@ public class Object_Ball : MonoBehaviour
 							first = E_CELL.SKELETON;
 
 							{
-								Transform t = (Transform)Instantiate( SceneGame.Instance.prefab_Object_Skelecton );
-								t.parent = SceneGame.Instance.pool;
-								t.localPosition = item.pos;
-								t.localScale = Vector3.one;
+								Transform skeleton = (Transform)Instantiate( SceneGame.Instance.prefab_Object_Skelecton );
+								skeleton.parent = SceneGame.Instance.pool;
+								skeleton.localPosition = item.pos;
+								skeleton.localScale = Vector3.one;
 								item.HideAndRemoveFromList();
 
 								SoundMgr.PlaySound( SOUND.BGS_1, "ball_skeleton", false, 1f, 0, 0.5f );

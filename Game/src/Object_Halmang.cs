@@ -328,9 +328,9 @@ public class Object_Halmang : MonoBehaviour
 		// Fog spawns no blocks; it only plays an effect and fogs the board.
 		case E_BOSS_SKILL.FOG:
 			{
-				Transform obj = (Transform)Instantiate(SceneGame.Instance.prefab_effect_fog);
-				obj.parent = SceneGame.Instance.pool;
-				Util.InitEffectPos(obj, transform.localPosition);
+				Transform fog = (Transform)Instantiate(SceneGame.Instance.prefab_effect_fog);
+				fog.parent = SceneGame.Instance.pool;
+				Util.InitEffectPos(fog, transform.localPosition);
 				Object_Ball_List.Instance.Fog(true);
 			}
 			return;
@@ -361,19 +361,19 @@ public class Object_Halmang : MonoBehaviour
 			return;
 		}
 		
-		List<int> list;
-		_FindTargetPos(_cnt, out list);
+		List<int> targets;
+		_FindTargetPos(_cnt, out targets);
 
-		foreach (int pos in list)
+		foreach (int pos in targets)
 		{
 			int col = Util.MakeCol(pos);
 			int row = Util.MakeRow(pos);
-			Transform obj = (Transform)Instantiate(Root.Instance.prefab_object_block, 
+			Transform block = (Transform)Instantiate(Root.Instance.prefab_object_block, 
 				new Vector3(0.0f, 1000.0f, 0.0f), Quaternion.identity);
-			obj.parent = Root.Instance.pool_effect_over_ui;
-			obj.localScale = Vector3.one;
+			block.parent = Root.Instance.pool_effect_over_ui;
+			block.localScale = Vector3.one;
 				
-			Object_Missile_Block block_object = obj.GetComponent<Object_Missile_Block>();
+			Object_Missile_Block block_object = block.GetComponent<Object_Missile_Block>();
 			block_object.Play(cell_type, row, col);
 		}
 	}
