@@ -169,17 +169,17 @@ public class Object_Ball_List : MonoBehaviour
 
 	void callbackCell(DocBundleData bundle)
 	{
-		Raldevex.E_CELL[] color = {
+		Raldevex.E_CELL[] colors = {
 			bundle.color00, bundle.color01, bundle.color02, bundle.color03, bundle.color04,
 			bundle.color05, bundle.color06, bundle.color07, bundle.color08, bundle.color09
 		};
 
-		for(int i = 0; i < color.Length; i++) {
-			if(color[i] == 0) {
+		for(int i = 0; i < colors.Length; i++) {
+			if(colors[i] == 0) {
 				continue;
 			}
 
-			Attach(SceneGame.Instance.replace[(int)color[i]], bundle.row_number, i);
+			Attach(SceneGame.Instance.replace[(int)colors[i]], bundle.row_number, i);
 			m_check_count++;
 		}
 	}

@@ -215,11 +215,11 @@ public class Object_Bullet : MonoBehaviour
 			}
 			break;
 		case STATE.APPEAR_START_1:
-			float time0 = Config.bullet_time_appear_2;
-			if (m_elapsedTime < time0)
+			float time_appear = Config.bullet_time_appear_2;
+			if (m_elapsedTime < time_appear)
 			{
-				float t0 = m_elapsedTime / time0;
-				transform.localPosition = Vector3.Lerp(Object_Starter.Instance.bullet_pos[0], Object_Starter.Instance.bullet_pos[1], t0);
+				float t_appear = m_elapsedTime / time_appear;
+				transform.localPosition = Vector3.Lerp(Object_Starter.Instance.bullet_pos[0], Object_Starter.Instance.bullet_pos[1], t_appear);
 			}
 			else
 			{
@@ -240,18 +240,18 @@ public class Object_Bullet : MonoBehaviour
 			}
 			break;
 		case STATE.PREPARE_START_1:
-			float time7 = Config.bullet_time_prepare_2;
-			if (m_elapsedTime < time7)
+			float time_prepare = Config.bullet_time_prepare_2;
+			if (m_elapsedTime < time_prepare)
 			{
-				float t7 = m_elapsedTime / time7;
-				Vector3 s7 = Object_Starter.Instance.bullet_pos[1];
-				Vector3 c7 = Object_Starter.Instance.bullet_pos[2];
-				Vector3 e7 = Object_Starter.Instance.bullet_pos[3];
+				float t_prepare = m_elapsedTime / time_prepare;
+				Vector3 s_prepare = Object_Starter.Instance.bullet_pos[1];
+				Vector3 c_prepare = Object_Starter.Instance.bullet_pos[2];
+				Vector3 e_prepare = Object_Starter.Instance.bullet_pos[3];
 				// Quadratic Bezier from slot 1 through slot 2 to slot 3; REPLACE_TO_0 runs the
 				// same curve backwards.
-				float x7 = (1.0f - t7) * (1.0f - t7) * s7.x + 2.0f * t7 * (1.0f - t7) * c7.x + t7 * t7 * e7.x;
-				float y7 = (1.0f - t7) * (1.0f - t7) * s7.y + 2.0f * t7 * (1.0f - t7) * c7.y + t7 * t7 * e7.y;
-				transform.localPosition = new Vector3(x7, y7, 0.0f);
+				float x_prepare = (1.0f - t_prepare) * (1.0f - t_prepare) * s_prepare.x + 2.0f * t_prepare * (1.0f - t_prepare) * c_prepare.x + t_prepare * t_prepare * e_prepare.x;
+				float y_prepare = (1.0f - t_prepare) * (1.0f - t_prepare) * s_prepare.y + 2.0f * t_prepare * (1.0f - t_prepare) * c_prepare.y + t_prepare * t_prepare * e_prepare.y;
+				transform.localPosition = new Vector3(x_prepare, y_prepare, 0.0f);
 			}
 			else
 			{
@@ -260,16 +260,16 @@ public class Object_Bullet : MonoBehaviour
 			break ;
 
 		case STATE.REPLACE_TO_0:
-			float time1 = Config.bullet_time_replace;
-			if (m_elapsedTime < time1)
+			float time_to0 = Config.bullet_time_replace;
+			if (m_elapsedTime < time_to0)
 			{
-				float t1 = m_elapsedTime / time1;
-				Vector3 s1 = Object_Starter.Instance.bullet_pos[3];
-				Vector3 c1 = Object_Starter.Instance.bullet_pos[2];
-				Vector3 e1 = Object_Starter.Instance.bullet_pos[1];
-				float x1 = (1.0f - t1) * (1.0f - t1) * s1.x + 2.0f * t1 * (1.0f - t1) * c1.x + t1 * t1 * e1.x;
-				float y1 = (1.0f - t1) * (1.0f - t1) * s1.y + 2.0f * t1 * (1.0f - t1) * c1.y + t1 * t1 * e1.y;
-				transform.localPosition = new Vector3(x1, y1, 0.0f);
+				float t_to0 = m_elapsedTime / time_to0;
+				Vector3 s_to0 = Object_Starter.Instance.bullet_pos[3];
+				Vector3 c_to0 = Object_Starter.Instance.bullet_pos[2];
+				Vector3 e_to0 = Object_Starter.Instance.bullet_pos[1];
+				float x_to0 = (1.0f - t_to0) * (1.0f - t_to0) * s_to0.x + 2.0f * t_to0 * (1.0f - t_to0) * c_to0.x + t_to0 * t_to0 * e_to0.x;
+				float y_to0 = (1.0f - t_to0) * (1.0f - t_to0) * s_to0.y + 2.0f * t_to0 * (1.0f - t_to0) * c_to0.y + t_to0 * t_to0 * e_to0.y;
+				transform.localPosition = new Vector3(x_to0, y_to0, 0.0f);
 			}
 			else
 			{
@@ -277,16 +277,16 @@ public class Object_Bullet : MonoBehaviour
 			}
 			break;
 		case STATE.REPLACE_TO_1:
-			float time2 = Config.bullet_time_replace;
-			if (m_elapsedTime < time2)
+			float time_to1 = Config.bullet_time_replace;
+			if (m_elapsedTime < time_to1)
 			{
-				float t2 = m_elapsedTime / time2;
-				Vector3 s2 = Object_Starter.Instance.bullet_pos[1];
-				Vector3 c2 = Object_Starter.Instance.bullet_pos[2];
-				Vector3 e2 = Object_Starter.Instance.bullet_pos[3];
-				float x2 = (1.0f - t2) * (1.0f - t2) * s2.x + 2.0f * t2 * (1.0f - t2) * c2.x + t2 * t2 * e2.x;
-				float y2 = (1.0f - t2) * (1.0f - t2) * s2.y + 2.0f * t2 * (1.0f - t2) * c2.y + t2 * t2 * e2.y;
-				transform.localPosition = new Vector3(x2, y2, 0.0f);
+				float t_to1 = m_elapsedTime / time_to1;
+				Vector3 s_to1 = Object_Starter.Instance.bullet_pos[1];
+				Vector3 c_to1 = Object_Starter.Instance.bullet_pos[2];
+				Vector3 e_to1 = Object_Starter.Instance.bullet_pos[3];
+				float x_to1 = (1.0f - t_to1) * (1.0f - t_to1) * s_to1.x + 2.0f * t_to1 * (1.0f - t_to1) * c_to1.x + t_to1 * t_to1 * e_to1.x;
+				float y_to1 = (1.0f - t_to1) * (1.0f - t_to1) * s_to1.y + 2.0f * t_to1 * (1.0f - t_to1) * c_to1.y + t_to1 * t_to1 * e_to1.y;
+				transform.localPosition = new Vector3(x_to1, y_to1, 0.0f);
 			}
 			else
 			{
