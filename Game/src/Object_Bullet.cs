@@ -308,20 +308,20 @@ public class Object_Bullet : MonoBehaviour
 
 			// Walls at x = ±288. On crossing, x is clamped to the wall and y is interpolated to
 			// the crossing point; e.g. from x 280 to 300, k = 0.4.
-			const float generator_radius_x = Config.half_width;
-			if (m_pos.x < -generator_radius_x)
+			const float wall_x = Config.half_width;
+			if (m_pos.x < -wall_x)
 			{
-				float k = Mathf.Abs((-generator_radius_x - m_past_pos.x) / (m_pos.x - m_past_pos.x));
+				float k = Mathf.Abs((-wall_x - m_past_pos.x) / (m_pos.x - m_past_pos.x));
 				// Only the direction flips; the distance past the wall is dropped for this frame.
 				m_dir.x = -m_dir.x;
-				m_pos.x = -generator_radius_x;
+				m_pos.x = -wall_x;
 				m_pos.y = (1.0f - k) * m_past_pos.y + k * m_pos.y;
 			}
-			else if (m_pos.x > generator_radius_x)
+			else if (m_pos.x > wall_x)
 			{
-				float k = Mathf.Abs((generator_radius_x - m_past_pos.x) / (m_pos.x - m_past_pos.x));
+				float k = Mathf.Abs((wall_x - m_past_pos.x) / (m_pos.x - m_past_pos.x));
 				m_dir.x = -m_dir.x;
-				m_pos.x = generator_radius_x;
+				m_pos.x = wall_x;
 				m_pos.y = (1.0f - k) * m_past_pos.y + k * m_pos.y;
 			}
 
